@@ -1,0 +1,120 @@
+using UnityEngine;
+using System.Collections.Generic;
+
+// 전장 패배
+public class CSG6_9 : CSBattleEndedManager
+{
+	public float scaleTime1 = 0.2f;
+	public Vector3 scale1 = new Vector3(1, 2, 1);
+	public LeanTweenType tweenType1 = LeanTweenType.easeInCirc;
+
+	public float scaleTime2 = 0.2f;
+	public Vector3 scale2 = Vector3.one;
+	public LeanTweenType tweenType2 = LeanTweenType.easeInCirc;
+
+	public float scaleTime3 = 0.5f;
+	public Vector3 scale3 = Vector3.one;
+	public LeanTweenType tweenType3 = LeanTweenType.easeInCirc;
+
+	public float scaleTime4 = 0.1f;
+	public Vector3 scale4 = Vector3.one;
+	public LeanTweenType tweenType4 = LeanTweenType.easeInCirc;
+
+	public  float textPosX1;
+	public  float textPosX2;
+	public  float textPosX3;
+
+	protected override void OnDestroy()
+	{
+		Release();
+	}
+
+	protected override void InitUIManager()
+	{
+		SpecialControlHandler.Add("g6_9_1_1_SpriteText", Onxxx_g6_9_1_1_SpriteText);
+	}
+
+	public override void OnMsg2(string uiObjectName, UIMessage msgID, long VarKeyName, long VarKeyValue, string a_strPar)
+	{
+		base.OnMsg2(uiObjectName, msgID, VarKeyName, VarKeyValue, a_strPar);
+
+		// Removed from the UI stack after base handling, so the defeat banner is not kept as a
+		// screen to return to.
+		TSingleton<UIPrefabManager>.Instance.RemoveUIStack(name);
+	}
+
+	string Onxxx_g6_9_1_1_SpriteText(GameObject a_GO, long a_KeyName, long a_KeyValue, out ScriptNameType a_ResultType, List<long> a_Par)
+	{
+		a_ResultType = ScriptNameType.ImageName;
+		string result = string.Empty;
+		result = "LOCALIZE_BattleResult_1028";
+		return result;
+	}
+
+	public override void OnOpenAct()
+	{
+		GameObject centerUI = GetGameObject("g6_9_1_CenterUI");
+		GameObject bgObj = GetGameObject("g6_9_1_0_BG");
+		GameObject textObj = GetGameObject("g6_9_1_1_SpriteText");
+
+		// If any part is missing, no animation runs and no close is scheduled, so the screen
+		// stays.
+		if (bgObj == null) return;
+		if (textObj == null) return;
+		if (centerUI == null) return;
+
+		Transform 	transText = textObj.transform;
+
+		// Starts at x=700 and slides through textPosX1..3 in step with the background scaling.
+		transText.localPosition = new Vector3(700.0f, 0.0f, 0.0f);
+
+		LeanTween.scale(bgObj, scale1, scaleTime1).setEase(tweenType1).setOnComplete(
+																				() =>
+																				{
+																					LeanTween.scale(bgObj, scale2, scaleTime2).setEase(tweenType2).setOnComplete(
+																										() =>
+																										{
+																											LeanTween.scale(bgObj, scale3, scaleTime3).setEase(tweenType3).setOnComplete(
+																												() =>
+																												{
+																													LeanTween.scale(bgObj, scale4, scaleTime4).setEase(tweenType4);
+																												});
+																										});
+																				});
+
+
+		// Text phases match the scale phases: 0.4s, 0.5s, 0.1s with the defaults.
+		float moveTime1 = scaleTime1 + scaleTime2;
+		float moveTime2 = scaleTime3;
+		float moveTime3 = scaleTime4;
+
+		LeanTween.moveLocalX(textObj, textPosX1, moveTime1).setEase(tweenType2).setOnComplete(
+			() =>
+			{
+				LeanTween.moveLocalX(textObj, textPosX2, moveTime2).setEase(tweenType3).setOnComplete(
+					() =>
+					{
+						LeanTween.moveLocalX(textObj, textPosX3, moveTime3).setEase(tweenType4);
+					});
+			});
+
+
+		// 연출 끝났으면 닫아버리기 전 대기시간이 필요하다.
+		float closeTime = scaleTime1 + scaleTime2 + scaleTime3 + scaleTime4 + 0.2f;
+		LeanTween.delayedCall(closeTime, () =>
+		{
+			OnCloseUI();
+		});
+	}
+
+	void OnCloseUI()
+	{
+		// 연출 끝났으면 닫아버리기 전 대기시간이 필요하다.
+		float closeTime = 1f;
+		LeanTween.delayedCall(closeTime, () =>
+		{
+			// Goes back to the previous scene, not a fixed one.
+			TSingleton<CSSceneManager>.Instance.ChangeScene(TSingleton<CSSceneManager>.Instance.ePrevScene);
+		});
+	}
+}
