@@ -1,6 +1,4 @@
 using UnityEngine;
-using LanvoTra;
-using SGShared.InventoryObject;
 
 /// <summary>
 /// Has no members, so attaching it adds no behaviour.

@@ -983,7 +983,7 @@ public class BattleView : MonoBehaviour
 	public Int64 BSEtcDamageRatioXMoveDistance(SkillUSE_TMSG lmsg)
     {
 		Int64 TargetMaxHp;
-		CSPlayerInfo pInfo = CSPlayer.Instance.GetPlayerInfo(0);
+		LanvoTra.PlayerData.PlayerInfoManager pInfo = CSPlayer.Instance.GetPlayerInfo(0);
 		TargetMaxHp = pInfo.GetPlayerData(lmsg.TargetCMDID, 124);
 		Int64 Damage = lmsg.Amount;
 		if(Damage <= 0)
@@ -1701,7 +1701,7 @@ public class BattleView : MonoBehaviour
 
 	public long GetPlayerData(Int64 key, Int64 VarName)
 	{
-		CSPlayerInfo pInfo = CSPlayer.Instance.GetPlayerInfo(0);
+		LanvoTra.PlayerData.PlayerInfoManager pInfo = CSPlayer.Instance.GetPlayerInfo(0);
 		return pInfo.GetPlayerData(key, VarName);
 	}
 

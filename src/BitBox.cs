@@ -1,6 +1,5 @@
 using UnityEngine;
 using Bitverse.Unity.Gui;
-using SMGUIManager;
 
 
 public class BitBox : BitControl

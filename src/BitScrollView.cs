@@ -1,5 +1,4 @@
 using UnityEngine;
-using Bitverse.Unity.Gui;
 
 public class BitScrollView : BitContainerControl {
 	[SerializeField]

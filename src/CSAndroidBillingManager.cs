@@ -1,7 +1,6 @@
 using UnityEngine;
 using System;
 using System.Collections;
-using LitJson;
 using LanvoTra;
 
 public class CSAndroidBillingManager : MonoBehaviour {

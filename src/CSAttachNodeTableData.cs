@@ -1,6 +1,4 @@
-using System;
 using System.Collections.Generic;
-using UnityEngine;
 
 /// <summary>
 /// Loads attach node names keyed by Index.

@@ -1,10 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using SGSClientInterface;
-using GameMessage;
-using SystemData;
-using ClientDataNetGame;
-using LanvoTra;
 using LanvoTra.PlayerData;
 
 /// <summary>

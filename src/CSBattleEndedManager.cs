@@ -1,4 +1,3 @@
-using UnityEngine;
 
 /// <summary>
 /// This is the base for battle-end screens. Back calls OnExitBattle, which subclasses override.

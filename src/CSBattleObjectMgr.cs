@@ -514,6 +514,7 @@ public class CSBattleObjectMgr : MonoBehaviour {
 	public enum PositionType
 	{
 		Left_1 = 0,
+		Left_0 = Left_1,
 		Right_4,
 		LeftBuf_2,
 		RightBuf_3
@@ -1384,7 +1385,7 @@ public class CSBattleObjectMgr : MonoBehaviour {
 
 	#region 전투 시나리오 서버에서 전투 시작 정보 요청 부분 : Start
 	
-	public void GoToWarOnScenario(long NationID, long TPOS_ID, long a_ContinuousOption)
+	public void GoToWarOnScenario(long NationID, long TPOS_ID, long a_ContinuousOption = 0)
 	{
 		// When no repeats remain, repeat mode is switched off before the request is sent. The
 		// IsRepeat setter also sends an entrust request.

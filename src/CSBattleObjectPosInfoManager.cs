@@ -1,6 +1,4 @@
-using UnityEngine;
 
-using MoMsgPacket;
 
 public class CSBattleCharacterPosInfo
 {

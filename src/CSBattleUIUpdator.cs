@@ -1,5 +1,4 @@
 using UnityEngine;
-using System;
 using System.Collections;
 using System.Collections.Generic;
 
@@ -15,6 +14,9 @@ public class CSBattleUIUpdator
         Skill,
         Tactics,
     }
+
+    // Skill id sent for a skill choice: 0 lets the server choose the special skill.
+    public enum eSkillChoice { eChoice_SpecialSkill = 0 }
 
     static CSBattleUIUpdator instance;
     /// <summary>
@@ -571,7 +573,7 @@ public class CSBattleUIUpdator
                 break;
         }
 
-        Hashtable tableData = CSBattleObjectMgr.Instance.m_Battledata.m_BattleObjectTable;
+        IDictionary tableData = CSBattleObjectMgr.Instance.m_Battledata.m_BattleObjectTable;
         IDictionaryEnumerator emum = (IDictionaryEnumerator)tableData.GetEnumerator();
         // Hashtable enumeration order is unspecified, so the resets below happen in no fixed
         // commander order.

@@ -6,9 +6,6 @@ using LanvoTra;
 using LanvoTra.PlayerData;
 
 using UnityEngine;
-using BroadcastData;
-using Weeklyreward;
-using Recommendedinformation;
 
 public partial class CSBattle_UIManager : UIManager2
 {

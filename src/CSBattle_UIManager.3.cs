@@ -1,17 +1,6 @@
 using UnityEngine;
-using System;
 using System.Collections.Generic;
 using System.Text;
-using SGGame.Data.PlayerData;
-using SGGame.Object;
-using SGGame.Resource;
-using SGGame.Unit;
-using SGGame;
-using SGGame.Anim;
-using SGGame.Network.Socket;
-using SGGame.UI;
-using SGGame.Util;
-using SGGame.Character;
 using LanvoTra.PlayerData;
 
 public partial class CSBattle_UIManager : UIManager2

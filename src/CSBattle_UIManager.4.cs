@@ -1,10 +1,7 @@
 using UnityEngine;
-using System;
 using System.Collections.Generic;
 using System.Text;
-using ClientCommon;
 using GameDataInfo;
-using DefaultInfo;
 
 public partial class CSBattle_UIManager : UIManager2
 {

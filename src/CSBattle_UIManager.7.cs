@@ -2,12 +2,6 @@ using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using System;
-using SGCommon;
-using SGWrapper;
-using PacketCommon;
-using PacketCommonData;
-using SGSharedWrapperDll;
-using LanvoTra;
 
 public partial class CSBattle_UIManager : UIManager2
 {

@@ -1,13 +1,7 @@
 using System;
 using System.Collections.Generic;
-using SGSharedWrapperDll;
 using LanvoTra;
 using UnityEngine;
-using LitJson;
-using UnityEngine.UI;
-using UnityEngine.Events;
-using Random = UnityEngine.Random;
-using DG.Tweening;
 
 public partial class CSBattle_UIManager : UIManager2
 {

@@ -1,7 +1,5 @@
 using LanvoTra;
-using System;
 using System.Collections.Generic;
-using System.Linq;
 using UnityEngine;
 using BTLBuff;
 

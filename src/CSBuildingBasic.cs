@@ -1,4 +1,3 @@
-using UnityEngine;
 
 /// <summary>
 /// Static settings for one building type, one per row of TBL_BldBasic, keyed by TID. The move,

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections;
-using System.Collections.Generic;
 
 /// <summary>
 /// Flies a world object toward a screen point and destroys it when the time runs out or the tween

@@ -6,7 +6,6 @@ using System.Xml;
 using UnityEngine;
 using UnityEngine.Networking;
 
-using ClientLibSNS;
 using LitJson;
 
 /*

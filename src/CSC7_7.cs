@@ -2,7 +2,6 @@ using UnityEngine;
 using System.Collections;
 
 /* INTERFACE */
-using ProtocolEnum;
 
 /// <summary>
 /// Tutorial spotlight. It lifts one target control above this screen by wrapping it in its own

@@ -2,7 +2,6 @@ using UnityEngine;
 using System.Collections;
 
 /* INTERFACE */
-using ProtocolEnum;
 
 /// <summary>
 /// Quest message guide. A highlight button is placed over a given object, and this panel is raised

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Text;
 using LanvoTra;
+using PlayerData = LanvoTra.PlayerData;
 using UnityEngine;
 
 public class CSCMDBasicInfo
@@ -17,8 +18,12 @@ public class CSCMDBasicInfo
 		MOS_2,
 		CMD_1,
 		CMD_2,
-		SP
+		SP,
+		PSV = SP
 	}
+
+	// Free is a commander with no material use (CSEnum.COMMANDER.MATERIAL_TYPE.ETC).
+	public enum CMDMaterialTypeDef { Free }
 
 	private static CSCMDBasicInfo instance;
 

@@ -1,5 +1,4 @@
 using UnityEngine;
-using LanvoTra;
 
 /// <summary>
 /// Holds the cameras for the whole session. Survives scene loads, and any duplicate created later

@@ -2,7 +2,6 @@ using UnityEngine;
 using System.Collections.Generic;
 using LanvoTra.PlayerData;
 using LanvoTra;
-using Assets.Scripts.Common.Util;
 
 /// <summary>
 /// 전투에서 객체들의 정보들을 관리하는 클래스

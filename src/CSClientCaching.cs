@@ -1,5 +1,3 @@
-using System;
-using UnityEngine;
 
 /// <summary>
 /// Holds cross-scene client values; only the first instance survives scene loads.

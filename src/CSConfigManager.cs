@@ -1,5 +1,6 @@
 using UnityEngine;
 using LanvoTra;
+using PlayerData = LanvoTra.PlayerData;
 
 /// <summary>
 /// Process-wide holder of the server environment and the download addresses derived from it.

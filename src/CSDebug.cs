@@ -1,7 +1,7 @@
 using System.Text;
 using System.Diagnostics;
-using System.Reflection;
 using UnityEngine;
+using Debug = UnityEngine.Debug;
 
 public class CSDebug : TSingleton<CSDebug>
 {

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using UnityEngine;
 
 /// <summary>
 /// Loads rows keyed by TEMPLE_LV, each holding six UIDs.

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using ProtocolEnum;
 
 /// <summary>
 /// Template guide screen. Its control names are empty and its handlers are stubs, so this class is

@@ -2,7 +2,6 @@ using System;
 using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
-using System.Text;
 
 public class CSG10_1 : CSHUDController 
 {

@@ -1,8 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
 
-using DralaTec;
-using LanvoTra;
 
 /// <summary>
 /// Read-only dialog for a troop position, filled from the TroopsPosition, ValidPosition and

@@ -1,10 +1,6 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using SGCommon;
-using SGDefine;
-using DralaTec;
-using LanvoTra;
 
 
 

@@ -2,7 +2,6 @@ using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
 using LanvoTra;
-using SGGame;
 
 public class CSG10_17 : UIManager2
 {

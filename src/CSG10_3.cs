@@ -1,10 +1,8 @@
 using LanvoTra;
 using System.Collections.Generic;
-using System.Linq;
 using System.Text;
 using UnityEngine;
 using UnityEngine.Scripting;
-using UnityEngine.UI;
 
 [UIControl("g10_3_1_1_Title", typeof(UILabel), "Onxxx_g10_3_1_1_Title")]
 [UIControl("g10_3_2_1_Title", typeof(UILabel), "Onxxx_g10_3_2_1_Title")]

@@ -1,9 +1,6 @@
-using DicStringVariable;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.Scripting;
-using UnityEngine.UI;
-using System.Runtime.CompilerServices;
 
 [UIControl("g10_4_1_1_1_1_Label", typeof(UILabel), "Onxxx_g10_4_1_1_1_1_Label")]
 [UIControl("g10_4_1_1_2_1_Label", typeof(UILabel), "Onxxx_g10_4_1_1_2_1_Label")]

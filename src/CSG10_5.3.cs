@@ -4,11 +4,7 @@ using System.Text;
 using System.Collections;
 using System.Collections.Generic;
 
-using SGameTypes;
-using SGameMessages;
-using SGameTypes.Message;
 
-using SGameMessages.Message;
 
 public partial class CSG10_5 : CSHUDController
 {

@@ -1,11 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
 
-using SGSharedDataType = SGShared.SharedDataType;
-using SGInvalidResult = SGShared.SharedAPIConst.INVALID_RESULT;
-using SGAPIResult = SGShared.SharedAPIResult.eAPI_RESULT;
-using ADVICE_TYPE = CSEnum.ADVICE.ADVICE_TYPE;
-using MSG_OP_STAGE = CSEnum.MSG.OP_STAGE;
 
 using PosItem = CSItemBasicInfo.DropItem;
 

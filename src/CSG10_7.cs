@@ -1,7 +1,5 @@
 using UnityEngine;
-using System;
 using System.Collections.Generic;
-using LanvoTra;
 using LanvoTra.PlayerData;
 
 public class CSG10_7 : UIManager2

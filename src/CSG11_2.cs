@@ -1,5 +1,4 @@
 using LanvoTra;
-using System;
 using System.Collections.Generic;
 using UnityEngine;
 

@@ -2,7 +2,6 @@
 // CSG11_6 - 게스트 계정 로그인
 ////////////////////////////////////////////////////////////////////
 
-using System;
 using System.Collections.Generic;
 using UnityEngine;
 

@@ -1,11 +1,9 @@
-using System;
 using UnityEngine;
 using System.Collections.Generic;
 using System.Linq;
 using System.Text;
 using LanvoTra;
 using LanvoTra.PlayerData;
-using Facebook.Unity;
 
 public class CSG12_1 : CSHUDController
 {
@@ -619,7 +617,7 @@ public class CSG12_1 : CSHUDController
                 CSEnum.MONEY_TYPE type = this.GetMoneyType(TID);
                 if ( type != CSEnum.MONEY_TYPE.NONE )
                 {
-                    returnValue = TSingleton<CSUIManagerUtils>.Instance.GetMoneyIconString(type);
+                    returnValue = TSingleton<CSUIManagerUtils>.Instance.GetMoneyIconString((LanvoTra.MoneyType)type);
                 }
             }
         }
@@ -1188,7 +1186,7 @@ public class CSG12_1 : CSHUDController
             }
         }
 
-        sorting.OnSortingData(bAscending: true, bDistinct: true);
+        sorting.OnSortingData(a_Reverse: true, stable: true);
 
         List<ISorting> dataList = sorting.GetSortingDataList();
         for (int i = 0; i < dataList.Count; ++i)
@@ -1229,7 +1227,7 @@ public class CSG12_1 : CSHUDController
             }
         }
 
-        sorting.OnSortingData(bAscending: true, bDistinct: true);
+        sorting.OnSortingData(a_Reverse: true, stable: true);
 
         List<ISorting> dataList = sorting.GetSortingDataList();
         for (int i = 0; i < dataList.Count; ++i)

@@ -1,7 +1,5 @@
 using System.Collections.Generic;
 using System.Text;
-using DralaTec;
-using LanvoTra;
 using UnityEngine;
 
 public class CSG12_3 : UIManager2

@@ -1,9 +1,7 @@
-using SGSShared;
 using System;
 using System.Collections.Generic;
 using System.Text;
 using UnityEngine;
-using LanvoTra;
 /*--------------------------------------------------------------------------------------------------------------
 스킬 관련
 --------------------------------------------------------------------------------------------------------------*/
@@ -124,9 +122,9 @@ public class CSG13_3 : CSHUDController
     {
         EventButtonAdder("g13_3_1_1_BackBtn", "OnClick_g13_3_1_1_BackBtn");
         // KeyValue selects which top-bar currency the plus button acts on.
-        EventButtonAdder(name: "g13_3_1_2_1_3_Btn", methodname: "OnClickMoneyPlus", KeyValue: 100);
-        EventButtonAdder(name: "g13_3_1_2_2_3_Btn", methodname: "OnClickMoneyPlus", KeyValue: 20);
-        EventButtonAdder(name: "g13_3_1_2_3_3_Btn", methodname: "OnClickMoneyPlus", KeyValue: 40);
+        EventButtonAdder(a_uiObjectName: "g13_3_1_2_1_3_Btn", a_FunName: "OnClickMoneyPlus", a_Param: 100);
+        EventButtonAdder(a_uiObjectName: "g13_3_1_2_2_3_Btn", a_FunName: "OnClickMoneyPlus", a_Param: 20);
+        EventButtonAdder(a_uiObjectName: "g13_3_1_2_3_3_Btn", a_FunName: "OnClickMoneyPlus", a_Param: 40);
         EventButtonAdder("g13_3_1_4_ChatBtn", "OnClickChatting");
         EventButtonAdder("g13_3_1_5_MessageBtn", "OnClickMail");
         EventButtonAdder("g13_3_1_6_OptionBtn", "OnClickOption");

@@ -492,7 +492,7 @@ public class CSG14_2 : UIManager2
                 TSingleton<CSUIManagerUtils>.Instance.PreventInput(false);
                 TSingleton<UIPrefabManager>.Instance.UIDelete(gameObject.name);
 
-                TSingleton<QuestDialogManager>.Instance.OnEndedDialogBox(); // 보상창 종료
+                TSingleton<QuestDialogManager>.Instance.OnEndedDialogBox(QuestDialogManager.Const_RewardWindow_MSGID); // 보상창 종료
 
                 // g15_1 업데이트
                 TSingleton<UIPrefabManager>.Instance.UpdateGrid("g15_1", "g15_1_2_1_ItemList", 0);

@@ -1,6 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
-using System;
+using LanvoTra;
 
 /// <summary>
 /// Odds popup: one row per distinct slot ratio, rarest first.

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Collections;
 using UnityEngine;
 using LanvoTra;
+using PlayerData = LanvoTra.PlayerData;
 using LanvoTra.PlayerData;
 
 public class CSG17_1 : UIManager2

@@ -3,9 +3,6 @@ using System.Collections.Generic;
 using System.Text;
 
 
-using SGTemplatesBlob;
-using SGServerBlob;
-using LanvoTra;
 using LanvoTra.PlayerData;
 
 public class CSG17_4 : UIManager2 {

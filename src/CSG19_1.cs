@@ -1,8 +1,8 @@
-using soL.Define.Cmd;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 using LanvoTra;
+using PlayerData = LanvoTra.PlayerData;
 
 public class CSG19_1 : UIManager2
 {

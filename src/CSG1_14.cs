@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
 using LanvoTra;
-using LanvoTra.PlayerData;
 
 
 /// <summary>

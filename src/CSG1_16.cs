@@ -1,5 +1,4 @@
 using UnityEngine;
-using SGSharedWrapperDll;
 using System;
 using System.Collections.Generic;
 using LanvoTra;

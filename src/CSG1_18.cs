@@ -1,5 +1,4 @@
 using UnityEngine;
-using System;
 using System.Collections.Generic;
 using LanvoTra;
 using LanvoTra.PlayerData;
@@ -420,7 +419,7 @@ public class CSG1_18 : UIManager2
     /// A guildID that finds no guild is treated as creation mode. The current picks then come from
     /// g1_1 instead of the guild's values read with keys 18010 and 18011.
     /// </summary>
-    public void InitUI(long guildID)
+    public void InitUI(long guildID = 0)
     {
         mGuildID = guildID;
 

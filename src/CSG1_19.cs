@@ -2,9 +2,6 @@ using System.Collections.Generic;
 using System;
 using System.Text;
 using UnityEngine;
-using SGFramework;
-using GameMessage;
-using GameEvent;
 
 public class CSG1_19 : UIManager2
 {

@@ -1,14 +1,4 @@
-using GameDataConverter;
-using GooglePlayGames.BasicApi;
-using JsonFx.Json;
-using JalvefenMessage;
-using ProtoDefine;
-using SERVICE;
-using SERVICE.NETWORK;
-using SGS;
-using SGS.SG_UI;
 using LanvoTra;
-using SGShared.Logic.Define;
 using LanvoTra.PlayerData;
 using System.Collections.Generic;
 using UnityEngine;

@@ -1,4 +1,3 @@
-using System;
 using System.Collections.Generic;
 using LanvoTra.PlayerData;
 using LanvoTra;
@@ -451,7 +450,7 @@ public class CSG1_23 : UIManager2
             long masterAID = guild.GetVarValue(GuildVarType.GV_GrandMasterID);
             // Level and name come from CSUsersInfo by account id, so an unknown id gives whatever
             // that cache returns by default.
-            int lvl = CSUsersInfo.Instance.GetPlayerLevel(masterAID);
+            long lvl = CSUsersInfo.Instance.GetPlayerLevel(masterAID);
             return "Lv. " + lvl.ToString();
         }
         return null;

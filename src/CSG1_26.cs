@@ -1,5 +1,4 @@
 using UnityEngine;
-using LanvoTra;
 
 /// <summary>
 /// Popup for writing a guild board post.

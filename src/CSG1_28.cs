@@ -43,7 +43,7 @@ public class CSG1_28 : UIManager2
         {
             // The grid is refilled in place from the current guild list, so rows follow the list
             // order returned by GuildManager.
-            gridBuilder.InitDataWithoutDelete(ui: this);
+            gridBuilder.InitDataWithoutDelete(uimanager: this);
 
             List<long> m_list = GuildManager.Instance.GetList_Guild();
             for (int i = 0, cnt = m_list.Count; i < cnt; i++)
@@ -53,10 +53,10 @@ public class CSG1_28 : UIManager2
 
                 // The row index is the position in the guild list, and the key is the guild id
                 // that the row handlers look up.
-                gridBuilder.AddData(a_index: i, a_data: data);
+                gridBuilder.AddData(index: i, sdata: data);
             }
 
-            gridBuilder.AddMakeTable(ui: this);
+            gridBuilder.AddMakeTable(uimanager: this);
         }
     }
 
@@ -77,14 +77,14 @@ public class CSG1_28 : UIManager2
     {
         resultType = ScriptNameType.StringName;
 
-        return CSUtils.GetLocalString(ScriptKey: "CSG1_28__1");
+        return CSUtils.GetLocalString(key_str: "CSG1_28__1");
     }
 
     string Onxxx_g1_28_2_1_0_0_8_0_Label(GameObject cgo, long KeyVar, long keyValue, out ScriptNameType resultType, List<long> xxxPar)
     {
         resultType = ScriptNameType.StringName;
 
-        return CSUtils.GetLocalString(ScriptKey: "CSG1_28__5");
+        return CSUtils.GetLocalString(key_str: "CSG1_28__5");
     }
 
     string Onxxx_GuildFlagBG(GameObject cgo, long KeyVar, long keyValue, out ScriptNameType resultType, List<long> xxxPar)
@@ -92,12 +92,12 @@ public class CSG1_28 : UIManager2
         resultType = ScriptNameType.ImageName;
 
         string path = string.Empty;
-        Guild guild = GuildManager.Instance.Find_Guild(a_guild_id: keyValue);
+        Guild guild = GuildManager.Instance.Find_Guild(guildID: keyValue);
         if (guild != null)
         {
-            long val = guild.GetVarValue(type: (int)eGUILD_VAR_TYPE.GUILD_VAR_FLAG_BG_ID);
+            long val = guild.GetVarValue(key: (int)eGUILD_VAR_TYPE.GUILD_VAR_FLAG_BG_ID);
 
-            path = GuildManager.Instance.GetPath_TempGuildFlag(id: val);
+            path = GuildManager.Instance.GetPath_TempGuildFlag(flagShape: val);
         }
         return path;
     }
@@ -107,12 +107,12 @@ public class CSG1_28 : UIManager2
         resultType = ScriptNameType.ImageName;
 
         string path = string.Empty;
-        Guild guild = GuildManager.Instance.Find_Guild(a_guild_id: keyValue);
+        Guild guild = GuildManager.Instance.Find_Guild(guildID: keyValue);
         if (guild != null)
         {
-            long val = guild.GetVarValue(type: (int)eGUILD_VAR_TYPE.GUILD_VAR_FLAG_SHAPE_ID);
+            long val = guild.GetVarValue(key: (int)eGUILD_VAR_TYPE.GUILD_VAR_FLAG_SHAPE_ID);
 
-            path = GuildManager.Instance.GetPath_TempGuildFlag(id: val);
+            path = GuildManager.Instance.GetPath_TempGuildFlag(flagShape: val);
         }
         return path;
     }
@@ -121,11 +121,11 @@ public class CSG1_28 : UIManager2
     {
         resultType = ScriptNameType.StringName;
 
-        Guild guild = GuildManager.Instance.Find_Guild(a_guild_id: keyValue);
+        Guild guild = GuildManager.Instance.Find_Guild(guildID: keyValue);
         if (guild != null)
         {
             // This level value is read but not used; only the name is returned.
-            long val = guild.GetVarValue(type: (int)eGUILD_VAR_TYPE.GUILD_VAR_LEVEL);
+            long val = guild.GetVarValue(key: (int)eGUILD_VAR_TYPE.GUILD_VAR_LEVEL);
 
             return guild.Name;
         }
@@ -136,10 +136,10 @@ public class CSG1_28 : UIManager2
     {
         resultType = ScriptNameType.StringName;
 
-        Guild guild = GuildManager.Instance.Find_Guild(a_guild_id: keyValue);
+        Guild guild = GuildManager.Instance.Find_Guild(guildID: keyValue);
         if (guild != null)
         {
-            long val = guild.GetVarValue(type: (int)eGUILD_VAR_TYPE.GUILD_VAR_LEVEL);
+            long val = guild.GetVarValue(key: (int)eGUILD_VAR_TYPE.GUILD_VAR_LEVEL);
 
             return "Lv. " + val;
         }
@@ -172,14 +172,14 @@ public class CSG1_28 : UIManager2
     string Onxxx_GuildMemberCount(GameObject cgo, long KeyVar, long keyValue, out ScriptNameType resultType, List<long> xxxPar)
     {
         resultType = ScriptNameType.StringName;
-        Guild guild = GuildManager.Instance.Find_Guild(a_guild_id: keyValue);
+        Guild guild = GuildManager.Instance.Find_Guild(guildID: keyValue);
         if (guild != null)
         {
-            long memberCnt = guild.GetVarValue(type: (int)eGUILD_VAR_TYPE.GUILD_VAR_MEMBER_CNT);
+            long memberCnt = guild.GetVarValue(key: (int)eGUILD_VAR_TYPE.GUILD_VAR_MEMBER_CNT);
 
             // The text is a localized prefix, then current/max members, for example 12 members of
             // 30 gives prefix + "12/30".
-            return CSUtils.GetLocalString(ScriptKey: "CSG1_28__2") + memberCnt + "/" + GuildManager.Instance.GetMaxMemberCount(a_guild_id: keyValue);
+            return CSUtils.GetLocalString(key_str: "CSG1_28__2") + memberCnt + "/" + GuildManager.Instance.GetMaxMemberCount(guildID: keyValue);
         }
 
         // A guild missing from GuildManager shows "0/0" instead of a blank.
@@ -202,7 +202,7 @@ public class CSG1_28 : UIManager2
 
         string val = string.Empty;
 
-        val = CSUtils.GetLocalString(ScriptKey: "CSG1_28__3");
+        val = CSUtils.GetLocalString(key_str: "CSG1_28__3");
 
         return val;
     }
@@ -213,7 +213,7 @@ public class CSG1_28 : UIManager2
 
         string val = string.Empty;
 
-        val = CSUtils.GetLocalString(ScriptKey: "CSG1_28__4");
+        val = CSUtils.GetLocalString(key_str: "CSG1_28__4");
 
         return val;
     }
@@ -230,7 +230,7 @@ public class CSG1_28 : UIManager2
         {
             long keyvalue = contents.GetKeyValue();
             // Agit id 0 is passed for every entry from this list.
-            GuildManager.Instance.Request_EnterGuildAgit(guildId: keyvalue, agitId: 0);
+            GuildManager.Instance.Request_EnterGuildAgit(guildID: keyvalue, type: 0);
         }
     }
 
@@ -240,7 +240,7 @@ public class CSG1_28 : UIManager2
         if (contents != null)
         {
             long keyvalue = contents.GetKeyValue();
-            GuildManager.Instance.Request_Guild_Detail(a_guild_id: keyvalue);
+            GuildManager.Instance.Request_Guild_Detail(guildID: keyvalue);
         }
     }
 
@@ -252,7 +252,7 @@ public class CSG1_28 : UIManager2
         {
             // Input stays blocked until the new page arrives, so repeated clicks cannot queue
             // overlapping list requests; something outside this method has to release it.
-            TSingleton<CSUIManagerUtils>.Instance.PreventInput(a_isPrevent: true);
+            TSingleton<CSUIManagerUtils>.Instance.PreventInput(prevent: true);
 
             // The old page is cleared before the request so stale rows are not mixed with the new
             // page.
@@ -266,7 +266,7 @@ public class CSG1_28 : UIManager2
         bool ret = GuildManager.Instance.MoveNextPage();
         if (ret)
         {
-            TSingleton<CSUIManagerUtils>.Instance.PreventInput(a_isPrevent: true);
+            TSingleton<CSUIManagerUtils>.Instance.PreventInput(prevent: true);
 
             GuildManager.Instance.ResetGuildList();
             GuildManager.Instance.Request_GuildList();

@@ -68,11 +68,11 @@ public class CSG1_29 : UIManager2
 
     void AddEvent(string controlName, string callbackName, CSEnum.INPUT.EVENT_TYPE eventType)
     {
-        GameObject go = GetGameObject(name: controlName);
+        GameObject go = GetGameObject(a_Key: controlName);
         if (go != null)
         {
             // Event group 0 is used for this input's select event.
-            TSingleton<CSInputHandler>.Instance.AddEvent(a_eventgroup: 0, a_gameObject: go, a_callbackName: callbackName, a_eventType: eventType, a_ui: this);
+            TSingleton<CSInputHandler>.Instance.AddEvent(a_ID: 0, a_GO: go, a_FuncName: callbackName, a_Type: eventType, a_Target: this);
         }
     }
 
@@ -95,7 +95,7 @@ public class CSG1_29 : UIManager2
 
         string val = string.Empty;
 
-        val = CSUtils.GetLocalString(ScriptKey: "CSG1_29__1");
+        val = CSUtils.GetLocalString(key_str: "CSG1_29__1");
 
         return val;
     }
@@ -109,9 +109,9 @@ public class CSG1_29 : UIManager2
         // Before a search the prompt is shown; after a search with no guild (keyValue 0) the
         // not-found text is shown; after a successful search the text is empty.
         if (!mIsAfterSearch)
-            val = CSUtils.GetLocalString(ScriptKey: "CSG1_29__2");
+            val = CSUtils.GetLocalString(key_str: "CSG1_29__2");
         else if (mIsAfterSearch && keyValue == 0)
-            val = CSUtils.GetLocalString(ScriptKey: "CSG1_29__3");
+            val = CSUtils.GetLocalString(key_str: "CSG1_29__3");
         
         return val;
     }
@@ -122,7 +122,7 @@ public class CSG1_29 : UIManager2
 
         string val = string.Empty;
 
-        val = CSUtils.GetLocalString(ScriptKey: "CSG1_29__4");
+        val = CSUtils.GetLocalString(key_str: "CSG1_29__4");
 
         return val;
     }
@@ -134,9 +134,9 @@ public class CSG1_29 : UIManager2
         string val = string.Empty;
         // After a search the same button resets the screen instead of searching again.
         if (!mIsAfterSearch)
-            val = CSUtils.GetLocalString(ScriptKey: "CSG1_29__5");
+            val = CSUtils.GetLocalString(key_str: "CSG1_29__5");
         else
-            val = CSUtils.GetLocalString(ScriptKey: "CSG1_29__6");
+            val = CSUtils.GetLocalString(key_str: "CSG1_29__6");
 
         return val;
     }
@@ -147,7 +147,7 @@ public class CSG1_29 : UIManager2
 
         string val = string.Empty;
 
-        val = CSUtils.GetLocalString(ScriptKey: "CSG1_29__7");
+        val = CSUtils.GetLocalString(key_str: "CSG1_29__7");
 
         return val;
     }
@@ -177,9 +177,9 @@ public class CSG1_29 : UIManager2
         string val = string.Empty;
 
         if (TSingleton<UIPrefabManager>.Instance.IsUIManger(uiPrefName: "g1_1") == true)
-            val = CSUtils.GetLocalString(ScriptKey: "CSG1_29__9");
+            val = CSUtils.GetLocalString(key_str: "CSG1_29__9");
         else
-            val = CSUtils.GetLocalString(ScriptKey: "CSG1_29__8");
+            val = CSUtils.GetLocalString(key_str: "CSG1_29__8");
 
         return val;
     }
@@ -191,12 +191,12 @@ public class CSG1_29 : UIManager2
         string path = string.Empty;
         if (keyValue > 0)
         {
-            Guild guild = GuildManager.Instance.Find_Guild(a_guild_id: keyValue);
+            Guild guild = GuildManager.Instance.Find_Guild(guildID: keyValue);
             if (guild != null)
             {
-                long val = guild.GetVarValue(type: (int)eGUILD_VAR_TYPE.GUILD_VAR_FLAG_BG_ID);
+                long val = guild.GetVarValue(key: (int)eGUILD_VAR_TYPE.GUILD_VAR_FLAG_BG_ID);
 
-                path = GuildManager.Instance.GetPath_TempGuildFlag(id: val);
+                path = GuildManager.Instance.GetPath_TempGuildFlag(flagShape: val);
             }
         }
         return path;
@@ -209,12 +209,12 @@ public class CSG1_29 : UIManager2
         string path = string.Empty;
         if (keyValue > 0)
         {
-            Guild guild = GuildManager.Instance.Find_Guild(a_guild_id: keyValue);
+            Guild guild = GuildManager.Instance.Find_Guild(guildID: keyValue);
             if (guild != null)
             {
-                long val = guild.GetVarValue(type: (int)eGUILD_VAR_TYPE.GUILD_VAR_FLAG_SHAPE_ID);
+                long val = guild.GetVarValue(key: (int)eGUILD_VAR_TYPE.GUILD_VAR_FLAG_SHAPE_ID);
 
-                path = GuildManager.Instance.GetPath_TempGuildFlag(id: val);
+                path = GuildManager.Instance.GetPath_TempGuildFlag(flagShape: val);
             }
         }
         return path;
@@ -227,11 +227,11 @@ public class CSG1_29 : UIManager2
 
         if (keyValue > 0)
         {
-            Guild guild = GuildManager.Instance.Find_Guild(a_guild_id: keyValue);
+            Guild guild = GuildManager.Instance.Find_Guild(guildID: keyValue);
             if (guild != null)
             {
                 // This level value is read but not used; only the name is returned.
-                long val = guild.GetVarValue(type: (int)eGUILD_VAR_TYPE.GUILD_VAR_LEVEL);
+                long val = guild.GetVarValue(key: (int)eGUILD_VAR_TYPE.GUILD_VAR_LEVEL);
 
                 return guild.Name;
             }
@@ -245,10 +245,10 @@ public class CSG1_29 : UIManager2
 
         if (keyValue > 0)
         {
-            Guild guild = GuildManager.Instance.Find_Guild(a_guild_id: keyValue);
+            Guild guild = GuildManager.Instance.Find_Guild(guildID: keyValue);
             if (guild != null)
             {
-                long val = guild.GetVarValue(type: (int)eGUILD_VAR_TYPE.GUILD_VAR_LEVEL);
+                long val = guild.GetVarValue(key: (int)eGUILD_VAR_TYPE.GUILD_VAR_LEVEL);
 
                 return "Lv. " + val;
             }
@@ -264,7 +264,7 @@ public class CSG1_29 : UIManager2
 
     void OnClick_SearchBtn()
     {
-        UIInput input = GetGameObject(name: "g1_29_2_1_Input").GetComponent<UIInput>();
+        UIInput input = GetGameObject(a_Key: "g1_29_2_1_Input").GetComponent<UIInput>();
 
         // 정상적인 검색이 끝나면,
         if(!mIsAfterSearch)
@@ -279,7 +279,7 @@ public class CSG1_29 : UIManager2
             // straight away.
             input.label.text = string.Empty;
 
-            GuildManager.Instance.Request_Search_Guild(a_guild_name: search);
+            GuildManager.Instance.Request_Search_Guild(guildName: search);
         }
         else
         {
@@ -297,7 +297,7 @@ public class CSG1_29 : UIManager2
         long guild_id = contents.GetKeyValue();
         long keyVal = 0;
         // Agit id 0 is passed for every entry from a search result.
-        GuildManager.Instance.Request_EnterGuildAgit(guildId: guild_id,agitId: keyVal);
+        GuildManager.Instance.Request_EnterGuildAgit(guildID: guild_id, type: keyVal);
     }
 
     void OnClick_GuildJoinBtn(GameObject go)
@@ -309,15 +309,15 @@ public class CSG1_29 : UIManager2
         // The guild is checked in GuildManager before applying, and a missing guild gets the
         // no-guild message.
         long guild_id = contents.GetKeyValue();
-        Guild guild = GuildManager.Instance.Find_Guild(a_guild_id: guild_id);
+        Guild guild = GuildManager.Instance.Find_Guild(guildID: guild_id);
         if(guild != null)
         {
             // The guild id goes in value2 of the apply message.
-            MsgSystem2.Instance.OnMessage(msg: "GSYS_APPLICANT", value: 0, value2: contents.GetKeyValue(), args: null, btn_RedRightClose: null, btn_left: null);
+            MsgSystem2.Instance.OnMessage(MSG_ID: "GSYS_APPLICANT", KeyVar: 0, KeyValue: contents.GetKeyValue(), titlexxx: null, contentslist: null, controlxxx: null);
         }
         else
         {
-            MsgSystem2.Instance.OnMessage(msg: "GSYS_NO_GUILD", value: 0, value2: 0, args: null, btn_RedRightClose: null, btn_left: null);
+            MsgSystem2.Instance.OnMessage(MSG_ID: "GSYS_NO_GUILD", KeyVar: 0, KeyValue: 0, titlexxx: null, contentslist: null, controlxxx: null);
         }
     }
 

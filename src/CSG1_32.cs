@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
 
-using GameDataReadOnlySet;
 using LanvoTra.PlayerData;
 
 // 길드 스킬 팝업

@@ -2,7 +2,6 @@ using UnityEngine;
 using System.Collections.Generic;
 using System.Text;
 
-using GameDataReadOnlySet;
 using LanvoTra.PlayerData;
 
 // 길드 스킬 체크 팝업

@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
 
-using ClientCommon;
 using DralaTec;
 using LanvoTra;
 using LanvoTra.PlayerData;

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections;
-using System.Collections.Generic;
 
 /// <summary>
 /// Timed chat bubble placed above a character; it stays hidden at alpha 0 until some text arrives.

@@ -1,11 +1,8 @@
 using UnityEngine;
 
-using ClientCommon;
-using DralaTec;
 using LanvoTra;
 using LanvoTra.PlayerData;
 
-using System;
 using System.Collections.Generic;
 
 /// <summary>

@@ -1,9 +1,5 @@
 using UnityEngine;
 
-using ClientCommon;
-using DralaTec;
-using LanvoTra;
-using LanvoTra.PlayerData;
 
 using System.Collections.Generic;
 

@@ -1137,8 +1137,8 @@ public class CSG1_39 : UIManager2 {
         }
         int lGridCount = lListGroup.childCount;
         for (int i = 0; i < lGridCount; i++) {
-            GameObject lGridGO = lListGroup.GetChild(i).gameObject;
-            lGridGO.SetActive(false);
+            GameObject lChildGO = lListGroup.GetChild(i).gameObject;
+            lChildGO.SetActive(false);
         }
         
 

@@ -1,12 +1,7 @@
 using System.Collections;
 using System.Collections.Generic;
 using System.Text;
-using System.Security.Cryptography;
 using UnityEngine;
-using LanvoTra;
-using LanvoTra.PlayerData;
-using System.Linq;
-using ClassDefine;
 
 public class CSG21_3 : UIManager2
 {

@@ -1,7 +1,6 @@
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
-using SGS4Api;
 
 public class CSG21_1 : CSHUDController
 {

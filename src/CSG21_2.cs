@@ -2,7 +2,6 @@ using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
 using System.Text;
-using SGGameShared;
 using LanvoTra;
 
 public class CSG21_2 : UIManager2

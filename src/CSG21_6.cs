@@ -1,11 +1,5 @@
 using System.Collections.Generic;
-using GameEnums;
 using UnityEngine;
-using UnityEngine.UI;
-using ProtoBuf;
-using ExitGames.Client.Photon;
-using GameDefine;
-using SGDefine;
 using LanvoTra;
 
 /// <summary>

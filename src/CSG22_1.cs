@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using LanvoTra;
 using LanvoTra.PlayerData;
-using LitJson;
 
 public class CSG22_1 : CSHUDController
 {

@@ -1,10 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
 
-using GameMessage;
-using GameMessage.Private;
-using SGameRule;
-using DataTable;
 
 /// <summary>
 /// Popup that fills five localized labels and ten formation icons, and closes when its background

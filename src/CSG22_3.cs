@@ -2,10 +2,7 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 
-using GameMessage;
-using GameMessage.Private;
 using SGameRule;
-using DataTable;
 
 
 /// <summary>

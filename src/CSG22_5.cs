@@ -48,7 +48,7 @@ public class CSG22_5 : MonoBehaviour
             LanvoTra.DUNGEON_TYPE type = curDungeonData.GetMode();
             if (type == LanvoTra.DUNGEON_TYPE.DT_INVASION)
             {
-                LanvoTra.PlayerData.DunTeam otherTeam = curDungeonData.GetDunTeam(LanvoTra.DungeonTeamType.DF_OP);
+                LanvoTra.PlayerData.DunTeam otherTeam = curDungeonData.GetDunTeam(LanvoTra.PlayerData.DungeonTeamType.DF_OP);
                 if (otherTeam != null)
                 {
                     List<long> troopsDataKeys = otherTeam.M_troopObjectH.Keys.ToList();

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Text;
 using UnityEngine;
-using SGSharedWrapperDll;
 
 /// <summary>
 /// Help popup for the free-for-all mode; a tap on the background closes it.

@@ -2,14 +2,8 @@ using UnityEngine;
 using System;
 using System.Collections.Generic;
 using System.Text;
-using SGShared.OurTime;
-using SGGamWorld.ObjectGO;
-using SGGamDataCore.ObjectData;
 
-using LanvoTra;
 using LanvoTra.PlayerData;
-using SGGamDataCore;
-using SGGamWorld;
 
 // 자유경쟁 1:1 대전신청(랭킹 전체보기)
 public class CSG23_6 : UIManager2 

@@ -3,7 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 using System.Text;
-using LanvoTra;
 using INT64 = System.Int64;
 
 public class CSG24_1 : UIManager2

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
 
-using SGVars;
 using LanvoTra;
 using LanvoTra.PlayerData;
 

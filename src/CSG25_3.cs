@@ -2,9 +2,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using System.Text;
 
-using SGVars;
-using LanvoTra;
-using LanvoTra.PlayerData;
 
 /// <summary>
 /// Detail panel for one item, with every handler keyed by the item UID passed when the panel opens.
@@ -193,7 +190,7 @@ public class CSG25_3 : UIManager2
                         var awakening = CSItemBasicInfo.Instance.GetItemAwakening_TID(item.GetItemTID());
 
                         // Grade is passed twice as both the current and the maximum grade.
-                        TSingleton<CSUtilManager>.Instance.SetGradeSprite(cgo.transform, grade, grade, awakening, new Vector2(10f, 10f), UIWidget.Pivot.Bottom, -1f);
+                        TSingleton<CSUtilManager>.Instance.SetGradeSprite(cgo.transform, grade, grade, awakening, new Vector2(10f, 10f), (int)UIWidget.Pivot.Bottom, -1f);
                         uiGrid.repositionNow = true;
                     }
                 }

@@ -1,9 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
 using System.Text;
-using ClientDataStruct;
-using Loading;
-using JSONClass;
 
 public class CSG26_2 : UIManager2
 {

@@ -1,10 +1,5 @@
 using System.Collections.Generic;
 using UnityEngine;
-using Deployment;
-using DralaTec;
-using LanvoTra;
-using UIBalloonIndex;
-using SGDefine;
 
 /// <summary>
 /// Popup listing three dungeon modes; picking one forwards the index to the g27_1 screen and closes

@@ -1,11 +1,7 @@
 using System.Collections.Generic;
 using UnityEngine;
 using LanvoTra;
-using DralaTec;
-using SGDefine;
-using Deployment;
 
-using UIBalloonIndex;
 
 
 /// <summary>

@@ -1,10 +1,7 @@
 using System.Collections.Generic;
 using UnityEngine;
-using Deployment;
 using DralaTec;
-using LanvoTra;
 
-using UIBalloonIndex;
 
 
 /// <summary>

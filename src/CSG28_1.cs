@@ -1,6 +1,6 @@
-using System;
 using System.Collections.Generic;
 using LanvoTra;
+using PlayerData = LanvoTra.PlayerData;
 using UnityEngine;
 
 public class CSG28_1 : CSHUDController

@@ -1,5 +1,4 @@
 using UnityEngine;
-using LanvoTra;
 
 /// <summary>
 /// 특수 미션 상세 보기

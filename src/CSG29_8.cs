@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using UnityEngine;
-using ClientCommon;
 
 /// <summary>
 /// Coupon entry screen; the typed code is sent to the server and the gain button stays disabled

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
 
-using GameMessage;
 
 #pragma warning disable 0108
 
@@ -64,7 +63,7 @@ public class CSG2_11 : UIManager2
 		CSBattleObjectMgr.Instance.IsGiveup = true;
 
 		//GiveUp 패킷 날린다.
-		CSGameConnector.Instance.SendSerialPacket(LanvoTra.PacketCommandID.REQ_BATTLE_GIVEUP);
+		CSGameConnector.Instance.SendSerialPacket(LanvoTra.PacketCommandID.REQ_BATTLE_GIVEUP, 0, null);
 
 		TSingleton<UIPrefabManager>.Instance.UIDelete(((UnityEngine.Object)gameObject).name);
 	}

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
 
-using GameMessage;
 
 #pragma warning disable 0108
 

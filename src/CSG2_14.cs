@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using UnityEngine;
-using LanvoTra;
 
 /// <summary>
 /// Ticker that scrolls queued notices across a label one at a time and deletes this UI once the

@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
+using LanvoTra;
 
 /// <summary>
 /// Swipeable event banner carousel with a row of index dots that stay in sync with the centred

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using UnityEngine;
-using CSEnum;
 [AddComponentMenu("Scripts/UIManager2/CSG2_4")]
 public class CSG2_4 : UIManager2
 {

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using CSEnum;
 using LanvoTra;
 using UnityEngine;
 [AddComponentMenu("Scripts/UIManager2/CSG2_5")]

@@ -1,9 +1,6 @@
 using System;
 using System.Text;
 using UnityEngine;
-using SGSharedDef;
-using SGShared.ResourceTables;
-using LanvoTra.PlayerData;
 
 
 public class CSG30_3 : MonoBehaviour

@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
-using LanvoTra;
 using LanvoTra.PlayerData;
 
 public class CSG30_4 : UIManager2

@@ -1,8 +1,6 @@
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
-using LanvoTra;
-using LanvoTra.PlayerData;
 
 public class CSG30_5 : UIManager2
 {

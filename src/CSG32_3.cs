@@ -1,6 +1,5 @@
 using System.Collections;
 using System.Collections.Generic;
-using SGSharedWrapperDll;
 using UnityEngine;
 
 public class CSG32_3 : UIManager2

@@ -1,9 +1,6 @@
 using UnityEngine;
-using System;
 using System.Collections.Generic;
 
-using SGSharedWrapper;
-using CSEnum;
 using LanvoTra;
 
 /////////////////////////////////////////////////////////////

@@ -1,5 +1,4 @@
 using UnityEngine;
-using CSItemTable;
 using System.Collections.Generic;
 /// <summary>
 /// Detail panel for a spirit's commander; keyValue is the commander TID and m_SpiritTID, set in

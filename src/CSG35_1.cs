@@ -1,6 +1,7 @@
 using System.Text;
 using System.Collections.Generic;
 using UnityEngine;
+using LanvoTra;
 
 /// <summary>
 /// Popup listing active bonus events with icon, name, value and start–end time; tapping the

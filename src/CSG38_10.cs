@@ -1,8 +1,6 @@
 using UnityEngine;
 using System;
 using System.Collections.Generic;
-using Excel;
-using DralaTec;
 
 /// <summary>
 /// GuildBattle drop정보 UI

@@ -2,9 +2,7 @@ using UnityEngine;
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using Excel;
 using System.Text;
-using System.Linq;
 
 
 /// <summary>

@@ -99,7 +99,7 @@ public class CSG38_5 : UIManager2 {
             Commander commanderMgr = CSPlayer.Instance.GetCommander(leaderKeyvalue);
             // The result of GetCommander is used without a null check, so a player whose leader
             // commander is not loaded would throw here.
-            long mosTid = commanderMgr.GetVarValue((long)LanvoTra.Commander.VarType.MOS_INFO);
+            long mosTid = commanderMgr.GetVarValue((long)Commander.VarType.MOS_INFO);
             if (mosTid != 0)
             {
                 return CSVDataParser.Instance.GetCSVData("Mos", "MOS_ICON", mosTid);
@@ -118,7 +118,7 @@ public class CSG38_5 : UIManager2 {
         {
             long leaderKeyvalue = playerInfoMgr.GetPlayerData(0L, (long)PlayerInfoManager.VAR_TYPE.LEADER_ID);
             Commander commanderMgr = CSPlayer.Instance.GetCommander(leaderKeyvalue);
-            long enchant = commanderMgr.GetVarValue((long)LanvoTra.Commander.VarType.ENCHANT);
+            long enchant = commanderMgr.GetVarValue((long)Commander.VarType.ENCHANT);
             if (enchant > 0)
             {
                 return "+" + enchant;
@@ -177,7 +177,7 @@ public class CSG38_5 : UIManager2 {
         {
             long leaderKeyvalue = playerInfoMgr.GetPlayerData(0L, (long)PlayerInfoManager.VAR_TYPE.LEADER_ID);
             Commander commanderMgr = CSPlayer.Instance.GetCommander(leaderKeyvalue);
-            long champLevel = commanderMgr.GetVarValue((int)LanvoTra.Commander.VarType.LEVEL);
+            long champLevel = commanderMgr.GetVarValue((int)Commander.VarType.LEVEL);
             if (champLevel > 0)
             {
                 return "Lv. " + champLevel;

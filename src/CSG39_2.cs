@@ -1,8 +1,6 @@
 using UnityEngine;
-using ClientCommon;
 using System.Text;
 using System.Collections.Generic;
-using SERVICE;
 using LanvoTra;
 
 /// <summary>

@@ -1,7 +1,5 @@
 using UnityEngine;
-using ClientCommon;
 using System.Collections.Generic;
-using SERVICE;
 
 /// <summary>
 /// Reward popup for a single received item: fireworks, rarity background, name, icon, grade stars,

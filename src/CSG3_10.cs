@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Text;
-using ClientCommon;
 using UnityEngine;
 
 public class CSG3_10 : UIManager2

@@ -1,5 +1,5 @@
 using LanvoTra;
-using System;
+using PlayerData = LanvoTra.PlayerData;
 using System.Collections.Generic;
 using System.Text;
 using UnityEngine;
@@ -95,7 +95,7 @@ public class CSG3_15 : UIManager2
 			{
 				SortingData2 sortingData = new SortingData2();
 				sortingData.KeyValue = (long)i;
-				a_GridBuilder.AddData((long)i, sortingData);
+				a_GridBuilder.AddData(i, sortingData);
 			}
 			a_GridBuilder.AddMakeTable(this, false);
 		}
@@ -106,7 +106,7 @@ public class CSG3_15 : UIManager2
 			{
 				SortingData2 sortingData2 = new SortingData2();
 				sortingData2.KeyValue = (long)j;
-				a_GridBuilder.AddData((long)j, sortingData2);
+				a_GridBuilder.AddData(j, sortingData2);
 			}
 			a_GridBuilder.AddMakeTable(this, false);
 		}

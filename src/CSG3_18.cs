@@ -1,8 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
-using LanvoTra;
 using System.Text;
-using PROTOCOL.GAME;
 
 public class CSG3_18 : UIManager2
 {

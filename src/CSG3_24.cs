@@ -1,4 +1,3 @@
-using LanvoTra;
 
 public partial class CSG3_24 : UIManager2
 {

@@ -1,8 +1,5 @@
 using UnityEngine;
-using System;
 using System.Collections.Generic;
-using CSEnum;
-using CSMessage;
 using LanvoTra.PlayerData;
 using System.Text;
 
@@ -138,7 +135,7 @@ public class CSG3_27 : UIManager2
             List<long> lstPar = new List<long>();
             lstPar.Add(100);
             lstPar.Add(m_CMDUID);
-            CSMessage.MsgSystem2.Instance.OnMessage("SYS_CMD_MOSTYPE_CHANGE_CONFIRM", 0, 0, null, lstPar, null);
+            MsgSystem2.Instance.OnMessage("SYS_CMD_MOSTYPE_CHANGE_CONFIRM", 0, 0, null, lstPar, null);
         }
         else if (IsConditionEnoughGold())		/// 강화석과 실버 충족
         {
@@ -146,7 +143,7 @@ public class CSG3_27 : UIManager2
             List<long> lstPar = new List<long>();
             lstPar.Add(requiredGold);
             lstPar.Add(m_CMDUID);
-            CSMessage.MsgSystem2.Instance.OnMessage("SYS_CMD_MOSTYPE_CHANGE_USEGOLD", 0, 0, null, lstPar, null);
+            MsgSystem2.Instance.OnMessage("SYS_CMD_MOSTYPE_CHANGE_USEGOLD", 0, 0, null, lstPar, null);
         }
 	}
 

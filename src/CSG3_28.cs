@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using LanvoTra;
 
 /// <summary>
 /// Screen that fills a commander's icon, specialty icon, enhancement badge, grade stars and level

@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
 using System.Collections;
-using LanvoTra;
 
 public class CSG3_30 : UIManager2
 {

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using GameDefine;
 using UnityEngine;
 
 public class CSG3_31 : UIManager2

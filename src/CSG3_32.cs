@@ -4,7 +4,6 @@ using UnityEngine;
 using Transform = UnityEngine.Transform;
 using GameObject = UnityEngine.GameObject;
 
-using LanvoTra;
 using LanvoTra.PlayerData;
 
 

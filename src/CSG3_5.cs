@@ -1,9 +1,6 @@
-using System;
 using System.Collections.Generic;
-using Stage;
 using SGSharedDefine;
 using UnityEngine;
-using UnityEngine.EventSystems;
 
 public class CSG3_5 : UIManager2
 {

@@ -1,10 +1,12 @@
 using LanvoTra;
-using System;
 using System.Collections.Generic;
 using UnityEngine;
 
 public class CSG3_6 : UIManager2
 {
+    // Skill type for InitUI when only a skill TID is shown; it counts as an active skill.
+    public enum INITTYPE { ShowTID = 0 }
+
     protected override void InitUIManager()
     {
         // Each control name is bound to the handler that fills it. A few handler names differ from

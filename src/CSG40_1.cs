@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using SGBillingDefine;
 
 public class CSG40_1 : CSHUDController
 {

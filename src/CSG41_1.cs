@@ -1,10 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
 
-using ClientCommon;
-using GameDefine;
-using NaturalSort.Extension;
-using EZDrag;
 
 public class CSG41_1 : UIManager2
 {

@@ -1,6 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
-using CSCommon.UI.Help;
+using LanvoTra;
 
 /// <summary>
 /// Help screen: category toggles fill a tab grid, and picking a tab shows its image in the right

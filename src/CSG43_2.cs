@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using SGPacket;
 using LanvoTra;
 using UnityEngine;
 

@@ -1,11 +1,7 @@
 using System.Collections.Generic;
 using UnityEngine;
-using UnityEngine.UI;
 using LanvoTra;
 using LanvoTra.PlayerData;
-using PeerSpace;
-using PeerSpaceMessage;
-using ProtoBuf;
 
 public class CSG45_2 : UIManager2
 {

@@ -1,10 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
-using UnityEngine.UI;
 using LanvoTra;
-using PeerSpace;
-using PeerSpaceMessage;
-using ProtoBuf;
 
 public class CSG45_3 : UIManager2
 {

@@ -1,15 +1,6 @@
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
-using ClientCommon;
-using Shared.Regulation;
-using Shared.Regulation.Castle;
-using SGSharedCSDefine;
-using SGSharedCSType;
-using LanvoTra;
-using SGShared.Info;
-using SGShared.Nation;
-using CSEnum;
 
 public class CSG46_1 : CSHUDController
 {

@@ -1,8 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
-using GameDataBase;
 using CSEnum;
-using CSInput;
 
 public class CSG46_10 : UIManager2
 {

@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using LanvoTra;
 using LanvoTra.PlayerData;
-using ClientCommon;
 
 public class CSG46_4 : CSHUDController
 {
@@ -351,7 +350,7 @@ public class CSG46_4 : CSHUDController
 	{
 		resultType = ScriptNameType.None;
 		
-		long gameServerID = (long)LanvoTra.GlobalConfig.Instance.CurGameServerID;
+		long gameServerID = (long)GlobalConfig.Instance.CurGameServerID;
 		CSGlobalGameServerInfo.GameServerData data = CSGlobalGameServerInfo.Instance.GetGameServerData(gameServerID);
 		
 		// The buff icon only shows on game-server-type servers. It shows when a private buff

@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
-using LanvoTra;
 using LanvoTra.PlayerData;
 
 public class CSG46_7 : UIManager2

@@ -1,11 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
-using LanvoTra;
 using LanvoTra.PlayerData;
-using ClientCommon;
-using ClientDefine;
-using ClientStruct;
-using SGMessageData;
 
 /// <summary>
 /// Boss 소환 (보석 던전)

@@ -1,12 +1,6 @@
 using System.Collections.Generic;
 
-using ClientCommon;
-using ClientDefine;
-using ClientStruct;
 using UnityEngine;
-using UnityEngine.UI;
-using SGMessageData;
-using LanvoTra;
 
 
 /// <summary>

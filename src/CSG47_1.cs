@@ -2,9 +2,6 @@ using UnityEngine;
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using CSProtocol;
-using SHARED_CONST;
-using ClientDataStructs;
 using CSEnum;
 
 public class CSG47_1 : UIManager2

@@ -1,12 +1,9 @@
 using UnityEngine;
-using GameMessage;
 
 using System;
 using System.Collections;
 using System.Collections.Generic;
 using LanvoTra.PlayerData;
-using Protocol;
-using ClientDataStruct;
 
 using LanvoTra;
 

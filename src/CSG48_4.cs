@@ -1,9 +1,6 @@
 using UnityEngine;
-using UnityForms;
 using System.Collections.Generic;
 
-using ClientCommon;
-using CDT49;
 using LanvoTra.PlayerData;
 
 public class CSG48_4 : UIManager2

@@ -489,7 +489,7 @@ public class CSG48_5 : UIManager2
         }
 
         public void
-            UpdateWinner(long winner)
+            UpdateWinner(long winner = 0)
         {
                 // The winner must be stored before the update messages are sent, because the
                 // result handlers read it while redrawing.

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
 using LanvoTra;
-using LanvoTra.PlayerData;
 
 /// <summary>
 /// Popup list of string choices placed next to a caller widget; each item and the background invoke

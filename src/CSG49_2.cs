@@ -1,9 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
-using System;
 using LanvoTra;
-using CSInfo;
-using CSCommon.CSDefine;
 
 public class CSG49_2 : UIManager2
 {

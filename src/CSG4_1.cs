@@ -1202,7 +1202,7 @@ public class CSG4_1 : CSHUDController
 
         if (isActive)
         {
-            TSingleton<CSUtilManager>.Instance.SetButtonState(cgo, 0.0f);
+            TSingleton<CSUtilManager>.Instance.SetButtonState(cgo, 0.0f, false);
         }
         else
         {

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using UnityEngine;
-using UnityEngine.UI;
 
 /// <summary>
 /// Sort-order popup opened over the g4_1 inventory. Index 0 sorts by grade, index 1 by item type;

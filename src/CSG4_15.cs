@@ -1,10 +1,8 @@
 using UnityEngine;
 using System.Collections.Generic;
 using System.Text;
-using SGCommon;
 using LanvoTra;
-using SGError;
-using CSEnum;
+using PlayerData = LanvoTra.PlayerData;
 
 ///<summary>
 /// I≪ ±≫ ¨ ¿«ºø°º ºíºÆ »« Øœ®È¿Â UI

@@ -111,7 +111,7 @@ public class CSG4_16 : UIManager2 {
     private void OnClick_g4_11_1_3_1_EnchantBtn(GameObject a_GO) {
         if (IsEnoughSilver()) {
             if (CheckEnoughMaterial()) {
-                CSPlayerInfoManager csPlayerInfoManager = CSPlayer.Instance.myPlayerInfoManager;
+                LanvoTra.PlayerData.PlayerInfoManager csPlayerInfoManager = CSPlayer.Instance.myPlayerInfoManager;
                 // The request packet depends on where the jewel is stored. An inventory jewel is
                 // sent by its UID. A jewel equipped on a champion is sent together with the
                 // equipped item's ID. If it is in neither place, nothing is sent.

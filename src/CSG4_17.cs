@@ -1,8 +1,6 @@
-using ClientCommon;
 using System.Collections.Generic;
 using System.Text;
 using UnityEngine;
-using UnityForms;
 
 /// <summary>
 /// Jewel transform screen. Every handler reads m_ItemUID, so until a positive UID arrives through

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Text;
 using UnityEngine;
-using SGSharedWrapper;
 
 /// <summary>
 /// Detail panel for one inventory item. Every display handler is keyed by the item UID passed as

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using UnityEngine;
-using SGSharedWrapper;
 
 /// <summary>
 /// Sort dropdown. Picking an entry sets the sort order on whichever inventory screen is open, then

@@ -1,12 +1,5 @@
-using System;
 using System.Collections.Generic;
 using UnityEngine;
-using ClientCommon;
-using PROTOCOL;
-using PROTOCOL.GAME;
-using PROTOCOL.GAME.CommandCSV;
-using PROTOCOL.GAME.Data;
-using AssemblyCSharp;
 
 public class CSG4_3 : UIManager2
 {

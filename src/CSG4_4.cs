@@ -1,8 +1,6 @@
-using System;
 using System.Collections.Generic;
 using System.Text;
 using UnityEngine;
-using LanvoTra;
 
 /// <summary>
 /// Upgrade screen for one item, identified by m_ItemUID. Every label, icon and material slot is

@@ -1,4 +1,3 @@
-using UnityEngine;
 
 public class CSG5_10 : UIManager2
 {

@@ -1,11 +1,7 @@
 using UnityEngine;
 using System.Collections.Generic;
-using System.Security.Cryptography;
-using SGShared.PacketData;
-using SGShared.SortingData;
 using LanvoTra.PlayerData;
 using LanvoTra;
-using SGSharedWrapperDll;
 
 /// <summary>
 /// Intro screen that slides in both commanders and a center banner, then slides them off and

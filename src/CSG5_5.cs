@@ -1,9 +1,5 @@
 using System.Collections.Generic;
-using System.Runtime.CompilerServices;
 using LanvoTra;
-using SGShared.PacketData;
-using SGShared.SortingData;
-using SGSharedWrapperDll;
 using UnityEngine;
 
 /// <summary>

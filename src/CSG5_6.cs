@@ -1,11 +1,5 @@
-using System;
 using System.Collections;
 using System.Collections.Generic;
-using System.Linq;
-using LanvoTra;
-using SGShared.PacketData;
-using SGShared.SortingData;
-using SGSharedWrapperDll;
 using UnityEngine;
 
 /// <summary>

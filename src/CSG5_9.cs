@@ -1,10 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
 using System.Linq;
-using LanvoTra;
-using SGShared.PacketData;
-using SGShared.SortingData;
-using SGSharedWrapperDll;
 
 
 /// <summary>

@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using System.Collections;
 using DralaTec;
 using LanvoTra;
+using PlayerData = LanvoTra.PlayerData;
 using UnityEngine;
 
 /////////////////////////////////////////////////

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
 using LanvoTra.PlayerData;
-using LanvoTra;
 
 /// <summary>
 /// Result screen for a raid fight with no repeat-attack option; it shows only personal and guild

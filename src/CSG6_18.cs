@@ -2,16 +2,7 @@ using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
 using System.Text;
-using Protocol;
-using GameDefine2;
-using SGGame.MiniMapData;
-using ClientServerCommon;
-using ProtoCmd;
-using Protocol.ProtoPacket;
-using CmdCGMantoMan;
-using SGGame;
 using GameDefine;
-using NSWorldBattle;
 
 //------------------------------------------------------------------------
 

@@ -1,11 +1,7 @@
-using System;
 using System.Text;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
-using UnityEngine.SceneManagement;
-using SGS;
-using DataTable;
 
 public class CSG6_19 : CSBattleEndedManager
 {

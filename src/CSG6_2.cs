@@ -6,7 +6,6 @@ using System.Text;
 using UnityEngine;
 
 using LanvoTra;
-using SGShared.ClientSharedDefine;
 
 using EnumDef = CommonDefinderForClient.Define.EnumDef;
 

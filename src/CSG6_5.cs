@@ -1,8 +1,5 @@
 using System.Collections.Generic;
-using SGSharedWrapper.Codec;
-using LanvoTra;
 using LanvoTra.PlayerData;
-using Com.Proto;
 using UnityEngine;
 
 /// <summary>

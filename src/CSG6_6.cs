@@ -1,8 +1,5 @@
 using System.Collections;
 using System.Collections.Generic;
-using SGSharedWrapper.Codec;
-using LanvoTra;
-using Com.Proto;
 using UnityEngine;
 
 /// <summary>

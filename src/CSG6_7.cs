@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
-using ClientCommon;
 
 // 4vs4 전장 전투 종료 UI
 public class CSG6_7 : CSBattleEndedManager

@@ -1,11 +1,6 @@
-using System;
 using System.Collections;
 using System.Collections.Generic;
-using LanvoTra;
-using SGShared.PacketData;
-using SGShared.SortingData;
 using LanvoTra.PlayerData;
-using SGSharedWrapperDll;
 using UnityEngine;
 
 

@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
 
-using SGCS;
 
 //------------------------------------------------------------------------
 public class CSG7_3 : UIManager2

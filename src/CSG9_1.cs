@@ -1,6 +1,6 @@
 using UnityEngine;
+using SpecialControlHandler = UIManager2;
 using System.Collections.Generic;
-using System;
 using DralaTec;
 using LanvoTra;
 

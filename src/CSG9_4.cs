@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using IDandPath = UIManager2;
 using UnityEngine;
 using LanvoTra;
 using LanvoTra.PlayerData;

@@ -5,8 +5,6 @@ using LanvoTra.PlayerData;
 using SA.Common.Pattern;
 using LanvoTra;
 using DralaTec;
-using System.Xml.Schema;
-using LitJson;
 using System.Text;
 
 /// <summary>

@@ -106,7 +106,7 @@ public class CSGameUpdator : TSingleton<CSGameUpdator>
 			}
 
             //1. Paused적용
-            CSGameConnector.Instance.SendSerialPacket(PacketCommandID.PCID_SETAPPSTATUS_PAUSE);
+            CSGameConnector.Instance.SendSerialPacket(PacketCommandID.PCID_SETAPPSTATUS_PAUSE, 0, null);
         }
         else
         {
@@ -118,7 +118,7 @@ public class CSGameUpdator : TSingleton<CSGameUpdator>
 			}
 			
             //1. Resume적용
-            CSGameConnector.Instance.SendSerialPacket(PacketCommandID.PCID_SETAPPSTATUS_RESUME);
+            CSGameConnector.Instance.SendSerialPacket(PacketCommandID.PCID_SETAPPSTATUS_RESUME, 0, null);
         }
     }
 

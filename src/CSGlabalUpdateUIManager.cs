@@ -1,4 +1,3 @@
-using UnityEngine;
 
 public class CSGlabalUpdateUIManager : TSingleton<CSGlabalUpdateUIManager>
 {

@@ -1,7 +1,4 @@
-using UnityEngine;
 using System.Collections.Generic;
-using CSEnum;
-using CSVarData;
 using LanvoTra;
 using LanvoTra.PlayerData;
 

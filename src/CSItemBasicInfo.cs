@@ -2158,7 +2158,7 @@ public class CSItemBasicInfo
 
     #region cost_
 
-    public double GetEnhancedRateValue(long a_ItemTID, long a_ItemEnchantLV)
+    public double GetEnhancedRateValue(long a_ItemTID, long a_ItemEnchantLV = 0)
     {
         // Always 1.0 whatever the arguments, so plus amounts and their maxima are never scaled by
         // enchant level.
@@ -3017,7 +3017,7 @@ public class CSItemBasicInfo
         public LanvoTra.ItemType m_ItemSubType;             // 하위타입 (머니가 아니라 아이템일 경우에만 적용)
         public long TID;                                    // 등급 머니일 때도 machingName에 들어있다 매칭 이름 (머니일 경우에는 0값이다)
         public long count;                                  //몇 개나 주는가?
-        public LanvoTra.ItemGradeGlobalInfo grade;                          //아이템 등급
+        public LanvoTra.PlayerData.ItemComponent.ItemGradeGlobalInfo grade;                          //아이템 등급
         public CSEnum.ITEM.RARITY_TYPE rarity;                          //아이템 등급
     }
 
@@ -3041,7 +3041,7 @@ public class CSItemBasicInfo
             if (dropRateEquipment > 0)
             {
                 //일단 장비 등급을 찾는다.
-                LanvoTra.ItemGradeGlobalInfo equipGrd = LanvoTra.ItemGradeGlobalInfo.ItemGradeGI_Quality;
+                LanvoTra.PlayerData.ItemComponent.ItemGradeGlobalInfo equipGrd = LanvoTra.PlayerData.ItemComponent.ItemGradeGlobalInfo.ItemGradeGI_Quality;
                 LanvoTra.ItemRarityGlobalInfo equipRarity = LanvoTra.ItemRarityGlobalInfo.ItemRarityGI_Normal;
 
                 long dropRateGrade = 0L;
@@ -3055,7 +3055,7 @@ public class CSItemBasicInfo
                         "ItemDrop", pName, itemDropID);
                     if (dropRateGrade > 0)
                     {
-                        equipGrd = (LanvoTra.ItemGradeGlobalInfo)(i + 1);
+                        equipGrd = (LanvoTra.PlayerData.ItemComponent.ItemGradeGlobalInfo)(i + 1);
                         break;
                     }
                 }
@@ -3178,7 +3178,7 @@ public class CSItemBasicInfo
 
                         DropItem dropItem = new DropItem();
                         dropItem.m_MoneyType = LanvoTra.MoneyType.MONEYTYPE_ITEM;
-                        dropItem.grade = (LanvoTra.ItemGradeGlobalInfo)matchGrade;
+                        dropItem.grade = (LanvoTra.PlayerData.ItemComponent.ItemGradeGlobalInfo)matchGrade;
                         dropItem.rarity = (CSEnum.ITEM.RARITY_TYPE)matchRarity;
                         // TID stays 0, because the icon for ITEM_ETC_MATERIALS is a fixed sprite.
                         dropItem.TID = matchTbaleIndex;
@@ -3234,7 +3234,7 @@ public class CSItemBasicInfo
                             "Item", "ITEM_GRADE", endEXPSliceTID);
                         long matchRarity = CSVDataParser.Instance.GetCSVIntData(
                             "Item", "ITEM_RARITY", endEXPSliceTID);
-                        dropItem.grade = (LanvoTra.ItemGradeGlobalInfo)matchGrade;
+                        dropItem.grade = (LanvoTra.PlayerData.ItemComponent.ItemGradeGlobalInfo)matchGrade;
                         dropItem.rarity = (CSEnum.ITEM.RARITY_TYPE)matchRarity;
                         dropItem.TID = endEXPSliceTID;
                         dropItem.count = matchCount;
@@ -3288,7 +3288,7 @@ public class CSItemBasicInfo
 
                         DropItem dropItem = new DropItem();
                         dropItem.m_MoneyType = LanvoTra.MoneyType.MONEYTYPE_COMMANDER;
-                        dropItem.grade = (LanvoTra.ItemGradeGlobalInfo)matchGrade;
+                        dropItem.grade = (LanvoTra.PlayerData.ItemComponent.ItemGradeGlobalInfo)matchGrade;
                         dropItem.rarity = (CSEnum.ITEM.RARITY_TYPE)matchRarity;
                         dropItem.TID = 0L;
                         dropItem.count = matchCount;
@@ -3328,7 +3328,7 @@ public class CSItemBasicInfo
 
                             DropItem dropItem = new DropItem();
                             dropItem.m_MoneyType = LanvoTra.MoneyType.MONEYTYPE_ITEM;
-                            dropItem.grade = (LanvoTra.ItemGradeGlobalInfo)matchGrade;
+                            dropItem.grade = (LanvoTra.PlayerData.ItemComponent.ItemGradeGlobalInfo)matchGrade;
                             dropItem.rarity = (CSEnum.ITEM.RARITY_TYPE)matchRarity;
                             dropItem.TID = cTableTID;
                             dropItem.count = cTableCount;
@@ -3369,7 +3369,7 @@ public class CSItemBasicInfo
 
                         DropItem dropItem = new DropItem();
                         dropItem.m_MoneyType = LanvoTra.MoneyType.MONEYTYPE_ITEM;
-                        dropItem.grade = (LanvoTra.ItemGradeGlobalInfo)matchGrade;
+                        dropItem.grade = (LanvoTra.PlayerData.ItemComponent.ItemGradeGlobalInfo)matchGrade;
                         dropItem.rarity = (CSEnum.ITEM.RARITY_TYPE)matchRarity;
                         dropItem.TID = cTableTID;
                         dropItem.count = cTableCount;

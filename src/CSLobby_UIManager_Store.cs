@@ -1,7 +1,4 @@
 using UnityEngine;
-using LanvoTra.PlayerData;
-using LanvoTra;
-using CSItemTable;
 
 /// <summary>
 /// Lobby store panel; its only button hides the store object.

@@ -1,7 +1,6 @@
 using UnityEngine;
 using System;
 using LanvoTra;
-using MoMsgPacket;
 
 /// <summary>
 /// Login-server connection, created lazily through Instance. Incoming packets are forwarded to

@@ -20,7 +20,7 @@ public class CSNoticeWrapper : TSingleton<CSNoticeWrapper>
         m_DicData.Clear();
     }
 
-    public void OnMessage(string a_UI, string a_Key, string a_ID, long a_KeyVar, long a_KeyValue, List<long> a_TitleList, List<long> a_ContentList, List<long> a_ControlList)
+    public void OnMessage(string a_UI, string a_Key, string a_ID, long a_KeyVar, long a_KeyValue, List<long> a_TitleList = null, List<long> a_ContentList = null, List<long> a_ControlList = null)
     {
         if (IsNotice(a_UI, a_Key))
         {

@@ -1,4 +1,3 @@
-using UnityEngine;
 using System.Collections.Generic;
 using LanvoTra;
 using LanvoTra.PlayerData;
@@ -90,7 +89,7 @@ public class CSOpenUIManager : TSingleton<CSOpenUIManager>
 			// elsewhere.
 			if(false == isDailyBenifitQuestIng)
 			{
-				SGNationData nationData = CSPlayer.Instance.GetPlayerNation();
+				Nation nationData = CSPlayer.Instance.GetPlayerNation();
 				if(nationData.IsQuestCompleteByQuestIng(QUEST_ID.DAILY_QUEST) == true)
 				{
 					if(true == TSingleton<CSUIManagerUtils>.Instance.IsOpenDailyCheck)

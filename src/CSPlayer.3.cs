@@ -1141,4 +1141,31 @@ public partial class CSPlayer
 	public void OnVariableString(int varType, int length, VarOwnerType type, long OwnerID, params byte[] buf)
 	{
 	}
+
+	// GetPlayerInfo keys: 0 is the player's own data.
+	public static class ePlayerType
+	{
+		public const long Mine = 0;
+	}
+
+	/// <summary>
+	/// An attack or skill event of the serial battle packets on the object TO_ID, run after a
+	/// delay. Only the debug log shows it.
+	/// </summary>
+	public class BattleEvent
+	{
+		public long TO_ID;
+
+		public void BattleEvent_Attack()
+		{
+			if (CSUtils.IsDebug())
+				Debug.Log("BattleEvent_Attack : " + TO_ID);
+		}
+
+		public void BattleEvent_USESKill()
+		{
+			if (CSUtils.IsDebug())
+				Debug.Log("BattleEvent_USESKill : " + TO_ID);
+		}
+	}
 }

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Text;
 using DralaTec;
 using UnityEngine ;
 using LanvoTra;
@@ -3010,5 +3009,22 @@ public partial class CSPlayer
 			default:
 				break ;
         }
+	}
+
+	// Refreshes the commander on the commander screen, if it is open.
+	void OnDelayedCommanderResult(long a_CMDUID)
+	{
+		CSG3_1 g3_1 = TSingleton<UIPrefabManager>.Instance.GetUIManager("g3_1") as CSG3_1;
+		if (g3_1 != null)
+		{
+			g3_1.OnUpdateSelectGridItem(a_CMDUID);
+			g3_1.OnUpdateSelectCommander(a_CMDUID);
+		}
+	}
+
+	// Shows the damage number over the target commander.
+	void OnDelayedSkillDamage(long a_TargetCMDUID, long a_SkillID, long a_Damage)
+	{
+		CSBattleObjectMgr.Instance.ShowArithmeticEffect(0, a_TargetCMDUID, a_Damage, true);
 	}
 }

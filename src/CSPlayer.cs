@@ -1,11 +1,8 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using LanvoTra;
 using LanvoTra.PlayerData;
-using LitJson;
 using System.Text;
-using DralaTec;
 
 // Client C# version of Player Info
 #region CSPlayer
@@ -210,7 +207,7 @@ public partial class CSPlayer
         return false;
     }
 
-    public LanvoTra.PlayerData.PlayerInfoManager GetPlayerInfo(long AID)
+    public LanvoTra.PlayerData.PlayerInfoManager GetPlayerInfo(long AID = 0)
     {
         // AID 0 and the player's own AID both resolve to myPlayerInfoManager. Any other AID not
         // yet cached gets a new empty manager stored under it, so even a plain lookup adds an
@@ -829,11 +826,11 @@ public partial class CSPlayer
     /// <returns></returns>
 
 
-    public long GetOffenseSquadTID(long a_SquadGID)
+    public long GetOffenseSquadTID(long a_SquadGID = 10)
     {
         return GetPlayerNation().GetCurrentSquadTID(a_SquadGID);
     }
-    public long GetDefenseSquadTID(long a_SquadGID)
+    public long GetDefenseSquadTID(long a_SquadGID = 20)
     {
         long squadTID = 0;
         // The defense formation is looked up at squad ID a_SquadGID + 1 and its TID read from var
@@ -1146,7 +1143,7 @@ public partial class CSPlayer
     }
 
 
-    public long GetLastMaxPower(long AID)
+    public long GetLastMaxPower(long AID = 0)
     {
 
         long power = 0;

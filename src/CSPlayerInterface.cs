@@ -1,4 +1,3 @@
-using UnityEngine;
 
 /// <summary>
 /// Empty class with no members.

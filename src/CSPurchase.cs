@@ -1,5 +1,3 @@
-using UnityEngine;
-using LitJson;
 
 
 /// <summary>

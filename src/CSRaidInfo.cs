@@ -1,12 +1,8 @@
 using System;
 using System.Collections.Generic;
-using UnityEngine;
 
-using LanvoTra.PlayerData;
 using LanvoTra;
 using DralaTec;
-using Calculator;
-using SimpleJSON;
 
 /// <summary>
 /// Lazily created singleton that caches guild raid rankings parsed from server packets. The parse

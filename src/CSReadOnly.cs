@@ -1,4 +1,3 @@
-using UnityEngine;
 
 /// <summary>
 /// Holds game-wide settings as static readonly fields rather than const. Other classes therefore

@@ -1,7 +1,5 @@
 using System;
 using System.Collections.Generic;
-using SGSharedWrapperDll.Unity;
-using UnityEngine;
 
 /// <summary>
 /// Allows at most a set number of requests within a set number of seconds. Each accepted request

@@ -1,6 +1,4 @@
-using System;
 using System.Collections.Generic;
-using SGSharedWrapperDll.Unity;
 using UnityEngine;
 
 /// <summary>

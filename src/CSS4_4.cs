@@ -1,5 +1,3 @@
-using GameDataSetting;
-using LanvoTra.PlayerData;
 using System.Collections.Generic;
 using UnityEngine;
 

@@ -1,8 +1,5 @@
-using NSDefine;
 using System.Collections.Generic;
 using UnityEngine;
-using GameDataSetting;
-using LanvoTra;
 using LanvoTra.PlayerData;
 
 /// <summary>

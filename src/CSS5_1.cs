@@ -62,7 +62,7 @@ public class CSS5_1 : UIManager2
 				data.KeyValue = (long)tempList[idx].type;
 				data.par1 = tempList[idx].tid;
 				data.par2 = (long)tempList[idx].amount;
-				a_GridBuilder.AddData((long)idx, data);
+				a_GridBuilder.AddData(idx, data);
 			}
 			a_GridBuilder.ReMakeTable(this, false);
 			// Asks UIGrid to lay out the rebuilt children again on its next update.

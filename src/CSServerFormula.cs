@@ -1,4 +1,3 @@
-using UnityEngine;
 
 public class CSServerFormula : TSingleton<CSServerFormula>
 {

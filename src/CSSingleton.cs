@@ -1,4 +1,3 @@
-using System;
 using UnityEngine;
 /// <summary>
 /// Base for components reached through a static Instance. Each closed type T has its own _instance

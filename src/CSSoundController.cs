@@ -43,7 +43,7 @@ public class CSSoundController : MonoBehaviour
 		m_VolumeEffect = PlayerPrefsInfo.Instance.GetSoundVolumeEffect();
 	}
 	
-	public void DeleteAudioSource( GameObject go, float delay )
+	public void DeleteAudioSource( GameObject go, float delay = 0 )
 	{
 		if( go != null )
 		{
@@ -70,7 +70,7 @@ public class CSSoundController : MonoBehaviour
 	}
 	
 	// 사운드, 노래가 Loop여야 하고 리소스가 로컬에서 읽어져서 사용되어질때 사용한다.
-	public AudioSource  AddAudioSource( GameObject go, string audioPath, bool IsLoop )
+	public AudioSource  AddAudioSource( GameObject go, string audioPath, bool IsLoop = false )
 	{
 		return AddAudioSourceSub( go, audioPath, IsLoop, true, false);
 	}

@@ -1,6 +1,4 @@
 using UnityEngine;
-using System.Linq;
-using System;
 using System.Collections.Generic;
 
 /// <summary>
@@ -9,6 +7,12 @@ using System.Collections.Generic;
 /// </summary>
 public class CSSoundManager : TSingleton<CSSoundManager>
 {
+	// Sound table keys for OnPlaySoundUI.
+	public static class eSoundType
+	{
+		public const string INVENTORY = "10001", INVENTORY2 = "10002", RECRUIT = "10003";
+	}
+
 	bool m_IsMuteAll = false;
 	bool m_IsMuteBGM = false;
 	bool m_IsMuteUI = false;

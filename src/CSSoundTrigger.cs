@@ -1,5 +1,3 @@
-using SGSharedWrapperDll.Unity;
-using SGSharedWrapperDll.Unity.UI;
 using UnityEngine;
 
 [AddComponentMenu("NGUI/Interaction/Sound Trigger(Sound)")]

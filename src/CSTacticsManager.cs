@@ -1,8 +1,6 @@
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
-using System;
-using SGShared.ExcelData;
 using LanvoTra.PlayerData;
 
 public class CSTacticsManager : TSingleton<CSTacticsManager>

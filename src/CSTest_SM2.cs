@@ -1,5 +1,3 @@
-using System;
-using SGSharedWrapperDll.Unity;
 using UnityEngine;
 
 /// <summary>

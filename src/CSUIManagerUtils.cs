@@ -2,10 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Text;
 using UnityEngine;
-using SGWEBCSV;
-using TABLE;
 using LanvoTra;
-using CustomXMLSchema;
 
 public class CSUIManagerUtils : TSingleton<CSUIManagerUtils>
 {
@@ -533,7 +530,7 @@ public class CSUIManagerUtils : TSingleton<CSUIManagerUtils>
         long repeatCheckDate = 0;
 
         CSPlayer csPlayer = CSPlayer.Instance;
-        CSUsersInfo csUsersInfo = csPlayer.GetPlayerInfo(0);
+        LanvoTra.PlayerData.PlayerInfoManager csUsersInfo = csPlayer.GetPlayerInfo(0);
         LanvoTra.PlayerData.Nation nation = csUsersInfo.GetMyNation();
 
         // A missing nation returns NONE before any quest lookup.
@@ -1073,7 +1070,7 @@ public class CSUIManagerUtils : TSingleton<CSUIManagerUtils>
         TSingleton<UIPrefabManager>.Instance.UIClose("s4_6");
     }
 
-    public void PreventInput(bool prevent)
+    public void PreventInput(bool prevent = true)
     {
         TSingleton<UIPrefabManager>.Instance.PreventRewind(prevent);
         TSingleton<CS2DAssetManager>.Instance.SetActiveGO("viewcollider", prevent);
@@ -1216,7 +1213,7 @@ public class CSUIManagerUtils : TSingleton<CSUIManagerUtils>
         return result;
     }
 
-    public long GetMaxFormationCount(long a_TroopTID)
+    public long GetMaxFormationCount(long a_TroopTID = 0)
     {
         long troopTID = a_TroopTID;
         long maxSquadCount = CSPlayer.Instance.GetMaxSquadCount();
@@ -1235,7 +1232,7 @@ public class CSUIManagerUtils : TSingleton<CSUIManagerUtils>
         return Math.Min(maxSquadCount + helperSlotCount + cmdCount, protectOpenCount - validLockSlot);
     }
 
-    public long GetCurFormationCount(long a_SquadTID, long a_TroopTID)
+    public long GetCurFormationCount(long a_SquadTID, long a_TroopTID = 0)
     {
         long squadTID = a_SquadTID;
         long troopTID = a_TroopTID;

@@ -1,10 +1,8 @@
 using System;
 using System.Collections;
-using UnityEngine;
 
 using LanvoTra;
 using LanvoTra.PlayerData;
-using DralaTec;
 
 /// <summary>
 /// Lazily created singleton cache of user profiles. The Hashtable keys are boxed longs, so a lookup
@@ -171,7 +169,7 @@ public class CSUsersInfo
     /// <summary>
     /// Negative stored levels are clamped to 0. A player without loaded info also gives 0.
     /// </summary>
-    public long GetPlayerLevel(long AID)
+    public long GetPlayerLevel(long AID = 0)
     {
         LanvoTra.PlayerData.PlayerInfoManager pPlayerInfo = CSPlayer.Instance.GetPlayerInfo(AID) as LanvoTra.PlayerData.PlayerInfoManager;
 

@@ -877,7 +877,7 @@ public class CSUtilManager : TSingleton<CSUtilManager>
 
 	#region - UIGrid
 
-	public void SetGradeSprite(Transform a_Trans, long a_MaxSprite, long a_CurSprite, long a_NewSprite, Vector2 a_Size, int a_Depth,
+	public void SetGradeSprite(Transform a_Trans, long a_MaxSprite, long a_CurSprite, long a_NewSprite, Vector2 a_Size, int a_Depth = 12,
 		float a_CellWidth = -1.0f)
 	{
 		// Index 0 is an unfilled slot, 1 a current grade, and 2 a newly gained grade.
@@ -1022,7 +1022,7 @@ public class CSUtilManager : TSingleton<CSUtilManager>
 		} // if (a_GO != null)
 	} // public void SetButtonState(GameObject a_GO, bool a_Active)
 
-	public void SetButtonState(GameObject a_GO, string a_SpriteName, bool a_Active)
+	public void SetButtonState(GameObject a_GO, string a_SpriteName, bool a_Active = true)
 	{
 		if (a_GO != null)
 		{

@@ -1,4 +1,3 @@
-using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Text;
@@ -6,7 +5,6 @@ using UnityEngine;
 using LanvoTra;
 using LanvoTra.PlayerData;
 #if UNITY_EDITOR
-using UnityEditor;
 #endif
 
 public class CSVDataHelper

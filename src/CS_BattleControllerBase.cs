@@ -2,12 +2,13 @@ using UnityEngine;
 using System.Collections.Generic;
 
 using DralaTec;
-using LanvoTra;
 
 public enum WaitingDialogEndState : int
 {
 	None = 0,
 	StartBattle,
+	EndWin,
+	EndLose,
 }
 
 public class CSBattleControllerBase

@@ -1,4 +1,5 @@
 using System;
+using ScriptNameType = UIManager2.ScriptNameType;
 using System.Text;
 
 public static class ChatParser {

@@ -1,9 +1,4 @@
-using System;
-using System.Diagnostics;
-using System.Collections.Generic;
-using System.Runtime.InteropServices;
 using LanvoTra;
-using LanvoTra.PlayerData;
 
 using Debug = UnityEngine.Debug;
 using UnityEngine;

@@ -1,11 +1,8 @@
-using System;
 using System.Collections;
 using UnityEngine;
-using System.Collections.Generic;
 
 using DralaTec;
 using LanvoTra;
-using BattleAction;
 
 /// <summary>
 /// Dispatches named global actions to handlers registered once in Init; names with no handler are

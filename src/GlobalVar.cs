@@ -1,4 +1,3 @@
-using System;
 using System.Collections.Generic;
 using System.Collections;
 
@@ -98,6 +97,14 @@ public class GlobalVar
             return true;
         }
         return false;
+    }
+
+    /// <summary>
+    /// A server-wide value, read from GlobalInfo by the key's var id.
+    /// </summary>
+    public static long GLOBAL_AVATAR_INT_VALUE(AccountEnums.eGLOBAL_AVATAR_ENUMS a_Key)
+    {
+        return LanvoTra.PlayerData.GlobalInfo.Instance.GetVarValue((long)a_Key);
     }
 
     public string GetItemName(long itemID)

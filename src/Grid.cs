@@ -1,7 +1,6 @@
 using System.IO;
 using UnityEngine;
 using System.Collections;
-using System;
 
 public class Grid : MonoBehaviour
 {

@@ -1,12 +1,7 @@
 using UnityEngine;
 using System.Collections;
-using System.Collections.Generic;
-using ZenlaLin;
-using SGDefines;
 using LanvoTra;
 using LanvoTra.PlayerData;
-using SGMessage;
-using LitJson;
 
 /// <summary>
 /// Scene for the guild hall: loads the hall map and top bar, builds both dungeon team sprites and

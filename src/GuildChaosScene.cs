@@ -1,9 +1,3 @@
-using UnityEngine;
-using ZenlaLin;
-using SGDefines;
-using SGMessage;
-using LanvoTra;
-using LitJson;
 using LanvoTra.PlayerData;
 
 /// <summary>

@@ -1,10 +1,7 @@
 using System.Collections;
-using System.Collections.Generic;
 
 using UnityEngine;
 
-using SGDefines;
-using LanvoTra;
 
 /// <summary>
 /// Runs the intro chain in order: permission, text download, server and version checks, splash,

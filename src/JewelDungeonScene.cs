@@ -1,11 +1,6 @@
 using System.Collections;
-using System.Collections.Generic;
 using UnityEngine;
-using ZenlaLin;
-using SGDefines;
-using SGMessage;
 using LanvoTra;
-using LitJson;
 using LanvoTra.PlayerData;
 
 /// <summary>

@@ -1,10 +1,3 @@
-using UnityEngine;
-using ZenlaLin;
-using SGDefines;
-using SGMessage;
-using LanvoTra;
-using LitJson;
-using LanvoTra.PlayerData;
 
 /// <summary>
 /// Nation picker scene: opens the choice UI for the default gem nation class ID; a null UI throws

@@ -1,10 +1,5 @@
-using UnityEngine;
-using UnityEngine.SceneManagement;
 
-using ZenlaLin;
 
-using SGDefines;
-using LanvoTra;
 
 /// <summary>
 /// Loading scene; Enter and Exit add nothing to BaseScene, so any behaviour here comes from the

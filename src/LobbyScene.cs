@@ -1,9 +1,6 @@
 using System;
 using System.Collections;
-using System.Collections.Generic;
-using SGSharedWrapperDll.Unity;
 using UnityEngine;
-using LanvoTra;
 using LanvoTra.PlayerData;
 
 /// <summary>

@@ -1,5 +1,4 @@
 using System.Collections;
-using SGSharedWrapperDll.Unity;
 using UnityEngine;
 
 /// <summary>

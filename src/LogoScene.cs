@@ -1,7 +1,4 @@
 using System.Collections;
-using System.Collections.Generic;
-using SGSharedWrapperDll.Unity;
-using UnityEngine;
 
 /// <summary>
 /// Logo scene: only logs its entry and exit in debug builds.

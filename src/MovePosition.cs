@@ -1,5 +1,3 @@
-using SGSharedWrapperDll.Unity;
-using UnityEngine;
 
 /// <summary>
 /// Current and destination position for a moving object.

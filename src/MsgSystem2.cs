@@ -1,8 +1,8 @@
 using UnityEngine;
+using ScriptNameType = UIManager2.ScriptNameType;
 using System.Collections.Generic;
 
 using LanvoTra;
-using NGUI.CommonUI;
 using DralaTec;
 
 public class MsgSystem2 : MonoBehaviour
@@ -184,7 +184,7 @@ public class MsgSystem2 : MonoBehaviour
 	/// Queues a message by its MessageSystem id. titlexxx, contentslist and controlxxx fill the
 	/// placeholders in the title, the body and the module controls.
 	/// </summary>
-	public void OnMessage( string MSG_ID, long KeyVar, long KeyValue, List<long> titlexxx ,List<long> contentslist, List<long> controlxxx)
+	public void OnMessage( string MSG_ID, long KeyVar = 0, long KeyValue = 0, List<long> titlexxx = null ,List<long> contentslist = null, List<long> controlxxx = null)
 	{
 		if( MSG_ID == null )
 		{

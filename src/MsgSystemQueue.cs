@@ -1,4 +1,3 @@
-using LanvoTra;
 using System.Collections.Generic;
 
 /// <summary>

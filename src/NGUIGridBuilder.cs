@@ -412,7 +412,7 @@ using System.Collections.Generic;
             return SelectToggleSub(uimanager, targetGO, flag);
         }
 
-        public bool SelectToggleByKeyValue(UIManager2 uimanager , long keyValue, bool flag)
+        public bool SelectToggleByKeyValue(UIManager2 uimanager , long keyValue, bool flag = true)
         {
             GameObject targetGO = GetChildByKeyValue(keyValue);
             return SelectToggleSub(uimanager, targetGO, flag);
@@ -606,7 +606,7 @@ using System.Collections.Generic;
         /// TextureTable
         /// Data Table进数据刷新
         /// </summary>
-        public void ReMakeTable(UIManager2 uimanager , bool isFirstSelected)
+        public void ReMakeTable(UIManager2 uimanager , bool isFirstSelected = false)
         {
             int maxRowCount = AddDataToControl(uimanager, isFirstSelected);
 			OnActiveScrollView(true);  
@@ -680,7 +680,7 @@ using System.Collections.Generic;
         }
 
        
-        public void AddMakeTable(UIManager2 uimanager, bool isFirstSelected)
+        public void AddMakeTable(UIManager2 uimanager, bool isFirstSelected = false)
         {
             AddDataRecycleToControl(uimanager, isFirstSelected);
 			OnActiveScrollView(true);	

@@ -1,7 +1,6 @@
 using System;
-using System.Collections.Generic;
+using ScriptNameType = UIManager2.ScriptNameType;
 using UnityEngine;
-using UnityEngine.Rendering;
 
 public class NGUIUpdator : MonoBehaviour
 {
@@ -16,7 +15,7 @@ public class NGUIUpdator : MonoBehaviour
 			return;
 		}
 
-		if (contentsType == ScriptNameType.Label)
+		if (contentsType == ScriptNameType.StringName)
 		{
 			uiLabel	= uigo.GetComponent< UILabel >();
 			if (uiLabel != null)

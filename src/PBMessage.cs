@@ -71,7 +71,7 @@ public class SweepResult
 /// PVE battle result. Fields are read strictly in wire order, so reordering the reads shifts every
 /// later value.
 /// </summary>
-public struct BattleEnded_PVE : IBattleEnded
+public class BattleEnded_PVE : IBattleEnded
 {
     public BattleDetailType battleType;
     public BattleWinType winType;
@@ -102,8 +102,7 @@ public struct BattleEnded_PVE : IBattleEnded
         wincon_starCount = inputData.ReadVarint64();
 
         dropItemCount = inputData.ReadVarint64();
-        // The list is reused across Init calls. Because this is a struct, copies share the same
-        // list reference.
+        // The list is reused across Init calls.
         if(dropItemList == null)
             dropItemList = new List<DropItemData>();
         dropItemList.Clear();
@@ -152,7 +151,7 @@ public struct BattleEnded_CHAOS : IBattleEnded
 /// <summary>
 /// Free-war battle result: six varints read in order.
 /// </summary>
-public struct BattleEnded_FREEWAR : IBattleEnded
+public class BattleEnded_FREEWAR : IBattleEnded
 {
     public BattleDetailType battleType;
     public BattleWinType winType;

@@ -1,4 +1,3 @@
-using UnityEngine;
 
 /// <summary>
 /// Plain data row with its fields in server order.

@@ -1,5 +1,3 @@
-using SGSharedWrapperDll.Unity;
-using UnityEngine;
 
 /// <summary>
 /// Ready scene: uses only the base entry and exit.

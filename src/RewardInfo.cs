@@ -1,4 +1,3 @@
-using UnityEngine;
 
 /// <summary>
 /// Plain holder for one reward entry: its type, ID and amount.

@@ -3,15 +3,8 @@ using UnityEngine;
 using UnityEngine.Purchasing;
 using System;
 using LanvoTra;
-using SGApple;
 
 using SA.IOSNative.StoreKit;
-using SA.CrossPlatform.InApp;
-using SA.Common.Models;
-using SA.Extensions;
-using SA.IOSNative.System;
-using SA.IOSNative.Contacts;
-using SA.IOSNative.Social;
 using SA.IOSNative.Security;
 using Result = SA.Common.Models.Result;
 
@@ -145,7 +138,7 @@ public class SGAppleManager : TSingleton<SGAppleManager>, IStoreListener
             // becomes %7B and '"' becomes %22.
             AUTH = System.Uri.EscapeDataString(AUTH);
 
-			CSLoginConnector.Instance.RequestTokenLogin(TokenPlatform.SG_PLATFORM_GAMECENTER, AUTH);
+			CSLoginConnector.Instance.RequestTokenLogin(TokenPlatform.SG_PLATFORM_GAMECENTER, AUTH, string.Empty);
 		}
 		else
 		{

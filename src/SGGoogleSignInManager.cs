@@ -2,7 +2,6 @@ using Google;
 using System.Collections.Generic;
 using System.Threading.Tasks;
 using UnityEngine;
-using UnityEngine.UI;
 
 /// <summary>
 /// Scene-persistent singleton; a duplicate created by reloading a scene destroys itself so only one

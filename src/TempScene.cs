@@ -1,5 +1,3 @@
-using SGSharedWrapperDll.Unity;
-using UnityEngine;
 
 /// <summary>
 /// Placeholder scene: only logs its entry and exit in debug builds.

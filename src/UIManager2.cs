@@ -7,7 +7,7 @@ using UnityEngine;
 /// Base for screen managers. Controls are looked up by GameObject name, so names must be unique
 /// under each registered parent or later ones are not reachable through the map.
 /// </summary>
-public abstract class UIManager2 : MonoBehaviour
+public abstract partial class UIManager2 : MonoBehaviour
 {
     /// <summary>
     /// Handler for a control whose name needs custom content instead of the UI text table; it
@@ -188,12 +188,12 @@ public abstract class UIManager2 : MonoBehaviour
 		}
 	}
 
-	protected void EventToggleAdder(string a_uiObjectName, string a_FunName, int a_intPar)
+	protected void EventToggleAdder(string a_uiObjectName, string a_FunName, int a_intPar = 0)
 	{
 		EventToggleAdder(a_uiObjectName, a_FunName, a_intPar, null);
 	}
 
-	protected void EventButtonAdder(string a_uiObjectName, string a_FunName, int a_Param)
+	protected void EventButtonAdder(string a_uiObjectName, string a_FunName, long a_Param)
 	{
         Transform tempT;
 		if (GetUIGameObject(a_uiObjectName, out tempT))
@@ -318,7 +318,7 @@ public abstract class UIManager2 : MonoBehaviour
 		}
 	}
 
-	public void UpdateProgressBar(GameObject a_GO, float startValue, float endedValue, float anitime, float delay)
+	public void UpdateProgressBar(GameObject a_GO, float startValue, float endedValue, float anitime, float delay = 0)
 	{
 		GameObject go = a_GO;
 		if (go != null)
@@ -358,7 +358,7 @@ public abstract class UIManager2 : MonoBehaviour
 		}
 	}
 
-	public void UpdateProgressNumberLabel(GameObject go, float startValue, float endValue, float anitime, float delay)
+	public void UpdateProgressNumberLabel(GameObject go, float startValue, float endValue, float anitime, float delay = 0)
 	{
 		// go must not be null here; the string overload checks, this one does not.
 		UILabel uiLabel = go.GetComponent<UILabel>();
@@ -487,7 +487,7 @@ public abstract class UIManager2 : MonoBehaviour
 
     }
 
-	public void UpdateContents(GameObject uigo, Int64 KeyVarName, Int64 KeyValue, List<Int64> xxxPar, Boolean isDisableUIUpdate)
+	public void UpdateContents(GameObject uigo, Int64 KeyVarName, Int64 KeyValue, List<Int64> xxxPar = null, Boolean isDisableUIUpdate = false)
 	{
 		if (uigo == null)
 		{

@@ -1,9 +1,5 @@
-using System;
 using System.Collections.Generic;
 using System.Text;
-using Calculator;
-using CSConstantValue;
-using LitJson;
 
 namespace BTLBuff
 {

@@ -1,7 +1,3 @@
-using UnityEngine;
-using com.dalnoZa.unity;
-using BattleActionInstruction;
-using BattleActionInstruction.Unit;
 
 namespace BattleAction
 {

@@ -1,4 +1,3 @@
-using IapHelper;
 using System.Text;
 
 namespace IapError

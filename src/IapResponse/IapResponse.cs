@@ -1,4 +1,3 @@
-using IapHelper;
 using System.Collections.Generic;
 using System.Text;
 

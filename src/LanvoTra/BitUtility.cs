@@ -1,11 +1,11 @@
 using System;
+using Object = System.Object;
+using ScriptNameType = UIManager2.ScriptNameType;
 using System.Collections.Generic;
 using System.Collections;
-using System.Text;
 using System.IO;
 using UnityEngine;
 
-using LitJson;
 
 namespace LanvoTra{
 	public class LongComparerClass : IComparer {

@@ -1,7 +1,4 @@
-using UnityEngine;
 using System.Collections.Generic;
-using CSVarData;
-using LanvoTra.PlayerData;
 
 namespace LanvoTra.PlayerData
 {

@@ -8,6 +8,9 @@ namespace LanvoTra.PlayerData
 	/// </summary>
 	public class Commander : InventoryBase
 	{
+		// Commander var ids.
+		public enum VarType { LEVEL = 105, ENCHANT = 109, MOS_INFO = 125 }
+
 		private List<ItemComponent> m_EquipedItemList = new List<ItemComponent>();
 
 		public override void Update(long var, long Val, out bool IsNew)

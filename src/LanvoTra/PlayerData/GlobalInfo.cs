@@ -10,6 +10,9 @@ namespace LanvoTra.PlayerData
     /// </summary>
     public class GlobalInfo : InventoryBase
     {
+        // Global var ids.
+        public enum enTableColumn { GlobalState_FreeWarQuitState = 12012 }
+
         private static GlobalInfo instance = null;
 
         public GlobalInfo()

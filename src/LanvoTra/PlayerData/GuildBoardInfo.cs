@@ -1,6 +1,4 @@
 using System;
-using LanvoTra;
-using LanvoTra.Container;
 
 namespace LanvoTra.PlayerData
 {

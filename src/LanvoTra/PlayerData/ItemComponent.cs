@@ -4,6 +4,9 @@ namespace LanvoTra.PlayerData
 
     public class ItemComponent : InventoryBase
     {
+        // Item var ids.
+        public enum INDEX_ITEM { ORIGINALID = 3, AID = 4, S_ENHANCE = 6, REMODEL_LOCK_COUNT = 12 }
+
         public ItemComponent()
         {
         }

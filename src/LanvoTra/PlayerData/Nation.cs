@@ -6,6 +6,9 @@ namespace LanvoTra.PlayerData
 {
     public class Nation : InventoryBase
     {
+        // Reputation var ids: FEVER is the nation reputation value.
+        public enum Att { FEVER = 10808 }
+
         // 영웅 정보
         public Dictionary<long, Commander> m_CommanderData = new Dictionary<long, Commander>();
         // 아이템 정보

@@ -1,7 +1,5 @@
 using UnityEngine;
-using System;
 using System.Collections.Generic;
-using System.Linq;
 
 namespace LanvoTra.PlayerData
 {
@@ -11,6 +9,9 @@ namespace LanvoTra.PlayerData
     /// </summary>
     public class PlayerInfoManager
     {
+        // Player var ids.
+        public enum VAR_TYPE { GUILD_ID = 10018, LEVEL = 10030, LEADER_ID = 10073 }
+
         // Data Range
         public enum PlayerDataRange
         {

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
 using DralaTec;
-using SGShared.Item;
 
 namespace LanvoTra.PlayerData
 {
@@ -10,6 +9,11 @@ namespace LanvoTra.PlayerData
     /// </summary>
     public class Trade : InventoryBase
     {
+        // Listing var ids; 20108 is the state.
+        public enum INDEX { SELL_ID = 20104, SELL_PRICE = 20105, EXPIRED_TIME = 20106, STATE = 20108 }
+        // State 0 is sold.
+        public enum TRADE_STATE { SELL = 1, EXPIRED = 2, CANCELED = 3, DELETED = 4 }
+
         public virtual TRADE_TYPE GetMyType()
         {
             return TRADE_TYPE.TYPE_MAX;

@@ -1,0 +1,7 @@
+namespace AccountEnums
+{
+	public enum ENUM_ITEM_OWNER
+	{
+		eIO_GM
+	}
+}

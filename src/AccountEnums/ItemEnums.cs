@@ -1,0 +1,10 @@
+namespace AccountEnums
+{
+	public static class ItemEnums
+	{
+		public enum BItem
+		{
+			BUY_TODAY
+		}
+	}
+}

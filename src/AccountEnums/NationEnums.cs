@@ -1,0 +1,10 @@
+namespace AccountEnums
+{
+	public static class NationEnums
+	{
+		public enum eVarID
+		{
+			DDUN_ENTER_TODAY
+		}
+	}
+}

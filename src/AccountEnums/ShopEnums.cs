@@ -1,0 +1,10 @@
+namespace AccountEnums
+{
+	public static class ShopEnums
+	{
+		public enum eVarID
+		{
+			LUCKYBOX_FREE_TIME
+		}
+	}
+}

@@ -1,0 +1,7 @@
+namespace AccountEnums
+{
+	public enum eGLOBAL_AVATAR_ENUMS
+	{
+		D_DUNMAX
+	}
+}

@@ -1,0 +1,12 @@
+public enum AttatchedType
+{
+	GOLD,
+	MAGIC_DIAMOND,
+	AMA,
+	AP,
+	AMARA_DIAMOND,
+	ITEM_TID,
+	CMD_TID,
+	COMMANDER,
+	ITEM
+}

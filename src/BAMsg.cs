@@ -1,0 +1,4 @@
+public enum BAMsg
+{
+	BAMsg_ProjectileHitted
+}

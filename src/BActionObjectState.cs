@@ -1,0 +1,4 @@
+public enum BActionObjectState
+{
+	BAO_IDLE_DESTROY
+}

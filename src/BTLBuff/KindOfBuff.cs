@@ -1,0 +1,9 @@
+namespace BTLBuff
+{
+	public enum KindOfBuff
+	{
+		NORMAL,
+		TACICS,
+		SPECIAL
+	}
+}

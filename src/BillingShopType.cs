@@ -1,0 +1,16 @@
+public enum BillingShopType
+{
+	GOLD,
+	CASH,
+	GUILD,
+	ITEM_MATERIAL,
+	CMD_MATERIAL,
+	COUPON,
+	PACKAGE,
+	EVENT,
+	SUPPORT,
+	CASHPOINT,
+	ETC,
+	GOD_SPIRIT,
+	BOOST
+}

@@ -1,0 +1,7 @@
+public static class CSCM
+{
+	public enum Type
+	{
+		TID
+	}
+}

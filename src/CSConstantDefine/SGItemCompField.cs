@@ -1,0 +1,7 @@
+namespace CSConstantDefine
+{
+	public enum SGItemCompField
+	{
+		ENCHANT_LEVEL
+	}
+}

@@ -1,0 +1,7 @@
+namespace CSConstantValue
+{
+	public enum E_RAID_INFO_TYPE
+	{
+		GUILD_RAID_INFO
+	}
+}

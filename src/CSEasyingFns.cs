@@ -1,0 +1,7 @@
+public static class CSEasyingFns
+{
+	public enum EasingType
+	{
+		linear
+	}
+}

@@ -1,0 +1,7 @@
+namespace ClientCommon
+{
+	public enum eComponent
+	{
+		SERVERID
+	}
+}

@@ -1,0 +1,5 @@
+public enum Colors
+{
+	silver,
+	red
+}

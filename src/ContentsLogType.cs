@@ -1,0 +1,5 @@
+public enum ContentsLogType
+{
+	CHAOS_GUILD,
+	CHAOS_USER
+}

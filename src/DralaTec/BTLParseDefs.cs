@@ -1,0 +1,10 @@
+namespace DralaTec
+{
+	public static class BTLParseDefs
+	{
+		public enum AE_TYPE
+		{
+			CAT_RESOURCE_CHANGE
+		}
+	}
+}

@@ -1,0 +1,7 @@
+namespace GameDataInfo
+{
+	public enum Money_Type
+	{
+		COMMANDERSKILLCOST
+	}
+}

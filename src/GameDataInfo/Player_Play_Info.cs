@@ -1,0 +1,7 @@
+namespace GameDataInfo
+{
+	public enum Player_Play_Info
+	{
+		GACHA_psoket0
+	}
+}

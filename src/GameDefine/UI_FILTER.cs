@@ -1,0 +1,7 @@
+namespace GameDefine
+{
+	public enum UI_FILTER
+	{
+		SUMMON_TAP
+	}
+}

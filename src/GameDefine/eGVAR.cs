@@ -1,0 +1,8 @@
+namespace GameDefine
+{
+	public enum eGVAR
+	{
+		UserVar_RestForNoticeStart,
+		UserVar_RestForNoticeEnd
+	}
+}

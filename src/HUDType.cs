@@ -1,0 +1,5 @@
+public enum HUDType
+{
+	Default,
+	ManToMan
+}

@@ -1,0 +1,6 @@
+public enum LOG_TYPE
+{
+	NORMAL,
+	WARNING,
+	ERROR
+}

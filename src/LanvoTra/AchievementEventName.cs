@@ -1,0 +1,15 @@
+namespace LanvoTra
+{
+	public enum AchievementEventName
+	{
+		commanderReinforce,
+		commanderEvolution,
+		itemDecomposition,
+		itemEnhance,
+		playerLevel,
+		playerWin,
+		playerDefeat,
+		itemImprove,
+		commanderSummon
+	}
+}

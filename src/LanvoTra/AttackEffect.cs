@@ -1,0 +1,10 @@
+namespace LanvoTra
+{
+	public static class AttackEffect
+	{
+		public enum SeqNo
+		{
+			BEFORE_BUBBLE
+		}
+	}
+}

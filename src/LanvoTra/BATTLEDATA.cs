@@ -1,0 +1,7 @@
+namespace LanvoTra
+{
+	public enum BATTLEDATA
+	{
+		WAYPOINT_NOW_MAX
+	}
+}

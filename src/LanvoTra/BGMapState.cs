@@ -1,0 +1,7 @@
+namespace LanvoTra
+{
+	public enum BGMapState
+	{
+		BGMapS_MYCity
+	}
+}

@@ -1,0 +1,8 @@
+namespace LanvoTra
+{
+	public enum BOOL_TYPE
+	{
+		FALSE,
+		TRUE
+	}
+}

@@ -1,0 +1,22 @@
+namespace LanvoTra
+{
+	public enum BattleWinType
+	{
+		KO,
+		WIN_OFF,
+		WIN_ON,
+		HERO_IMMIGRATION_WIN_OFF,
+		HERO_IMMIGRATION_WIN_ON,
+		WIN_LEFT,
+		WIN_RIGHT,
+		WIN_MONSTER,
+		WIN_ABLUE,
+		WIN_ARED,
+		WIN_XYZ,
+		WIN_NO,
+		WIN_YES,
+		THREE_WIN_STAGE_2,
+		WIN_1P,
+		WIN_2P
+	}
+}

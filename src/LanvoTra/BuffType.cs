@@ -1,0 +1,8 @@
+namespace LanvoTra
+{
+	public enum BuffType
+	{
+		KIND_LEVELUP,
+		KIND_DEFENSE
+	}
+}

@@ -1,0 +1,7 @@
+namespace LanvoTra
+{
+	public enum CAE_BTYPE
+	{
+		SP
+	}
+}

@@ -1,0 +1,16 @@
+namespace LanvoTra
+{
+	public enum COMMANDER_IVER
+	{
+		BW_ARMADA_CNT,
+		BW_SKILL_TID,
+		BW_COST_RATIO1,
+		BW_ABIL_ATK,
+		BW_ABIL_DEF,
+		BW_ABIL_LIF,
+		BW_ABIL_MAG,
+		TPS_ABIL_MOV,
+		BW_ABIL_MRS,
+		BW_ABIL_ATK_PER
+	}
+}

@@ -1,0 +1,9 @@
+namespace LanvoTra
+{
+	public enum COMMANDER_MEMBER
+	{
+		MOS,
+		ENCHANT,
+		LEVEL
+	}
+}

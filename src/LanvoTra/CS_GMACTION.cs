@@ -1,0 +1,12 @@
+namespace LanvoTra
+{
+	public enum CS_GMACTION
+	{
+		GETUSERONLINE,
+		SUMMON,
+		KICKOFF,
+		UNKICKOFF,
+		CHATBAN,
+		UNCHATBAN
+	}
+}

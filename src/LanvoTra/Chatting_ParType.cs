@@ -1,0 +1,9 @@
+namespace LanvoTra
+{
+	public enum Chatting_ParType
+	{
+		MEMBER,
+		ITEM,
+		UNIT
+	}
+}

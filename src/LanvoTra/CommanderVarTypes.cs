@@ -1,0 +1,9 @@
+namespace LanvoTra
+{
+	public enum CommanderVarTypes
+	{
+		STRSC,
+		INTSC,
+		WILSC
+	}
+}

@@ -1,0 +1,12 @@
+namespace LanvoTra
+{
+	public static class Common
+	{
+		public enum Survivor_Flag
+		{
+			ALIVE,
+			RETREAT,
+			DEAD
+		}
+	}
+}

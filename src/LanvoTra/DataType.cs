@@ -1,0 +1,8 @@
+namespace LanvoTra
+{
+	public enum DataType
+	{
+		TICKET10_SUPPLY_TIME_VALUE,
+		Gold
+	}
+}

@@ -1,0 +1,10 @@
+namespace LanvoTra
+{
+	public enum DunTObjBattleState
+	{
+		Stand,
+		Move,
+		Charging,
+		Battle
+	}
+}

@@ -1,0 +1,11 @@
+namespace LanvoTra
+{
+	public enum DungeonMOSType
+	{
+		NPC,
+		PORTAL,
+		ITEM,
+		SYMBOL,
+		PLAYER
+	}
+}

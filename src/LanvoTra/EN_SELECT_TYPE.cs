@@ -1,0 +1,7 @@
+namespace LanvoTra
+{
+	public enum EN_SELECT_TYPE
+	{
+		TYPE_RAID
+	}
+}

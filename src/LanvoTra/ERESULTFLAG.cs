@@ -1,0 +1,7 @@
+namespace LanvoTra
+{
+	public enum ERESULTFLAG
+	{
+		NOLMAL_STANDARD = 1
+	}
+}

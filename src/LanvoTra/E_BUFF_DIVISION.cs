@@ -1,0 +1,7 @@
+namespace LanvoTra
+{
+	public enum E_BUFF_DIVISION
+	{
+		E_SPEND
+	}
+}

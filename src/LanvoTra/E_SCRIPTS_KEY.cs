@@ -1,0 +1,12 @@
+namespace LanvoTra
+{
+	public enum E_SCRIPTS_KEY
+	{
+		FIN_BTL_BO_BUFF_AE,
+		BUFF_AD_FF_TYPE,
+		BUFF_AD_FF_VALUE,
+		BUFF_AD_BS_FF_TYPE,
+		BUFF_AD_BS_FF_VALUE,
+		FIN_CMDCARDSTEP
+	}
+}

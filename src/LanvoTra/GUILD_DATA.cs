@@ -1,0 +1,7 @@
+namespace LanvoTra
+{
+	public enum GUILD_DATA
+	{
+		FIN_LEVEL
+	}
+}

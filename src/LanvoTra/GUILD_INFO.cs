@@ -1,0 +1,13 @@
+namespace LanvoTra
+{
+	public enum GUILD_INFO
+	{
+		BG_COLOR_ID,
+		FLAG_SHAPE_ID,
+		LEVEL,
+		MASTER_AID,
+		FIGHT_POINT,
+		GWAR_LEAGUE,
+		GWAR_LEAGUE_RANK
+	}
+}

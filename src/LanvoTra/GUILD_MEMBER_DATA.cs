@@ -1,0 +1,7 @@
+namespace LanvoTra
+{
+	public enum GUILD_MEMBER_DATA
+	{
+		FIN_POSITION
+	}
+}

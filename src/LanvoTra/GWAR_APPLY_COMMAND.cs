@@ -1,0 +1,12 @@
+namespace LanvoTra
+{
+	public enum GWAR_APPLY_COMMAND
+	{
+		GWC_CHANGED_ROLE,
+		USE_NONE,
+		GWC_SET_CHIEF,
+		GWC_SET_DEPUTY,
+		GWC_DEL_DEPUTY,
+		GWC_AUTH_STAMP
+	}
+}

@@ -1,0 +1,15 @@
+namespace LanvoTra
+{
+	public enum GWAR_ROLE
+	{
+		NONE,
+		MASTER,
+		SUBMASTER,
+		NORMAL,
+		BASE,
+		ROBBER,
+		GWAR_ROLE_ATTACK,
+		GWAR_ROLE_DEFENCE,
+		GWAR_ROLE_WAIT
+	}
+}

@@ -1,0 +1,8 @@
+namespace LanvoTra
+{
+	public enum GWarDun_Order
+	{
+		GWarDun_Order_One,
+		GWarDun_Order_Two
+	}
+}

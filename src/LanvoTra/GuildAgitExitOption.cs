@@ -1,0 +1,8 @@
+namespace LanvoTra
+{
+	public enum GuildAgitExitOption
+	{
+		ToLobby,
+		ToGuildAgit
+	}
+}

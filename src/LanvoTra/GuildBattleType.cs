@@ -1,0 +1,7 @@
+namespace LanvoTra
+{
+	public enum GuildBattleType
+	{
+		GBT_CASTLE
+	}
+}

@@ -1,0 +1,12 @@
+namespace LanvoTra
+{
+	public enum GuildMemberType
+	{
+		Level,
+		Logo,
+		LogoCover,
+		LastReceiveMedalTime,
+		LastAttendTime,
+		Point
+	}
+}

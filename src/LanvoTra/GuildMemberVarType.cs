@@ -1,0 +1,7 @@
+namespace LanvoTra
+{
+	public static class GuildMemberVarType
+	{
+		public const int GMV_Grade = 0;
+	}
+}

@@ -1,0 +1,7 @@
+namespace LanvoTra
+{
+	public enum ITCOMPVAR
+	{
+		IM_ITEM_AMOUNT
+	}
+}

@@ -1,0 +1,8 @@
+namespace LanvoTra
+{
+	public enum ITEM_TYPE
+	{
+		ML,
+		SC
+	}
+}

@@ -1,0 +1,7 @@
+namespace LanvoTra
+{
+	public enum InGamePlayerDepotType
+	{
+		DAILYCHANCE_END_TIME
+	}
+}

@@ -1,0 +1,12 @@
+namespace LanvoTra
+{
+	public enum ItemSlotPosition
+	{
+		HAND_1,
+		HAND_2,
+		ARMOR,
+		PANTS,
+		HELMET,
+		TROPHY
+	}
+}

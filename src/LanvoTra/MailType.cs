@@ -1,0 +1,17 @@
+namespace LanvoTra
+{
+	public enum MailType
+	{
+		MT_BASIC_PLAYER,
+		MT_BASIC_GUILD,
+		MT_BASIC_GM
+	}
+
+	public enum MAILTYPE
+	{
+		MAIL_BROADCAST_POST,
+		MAIL_BROADCAST_SERIES,
+		MAIL_ACTION_NOTICE,
+		MAIL_SYSTEM
+	}
+}

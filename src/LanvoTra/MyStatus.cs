@@ -1,0 +1,7 @@
+namespace LanvoTra
+{
+	public enum MyStatus
+	{
+		MyStatus_Silver
+	}
+}

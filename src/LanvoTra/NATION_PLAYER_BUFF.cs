@@ -1,0 +1,7 @@
+namespace LanvoTra
+{
+	public enum NATION_PLAYER_BUFF
+	{
+		OCCUPY
+	}
+}

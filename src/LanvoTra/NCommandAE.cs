@@ -1,0 +1,10 @@
+namespace LanvoTra
+{
+	public static class NCommandAE
+	{
+		public enum AE_Commander_Type
+		{
+			CLICK
+		}
+	}
+}

@@ -1,0 +1,7 @@
+namespace LanvoTra
+{
+	public enum NationAbilityType
+	{
+		NAT_FIRST_OCCUPATION
+	}
+}

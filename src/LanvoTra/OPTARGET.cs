@@ -1,0 +1,7 @@
+namespace LanvoTra
+{
+	public enum OPTARGET
+	{
+		ONLY_MYSELF
+	}
+}

@@ -1,0 +1,7 @@
+namespace LanvoTra
+{
+	public enum PBuffType
+	{
+		GWar = (int)Protocol.PBUFF_TYPE.GUILDWARBUFF
+	}
+}

@@ -1,0 +1,7 @@
+namespace LanvoTra
+{
+	public enum PktID
+	{
+		REQ_STIPEND_TECH
+	}
+}

@@ -1,0 +1,9 @@
+namespace LanvoTra.PlayerData
+{
+	public enum CHANCE
+	{
+		RESULT,
+		TYPE,
+		REWARD1
+	}
+}

@@ -1,0 +1,12 @@
+namespace LanvoTra.PlayerData
+{
+	public enum CHANCE_GROUP
+	{
+		Etc,
+		TownInvest,
+		Personnel,
+		Academy,
+		Sportsday,
+		LeaderSelect
+	}
+}

@@ -1,0 +1,9 @@
+namespace LanvoTra.PlayerData
+{
+	public enum eItemType
+	{
+		ITEM,
+		MONEY,
+		CMD
+	}
+}

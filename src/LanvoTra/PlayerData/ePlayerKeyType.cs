@@ -1,0 +1,7 @@
+namespace LanvoTra.PlayerData
+{
+	public enum ePlayerKeyType
+	{
+		PLAYER
+	}
+}

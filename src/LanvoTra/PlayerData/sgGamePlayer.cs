@@ -1,0 +1,7 @@
+namespace LanvoTra.PlayerData
+{
+	public enum sgGamePlayer
+	{
+		TACTICSCARD
+	}
+}

@@ -1,0 +1,7 @@
+namespace LanvoTra
+{
+	public static class PlayerDataKType
+	{
+		public const int Invalid = 0;
+	}
+}

@@ -1,0 +1,7 @@
+namespace LanvoTra
+{
+	public enum PlayerDataType2
+	{
+		NUT_Emb_Background
+	}
+}

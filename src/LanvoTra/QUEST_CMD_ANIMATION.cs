@@ -1,0 +1,7 @@
+namespace LanvoTra
+{
+	public enum QUEST_CMD_ANIMATION
+	{
+		NONE
+	}
+}

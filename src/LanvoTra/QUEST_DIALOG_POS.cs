@@ -1,0 +1,7 @@
+namespace LanvoTra
+{
+	public enum QUEST_DIALOG_POS
+	{
+		TOP
+	}
+}

@@ -1,0 +1,8 @@
+namespace LanvoTra
+{
+	public enum QUEST_MSG_CONTROL
+	{
+		LEFT,
+		RIGHT
+	}
+}

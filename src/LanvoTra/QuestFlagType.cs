@@ -1,0 +1,10 @@
+namespace LanvoTra
+{
+	public enum QuestFlagType
+	{
+		NONE,
+		IN_COURSE,
+		COMPLETE,
+		DAILY_MISSION
+	}
+}

@@ -1,0 +1,11 @@
+namespace LanvoTra
+{
+	public enum RewardType
+	{
+		ITEM,
+		Item = ITEM,
+		MONEY,
+		Money = MONEY,
+		Cmd
+	}
+}

@@ -1,0 +1,12 @@
+namespace LanvoTra
+{
+	public static class SGMail
+	{
+		public enum ATTACH_ITEM
+		{
+			ItemType,
+			CashType,
+			CmdType
+		}
+	}
+}

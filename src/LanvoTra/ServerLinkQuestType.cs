@@ -1,0 +1,7 @@
+namespace LanvoTra
+{
+	public enum ServerLinkQuestType
+	{
+		QUEST_PersonalDungeon_ClearAndSelectReward
+	}
+}

@@ -1,0 +1,8 @@
+namespace LanvoTra
+{
+	public enum SortType
+	{
+		Ascending,
+		SortType_Ascending = Ascending
+	}
+}

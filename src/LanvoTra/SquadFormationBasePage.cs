@@ -1,0 +1,10 @@
+namespace LanvoTra
+{
+	public static class SquadFormationBasePage
+	{
+		public enum TYPE
+		{
+			DUNGEON
+		}
+	}
+}

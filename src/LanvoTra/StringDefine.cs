@@ -1,0 +1,7 @@
+namespace LanvoTra
+{
+	public enum StringDefine
+	{
+		STATIC_STRING_NAME_ZERO
+	}
+}

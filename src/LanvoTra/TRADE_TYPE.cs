@@ -1,0 +1,9 @@
+namespace LanvoTra
+{
+	public enum TRADE_TYPE
+	{
+		ITEM,
+		COMMANDER,
+		TYPE_MAX
+	}
+}

@@ -1,0 +1,7 @@
+namespace LanvoTra
+{
+	public enum VarType
+	{
+		subNationRank_VALUE
+	}
+}

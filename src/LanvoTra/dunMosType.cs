@@ -1,0 +1,7 @@
+namespace LanvoTra
+{
+	public enum dunMosType
+	{
+		DUNG_MOS_TYPE_NORMAL
+	}
+}

@@ -1,0 +1,7 @@
+namespace LanvoTra
+{
+	public enum ePlayerDataType
+	{
+		icon_f
+	}
+}

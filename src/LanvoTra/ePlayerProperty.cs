@@ -1,0 +1,7 @@
+namespace LanvoTra
+{
+	public enum ePlayerProperty
+	{
+		CURRENT_LOCATION
+	}
+}

@@ -1,0 +1,7 @@
+public enum MoveType
+{
+	DIRECT,
+	PARABOLA,
+	PARABOLA2,
+	RANDOM
+}

@@ -1,0 +1,4 @@
+public enum PS_USER_VAR
+{
+	CASHSHOP_PURCHASABLE_COUNT
+}

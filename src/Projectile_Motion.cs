@@ -1,0 +1,4 @@
+public enum Projectile_Motion
+{
+	LINEAR
+}

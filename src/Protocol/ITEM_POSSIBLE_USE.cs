@@ -1,0 +1,7 @@
+namespace Protocol
+{
+	public enum ITEM_POSSIBLE_USE
+	{
+		POSSIBLE
+	}
+}

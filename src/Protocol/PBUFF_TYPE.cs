@@ -1,0 +1,8 @@
+namespace Protocol
+{
+	public enum PBUFF_TYPE
+	{
+		STIPEND = 1,
+		GUILDWARBUFF
+	}
+}

@@ -1,0 +1,7 @@
+namespace Protocol
+{
+	public enum TACT_SLOT_STATE
+	{
+		USED_SLOT
+	}
+}

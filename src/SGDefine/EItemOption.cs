@@ -1,0 +1,7 @@
+namespace SGDefine
+{
+	public static class EItemOption
+	{
+		public const int EachItemOption = 0;
+	}
+}

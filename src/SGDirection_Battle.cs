@@ -1,0 +1,6 @@
+public enum SGDirection_Battle
+{
+	SGB_Left,
+	Left = 0,
+	SBG_Right
+}

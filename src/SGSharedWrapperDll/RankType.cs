@@ -1,0 +1,7 @@
+namespace SGSharedWrapperDll
+{
+	public enum RankType
+	{
+		FREEWARRANKTYPE_WINLOSERANKING
+	}
+}

@@ -1,0 +1,5 @@
+public enum SGTarget
+{
+	HIMSELF,
+	ANOTHER
+}

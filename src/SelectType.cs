@@ -1,0 +1,10 @@
+/// <summary>
+/// Whose character a selection mark or name belongs to.
+/// </summary>
+public enum SelectType
+{
+	DEFAULT,
+	HIMSELF,
+	MYTEAM,
+	ANOTHER
+}

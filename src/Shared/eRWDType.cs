@@ -1,0 +1,8 @@
+namespace Shared
+{
+	public enum eRWDType
+	{
+		ITEM,
+		MONEY
+	}
+}

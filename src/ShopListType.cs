@@ -1,0 +1,7 @@
+public enum ShopListType
+{
+	DEFAULT,
+	GUILD,
+	SPECIAL,
+	NORMAL
+}

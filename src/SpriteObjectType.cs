@@ -1,0 +1,4 @@
+public enum SpriteObjectType
+{
+	SPOT_DungeonTObj
+}

@@ -1,0 +1,8 @@
+public static class SquadData
+{
+	public enum SQUAD_TYPE
+	{
+		ATTACK,
+		RUSH
+	}
+}

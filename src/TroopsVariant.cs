@@ -1,0 +1,6 @@
+public enum TroopsVariant
+{
+	TROOPS_USER_TROOPS_OID,
+	TROOPS_CITY_ATTACK_ABP,
+	TROOPS_SESSION_STATE
+}

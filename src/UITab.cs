@@ -1,0 +1,7 @@
+public enum UITab
+{
+	DEFAULT,
+	_01,
+	_02,
+	_03
+}

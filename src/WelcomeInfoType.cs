@@ -1,0 +1,4 @@
+public static class WelcomeInfoType
+{
+	public const int Notice = 0;
+}

@@ -1,0 +1,4 @@
+public static class eAvatarInfoData
+{
+	public const int TroopsPositionID = 0;
+}

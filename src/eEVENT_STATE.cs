@@ -1,0 +1,5 @@
+public enum eEVENT_STATE
+{
+	OPEN,
+	LATE
+}

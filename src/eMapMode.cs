@@ -1,0 +1,6 @@
+public enum eMapMode
+{
+	MM_ModeGrass,
+	MM_ModeCity,
+	MM_ModeRidge
+}

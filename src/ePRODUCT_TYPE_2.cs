@@ -1,0 +1,4 @@
+public enum ePRODUCT_TYPE_2
+{
+	PRO_TYPE_CMDSPIRIT
+}

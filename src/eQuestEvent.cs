@@ -1,0 +1,4 @@
+public enum eQuestEvent
+{
+	OPEN_UI
+}

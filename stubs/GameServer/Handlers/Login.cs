@@ -1,0 +1,130 @@
+// Stand-in for the game's servers: logging in. The login server checks the account and names the game
+// server; the game server checks the auth code and sends the player's data, then GC_LOAD.
+using System.IO;
+using System.Linq;
+using System.Text;
+using System.Text.Json.Nodes;
+using LanvoTra;
+
+static class Login
+{
+	// Kinds of nation records in the player data file, and the id var the client files each under.
+	static readonly (string Key, int Eid)[] s_NationKinds =
+	{
+		("commanders", CommanderVariable.COMMANDER_EID), ("items", ItemVariable.EID), ("troopsPos", TroopsPosVariable.EID),
+		("formations", FormationPosVariable.EID), ("starEffects", StarEffectVariable.EID), ("buildings", UserBuildingVariable.EID),
+		("userCommands", UserCommandVariable.EID), ("quests", QuestIngVariable.EID)
+	};
+
+	// ascii id, ascii password, v64 platform, v64 ExeVer.
+	[On(PacketCommandID.PCOMMANDID_CL_LOGINREQ_VAR3)]
+	static void AccountLogin(Session s, Request r)
+	{
+		string id = r.In.ReadAsciiString(), pw = r.In.ReadAsciiString();
+		r.In.ReadVarint64();
+		long exeVer = r.In.ReadVarint64();
+		JsonNode account = s.Server.Account(id);
+		if (exeVer < s.Server.AppVersion)
+		{
+			s.SendSerial(PacketCommandID.PCOMMAND_LC_UPDATE_CABINET_NOTIFY);
+			return;
+		}
+		if (account == null || (string)account["password"] != pw)
+		{
+			s.SendSerial(PacketCommandID.PCOMMAND_LC_REQUEST_LOGIN_DENY);
+			return;
+		}
+		long aid = (long)account["aid"];
+		s.SendData((CommanderVariable.PUBILC_AID, aid), (VarParser.VARIANT_USERAUTHCODE, s.Server.NewAuthCode(aid)));
+		s.SendBinary(126, ServerList(s, aid));
+		s.SendSerial(PacketCommandID.PCOMMAND_LC_REQUEST_LOGIN_OK, o =>
+		{
+			o.WriteASCIIString("");
+			o.WriteASCIIString(id);
+			o.WriteASCIIString(pw);
+			o.WriteVariant64(0);
+		});
+	}
+
+	// One record: the game listener at 127.0.0.1, open (flag 1), the player's last server, a game server.
+	static byte[] ServerList(Session s, long aid)
+	{
+		MemoryStream ms = new MemoryStream();
+		BinaryWriter w = new BinaryWriter(ms);
+		byte[] name = Encoding.Unicode.GetBytes("Stand-in");
+		w.Write(StandInServer.GameServerID);
+		w.Write(name.Length);
+		w.Write(name);
+		w.Write(0x0100007FL);
+		w.Write(s.Server.GamePort);
+		w.Write(1);
+		w.Write(1);
+		w.Write((int?)s.Server.Player(aid)["vars"]?["10030"] ?? 1);
+		w.Write((byte)1);
+		w.Write(0);
+		w.Write((int)ServerRoleType.GameServerType);
+		return ms.ToArray();
+	}
+
+	// ascii deviceInfo, ascii deviceUniqueId -> {v64 1, ascii id, ascii password} of a new guest account.
+	[On(PacketCommandID.PCOMMANDID_REQ_GUEST_ID)]
+	static void GuestID(Session s, Request r)
+	{
+		(string id, string pw) = s.Server.NewGuest();
+		s.SendSerial(PacketCommandID.PCOMMAND_LC_GUESTIDGROUP, o =>
+		{
+			o.WriteVariant64(1);
+			o.WriteASCIIString(id);
+			o.WriteASCIIString(pw);
+		});
+	}
+
+	// Social sign-in needs a sign-in service, which is not here: refused.
+	[On(PacketCommandID.PCOMMANDID_CL_REQUEST_TOKEN_LOGIN_VAR9)]
+	static void TokenLogin(Session s, Request r) => s.SendSerial(PacketCommandID.PCOMMAND_LC_REQUEST_LOGIN_DENY);
+
+	// v64 pubAID, v64 authCode, v64 serverID, v64 platform, v64 ExeVer, unicode deviceInfo.
+	[On(PacketCommandID.PCCOMMAND_CG_REQUEST_LOGIN)]
+	static void GameLogin(Session s, Request r)
+	{
+		long aid = r.In.ReadVarint64(), code = r.In.ReadVarint64();
+		if (!s.Server.IsAuthCode(aid, code) || s.Server.Player(aid) == null)
+		{
+			s.SendError("Login refused: unknown account or auth code");
+			s.SendSerial(PacketCommandID.PCCOMMAND_GC_LOADING_COMPLETE_VAR0);
+			return;
+		}
+		s.Aid = aid;
+		JsonObject player = s.Player;
+		JsonNode nation = player["nation"];
+		s.SendData((8, aid), (36, 0));
+		s.SendTime(42);
+		s.SendTime(41);
+		s.SendCategory((UserVariable.USER_EID, aid), (UserVariable.USER_EID, aid), Session.Vars(player));
+		s.SendCategory((NationVariable.NATION_EID, (long)nation["id"]), (NationVariable.NATION_EID, (long)nation["id"]),
+			new[] { ((long)NationVariable.NATION_EID, (long)nation["id"]) }.Concat(Session.Vars(nation)));
+		foreach ((string key, int eid) in s_NationKinds)
+			foreach (JsonNode record in (JsonArray)nation[key] ?? new JsonArray())
+				s.SendNationRecord(eid, record);
+		s.SendSerial(PacketCommandID.PCCOMMAND_GC_LOADED_UPDATEUSERINFO_BIN_VAR3, o =>
+		{
+			o.WriteVariant64(aid);
+			o.WriteUnicodeString((string)player["name"]);
+		});
+		s.SendCommand(PacketCommandID.PCCOMMAND_GC_LOAD);
+	}
+
+	// v64 AID, v64 authCode: the chat login after GC_LOAD; the client waits for no answer.
+	[On(PacketCommandID.PCCOMMAND_CG_REQUEST_LOGIN_CHATTING)]
+	static void ChatLogin(Session s, Request r) { }
+
+	[On(PacketCommandID.PCCOMMAND_CG_CLIENT_LOADING_COMPLETE)]
+	static void LoadingComplete(Session s, Request r) => s.SendSerial(PacketCommandID.PCCOMMAND_GC_LOADING_COMPLETE_VAR0);
+
+	[On(PacketCommandID.CS_PING)]
+	static void Ping(Session s, Request r) => s.SendTime(41);
+
+	[On(PacketCommandID.PCID_SETAPPSTATUS_PAUSE)]
+	[On(PacketCommandID.PCID_SETAPPSTATUS_RESUME)]
+	static void AppStatus(Session s, Request r) { }
+}

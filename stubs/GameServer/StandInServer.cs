@@ -1,0 +1,149 @@
+// Stand-in for the game's servers: the patch host (HTTP, reached as a proxy), the login server and the
+// game server, bound to 127.0.0.1 only, answering from the player data file (changes kept in memory).
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Reflection;
+using System.Security.Cryptography;
+using System.Text.Json.Nodes;
+using System.Threading;
+using LanvoTra;
+
+public sealed class StandInServer : IDisposable
+{
+	// The manifest's AppVersion, kept below the client's EXEVER (100), and ServerState (1 open, 0 maintenance).
+	public int AppVersion = 99;
+	public int ServerState = 1;
+	public const int GameServerID = 1;
+
+	public delegate void Handler(Session s, Request r);
+	static readonly Dictionary<long, Handler> s_Handlers = new Dictionary<long, Handler>();
+
+	readonly TcpListener m_Http, m_Login, m_Game;
+	readonly List<TcpClient> m_Clients = new List<TcpClient>();
+	readonly Dictionary<long, long> m_AuthCodes = new Dictionary<long, long>();
+	internal readonly JsonObject Data;
+	internal HttpHost Http;
+
+	static StandInServer()
+	{
+		foreach (MethodInfo m in typeof(StandInServer).Assembly.GetTypes().SelectMany(t => t.GetMethods(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic)))
+			foreach (OnAttribute on in m.GetCustomAttributes<OnAttribute>())
+				s_Handlers[on.Key] = (Handler)Delegate.CreateDelegate(typeof(Handler), m);
+	}
+
+	public StandInServer(int httpPort = 26080, int loginPort = 26002, int gamePort = 26010, string playerDataPath = null)
+	{
+		m_Http = new TcpListener(IPAddress.Loopback, httpPort);
+		m_Login = new TcpListener(IPAddress.Loopback, loginPort);
+		m_Game = new TcpListener(IPAddress.Loopback, gamePort);
+		Data = JsonNode.Parse(File.ReadAllText(playerDataPath ?? Path.Combine(AppContext.BaseDirectory, "PlayerData.json"))).AsObject();
+	}
+
+	public int HttpPort => ((IPEndPoint)m_Http.LocalEndpoint).Port;
+	public int LoginPort => ((IPEndPoint)m_Login.LocalEndpoint).Port;
+	public int GamePort => ((IPEndPoint)m_Game.LocalEndpoint).Port;
+
+	public void Start()
+	{
+		Http = new HttpHost(this, Path.Combine(AppContext.BaseDirectory, "Served"));
+		m_Http.Start();
+		m_Login.Start();
+		m_Game.Start();
+		Accept(m_Http, c => Http.Serve(c));
+		Accept(m_Login, c => new Session(this, c, "login").Run());
+		Accept(m_Game, c => new Session(this, c, "game").Run());
+		Console.WriteLine("stand-in servers on 127.0.0.1: http " + HttpPort + ", login " + LoginPort + ", game " + GamePort);
+	}
+
+	// Serves each client on its own thread until the client closes; the server never closes first.
+	void Accept(TcpListener listener, Action<TcpClient> serve)
+	{
+		new Thread(() =>
+		{
+			while (true)
+			{
+				TcpClient c;
+				try { c = listener.AcceptTcpClient(); }
+				catch (Exception) { return; }
+				lock (m_Clients) m_Clients.Add(c);
+				new Thread(() =>
+				{
+					try { serve(c); }
+					catch (Exception e) when (!(e is IOException || e is ObjectDisposedException)) { Console.WriteLine(e); }
+					catch (Exception) { }
+					lock (m_Clients) m_Clients.Remove(c);
+					c.Dispose();
+				}) { IsBackground = true }.Start();
+			}
+		}) { IsBackground = true }.Start();
+	}
+
+	internal void Dispatch(Session s, Request r)
+	{
+		Console.WriteLine(s + " <- " + r);
+		lock (this)
+		{
+			try
+			{
+				if (s_Handlers.TryGetValue(r.Key, out Handler h))
+				{
+					h(s, r);
+					return;
+				}
+				Console.WriteLine(s + " no handler for " + r);
+				s.SendError("The stand-in server has no answer for " + r);
+			}
+			catch (Exception e)
+			{
+				Console.WriteLine(s + " handler failed: " + e);
+				s.SendError("The stand-in server failed on " + r);
+			}
+			s.SendSerial(PacketCommandID.PCCOMMAND_GC_LOADING_COMPLETE_VAR0);
+		}
+	}
+
+	internal JsonNode Account(string id) => ((JsonArray)Data["accounts"]).FirstOrDefault(a => (string)a["id"] == id);
+	internal JsonObject Player(long aid) => (JsonObject)((JsonArray)Data["players"]).FirstOrDefault(p => (long)p["aid"] == aid);
+
+	internal long NewAuthCode(long aid) => m_AuthCodes[aid] = RandomNumberGenerator.GetInt32(1, int.MaxValue);
+	internal bool IsAuthCode(long aid, long code) => m_AuthCodes.TryGetValue(aid, out long c) && c == code;
+
+	// A guest account made from the "newPlayer" record; it lives as long as the process.
+	internal (string Id, string Password) NewGuest()
+	{
+		JsonArray players = (JsonArray)Data["players"];
+		long aid = players.Max(p => (long)p["aid"]) + 1;
+		JsonNode player = Data["newPlayer"].DeepClone();
+		player["aid"] = aid;
+		player["name"] = "Guest" + aid;
+		players.Add(player);
+		string id = "guest" + aid, pw = Convert.ToHexString(RandomNumberGenerator.GetBytes(6));
+		((JsonArray)Data["accounts"]).Add(new JsonObject { ["id"] = id, ["password"] = pw, ["aid"] = aid });
+		return (id, pw);
+	}
+
+	public void Dispose()
+	{
+		m_Http.Stop();
+		m_Login.Stop();
+		m_Game.Stop();
+		lock (m_Clients)
+			foreach (TcpClient c in m_Clients)
+				c.Dispose();
+	}
+}
+
+// Marks a handler: [On(PacketCommandID.X)] or [On(628)] for a serial (type 7) request, [On(type, id)] for
+// the other packet types (id: the var of a type-1 packet's first pair, the command id of types 4 and 5).
+[AttributeUsage(AttributeTargets.Method, AllowMultiple = true)]
+public sealed class OnAttribute : Attribute
+{
+	public readonly long Key;
+	public OnAttribute(PacketCommandID id) : this(7, (int)id) { }
+	public OnAttribute(int serialId) : this(7, serialId) { }
+	public OnAttribute(int type, long id) { Key = Request.MakeKey(type, id); }
+}
