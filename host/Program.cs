@@ -76,6 +76,8 @@ static class Program
 			double sleep = next - clock.Elapsed.TotalSeconds;
 			if (sleep > 0) Thread.Sleep(TimeSpan.FromSeconds(sleep));
 		}
+		// The end of the run closes the player as a user would: OnApplicationQuit, PlayerPrefs saved.
+		if (!PlayerLoop.QuitRequested) { Application.Quit(); PlayerLoop.Frame(); }
 		Console.Out.Flush();
 		return 0;
 	}

@@ -3,5 +3,5 @@ public enum ShopListType
 	DEFAULT,
 	GUILD,
 	SPECIAL,
-	NORMAL
+	NORMAL = DEFAULT
 }

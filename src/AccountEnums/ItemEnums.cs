@@ -4,7 +4,7 @@ namespace AccountEnums
 	{
 		public enum BItem
 		{
-			BUY_TODAY
+			BUY_TODAY = 10604
 		}
 	}
 }

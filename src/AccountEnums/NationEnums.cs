@@ -4,7 +4,7 @@ namespace AccountEnums
 	{
 		public enum eVarID
 		{
-			DDUN_ENTER_TODAY
+			DDUN_ENTER_TODAY = 308
 		}
 	}
 }

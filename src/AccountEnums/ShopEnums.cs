@@ -4,7 +4,7 @@ namespace AccountEnums
 	{
 		public enum eVarID
 		{
-			LUCKYBOX_FREE_TIME
+			LUCKYBOX_FREE_TIME = 10130
 		}
 	}
 }

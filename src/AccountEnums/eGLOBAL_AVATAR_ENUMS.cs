@@ -2,6 +2,6 @@ namespace AccountEnums
 {
 	public enum eGLOBAL_AVATAR_ENUMS
 	{
-		D_DUNMAX
+		D_DUNMAX = 12013
 	}
 }

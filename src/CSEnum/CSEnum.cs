@@ -85,8 +85,9 @@ namespace CSEnum
 	public static class CHAT
 	{
 		// INPUT_TYPE and OUTPUT_TYPE share numbers: the chat type buttons pass one as the other.
-		public enum OUTPUT_TYPE { DEFAULT, ALL, NORMAL, GUILD, WHISPER, SYSTEM, GM, BATTLE }
-		public enum INPUT_TYPE { DEFAULT, ALL, NORMAL, GUILD, WHISPER, SYSTEM, GM }
+		// s1_1's tab buttons pass ALL 7, GUILD 2, NORMAL 1, SYSTEM 4, BATTLE 6.
+		public enum OUTPUT_TYPE { DEFAULT, NORMAL, GUILD, WHISPER, SYSTEM, GM, BATTLE, ALL }
+		public enum INPUT_TYPE { DEFAULT, NORMAL, GUILD, WHISPER, SYSTEM, GM, ALL = 7 }
 		public enum CHANNEL_TYPE { DEFAULT, ALL, NORMAL, GUILD, WHISPER, SYSTEM, GM, WORLD, AREA, DUNGEON, NATION }
 	}
 
@@ -224,7 +225,7 @@ namespace CSEnum
 	public static class SERVER
 	{
 		// Nation variables.
-		public enum PLAYERINFO_VARTYPE { NATION_ADMIN_LEVEL = 1960, NATION_DAY_CLEAR_COUNT = 1961 }
+		public enum PLAYERINFO_VARTYPE { NATION_ADMIN_LEVEL = 307, NATION_DAY_CLEAR_COUNT = 308 }
 	}
 
 	// Special mission group variable of the progress count.

@@ -17,8 +17,6 @@ namespace LanvoTra
 		ContributePointRepeat,
 		GoldOrGemMode,
 		BTDT_BOSSREADY,
-		DailyDungeon,
-		PowerDungeon,
 		BATTLE_DETAIL_DUNGEON,
 		BDT_DUNGEON = BATTLE_DETAIL_DUNGEON,
 		NATION_WAR,
@@ -51,6 +49,9 @@ namespace LanvoTra
 		CITY_BATTLE,
 		RAID_GATE_CAVE,
 		INFINITE_UNIMPEDED,
-		PVP_TEAM_BATTLE
+		PVP_TEAM_BATTLE,
+		// The dungeon results g6_12/g6_13 show for the two types that open them.
+		DailyDungeon = BATTLE_DETAIL_TYPE_TOURNAMENT,
+		PowerDungeon = BATTLE_DETAIL_TYPE_TRIAL
 	}
 }

@@ -1,8 +1,9 @@
 namespace LanvoTra
 {
+	// PBuff.PBUFF_TYPE, which Nation reads as Protocol.PBUFF_TYPE (1 stipend, 2 guild war).
 	public enum BuffType
 	{
-		KIND_LEVELUP,
-		KIND_DEFENSE
+		KIND_LEVELUP = 1,
+		KIND_DEFENSE = 3
 	}
 }

@@ -1,9 +1,10 @@
 namespace LanvoTra
 {
+	// 0 is plain text (a user link carries 0); commander links are read as MEMBER and UNIT.
 	public enum Chatting_ParType
 	{
-		MEMBER,
+		MEMBER = 1,
 		ITEM,
-		UNIT
+		UNIT = MEMBER
 	}
 }

@@ -2,7 +2,7 @@ namespace LanvoTra
 {
 	public static class GuildMemberDataType
 	{
-		public const int GMD_TotalCPoint = 0;
-		public const int GMD_DailyCPoint = 1;
+		public const int GMD_TotalCPoint = 18105;
+		public const int GMD_DailyCPoint = 18108;
 	}
 }

@@ -2,6 +2,6 @@ namespace LanvoTra
 {
 	public static class GuildMemberVarType
 	{
-		public const int GMV_Grade = 0;
+		public const int GMV_Grade = 18103;
 	}
 }

@@ -4,7 +4,7 @@ namespace LanvoTra
 	{
 		public enum TYPE
 		{
-			DUNGEON
+			DUNGEON = 30
 		}
 	}
 }

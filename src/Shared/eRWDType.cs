@@ -2,7 +2,7 @@ namespace Shared
 {
 	public enum eRWDType
 	{
-		ITEM,
-		MONEY
+		ITEM = 2,
+		MONEY = 3
 	}
 }

@@ -101,20 +101,31 @@ public sealed class Session
 		Send(packet, length, "binary " + commandID + " (" + data.Length + " bytes)");
 	}
 
-	// Type 6: a category (two pairs naming what the data belongs to) and its data, for the player Aid.
-	public void SendCategory((long Var, long Value) first, (long Var, long Value) second, IEnumerable<(long Var, long Value)> data)
+	// Type 4: a command with a byte string under a numeric command id (218 a battle action, ...).
+	public void SendCommandString(long commandID, byte[] data, long par1 = 0, long par2 = 0)
+	{
+		byte[] packet = new byte[VarParser.MAX_PACKETSIZE];
+		VariableStringPacket_Parameter param = new VariableStringPacket_Parameter { commandID = commandID, par1 = par1, par2 = par2 };
+		VarParser.MakeCommandPacketWithVariableLenString(param, data.Length, data, out int length, packet, VarOwnerType.Character, Aid);
+		Send(packet, length, "command string " + commandID + " (" + data.Length + " bytes)");
+	}
+
+	// Type 6: a category (two pairs naming what the data belongs to) and its data, for the player Aid
+	// (or owner: another player's data, which the client keeps apart).
+	public void SendCategory((long Var, long Value) first, (long Var, long Value) second, IEnumerable<(long Var, long Value)> data, long owner = 0)
 	{
 		byte[] packet = new byte[VarParser.MAX_PACKETSIZE];
 		List<VarDataPair> list = Pairs(new[] { first, second }.Concat(data));
-		VarParser.MakeDataPacket4(list, out int length, packet, VarOwnerType.THING, Aid);
+		VarParser.MakeDataPacket4(list, out int length, packet, VarOwnerType.THING, owner != 0 ? owner : Aid);
 		Send(packet, length, "category " + first.Var + "=" + first.Value + " " + second.Var + "=" + second.Value + " (" + (list.Count - 2) + " vars)");
 	}
 
 	// A record of the nation ({"id", "vars"}) under its kind's id var (CommanderVariable.COMMANDER_EID, ...).
-	public void SendNationRecord(int eid, JsonNode record)
+	public void SendNationRecord(int eid, JsonNode record, JsonNode player = null)
 	{
 		long id = (long)record["id"];
-		SendCategory((NationVariable.NATION_EID, (long)Player["nation"]["id"]), (eid, id), new[] { ((long)eid, id) }.Concat(Vars(record)));
+		player ??= Player;
+		SendCategory((NationVariable.NATION_EID, (long)player["nation"]["id"]), (eid, id), new[] { ((long)eid, id) }.Concat(Vars(record)), (long)player["aid"]);
 	}
 
 	public void SendError(string text, long value1 = 0, long value2 = 0) =>

@@ -17,7 +17,7 @@ public sealed class StandInServer : IDisposable
 	// The manifest's AppVersion, kept below the client's EXEVER (100), and ServerState (1 open, 0 maintenance).
 	public int AppVersion = 99;
 	public int ServerState = 1;
-	public const int GameServerID = 1;
+	public const int GameServerID = 1, ShareServerID = 2;
 
 	public delegate void Handler(Session s, Request r);
 	static readonly Dictionary<long, Handler> s_Handlers = new Dictionary<long, Handler>();

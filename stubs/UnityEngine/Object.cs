@@ -151,7 +151,11 @@ namespace UnityEngine
 				if (type.IsInstanceOfType(go)) list.Add(go);
 				foreach (Component c in go.m_Components) if (type.IsInstanceOfType(c)) list.Add(c);
 			}
-			return list.ToArray();
+			// As in Unity, the array is of the asked type, so "as T[]" works on it.
+			if (!typeof(Object).IsAssignableFrom(type)) return list.ToArray();
+			var found = (Object[])Array.CreateInstance(type, list.Count);
+			list.CopyTo(found);
+			return found;
 		}
 	}
 }

@@ -4,8 +4,8 @@ namespace LanvoTra.PlayerData
 	{
 		public enum Type
 		{
-			DUNGEON_PLAY_CNT,
-			RANKING_RESET_TIME
+			DUNGEON_PLAY_CNT = 10049,
+			RANKING_RESET_TIME = 10050
 		}
 	}
 }

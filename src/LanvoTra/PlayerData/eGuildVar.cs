@@ -2,7 +2,7 @@ namespace LanvoTra.PlayerData
 {
 	public enum eGuildVar
 	{
-		GLD_VOTE_PRES,
-		GLD_CUR_FUND
+		GLD_VOTE_PRES = 18003,
+		GLD_CUR_FUND = 18006
 	}
 }

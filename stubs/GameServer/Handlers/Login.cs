@@ -13,7 +13,9 @@ static class Login
 	{
 		("commanders", CommanderVariable.COMMANDER_EID), ("items", ItemVariable.EID), ("troopsPos", TroopsPosVariable.EID),
 		("formations", FormationPosVariable.EID), ("starEffects", StarEffectVariable.EID), ("buildings", UserBuildingVariable.EID),
-		("userCommands", UserCommandVariable.EID), ("quests", QuestIngVariable.EID)
+		("userCommands", UserCommandVariable.EID), ("quests", QuestIngVariable.EID),
+		("sMissions", PacketCommandVariables.c_Catagorie_PMisson_EID), ("billingLogs", PacketCommandVariables.c_Catagorie_buiditemlog_EID),
+		("playerBufs", PlayerBufVariable.EID), ("tactSlots", CSTactSlotVariable.EID)
 	};
 
 	// ascii id, ascii password, v64 platform, v64 ExeVer.
@@ -46,23 +48,27 @@ static class Login
 		});
 	}
 
-	// One record: the game listener at 127.0.0.1, open (flag 1), the player's last server, a game server.
+	// Two records, both the game listener at 127.0.0.1, open (flag 1): the game server (the player's last
+	// server) and the shared server players move to and back (CSPlayer.ReqChangeGameServer).
 	static byte[] ServerList(Session s, long aid)
 	{
 		MemoryStream ms = new MemoryStream();
 		BinaryWriter w = new BinaryWriter(ms);
 		byte[] name = Encoding.Unicode.GetBytes("Stand-in");
-		w.Write(StandInServer.GameServerID);
-		w.Write(name.Length);
-		w.Write(name);
-		w.Write(0x0100007FL);
-		w.Write(s.Server.GamePort);
-		w.Write(1);
-		w.Write(1);
-		w.Write((int?)s.Server.Player(aid)["vars"]?["10030"] ?? 1);
-		w.Write((byte)1);
-		w.Write(0);
-		w.Write((int)ServerRoleType.GameServerType);
+		foreach (int id in new[] { StandInServer.GameServerID, StandInServer.ShareServerID })
+		{
+			w.Write(id);
+			w.Write(name.Length);
+			w.Write(name);
+			w.Write(0x0100007FL);
+			w.Write(s.Server.GamePort);
+			w.Write(1);
+			w.Write(1);
+			w.Write((int?)s.Server.Player(aid)["vars"]?["10030"] ?? 1);
+			w.Write((byte)(id == StandInServer.GameServerID ? 1 : 0));
+			w.Write(0);
+			w.Write((int)(id == StandInServer.GameServerID ? ServerRoleType.GameServerType : ServerRoleType.ShareGameServerType));
+		}
 		return ms.ToArray();
 	}
 
@@ -106,6 +112,7 @@ static class Login
 		foreach ((string key, int eid) in s_NationKinds)
 			foreach (JsonNode record in (JsonArray)nation[key] ?? new JsonArray())
 				s.SendNationRecord(eid, record);
+		Campaign.SendProgress(s);
 		s.SendSerial(PacketCommandID.PCCOMMAND_GC_LOADED_UPDATEUSERINFO_BIN_VAR3, o =>
 		{
 			o.WriteVariant64(aid);

@@ -1,0 +1,24 @@
+// Stand-in for the game's servers: the commander guide's spirit use (a commander's fragments, by the Item
+// table's ITEM_SIPRIT_AMOUNT, become the commander of ITEM_SPIRIT_GETCMD).
+using System.Text.Json.Nodes;
+using LanvoTra;
+
+static class Guide
+{
+	// v64 fragment item tid.
+	[On(PacketCommandID.PCCOMMAND_CG_REQ_DOWNGRAVESPIRIT)]
+	static void UseSpirit(Session s, Request r)
+	{
+		long tid = r.In.ReadVarint64(), commander = Items.Table("Item", "ITEM_SPIRIT_GETCMD", tid), need = Items.Table("Item", "ITEM_SIPRIT_AMOUNT", tid);
+		if (commander <= 0 || need <= 0 || !Items.Take(s, tid, need))
+			s.SendError("Not enough fragments");
+		else
+		{
+			JsonNode c = new JsonObject { ["id"] = Items.NextId(s, "commanders"), ["vars"] = new JsonObject { ["103"] = commander } };
+			Items.Kind(s, "commanders").Add(c);
+			s.SendNationRecord(CommanderVariable.COMMANDER_EID, c);
+			s.SendSerial(PacketCommandID.PCCOMMAND_GC_LUCY_USE_RESULT_BIN_VAR2, o => { o.WriteVariant64((long)c["id"]); o.WriteVariant64(tid); });
+		}
+		s.SendSerial(PacketCommandID.PCCOMMAND_GC_LOADING_COMPLETE_VAR0);
+	}
+}

@@ -1,0 +1,134 @@
+// Stand-in for the game's servers: rankings (hall of fame, duel points, chaos war, activity boards) from the
+// player data file's "rankings" lists (records of "people" or the player, ordered by their points), and the
+// info of another player opened from a ranking.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Text.Json.Nodes;
+using DralaTec;
+using LanvoTra;
+
+static class Rankings
+{
+	// A ranking's records ({"aid" or "guild", "point"}), best first.
+	static IEnumerable<JsonNode> Board(Session s, string name) =>
+		((JsonArray)s.Server.Data["rankings"]?[name] ?? new JsonArray()).OrderByDescending(e => (long)e["point"]);
+
+	static long Id(JsonNode e) => (long?)e["aid"] ?? (long)e["guild"];
+
+	static byte[] Bytes(Action<COutputBuffer> write)
+	{
+		byte[] buf = new byte[VarParser.MAX_PACKETSIZE];
+		COutputBuffer o = new COutputBuffer(buf);
+		write(o);
+		return buf.AsSpan(0, o.Length()).ToArray();
+	}
+
+	static void SendNames(Session s, IEnumerable<JsonNode> board)
+	{
+		foreach (JsonNode e in board.Where(e => e["aid"] != null))
+			Mail.SendName(s, (long)e["aid"]);
+	}
+
+	// No body: the hall of fame, AID and fame each, ended by AID 0.
+	[On(PacketCommandID.REQUESTACCFAMERK)]
+	static void Fame(Session s, Request r)
+	{
+		JsonNode[] board = Board(s, "fame").Take(60).ToArray();
+		SendNames(s, board);
+		s.SendSerial(PacketCommandID.PCCOMMAND_GC_FAMERANK_VAR, o =>
+		{
+			foreach (JsonNode e in board)
+			{
+				o.WriteVariant64(Id(e));
+				o.WriteVariant64((long)e["point"]);
+			}
+			o.WriteVariant64(0);
+		});
+	}
+
+	// v64 the client's rank update index: the duel ranking (binary 529), AID and points each, best first.
+	[On(PacketCommandID.PCCOMMAND_CG_REQ_RANK_LIST_PAR1)]
+	static void Duel(Session s, Request r)
+	{
+		JsonNode[] board = Board(s, "duel").ToArray();
+		SendNames(s, board);
+		s.SendBinary(529, Bytes(o =>
+		{
+			foreach (JsonNode e in board)
+			{
+				o.WriteVariant64(Id(e));
+				o.WriteVariant32((int)(long)e["point"]);
+			}
+		}));
+	}
+
+	// No body: the chaos war's players (binary 213) and guilds (214), then the command that ends it.
+	[On(PacketCommandID.REQUESTCHAOSRANKLIST)]
+	static void Chaos(Session s, Request r)
+	{
+		foreach ((string name, long id) in new[] { ("chaosPlayers", 213L), ("chaosGuilds", 214L) })
+		{
+			JsonNode[] board = Board(s, name).ToArray();
+			SendNames(s, board);
+			s.SendBinary(id, Bytes(o =>
+			{
+				foreach (JsonNode e in board)
+				{
+					o.WriteVariant64(Id(e));
+					o.WriteVariant32((int)(long)e["point"]);
+				}
+			}));
+		}
+		s.SendCommand(PacketCommandID.PCCOMMAND_GC_POPULARPOINT_INFO_SENDCOMPLETE);
+	}
+
+	// No body: the three activity boards (adventure, duel, growth): update index, count, then AID, server,
+	// points, place and name each; the last packet opens the board screen.
+	[On(PacketCommandID.PCCOMMAND_CG_REQUEST_GENERALRANKING)]
+	static void Activity(Session s, Request r)
+	{
+		s.SendSerial(PacketCommandID.PCCOMMAND_GC_INIT_ACTIVITYRANK_VAR0);
+		foreach ((string name, PacketCommandID id) in new[] { ("adventure", PacketCommandID.PCCOMMAND_GC_ADV_RANKLIST_VAR),
+			("duelPoints", PacketCommandID.PCCOMMAND_GC_PK_RANKLIST_VAR), ("growth", PacketCommandID.PCCOMMAND_GC_GROWTH_RANKLIST_VAR) })
+		{
+			JsonNode[] board = Board(s, name).ToArray();
+			s.SendSerial(id, o =>
+			{
+				o.WriteVariant64(1);
+				o.WriteVariant64(board.Length);
+				for (int i = 0; i < board.Length; i++)
+				{
+					o.WriteVariant64(Id(board[i]));
+					o.WriteVariant64(StandInServer.GameServerID);
+					o.WriteVariant64((long)board[i]["point"]);
+					o.WriteVariant64(i + 1);
+					o.WriteUnicodeString(Mail.Name(s, Id(board[i])) ?? "");
+				}
+			});
+		}
+		s.SendSerial(PacketCommandID.PCCOMMAND_GC_SENDCOMPLETE_ACTIVITYRANK_VAR0);
+	}
+
+	// v64 AID: that player's name, user vars and commanders (filed under the player), then the command that
+	// opens the player's screen.
+	[On(PacketCommandID.PCCOMMAND_CG_REQ_OTHERPLAYERINFO_CMD_ITEM)]
+	static void OtherPlayer(Session s, Request r)
+	{
+		long aid = r.In.ReadVarint64();
+		JsonNode p = (JsonNode)s.Server.Player(aid) ?? Mail.List(s, "people").FirstOrDefault(x => (long)x["aid"] == aid);
+		if (p == null)
+		{
+			s.SendError("No such player");
+			s.SendSerial(PacketCommandID.PCCOMMAND_GC_LOADING_COMPLETE_VAR0);
+			return;
+		}
+		Mail.SendName(s, aid);
+		s.SendCategory((UserVariable.USER_EID, aid), (UserVariable.USER_EID, aid), Session.Vars(p), aid);
+		long nation = (long?)p["nation"]?["id"] ?? 1;
+		foreach (JsonNode c in (JsonArray)p["nation"]?["commanders"] ?? new JsonArray())
+			s.SendCategory((NationVariable.NATION_EID, nation), (CommanderVariable.COMMANDER_EID, (long)c["id"]),
+				new[] { ((long)CommanderVariable.COMMANDER_EID, (long)c["id"]) }.Concat(Session.Vars(c)), aid);
+		s.SendCommand(PacketCommandID.PCCOMMAND_GC_ACK_OTHERPLAYERINFO_CMD_PAR2, aid);
+	}
+}

@@ -1,0 +1,187 @@
+extern alias server;
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Threading;
+using UnityEngine;
+using UnityEngine.StandIn;
+using Xunit;
+using Xunit.Abstractions;
+using Xunit.Sdk;
+
+namespace Game.Tests
+{
+	// The one Unity world of the test process: the boot scene with CSGameBeginning, run by the player
+	// loop with a fixed step, and the stand-in server in-process (HTTP and game on free ports; the
+	// login server on 26002, the port the code gives it: the manifest's TestIP replaces only the address).
+	public sealed class GameWorld : IDisposable
+	{
+		public const string Terms = "Internal/UI/2D/0005_Terms", Popup = "Internal/UI/2D/9999_2_popup", Notice = "Internal/UI/2D/9999_1_popup";
+		public readonly server::StandInServer Server = new server::StandInServer(0, 26002, 0);
+		public readonly List<eGameScene> Scenes = new List<eGameScene>();
+		public float DownloadBar;
+		readonly string m_Data = Path.Combine(Path.GetTempPath(), "startpath-" + Guid.NewGuid().ToString("N"));
+
+		// Boots on first use, so that other tests of the collection may run before.
+		public void Boot()
+		{
+			if (Scenes.Count > 0)
+				return;
+			Server.Start();
+			Environment.SetEnvironmentVariable("HTTP_PROXY", "http://127.0.0.1:" + Server.HttpPort);
+			PlayerLoop.Reset();
+			PlayerLoop.DataPath = m_Data;
+			PlayerLoop.FixedStep = 0.05f;
+			PlayerLoop.Boot();
+			new GameObject("CSGameBeginning").AddComponent<CSGameBeginning>();
+			Scenes.Add(Scene);
+		}
+
+		public static eGameScene Scene => TSingleton<CSSceneManager>.Instance.eCurrentScene;
+		public static bool IsOpen(string key) => TSingleton<UIPrefabManager>.Instance.IsUIActivate(key);
+
+		// Runs frames until done holds; the network and the web requests get real time between frames.
+		public bool Until(Func<bool> done, int frames = 3000)
+		{
+			for (int i = 0; i < frames && !done(); i++)
+			{
+				PlayerLoop.Frame();
+				if (Scenes.Count == 0 || Scenes[Scenes.Count - 1] != Scene) Scenes.Add(Scene);
+				UISlider bar = Scene == eGameScene.DOWNLOAD ? GameObject.Find("0002_1_DownloadBar")?.GetComponent<UISlider>() : null;
+				if (bar != null) DownloadBar = Math.Max(DownloadBar, bar.value);
+				Thread.Sleep(1);
+			}
+			return done();
+		}
+
+		// A tap on the named control once it is active, as the host's click does.
+		public void Click(string name)
+		{
+			GameObject go = null;
+			Assert.True(Until(() => (go = GameObject.Find(name)) != null), "no control " + name);
+			UICamera.Click(go);
+		}
+
+		public void Type(string name, string text)
+		{
+			GameObject go = null;
+			Assert.True(Until(() => (go = GameObject.Find(name)) != null), "no control " + name);
+			UIInput input = go.GetComponent<UIInput>();
+			input.value = text;
+			input.Submit();
+		}
+
+		// Terms accepted and the download (if a bundle is not cached) accepted: the login screen.
+		public void ToLogin()
+		{
+			Until(() => IsOpen(Terms) || IsOpen(Popup) || IsOpen("g11_1"));
+			if (IsOpen(Terms))
+				Click("0005_Terms_1_AgreeBtn");
+			Until(() => IsOpen(Popup) || IsOpen("g11_1"));
+			if (IsOpen(Popup))
+				Click("9999_2_1_4_Btn");
+			Assert.True(Until(() => Scene == eGameScene.LOGIN && IsOpen("g11_1")));
+			// Both the DOWNLOAD scene and the bundle manager change to LOGIN: the second entry remakes g11_1.
+			Until(() => false, 60);
+		}
+
+		// The ID/password panel (shown by the debug button), then the server choice and start.
+		public void LogIn(string id, string password)
+		{
+			ToLogin();
+			if (GameObject.Find("g11_1_1_4_LoginBtn") == null)
+				Click("g11_1_3_DebugBtn");
+			Type("g11_1_1_2_ID", id);
+			Type("g11_1_1_3_PW", password);
+			Click("g11_1_1_4_LoginBtn");
+			// After a refusal the login connection is still marked busy: the game says the server does
+			// not answer, and that message's OK resets the connection.
+			if (IsOpen(Notice))
+			{
+				Click("9999_1_1_4_Btn");
+				Until(() => false, 20);
+				Click("g11_1_1_4_LoginBtn");
+			}
+		}
+
+		public void ToLobby()
+		{
+			if (Scene == eGameScene.LOBBY)
+				return;
+			LogIn("tester", "secret");
+			Assert.True(Until(() => LanvoTra.CSGlobalGameServerInfo.Instance.GetGameServerList()?.Count > 0 && !CSLoginConnector.Instance.IsConnected()));
+			if (!IsOpen("g11_2"))
+				Click("g11_1_0_BG");
+			Click("g11_2_1_BG");
+			Assert.True(Until(() => Scene == eGameScene.LOBBY && IsOpen("g2_1")));
+		}
+
+		public void Dispose()
+		{
+			CSGameConnector.Instance.Disconnect();
+			CSLoginConnector.Instance.Disconnect();
+			PlayerLoop.Reset();
+			PlayerLoop.FixedStep = null;
+			Server.Dispose();
+			try { Directory.Delete(m_Data, true); } catch (IOException) { }
+		}
+	}
+
+	// Runs a class's tests in the order of their names (J01, J02, ...): each job goes on from the last.
+	public class ByName : ITestCaseOrderer
+	{
+		public IEnumerable<T> OrderTestCases<T>(IEnumerable<T> cases) where T : ITestCase => cases.OrderBy(c => c.TestMethod.Method.Name, StringComparer.Ordinal);
+	}
+
+	[Collection("Unity world")]
+	[TestCaseOrderer("Game.Tests.ByName", "Game.Tests")]
+	public class StartPathTests : IClassFixture<GameWorld>
+	{
+		readonly GameWorld w;
+
+		public StartPathTests(GameWorld world) { w = world; w.Boot(); }
+
+		[Fact]
+		public void J01_StartReachesTheLoginScreen()
+		{
+			Assert.True(w.Until(() => GameWorld.IsOpen(GameWorld.Terms)), "terms screen");
+			Assert.False(PlayerPrefsInfo.Instance.GetTermsState());
+			w.Click("0005_Terms_1_AgreeBtn");
+			Assert.True(PlayerPrefsInfo.Instance.GetTermsState());
+			w.ToLogin();
+			Assert.Equal(eGameScene.LOGIN, GameWorld.Scene);
+		}
+
+		[Fact]
+		public void J02_UncachedBundleGoesThroughDownloadToLogin()
+		{
+			w.ToLogin();
+			int download = w.Scenes.IndexOf(eGameScene.DOWNLOAD);
+			Assert.True(download >= 0 && w.Scenes.IndexOf(eGameScene.LOGIN) > download, string.Join(" ", w.Scenes));
+			Assert.Equal(1f, w.DownloadBar);
+			Assert.True(Caching.spaceOccupied > 0);
+		}
+
+		[Fact]
+		public void J03_LoginReachesLobbyAndWrongPasswordIsRefused()
+		{
+			w.LogIn("tester", "wrong");
+			Assert.True(w.Until(() => GameWorld.IsOpen(GameWorld.Popup)), "refusal popup");
+			w.Click("9999_2_1_4_Btn");
+			Assert.Equal(eGameScene.LOGIN, GameWorld.Scene);
+			Assert.True(GameWorld.IsOpen("g11_1"));
+			w.ToLobby();
+			Assert.Equal(eGameScene.LOBBY, GameWorld.Scene);
+			Assert.Equal(1001, CSPlayer.Instance.GetMyAID());
+		}
+
+		[Fact]
+		public void J04_LobbyOpensItsHubScreens()
+		{
+			w.ToLobby();
+			Assert.True(GameWorld.IsOpen("g2_3"));
+			Assert.True(GameWorld.IsOpen("g2_1"));
+		}
+	}
+}
