@@ -69,12 +69,14 @@ namespace CSEnum
 		// defence group.
 		public const int Champion = 30;
 
-		public enum WINDOW_TYPE { NONE, INFO, SQUAD, SELL, REINFORCE, EVOLUTION, SYNTHESIS, AWAKEN, AWAKENING, ENCHANT, TRANSFORM, READY }
+		// g3_30's buttons open the modes g3_1 handles as REINFORCE and AWAKENING under the names ENCHANT and AWAKEN.
+		public enum WINDOW_TYPE { NONE, INFO, SQUAD, SELL, REINFORCE, EVOLUTION, SYNTHESIS, AWAKENING, TRANSFORM, READY, ENCHANT = REINFORCE, AWAKEN = AWAKENING }
 		public enum WINDOW_INFO_TYPE { NONE, COMMANDER, USER_INFO, NPC_INFO, SQUAD_LEFT, SQUAD_RIGHT }
-		public enum INFO_TYPE { NONE, SKILL, EQUIP, JEWEL, ABILITY }
+		// g3_7's tab buttons pass 1 to 4 for skill, ability, equipment and jewel.
+		public enum INFO_TYPE { NONE, SKILL, ABILITY, EQUIP, JEWEL }
 		public enum SORT_TYPE { GRADE, LEVEL }
-		// Commander.CMD_REQ_MATERIAL.
-		public enum MATERIAL_TYPE { ETC, REINFORCE, EVOLUTION, SYNTHESIS, AWAKENING, TRAINING, FORMATION, MATERIAL_GOLD }
+		// Commander.CMD_REQ_MATERIAL. g3_30 enables reinforce/evolve/awaken for MATERIAL_GOLD, the ETC commanders g3_1 lists as targets.
+		public enum MATERIAL_TYPE { ETC, REINFORCE, EVOLUTION, SYNTHESIS, AWAKENING, TRAINING, FORMATION, MATERIAL_GOLD = ETC }
 		// UIToggle.group of the formation screen's toggles.
 		public enum TOGGLE_GROUP { FORMATION_LEFT = 1, CHAMPION = 2, FORMATION_RIGHT = 3 }
 	}
@@ -265,6 +267,7 @@ namespace CSEnum
 
 	public static class WORLD_BATTLE
 	{
-		public enum WINDOW_TYPE { RANKING, HISTORY, SHARERANKING }
+		// g23_1's tab toggles pass 1, 2 and 3.
+		public enum WINDOW_TYPE { RANKING = 1, HISTORY, SHARERANKING }
 	}
 }

@@ -2,7 +2,8 @@ namespace LanvoTra
 {
 	public enum ItemSlotPosition
 	{
-		HAND_1,
+		// Equipment slots 1-6: the ItemEquipPosition rows and item var 16.
+		HAND_1 = 1,
 		HAND_2,
 		ARMOR,
 		PANTS,

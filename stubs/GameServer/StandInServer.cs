@@ -116,13 +116,13 @@ public sealed class StandInServer : IDisposable
 	internal (string Id, string Password) NewGuest()
 	{
 		JsonArray players = (JsonArray)Data["players"];
-		long aid = players.Max(p => (long)p["aid"]) + 1;
+		long aid = players.Concat((JsonArray)Data["people"] ?? new JsonArray()).Max(p => (long)p["aid"]) + 1;
 		JsonNode player = Data["newPlayer"].DeepClone();
 		player["aid"] = aid;
 		player["name"] = "Guest" + aid;
 		players.Add(player);
 		string id = "guest" + aid, pw = Convert.ToHexString(RandomNumberGenerator.GetBytes(6));
-		((JsonArray)Data["accounts"]).Add(new JsonObject { ["id"] = id, ["password"] = pw, ["aid"] = aid });
+		((JsonArray)Data["accounts"]).Add(new JsonObject { ["id"] = id, ["password"] = pw, ["aid"] = aid, ["guest"] = true });
 		return (id, pw);
 	}
 

@@ -10,32 +10,68 @@ using Xunit;
 using Xunit.Abstractions;
 using Xunit.Sdk;
 
+// One Unity world per process: no two tests run at once, and the restart test runs after all others.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+[assembly: TestCollectionOrderer("Game.Tests.RestartLast", "Game.Tests")]
+
 namespace Game.Tests
 {
-	// The one Unity world of the test process: the boot scene with CSGameBeginning, run by the player
-	// loop with a fixed step, and the stand-in server in-process (HTTP and game on free ports; the
-	// login server on 26002, the port the code gives it: the manifest's TestIP replaces only the address).
+	// The one Unity world of the test process (Unity has one, and the game's statics live as long as the
+	// process): the boot scene with CSGameBeginning, run by the player loop with a fixed step, and the
+	// stand-in server in-process (HTTP and game on free ports; the login server on 26002, the port the
+	// code gives it: the manifest's TestIP replaces only the address). Every fixture instance shares it;
+	// the first Boot plays the start path once (terms, download, a refused and an accepted login) and
+	// keeps what it saw for the start-path tests, so every test class begins in the lobby.
 	public sealed class GameWorld : IDisposable
 	{
 		public const string Terms = "Internal/UI/2D/0005_Terms", Popup = "Internal/UI/2D/9999_2_popup", Notice = "Internal/UI/2D/9999_1_popup";
-		public readonly server::StandInServer Server = new server::StandInServer(0, 26002, 0);
-		public readonly List<eGameScene> Scenes = new List<eGameScene>();
-		public float DownloadBar;
-		readonly string m_Data = Path.Combine(Path.GetTempPath(), "startpath-" + Guid.NewGuid().ToString("N"));
+		static readonly server::StandInServer s_Server = new server::StandInServer(0, 26002, 0);
+		static readonly List<eGameScene> s_Scenes = new List<eGameScene>();
+		static readonly Dictionary<string, bool> s_Seen = new Dictionary<string, bool>();
+		static float s_DownloadBar;
+		static readonly string s_Data = Path.Combine(Path.GetTempPath(), "gameworld-" + Guid.NewGuid().ToString("N"));
 
-		// Boots on first use, so that other tests of the collection may run before.
+		public server::StandInServer Server => s_Server;
+		public List<eGameScene> Scenes => s_Scenes;
+		public float DownloadBar => s_DownloadBar;
+		// What the first boot saw on the start path (J01-J03).
+		public bool Seen(string what) => s_Seen.TryGetValue(what, out bool v) && v;
+
+		static GameWorld()
+		{
+			AppDomain.CurrentDomain.ProcessExit += (o, e) =>
+			{
+				s_Server.Dispose();
+				try { Directory.Delete(s_Data, true); } catch (IOException) { }
+			};
+		}
+
 		public void Boot()
 		{
-			if (Scenes.Count > 0)
+			if (s_Scenes.Count > 0)
+			{
+				ToLobby();
 				return;
-			Server.Start();
-			Environment.SetEnvironmentVariable("HTTP_PROXY", "http://127.0.0.1:" + Server.HttpPort);
+			}
+			s_Server.Start();
+			Environment.SetEnvironmentVariable("HTTP_PROXY", "http://127.0.0.1:" + s_Server.HttpPort);
 			PlayerLoop.Reset();
-			PlayerLoop.DataPath = m_Data;
+			PlayerLoop.DataPath = s_Data;
 			PlayerLoop.FixedStep = 0.05f;
 			PlayerLoop.Boot();
 			new GameObject("CSGameBeginning").AddComponent<CSGameBeginning>();
-			Scenes.Add(Scene);
+			s_Scenes.Add(Scene);
+			s_Seen["terms shown"] = Until(() => IsOpen(Terms));
+			s_Seen["terms stored before"] = PlayerPrefsInfo.Instance.GetTermsState();
+			Click("0005_Terms_1_AgreeBtn");
+			s_Seen["terms stored after"] = PlayerPrefsInfo.Instance.GetTermsState();
+			ToLogin();
+			s_Seen["login screen"] = Scene == eGameScene.LOGIN && IsOpen("g11_1");
+			LogIn("tester", "wrong");
+			s_Seen["refusal popup"] = Until(() => IsOpen(Popup));
+			Click("9999_2_1_4_Btn");
+			s_Seen["still on login after refusal"] = Scene == eGameScene.LOGIN && IsOpen("g11_1");
+			ToLobby();
 		}
 
 		public static eGameScene Scene => TSingleton<CSSceneManager>.Instance.eCurrentScene;
@@ -47,9 +83,9 @@ namespace Game.Tests
 			for (int i = 0; i < frames && !done(); i++)
 			{
 				PlayerLoop.Frame();
-				if (Scenes.Count == 0 || Scenes[Scenes.Count - 1] != Scene) Scenes.Add(Scene);
+				if (s_Scenes.Count == 0 || s_Scenes[s_Scenes.Count - 1] != Scene) s_Scenes.Add(Scene);
 				UISlider bar = Scene == eGameScene.DOWNLOAD ? GameObject.Find("0002_1_DownloadBar")?.GetComponent<UISlider>() : null;
-				if (bar != null) DownloadBar = Math.Max(DownloadBar, bar.value);
+				if (bar != null) s_DownloadBar = Math.Max(s_DownloadBar, bar.value);
 				Thread.Sleep(1);
 			}
 			return done();
@@ -117,15 +153,13 @@ namespace Game.Tests
 			Assert.True(Until(() => Scene == eGameScene.LOBBY && IsOpen("g2_1")));
 		}
 
-		public void Dispose()
-		{
-			CSGameConnector.Instance.Disconnect();
-			CSLoginConnector.Instance.Disconnect();
-			PlayerLoop.Reset();
-			PlayerLoop.FixedStep = null;
-			Server.Dispose();
-			try { Directory.Delete(m_Data, true); } catch (IOException) { }
-		}
+		// The world lives as long as the test process (see the static constructor).
+		public void Dispose() { }
+	}
+
+	public class RestartLast : ITestCollectionOrderer
+	{
+		public IEnumerable<ITestCollection> OrderTestCollections(IEnumerable<ITestCollection> collections) => collections.OrderBy(c => c.DisplayName.EndsWith("Restart") ? 1 : 0);
 	}
 
 	// Runs a class's tests in the order of their names (J01, J02, ...): each job goes on from the last.
@@ -145,18 +179,16 @@ namespace Game.Tests
 		[Fact]
 		public void J01_StartReachesTheLoginScreen()
 		{
-			Assert.True(w.Until(() => GameWorld.IsOpen(GameWorld.Terms)), "terms screen");
-			Assert.False(PlayerPrefsInfo.Instance.GetTermsState());
-			w.Click("0005_Terms_1_AgreeBtn");
+			Assert.True(w.Seen("terms shown"), "terms screen");
+			Assert.False(w.Seen("terms stored before"));
+			Assert.True(w.Seen("terms stored after"));
+			Assert.True(w.Seen("login screen"));
 			Assert.True(PlayerPrefsInfo.Instance.GetTermsState());
-			w.ToLogin();
-			Assert.Equal(eGameScene.LOGIN, GameWorld.Scene);
 		}
 
 		[Fact]
 		public void J02_UncachedBundleGoesThroughDownloadToLogin()
 		{
-			w.ToLogin();
 			int download = w.Scenes.IndexOf(eGameScene.DOWNLOAD);
 			Assert.True(download >= 0 && w.Scenes.IndexOf(eGameScene.LOGIN) > download, string.Join(" ", w.Scenes));
 			Assert.Equal(1f, w.DownloadBar);
@@ -166,12 +198,8 @@ namespace Game.Tests
 		[Fact]
 		public void J03_LoginReachesLobbyAndWrongPasswordIsRefused()
 		{
-			w.LogIn("tester", "wrong");
-			Assert.True(w.Until(() => GameWorld.IsOpen(GameWorld.Popup)), "refusal popup");
-			w.Click("9999_2_1_4_Btn");
-			Assert.Equal(eGameScene.LOGIN, GameWorld.Scene);
-			Assert.True(GameWorld.IsOpen("g11_1"));
-			w.ToLobby();
+			Assert.True(w.Seen("refusal popup"), "refusal popup");
+			Assert.True(w.Seen("still on login after refusal"));
 			Assert.Equal(eGameScene.LOBBY, GameWorld.Scene);
 			Assert.Equal(1001, CSPlayer.Instance.GetMyAID());
 		}

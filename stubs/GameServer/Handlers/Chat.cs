@@ -1,5 +1,6 @@
 // Stand-in for the game's servers: chat (channel messages, whispers, commander and item links), answered
 // from the player data file (players and "people").
+using System;
 using System.Linq;
 using System.Text.Json.Nodes;
 using LanvoTra;
@@ -14,7 +15,9 @@ static class Chat
 	static long Tid(JsonNode record, int var) => (long?)record?["vars"]?[var.ToString()] ?? 0;
 
 	// v64 aid, v64 channel, v64 parType, v64 parTID, v64 parUID, v64 before, v64 after, v64 byGM, unicode text, unicode name.
-	static void Say(Session s, long channel, long type, long tid, long uid, string text) =>
+	static void Say(Session s, long channel, long type, long tid, long uid, string text)
+	{
+		Console.WriteLine(s + " says on channel " + channel + (type == Text ? ": " + text : ": a link to " + tid + "/" + uid));
 		s.SendSerial(PacketCommandID.PCCOMMAND_GC_CHAT_BIN_VAR2, o =>
 		{
 			foreach (long v in new[] { s.Aid, channel, type, tid, uid, 0, 0, 0 })
@@ -22,6 +25,7 @@ static class Chat
 			o.WriteUnicodeString(text);
 			o.WriteUnicodeString((string)s.Player["name"]);
 		});
+	}
 
 	// v64 channel, unicode text: said on the channel (the speaker hears it too).
 	[On(PacketCommandID.PCCOMMAND_CG_MESSAGE_CHATTING)]
@@ -57,6 +61,7 @@ static class Chat
 			s.SendError("No player named " + target);
 			return;
 		}
+		Console.WriteLine(s + " whispers to " + target + ": " + text);
 		s.SendSerial(PacketCommandID.PCCOMMAND_GC_WHISPER_BIN_VAR4, o =>
 		{
 			o.WriteVariant64(WhisperChannel);

@@ -186,7 +186,7 @@ static class Guild
 		JsonObject g = new JsonObject
 		{
 			["id"] = gid, ["name"] = name, ["intro"] = intro, ["notice"] = "",
-			["vars"] = new JsonObject { [Level.ToString()] = 1, [Flag1.ToString()] = f1, [Flag2.ToString()] = f2, [Flag3.ToString()] = f3, [Open.ToString()] = 1, [Founded.ToString()] = Town.Ticks1600(DateTime.Now) },
+			["vars"] = new JsonObject { [Level.ToString()] = 1L, [Flag1.ToString()] = f1, [Flag2.ToString()] = f2, [Flag3.ToString()] = f3, [Open.ToString()] = 1L, [Founded.ToString()] = Town.Ticks1600(DateTime.Now) },
 			["members"] = new JsonArray(new JsonObject { ["aid"] = s.Aid, ["vars"] = new JsonObject { [Duty.ToString()] = MasterDuty } })
 		};
 		All(s).Add(g);
@@ -316,17 +316,19 @@ static class Guild
 		SendVars(s, g);
 	}
 
-	// v64 guild, unicode text: an officer or the master writes the notice / the introduction.
+	// v64 guild, unicode text: an officer or the master writes the notice / the introduction; the text as it
+	// stands comes back either way (the screen sends it whenever its edit toggle turns off).
 	[On(PacketCommandID.kR_RequestGuildNotice)]
 	[On(PacketCommandID.kR_RequestGuildIntroduction)]
 	static void Text(Session s, Request r)
 	{
-		r.In.ReadVarint64();
+		JsonNode g = Find(s, r.In.ReadVarint64());
 		string text = r.In.ReadUnicodeString();
-		if (!Mine(s, out JsonNode g, out _, 2))
+		if (g == null)
 			return;
 		bool notice = r.Id == (long)PacketCommandID.kR_RequestGuildNotice;
-		g[notice ? "notice" : "intro"] = text;
+		if (V(Member(g, s.Aid), Duty) is long duty && duty > 0 && duty <= 2)
+			g[notice ? "notice" : "intro"] = text;
 		SendText(s, g, notice ? "notice" : "intro", notice ? PacketCommandID.PCCOMMAND_GC_SENDING_GUILDNOTICE_BIN_VAR5 : PacketCommandID.PCCOMMAND_GC_SENDING_GUILDINTRODUCING_BIN_VAR5);
 	}
 

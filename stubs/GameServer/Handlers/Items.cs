@@ -130,8 +130,8 @@ static class Items
 
 	static long Management(JsonNode item) => Table("Item", "ITEM_MANAGEMENT_ID", Var(item, Tid));
 	static bool IsJewel(long tid) => Table("Item", "ITEM_TYPE", tid) is 110 or 111 or 112;
-	// Gear (weapon .. accessory, ItemType 6 .. 11) and jewels are one per record; other items stack in var 11.
-	static bool IsGear(long tid) => Table("Item", "ITEM_TYPE", tid) is >= 6 and <= 11 || IsJewel(tid);
+	// Gear (weapon .. accessory, Item.ITEM_TYPE 10 .. 60) and jewels are one per record; other items stack in var 11.
+	static bool IsGear(long tid) => Table("Item", "ITEM_TYPE", tid) is 10 or 20 or 30 or 40 or 50 or 60 || IsJewel(tid);
 
 	// v64 count, ten v64 uids: each sold item leaves and its ItemManagement sell price is credited.
 	[On(PacketCommandID.PCCOMMAND_CG_REQ_SELL_ITEM_BIN)]
@@ -229,15 +229,15 @@ static class Items
 		s.SendNationRecord(ItemVariable.EID, item);
 	}
 
-	// v64 commander, v64 item, v64 slot: the item goes back to the bag.
+	// v64 commander, v64 item, v64 slot: the item goes back to the bag for its ItemManagement removal price.
 	[On(PacketCommandID.PCCOMMAND_CG_UNEQUIPITEM_BIN)]
 	static void Unequip(Session s, Request r)
 	{
 		long cmd = r.In.ReadVarint64(), uid = r.In.ReadVarint64();
 		(JsonNode item, JsonNode commander) = Locate(s, uid);
-		if (commander == null || (long)commander["id"] != cmd)
+		if (commander == null || (long)commander["id"] != cmd || !Shop.Pay(s, 20, Table("ItemManagement", "ITEM_MNG_REMOVE_PRICE", Management(item))))
 		{
-			s.SendError("The commander does not wear this item");
+			s.SendError("Unequip refused: not worn by this commander or not enough silver");
 			s.SendSerial(PacketCommandID.PCCOMMAND_GC_LOADING_COMPLETE_VAR0);
 			return;
 		}

@@ -9,7 +9,7 @@ using LanvoTra;
 static class Login
 {
 	// Kinds of nation records in the player data file, and the id var the client files each under.
-	static readonly (string Key, int Eid)[] s_NationKinds =
+	internal static readonly (string Key, int Eid)[] s_NationKinds =
 	{
 		("commanders", CommanderVariable.COMMANDER_EID), ("items", ItemVariable.EID), ("troopsPos", TroopsPosVariable.EID),
 		("formations", FormationPosVariable.EID), ("starEffects", StarEffectVariable.EID), ("buildings", UserBuildingVariable.EID),
@@ -44,7 +44,8 @@ static class Login
 			o.WriteASCIIString("");
 			o.WriteASCIIString(id);
 			o.WriteASCIIString(pw);
-			o.WriteVariant64(0);
+			// A guest account (not linked to a platform account): the client files the login as a guest.
+			o.WriteVariant64((bool?)account["guest"] == true ? (long)GuestIDLinkResult.IDLINKRESULTNOTFOUND : 0);
 		});
 	}
 

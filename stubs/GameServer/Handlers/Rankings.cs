@@ -110,8 +110,8 @@ static class Rankings
 		s.SendSerial(PacketCommandID.PCCOMMAND_GC_SENDCOMPLETE_ACTIVITYRANK_VAR0);
 	}
 
-	// v64 AID: that player's name, user vars and commanders (filed under the player), then the command that
-	// opens the player's screen.
+	// v64 AID: that player's name, user vars and nation records (commanders with the gear they wear, items,
+	// squads ...; filed under the player), then the command that opens the player's screen.
 	[On(PacketCommandID.PCCOMMAND_CG_REQ_OTHERPLAYERINFO_CMD_ITEM)]
 	static void OtherPlayer(Session s, Request r)
 	{
@@ -125,10 +125,13 @@ static class Rankings
 		}
 		Mail.SendName(s, aid);
 		s.SendCategory((UserVariable.USER_EID, aid), (UserVariable.USER_EID, aid), Session.Vars(p), aid);
-		long nation = (long?)p["nation"]?["id"] ?? 1;
+		foreach ((string key, int eid) in Login.s_NationKinds)
+			foreach (JsonNode record in (JsonArray)p["nation"]?[key] ?? new JsonArray())
+				s.SendNationRecord(eid, record, p);
 		foreach (JsonNode c in (JsonArray)p["nation"]?["commanders"] ?? new JsonArray())
-			s.SendCategory((NationVariable.NATION_EID, nation), (CommanderVariable.COMMANDER_EID, (long)c["id"]),
-				new[] { ((long)CommanderVariable.COMMANDER_EID, (long)c["id"]) }.Concat(Session.Vars(c)), aid);
+			foreach (JsonNode i in (JsonArray)c["equipped"] ?? new JsonArray())
+				s.SendCategory((CommanderVariable.COMMANDER_EID, (long)c["id"]), (CommanderVariable.ITEM_1, Items.Var(i, Items.Tid)),
+					new[] { ((long)Items.Uid, (long)i["id"]) }.Concat(Session.Vars(i)), aid);
 		s.SendCommand(PacketCommandID.PCCOMMAND_GC_ACK_OTHERPLAYERINFO_CMD_PAR2, aid);
 	}
 }

@@ -132,7 +132,7 @@ static class Shop
 			for (long i = 0; i < Math.Max(1, count); i++)
 			{
 				long id = NewId(s, "commanders");
-				Put(s, "commanders", CommanderVariable.COMMANDER_EID, id, (103, tid));
+				Put(s, "commanders", CommanderVariable.COMMANDER_EID, id, (103, tid), (120, 0));
 				ids.Add(id);
 			}
 		else if (kind == 2 && tid > 0)

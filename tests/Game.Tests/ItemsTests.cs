@@ -1,0 +1,86 @@
+using System.Collections.Generic;
+using LanvoTra.PlayerData;
+using UnityEngine;
+using Xunit;
+
+namespace Game.Tests
+{
+	// J08-J09: the bag (list, sell, equip) and item upgrading (reinforce), from the lobby through the game's
+	// screens and the stand-in server; then the rules their replies rest on.
+	[Collection("Unity world")]
+	[TestCaseOrderer("Game.Tests.ByName", "Game.Tests")]
+	public class ItemsTests : IClassFixture<GameWorld>
+	{
+		readonly GameWorld w;
+
+		public ItemsTests(GameWorld world) { w = world; w.Boot(); }
+
+		static long Silver => CSPlayer.Instance.GetMySilver();
+		static Nation Nation => CSPlayer.Instance.GetPlayerNation();
+		static long Amount(long tid) => CSItemBasicInfo.Instance.GetItemAmountTID(tid);
+		bool Answered() => GameObject.Find("viewcollider") == null && (w.Until(() => false, 10) || true);
+
+		void Bag()
+		{
+			w.ToLobby();
+			if (GameWorld.IsOpen("g4_1"))
+				w.Click("g4_1_1_1_BackBtn");
+			w.Until(() => false, 5);
+			w.Click("g2_3_3_3_InventoryBtn");
+			Assert.True(w.Until(() => GameWorld.IsOpen("g4_1")));
+		}
+
+		void Tap(long uid) => CommandersTests.Tap(w, "g4_1_3_1_1_Grid", uid, "g4_1_3_1_1_1_0_BG");
+
+		[Fact]
+		public void J08_BagSellsItemsAndACommanderWearsOne()
+		{
+			Bag();
+			long silver = Silver;
+			w.Click("g4_1_2_1_2_Sell");
+			w.Click("g4_7_1_3_1_EnterBtn");
+			Assert.True(Answered() && Silver == silver && Nation.IsStorageItemInventory(2), "nothing chosen: nothing sold");
+			Tap(2);
+			Tap(4);
+			w.Click("g4_7_1_3_1_EnterBtn");
+			// ItemManagement.ITEM_MNG_SELL_PRICE of rows 1 (50) and 2 (100).
+			Assert.True(w.Until(() => Silver == silver + 150), "silver " + Silver);
+			Assert.False(Nation.IsStorageItemInventory(2) || Nation.IsStorageItemInventory(4));
+
+			w.Click("g4_1_1_1_BackBtn");
+			w.Click("g2_3_3_4_ChampionBtn");
+			CommandersTests.Tap(w, "g3_1_2_2_1_1_Grid", 1, "g3_1_2_2_1_1_1_0_12_Col");
+			w.Click("g3_7_0_1_1_2_Button");
+			w.Click("g3_10_1_1_1_0_BG");
+			CommandersTests.Tap(w, "g3_13_2_2_1_1_Grid", 10, "g3_13_2_2_1_1_1_0_BG");
+			w.Click("g3_15_2_3_1_Btn");
+			Assert.True(w.Until(() => CSPlayer.Instance.GetCommander(1).GetItemBySlot(1)?.GetItemUID() == 10), "worn");
+			Assert.False(Nation.IsStorageItemInventory(10));
+			Assert.True(w.Until(() => GameWorld.IsOpen("g3_14")), "the slot shows the item");
+		}
+
+		[Fact]
+		public void J09_ReinforceRaisesTheLevelAndShortMaterialIsRefused()
+		{
+			Bag();
+			long silver = Silver;
+			Tap(1);
+			w.Click("g4_2_1_3_1_ReinforceBtn");
+			w.Click("g4_3_1_3_1_EnchantBtn");
+			Assert.True(w.Until(() => GameWorld.IsOpen("g7_4")), "result");
+			// ItemManagement row 1: 300 silver and 2 of item 7.
+			Assert.Equal(1, CSItemBasicInfo.Instance.GetItemCurEnchantLV(1));
+			Assert.Equal(silver - 300, Silver);
+			Assert.Equal(3, Amount(7));
+
+			TSingleton<UIPrefabManager>.Instance.UIDelete("g7_4");
+			Bag();
+			Tap(9);
+			w.Click("g4_2_1_3_1_ReinforceBtn");
+			w.Click("g4_3_1_3_1_EnchantBtn");
+			Assert.True(w.Until(() => GameWorld.IsOpen(GameWorld.Notice)), "SYS_LACK_REINFORCE_MATERIAL_NoSelect");
+			Assert.Equal(0, CSItemBasicInfo.Instance.GetItemCurEnchantLV(9));
+			w.Click("9999_1_1_4_Btn");
+		}
+	}
+}
