@@ -1,4 +1,5 @@
 public static class eAvatarInfoData
 {
-	public const int TroopsPositionID = 0;
+	// The battle's troop position, a battle var (CSBattleObjectMgr reads GetPlayerData(0, 14003) too).
+	public const int TroopsPositionID = 14003;
 }

@@ -2,6 +2,7 @@ namespace GameDataInfo
 {
 	public enum Player_Play_Info
 	{
-		GACHA_psoket0
+		// A commander's force (HP) now, commander var 123 (CSBattleObjectMgr.UpdateASPEAndHP reads it too).
+		GACHA_psoket0 = 123
 	}
 }

@@ -2,6 +2,7 @@ namespace LanvoTra
 {
 	public enum GLOBAL_INFO_NUMBER
 	{
-		GWAR_REWARD_GET_STATE
+		// A var of the global info block (12001-12049) the server sends: 1 while the war takes entries.
+		GWAR_REWARD_GET_STATE = 12014
 	}
 }

@@ -2,7 +2,7 @@ namespace LanvoTra
 {
 	public enum GSGWARSTATUS
 	{
-		NOTYET,
-		INCORRECT
+		NOTYET = 0,
+		INCORRECT = 6
 	}
 }

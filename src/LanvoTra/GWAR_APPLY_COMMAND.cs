@@ -2,8 +2,8 @@ namespace LanvoTra
 {
 	public enum GWAR_APPLY_COMMAND
 	{
-		GWC_CHANGED_ROLE,
-		USE_NONE,
+		USE_NONE = 0,
+		GWC_CHANGED_ROLE = 1,
 		GWC_SET_CHIEF,
 		GWC_SET_DEPUTY,
 		GWC_DEL_DEPUTY,

@@ -2,6 +2,7 @@ namespace LanvoTra
 {
 	public enum ePlayerProperty
 	{
-		CURRENT_LOCATION
+		// The user var of the troop position last entered (CSUtilManager.GetRecentTroopsTID reads it too).
+		CURRENT_LOCATION = 10038
 	}
 }

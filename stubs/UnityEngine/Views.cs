@@ -108,6 +108,9 @@ namespace UnityEngine.StandIn
 		{
 			if (v.StartsWith("\"")) { string s = v.Substring(1, v.Length - 2).Replace("\\n", "\n").Replace("\\\"", "\"").Replace("\\\\", "\\"); return t.IsEnum ? Enum.Parse(t, s) : s; }
 			if (v == "true" || v == "false") return v == "true";
+			// [a; b; c] an array, (x y z) a Vector3.
+			if (t.IsArray) { string[] items = v.Trim('[', ']').Split(';', StringSplitOptions.RemoveEmptyEntries); Array a = Array.CreateInstance(t.GetElementType(), items.Length); for (int i = 0; i < items.Length; i++) a.SetValue(Parse(items[i].Trim(), t.GetElementType()), i); return a; }
+			if (t == typeof(Vector3)) { float[] f = Array.ConvertAll(v.Trim('(', ')').Split(' ', StringSplitOptions.RemoveEmptyEntries), x => float.Parse(x, CultureInfo.InvariantCulture)); return new Vector3(f[0], f[1], f[2]); }
 			if (t.IsEnum) return Enum.ToObject(t, long.Parse(v, CultureInfo.InvariantCulture));
 			return Convert.ChangeType(double.Parse(v, CultureInfo.InvariantCulture), t == typeof(object) ? typeof(double) : t, CultureInfo.InvariantCulture);
 		}

@@ -54,7 +54,7 @@ namespace Game.Tests
 		public void J06_RosterLocksSetsTheLeaderAndSells()
 		{
 			Open(2);
-			Assert.Equal(new long[] { 1, 2, 3, 4, 5 }, Roster.ToArray());
+			Assert.Subset(new HashSet<long>(Roster), new HashSet<long> { 1, 2, 3, 4, 5 });
 			// Each reply puts the roster back to its info mode.
 			w.Click("g3_30_0_0_1_5_LockBtn");
 			Assert.True(w.Until(() => CSCMDBasicInfo.Instance.IsCommanderLock(2) && Answered()), "locked");

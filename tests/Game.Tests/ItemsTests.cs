@@ -28,6 +28,7 @@ namespace Game.Tests
 			w.Until(() => false, 5);
 			w.Click("g2_3_3_3_InventoryBtn");
 			Assert.True(w.Until(() => GameWorld.IsOpen("g4_1")));
+			w.Until(() => false, 5);
 		}
 
 		void Tap(long uid) => CommandersTests.Tap(w, "g4_1_3_1_1_Grid", uid, "g4_1_3_1_1_1_0_BG");
@@ -62,25 +63,55 @@ namespace Game.Tests
 		[Fact]
 		public void J09_ReinforceRaisesTheLevelAndShortMaterialIsRefused()
 		{
+			// Item 1 twice, each time for ItemManagement row 1: 300 silver and 2 of item 7.
+			for (int level = 1; level <= 2; level++)
+			{
+				Bag();
+				long silver = Silver, ore = Amount(7);
+				Tap(1);
+				w.Click("g4_2_1_3_1_ReinforceBtn");
+				w.Click("g4_3_1_3_1_EnchantBtn");
+				Assert.True(w.Until(() => GameWorld.IsOpen("g7_4")), "result");
+				Assert.Equal(level, CSItemBasicInfo.Instance.GetItemCurEnchantLV(1));
+				Assert.Equal(silver - 300, Silver);
+				Assert.Equal(ore - 2, Amount(7));
+				TSingleton<UIPrefabManager>.Instance.UIDelete("g7_4");
+			}
+			// Item 11 (row 6) needs 99 of item 10.
 			Bag();
-			long silver = Silver;
-			Tap(1);
-			w.Click("g4_2_1_3_1_ReinforceBtn");
-			w.Click("g4_3_1_3_1_EnchantBtn");
-			Assert.True(w.Until(() => GameWorld.IsOpen("g7_4")), "result");
-			// ItemManagement row 1: 300 silver and 2 of item 7.
-			Assert.Equal(1, CSItemBasicInfo.Instance.GetItemCurEnchantLV(1));
-			Assert.Equal(silver - 300, Silver);
-			Assert.Equal(3, Amount(7));
-
-			TSingleton<UIPrefabManager>.Instance.UIDelete("g7_4");
-			Bag();
-			Tap(9);
+			Tap(11);
 			w.Click("g4_2_1_3_1_ReinforceBtn");
 			w.Click("g4_3_1_3_1_EnchantBtn");
 			Assert.True(w.Until(() => GameWorld.IsOpen(GameWorld.Notice)), "SYS_LACK_REINFORCE_MATERIAL_NoSelect");
-			Assert.Equal(0, CSItemBasicInfo.Instance.GetItemCurEnchantLV(9));
+			Assert.True(Answered());
+			Assert.Equal(0, CSItemBasicInfo.Instance.GetItemCurEnchantLV(11));
 			w.Click("9999_1_1_4_Btn");
+		}
+
+		[Fact]
+		public void R1_UnequipCostsTheRemovalPriceAndDismantleGivesMaterials()
+		{
+			long silver = Silver, ore = Amount(7);
+			TSingleton<CSGamePacket>.Instance.OnReq_PCCOMMAND_CG_UNEQUIPITEM_BIN_VAR2(1, 10);
+			Assert.True(w.Until(() => Nation.IsStorageItemInventory(10) && Answered()), "back in the bag");
+			Assert.Null(CSPlayer.Instance.GetCommander(1).GetItemBySlot(1));
+			Assert.Equal(silver - 10, Silver);
+			TSingleton<CSGamePacket>.Instance.OnReq_PCCOMMAND_CG_REQ_DMT_ITEM_BIN_VAR11(new List<long> { 10 });
+			// ItemManagement row 1: ITEM_MNG_DMT_ITEM_1 7, ITEM_MNG_DMT_MIN_AMOUNT_1 1.
+			Assert.True(w.Until(() => !Nation.IsStorageItemInventory(10) && Answered()), "dismantled");
+			Assert.Equal(ore + 1, Amount(7));
+		}
+
+		[Fact]
+		public void R2_ABoxIsUsedUpForTheItemItHolds()
+		{
+			TSingleton<UIPrefabManager>.Instance.UIDelete("g7_4");
+			long boxes = Amount(12), swords = Nation.GetSameItemUIDList(1).Count;
+			// Item 7 holds boxes of tid 12, whose Item.ITEM_RANDOMBOX is tid 1.
+			TSingleton<CSGamePacket>.Instance.OnReq_PCCOMMAND_CG_REQUEST_USE_ITEM_VAR1(7);
+			Assert.True(w.Until(() => GameWorld.IsOpen("g7_4")), "result");
+			Assert.Equal(boxes - 1, Amount(12));
+			Assert.Equal(swords + 1, Nation.GetSameItemUIDList(1).Count);
 		}
 	}
 }

@@ -1,4 +1,5 @@
 using LanvoTra;
+using UnityEngine;
 using Xunit;
 
 namespace Game.Tests
@@ -18,11 +19,13 @@ namespace Game.Tests
 		static long Gold => CSPlayer.Instance.GetMyGold();
 		static CSGamePacket Packet => TSingleton<CSGamePacket>.Instance;
 
-		// Opens a screen from the lobby as its button does, after closing what an earlier test left open.
+		// Opens a screen from the lobby as its button does, after closing what an earlier test left open
+		// (a cost dialog confirms on the store first when it is open).
 		void Open(string screen, params string[] buttons)
 		{
 			w.ToLobby();
-			TSingleton<UIPrefabManager>.Instance.UIDelete(screen);
+			foreach (string s in new[] { "g12_1", "g12_2", "g28_1", "g9_1", "g16_1", "g40_1", "g41_1" })
+				TSingleton<UIPrefabManager>.Instance.UIDelete(s);
 			foreach (string b in buttons)
 				w.Click(b);
 			Assert.True(w.Until(() => GameWorld.IsOpen(screen)), screen);
@@ -31,8 +34,12 @@ namespace Game.Tests
 		// Accepts the cost dialog (SYS_CONSUM_*) the screen opened.
 		void Confirm() => w.Click("9999_2_1_4_Btn");
 
-		// Lets the network settle: replies to what was sent arrive within these frames.
-		void Settle() => w.Until(() => false, 60);
+		// Lets the network settle: the answer has freed the input the request blocked, and a few frames pass.
+		void Settle()
+		{
+			w.Until(() => GameObject.Find("viewcollider") == null);
+			w.Until(() => false, 60);
+		}
 
 		[Fact]
 		public void J14_SummonRecruitsACommanderForSilver()

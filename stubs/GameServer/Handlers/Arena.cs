@@ -25,7 +25,7 @@ static class Arena
 	{
 		JsonNode e = List(s, "board").FirstOrDefault(b => (long)b["aid"] == aid);
 		if (e == null)
-			List(s, "board").Add(e = new JsonObject { ["aid"] = aid, ["point"] = 0 });
+			List(s, "board").Add(e = new JsonObject { ["aid"] = aid, ["point"] = 0L });
 		return e;
 	}
 
@@ -109,7 +109,7 @@ static class Arena
 		{
 			long gain = won ? Num(s, "winPoint") : -Math.Min(Num(s, "losePoint"), (long)mine["point"]);
 			mine["point"] = (long)mine["point"] + gain;
-			List(s, "history").Add(new JsonObject { ["attacker"] = s.Aid, ["defender"] = foeAid, ["win"] = won ? 1 : 0, ["point"] = Math.Abs(gain), ["time"] = DateTime.Now.ToString("s") });
+			List(s, "history").Add(new JsonObject { ["attacker"] = s.Aid, ["defender"] = foeAid, ["win"] = won ? 1L : 0L, ["point"] = Math.Abs(gain), ["time"] = DateTime.Now.ToString("s") });
 			SendSeason(s);
 			s.SendSerial(PacketCommandID.PCCOMMAND_GC_MANTOMAN_BATTLE_RESULT_BIN_VAR5, o =>
 			{

@@ -79,8 +79,11 @@ static class Battle
 		foreach (Unit u in f.Units)
 		{
 			long home = u.Left ? (long)s.Player["nation"]["id"] : AINation;
+			// The active skill slots (vars 127-131): the commander's own, or the two its TID learns.
+			JsonObject c = u.Left ? Shop.Record(s, "commanders", u.Id) : null;
+			IEnumerable<(long, long)> skills = Enumerable.Range(0, 5).Select(i => (127L + i, Items.Var(c, 127 + i) > 0 ? Items.Var(c, 127 + i) : i < 2 ? Cmd("CMD_GET_SKILL_" + (i + 1), u.Tid) : 0));
 			s.SendCategory((NationVariable.NATION_EID, home), (CommanderVariable.COMMANDER_EID, u.Id),
-				new (long, long)[] { (CommanderVariable.COMMANDER_EID, u.Id), (103, u.Tid), (CmdNation, home), (117, Cmd("CMD_LV", u.Tid)), (Force, u.Hp), (ForceBefore, u.MaxHp) });
+				new (long, long)[] { (CommanderVariable.COMMANDER_EID, u.Id), (103, u.Tid), (CmdNation, home), (117, Cmd("CMD_LV", u.Tid)), (Force, u.Hp), (ForceBefore, u.MaxHp) }.Concat(skills));
 		}
 		s.SendCategory((BattleFieldVariable.EID, troop), (BattleFieldVariable.EID, troop), new (long, long)[]
 		{

@@ -139,7 +139,7 @@ static class Chance
 		for (long i = 0; i < open; i++)
 		{
 			long tid = rows[(next < 0 ? 0 : next + i) % rows.Length];
-			JsonNode c = new JsonObject { ["id"] = Items.NextId(s, "chances"), ["vars"] = new JsonObject { [Tid.ToString()] = tid, [Reward.ToString()] = tid } };
+			JsonNode c = new JsonObject { ["id"] = Items.NextId(s, "chances"), ["vars"] = new JsonObject { [Tid.ToString()] = tid, [Reward.ToString()] = tid, [State.ToString()] = 0L, [Progress.ToString()] = 0L } };
 			All(s).Add(c);
 			Send(s, c);
 		}

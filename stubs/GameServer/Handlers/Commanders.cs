@@ -29,16 +29,10 @@ static class Commanders
 	// The commander leaves: its worn items go back to the bag.
 	static void Remove(Session s, JsonNode c)
 	{
-		long uid = (long)c["id"];
 		foreach (JsonNode item in Items.Worn(c).ToList())
-		{
-			Items.Worn(c).Remove(item);
-			((JsonObject)item["vars"]).Remove(Items.Slot.ToString());
-			Items.Kind(s, "items").Add(item);
-			s.SendNationRecord(ItemVariable.EID, item);
-		}
+			Items.TakeOff(s, c, item);
 		Items.Kind(s, "commanders").Remove(c);
-		s.SendCommand(PacketCommandID.PCCOMMANDID_GC_DELETE_COMMANDER, (long)s.Player["nation"]["id"], uid);
+		s.SendCommand(PacketCommandID.PCCOMMANDID_GC_DELETE_COMMANDER, (long)s.Player["nation"]["id"], (long)c["id"]);
 	}
 
 	// Material commanders: those listed that exist, are not the target, not locked and not the leader.
@@ -54,12 +48,6 @@ static class Commanders
 		return list;
 	}
 
-	static void Refuse(Session s, string why)
-	{
-		s.SendError(why);
-		s.SendSerial(PacketCommandID.PCCOMMAND_GC_LOADING_COMPLETE_VAR0);
-	}
-
 	// v64 uid, v64 0 unlock / 1 lock -> var 121, answered as GC_EQUIPITEM_INVESTIGATORBYPOS (uid, lock).
 	[On(PacketCommandID.PCCOMMAND_CG_REQ_LOCK_CMD_BIN_VAR2)]
 	static void LockCommander(Session s, Request r)
@@ -68,7 +56,7 @@ static class Commanders
 		JsonNode c = Cmd(s, uid);
 		if (c == null)
 		{
-			Refuse(s, "No such commander");
+			Items.Refuse(s, "No such commander");
 			return;
 		}
 		Save(s, c, (Lock, locked));
@@ -83,7 +71,7 @@ static class Commanders
 		JsonNode c = Cmd(s, uid);
 		if (c == null)
 		{
-			Refuse(s, "No such commander");
+			Items.Refuse(s, "No such commander");
 			return;
 		}
 		Shop.SetVars(s, (Items.Leader, uid), (10084, V(c, Tid)));
@@ -114,7 +102,7 @@ static class Commanders
 	{
 		if (!Items.PayGold(s, Items.SlotPrice))
 		{
-			Refuse(s, "Not enough gold");
+			Items.Refuse(s, "Not enough gold");
 			return;
 		}
 		Items.AddUser(s, (Items.CmdSlots, Items.SlotUnit));
@@ -144,7 +132,7 @@ static class Commanders
 		long price = mats.Sum(m => Items.Table("CMDProvide", "CMDPRV_REQ_RES_" + GradeOf(m), V(m, Enchant) + 1));
 		if (c == null || mats.Count == 0 || !Shop.Pay(s, 20, price))
 		{
-			Refuse(s, "Reinforce refused: no target, no material or not enough silver");
+			Items.Refuse(s, "Reinforce refused: no target, no material or not enough silver");
 			return;
 		}
 		mats.ForEach(m => Remove(s, m));
@@ -179,7 +167,7 @@ static class Commanders
 		long grade = c == null ? 0 : GradeOf(c);
 		if (c == null || grade >= GradeMax || mats.Count != (grade == GradeMax - 1 ? 5 : grade) || !PayEvolution(s, MosType(c) * 100 + grade))
 		{
-			Refuse(s, "Evolution refused: wrong materials or not enough silver or items");
+			Items.Refuse(s, "Evolution refused: wrong materials or not enough silver or items");
 			return;
 		}
 		mats.ForEach(m => Remove(s, m));
@@ -197,7 +185,7 @@ static class Commanders
 		long row = c == null ? 0 : GradeOf(c) + 100, silver = Items.Table("CMDAwaken", "CMDCOMP_REQ_SILVER", row), count = Items.Table("CMDAwaken", "CMDCOMP_REQ_COUNT", row);
 		if (c == null || m == null || GradeOf(c) >= GradeMax || Items.User(s, Items.Silver) < silver || !Items.Take(s, ComposeItem, count))
 		{
-			Refuse(s, "Synthesis refused: no material or not enough silver or items");
+			Items.Refuse(s, "Synthesis refused: no material or not enough silver or items");
 			return;
 		}
 		Shop.Pay(s, 20, silver);
@@ -217,7 +205,7 @@ static class Commanders
 		long item = Items.Table("CMDAwaken", "CMDAWK_REQ_ITEM_1", row), count = Items.Table("CMDAwaken", "CMDAWK_REQ_COUNT_1", row);
 		if (c == null || m == null || next > GradeOf(c) || Items.User(s, Items.Silver) < silver || !Items.Take(s, item, count))
 		{
-			Refuse(s, "Awakening refused: no material, at the top or not enough silver or items");
+			Items.Refuse(s, "Awakening refused: no material, at the top or not enough silver or items");
 			return;
 		}
 		Shop.Pay(s, 20, silver);
@@ -226,11 +214,12 @@ static class Commanders
 		s.SendSerial(PacketCommandID.PCCOMMAND_GC_ACK_AWAKEN_CMD_BIN_1, o => o.WriteVariant64(uid));
 	}
 
-	// Pays a MOSChange row (class type * 100 + grade): MOSC_ITEM_1 x MOSC_ITEM_COUNT_1 and MOSC_REQ_GOLD.
-	static bool PayClassChange(Session s, JsonNode c)
+	// Pays a MOSChange row (class type * 100 + grade): <prefix>ITEM_1 x <prefix>ITEM_COUNT_1 and <prefix>REQ_GOLD
+	// (MOSC_ for a class change, MOSC_SKC_ for a skill reset).
+	static bool PayClassChange(Session s, JsonNode c, string prefix = "MOSC_")
 	{
 		long row = Items.Table("Mos", "MOS_TYPE", V(c, Mos) > 0 ? V(c, Mos) : T("CMD_CUR_TMOS", c)) * 100 + GradeOf(c);
-		long item = Items.Table("MOSChange", "MOSC_ITEM_1", row), count = Items.Table("MOSChange", "MOSC_ITEM_COUNT_1", row), gold = Items.Table("MOSChange", "MOSC_REQ_GOLD", row);
+		long item = Items.Table("MOSChange", prefix + "ITEM_1", row), count = Items.Table("MOSChange", prefix + "ITEM_COUNT_1", row), gold = Items.Table("MOSChange", prefix + "REQ_GOLD", row);
 		if (Shop.Money(s, 120) < gold || Items.Held(s, item) < count)
 			return false;
 		Items.Take(s, item, count);
@@ -245,7 +234,7 @@ static class Commanders
 		JsonNode c = Cmd(s, uid);
 		if (c == null || Items.Table("Mos", "MOS_TYPE", mos) <= 0 || !PayClassChange(s, c))
 		{
-			Refuse(s, "Class change refused: no such class or not enough gold or items");
+			Items.Refuse(s, "Class change refused: no such class or not enough gold or items");
 			return;
 		}
 		Save(s, c, (Mos, mos));
@@ -261,7 +250,7 @@ static class Commanders
 		long mos = Shop.Keys("Mos").FirstOrDefault(k => Items.Table("Mos", "MOS_TYPE", k) == type);
 		if (c == null || mos <= 0 || !PayClassChange(s, c))
 		{
-			Refuse(s, "Class change refused: no such class or not enough gold or items");
+			Items.Refuse(s, "Class change refused: no such class or not enough gold or items");
 			return;
 		}
 		Save(s, c, (Mos, mos));
@@ -290,15 +279,16 @@ static class Commanders
 		Save(s, c, (Level, level), (Exp, exp), (ExpNeed, Items.Table("Exp", column, level)));
 	}
 
-	// v64 uid: the commander's skill auto-use options (vars 133..137) go back to on (0).
+	// v64 uid: the commander's skill auto-use options (vars 133..137) go back to on (0), for the MOSChange
+	// skill reset costs (MOSC_SKC_*).
 	[On(PacketCommandID.PCCOMMAND_CG_REQ_INIT_CMDSKILL_ONLYVALUE_BIN_VAR1)]
 	static void ResetSkills(Session s, Request r)
 	{
 		long uid = r.In.ReadVarint64();
 		JsonNode c = Cmd(s, uid);
-		if (c == null)
+		if (c == null || !PayClassChange(s, c, "MOSC_SKC_"))
 		{
-			Refuse(s, "No such commander");
+			Items.Refuse(s, "Skill reset refused: no such commander or not enough gold or items");
 			return;
 		}
 		Save(s, c, Enumerable.Range(133, 5).Select(v => (v, 0L)).ToArray());

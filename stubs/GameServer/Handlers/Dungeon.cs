@@ -15,7 +15,7 @@ static class Dungeons
 	const int Entered = 308, Plays = 10049, MaxDaily = 12013;
 	// Money type gold, Nation.NAT_TYPE of a weekday dungeon, the squad group dungeons use, Dungeon.DG_MODE of a
 	// private dungeon (DUNGEON_TYPE.DUN_TYPE_PRV), MoneyType.SILVER.
-	const long Gold = 100, Daily = 4, Group = 30, Private = 17, Silver = 20;
+	const long Gold = 100, Daily = 4, Group = 30, Private = 16, Silver = 20;
 
 	static JsonObject Data(Session s) => (JsonObject)s.Server.Data["dungeons"];
 	static JsonArray List(Session s, string key) => (JsonArray)(Data(s)[key] ??= new JsonArray());

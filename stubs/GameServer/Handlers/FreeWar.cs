@@ -23,7 +23,7 @@ static class FreeWar
 	{
 		JsonNode e = Entries(w).FirstOrDefault(x => (long)x["aid"] == aid);
 		if (e == null)
-			((JsonArray)w["entries"]).Add(e = new JsonObject { ["aid"] = aid, ["point"] = 0, ["win"] = 0, ["lose"] = 0 });
+			((JsonArray)w["entries"]).Add(e = new JsonObject { ["aid"] = aid, ["point"] = 0L, ["win"] = 0L, ["lose"] = 0L });
 		return e;
 	}
 

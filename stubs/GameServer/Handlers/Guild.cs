@@ -109,6 +109,7 @@ static class Guild
 			SendAll(s, g);
 		else
 			SetUserGuild(s, 0);
+		GuildWar.SendState(s);
 	}
 
 	// No body: rows of guilds open to join (not the player's), their ids, then the list screen.

@@ -3,7 +3,6 @@
 // tables the client reads (the served copies), plus the helpers the commander handlers share.
 using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
 using System.Text.Json.Nodes;
 using LanvoTra;
@@ -12,22 +11,17 @@ static class Items
 {
 	// User vars: gold, silver, bag slots, commander slots, leader commander.
 	internal const int Gold = 10020, Silver = 10022, BagSlots = 10005, CmdSlots = 10006, Leader = 10073;
-	// The client's prices and steps (CSReadOnly): a bag or commander slot extension and a jewel slot per grade.
-	internal const long SlotPrice = 100, SlotUnit = 12, JewelSlotPrice = 100;
+	// The client's prices and steps (CSReadOnly, CSItemBasicInfo): a bag or commander slot extension, a jewel slot per
+	// grade, a jewel transform.
+	internal const long SlotPrice = 100, SlotUnit = 12, JewelSlotPrice = 100, JewelTransformPrice = 100;
 	// Item vars: uid, tid, enchant level, amount, equip slot.
 	internal const int Uid = 2, Tid = 3, Level = 6, Amount = 11, Slot = 16;
 
 	internal static long Table(string table, string column, long key) => Shop.Int(table, column, key);
-	static long Num(Dictionary<string, string> row, string column) => row != null && row.TryGetValue(column, out string v) && long.TryParse(v, out long n) ? n : 0;
 
-	// The Item row like tid but for one column changed to value (same detail type, grade and rarity); 0 if none.
-	static long Sibling(long tid, string column, long value)
-	{
-		string[] same = { "ITEM_DETAIL_TYPE", "ITEM_GRADE", "ITEM_RARITY" };
-		var me = Shop.Table("Item").GetValueOrDefault(tid.ToString());
-		return Shop.Table("Item").Where(kv => Num(kv.Value, column) == value && same.All(c => c == column || Num(kv.Value, c) == Num(me, c)))
-			.Select(kv => long.Parse(kv.Key)).FirstOrDefault();
-	}
+	// The Item row like tid but for one column changed to value (same type, detail type, grade and rarity); 0 if none.
+	static long Sibling(long tid, string column, long value) => Shop.Keys("Item").FirstOrDefault(k => Table("Item", column, k) == value
+		&& new[] { "ITEM_TYPE", "ITEM_DETAIL_TYPE", "ITEM_GRADE", "ITEM_RARITY" }.All(c => c == column || Table("Item", c, k) == Table("Item", c, tid)));
 
 	internal static JsonArray Kind(Session s, string kind) => Shop.Records(s, kind);
 	internal static JsonNode Find(Session s, string kind, long id) => Shop.Record(s, kind, id);
@@ -71,6 +65,34 @@ static class Items
 	{
 		Kind(s, "items").Remove(Find(s, "items", uid));
 		s.SendSerial(PacketCommandID.PCCOMMAND_GC_DELETE_ITEM_BIN_VAR1, o => o.WriteVariant64(uid));
+	}
+
+	// Takes an item off its commander (GC_ACK_DISMOUNTCOMMITEM: 17 commander, 18 item), or out of the bag.
+	static void Drop(Session s, JsonNode item, JsonNode commander)
+	{
+		if (commander == null)
+		{
+			DeleteItem(s, (long)item["id"]);
+			return;
+		}
+		Worn(commander).Remove(item);
+		s.SendCommand(PacketCommandID.PCCOMMANDID_GC_ACK_DISMOUNTCOMMITEM_BIN12_VAR0, (long)commander["id"], (long)item["id"]);
+	}
+
+	// A worn item goes back to the bag.
+	internal static void TakeOff(Session s, JsonNode commander, JsonNode item)
+	{
+		Drop(s, item, commander);
+		((JsonObject)item["vars"]).Remove(Slot.ToString());
+		Kind(s, "items").Add(item);
+		s.SendNationRecord(ItemVariable.EID, item);
+	}
+
+	// A refused request: the reason in an error popup, and the input the request blocked set free.
+	internal static void Refuse(Session s, string why)
+	{
+		s.SendError(why);
+		s.SendSerial(PacketCommandID.PCCOMMAND_GC_LOADING_COMPLETE_VAR0);
 	}
 
 	// The amount the player holds of an item (stacked in var 11, else one per record).
@@ -164,13 +186,7 @@ static class Items
 			if (i >= count || item == null)
 				continue;
 			long mng = Management(item);
-			if (commander != null)
-			{
-				Worn(commander).Remove(item);
-				s.SendCommand(PacketCommandID.PCCOMMANDID_GC_ACK_DISMOUNTCOMMITEM_BIN12_VAR0, (long)commander["id"], uid);
-			}
-			else
-				DeleteItem(s, uid);
+			Drop(s, item, commander);
 			for (int n = 1; n <= 3; n++)
 			{
 				long tid = Table("ItemManagement", "ITEM_MNG_DMT_ITEM_" + n, mng), amount = Table("ItemManagement", "ITEM_MNG_DMT_MIN_AMOUNT_" + n, mng);
@@ -206,8 +222,7 @@ static class Items
 		JsonNode commander = Find(s, "commanders", cmd), item = Find(s, "items", uid);
 		if (commander == null || item == null)
 		{
-			s.SendError("No such commander or item");
-			s.SendSerial(PacketCommandID.PCCOMMAND_GC_LOADING_COMPLETE_VAR0);
+			Refuse(s, "No such commander or item");
 			return;
 		}
 		JsonNode old = Worn(commander).FirstOrDefault(i => Var(i, Slot) == slot);
@@ -220,15 +235,6 @@ static class Items
 		s.SendSerial(PacketCommandID.PCCOMMAND_GC_EQUIPITEM_BIN_VAR2, o => { o.WriteVariant64(cmd); o.WriteVariant64(uid); o.WriteVariant64(slot); });
 	}
 
-	static void TakeOff(Session s, JsonNode commander, JsonNode item)
-	{
-		Worn(commander).Remove(item);
-		s.SendCommand(PacketCommandID.PCCOMMANDID_GC_ACK_DISMOUNTCOMMITEM_BIN12_VAR0, (long)commander["id"], (long)item["id"]);
-		((JsonObject)item["vars"]).Remove(Slot.ToString());
-		Kind(s, "items").Add(item);
-		s.SendNationRecord(ItemVariable.EID, item);
-	}
-
 	// v64 commander, v64 item, v64 slot: the item goes back to the bag for its ItemManagement removal price.
 	[On(PacketCommandID.PCCOMMAND_CG_UNEQUIPITEM_BIN)]
 	static void Unequip(Session s, Request r)
@@ -237,8 +243,7 @@ static class Items
 		(JsonNode item, JsonNode commander) = Locate(s, uid);
 		if (commander == null || (long)commander["id"] != cmd || !Shop.Pay(s, 20, Table("ItemManagement", "ITEM_MNG_REMOVE_PRICE", Management(item))))
 		{
-			s.SendError("Unequip refused: not worn by this commander or not enough silver");
-			s.SendSerial(PacketCommandID.PCCOMMAND_GC_LOADING_COMPLETE_VAR0);
+			Refuse(s, "Unequip refused: not worn by this commander or not enough silver");
 			return;
 		}
 		long slot = Var(item, Slot);
@@ -252,8 +257,7 @@ static class Items
 	{
 		if (!PayGold(s, SlotPrice))
 		{
-			s.SendError("Not enough gold");
-			s.SendSerial(PacketCommandID.PCCOMMAND_GC_LOADING_COMPLETE_VAR0);
+			Refuse(s, "Not enough gold");
 			return;
 		}
 		AddUser(s, (BagSlots, SlotUnit));
@@ -287,7 +291,7 @@ static class Items
 		long uid = r.In.ReadVarint64();
 		(JsonNode item, JsonNode commander) = Locate(s, uid);
 		long tid = Var(item, Tid), mng = IsJewel(tid) ? tid * 10 : Management(item);
-		bool ok = item != null && (IsJewel(tid) ? Table("Item", "ITEM_TYPE", tid + 1) > 0 : Var(item, Level) < 10)
+		bool ok = item != null && (IsJewel(tid) ? IsJewel(tid + 1) : Var(item, Level) < 10)
 			&& Pay(s, mng, "ITEM_MNG_IMP_REQ_", Table("ItemManagement", "ITEM_MNG_IMP_REQ_SILVER", mng));
 		if (ok)
 		{
@@ -319,11 +323,9 @@ static class Items
 			Set(item, Level, 0);
 			SendItem(s, item, commander);
 		}
-		else
-			s.SendError("The item cannot be promoted");
 		s.SendSerial(PacketCommandID.PCCOMMAND_GC_RES_ENHANCE_ITEM_BIN_1, o => o.WriteVariant64(ok ? uid : 0));
 		if (!ok)
-			s.SendSerial(PacketCommandID.PCCOMMAND_GC_LOADING_COMPLETE_VAR0);
+			Refuse(s, "The item cannot be promoted");
 	}
 
 	// (v64 commander,) v64 item: enchant: the item becomes the Item row of the next rarity up for the
@@ -345,10 +347,83 @@ static class Items
 			Set(item, Tid, next);
 			SendItem(s, item, commander);
 		}
-		else
-			s.SendError("The item cannot be enchanted");
 		s.SendSerial(PacketCommandID.PCCOMMAND_GC_RES_SMT_ITEM_BIN_1, o => o.WriteVariant64(ok ? uid : 0));
 		if (!ok)
-			s.SendSerial(PacketCommandID.PCCOMMAND_GC_LOADING_COMPLETE_VAR0);
+			Refuse(s, "The item cannot be enchanted");
+	}
+
+	// Item vars of the plus options 1-4: type, then amount (the client's ENUMLIST _FIN_ITEM_PLUS_TYPEn/MOUNTn).
+	static readonly int[] s_PlusType = { 7, 9, 17, 19 };
+
+	// (v64 commander,) v64 item, v64 option 1-4, v64 cash type, v64 remodel type: the option becomes the
+	// next property of the item's ItemPlusType row (detail type and grade) at its maximum, for the
+	// ItemManagement remodel costs (gold ITEM_MNG_RMD_REQ_GOLD for cash type 1, else silver and materials).
+	[On(PacketCommandID.PCCOMMAND_CG_REQ_REMODEL_ITEM_BIN)]
+	[On(PacketCommandID.PCCOMMAND_CG_REQ_REMODEL_ITEMINCMD_BIN)]
+	static void Remodel(Session s, Request r)
+	{
+		if (r.Id == (long)PacketCommandID.PCCOMMAND_CG_REQ_REMODEL_ITEMINCMD_BIN)
+			r.In.ReadVarint64();
+		long uid = r.In.ReadVarint64(), index = r.In.ReadVarint64(), cash = r.In.ReadVarint64();
+		(JsonNode item, JsonNode commander) = Locate(s, uid);
+		long tid = Var(item, Tid), mng = Management(item), row = long.Parse(Table("Item", "ITEM_DETAIL_TYPE", tid) + "" + Table("Item", "ITEM_GRADE", tid));
+		List<int> cols = Enumerable.Range(1, 13).Where(n => Table("ItemPlusType", "ITEM_PTYPE_PROPERTY_" + n, row) > 0).ToList();
+		bool ok = item != null && index >= 1 && index <= 4 && cols.Count > 0
+			&& (cash == 1 ? PayGold(s, Table("ItemManagement", "ITEM_MNG_RMD_REQ_GOLD", mng)) : Pay(s, mng, "ITEM_MNG_RMD_REQ_", Table("ItemManagement", "ITEM_MNG_RMD_REQ_SILVER", mng)));
+		if (ok)
+		{
+			int var = s_PlusType[index - 1], at = cols.FindIndex(n => Table("ItemPlusType", "ITEM_PTYPE_PROPERTY_" + n, row) == Var(item, var));
+			int col = cols[(at + 1) % cols.Count];
+			Set(item, var, Table("ItemPlusType", "ITEM_PTYPE_PROPERTY_" + col, row));
+			Set(item, var + 1, Table("ItemPlusType", "ITEM_PTYPE_PROPERTY_MAX_" + col, row));
+			SendItem(s, item, commander);
+		}
+		s.SendSerial(PacketCommandID.PCCOMMAND_GC_RES_REMODEL_ITEM_BIN_1, o => o.WriteVariant64(ok ? uid : 0));
+		if (!ok)
+			Refuse(s, "The item cannot be remodelled");
+	}
+
+	// (v64 commander,) v64 target tid, v64 material uid, v64 option: crafting: the material item and the
+	// target's Item.ITEM_MNF_REQ_ITEM_n x ITEM_MNF_REQ_ITEM_COUNT_n and ITEM_MNF_REQ_SILVER make a new target
+	// item in the bag; its uid comes back (0 when refused).
+	[On(PacketCommandID.PCCOMMAND_CG_REQ_MNF_ITEM)]
+	[On(PacketCommandID.PCCOMMAND_CG_REQ_MNF_ITEMINCMD_BIN)]
+	static void Craft(Session s, Request r)
+	{
+		if (r.Id == (long)PacketCommandID.PCCOMMAND_CG_REQ_MNF_ITEMINCMD_BIN)
+			r.In.ReadVarint64();
+		long target = r.In.ReadVarint64(), material = r.In.ReadVarint64(), uid = 0;
+		(JsonNode item, JsonNode commander) = Locate(s, material);
+		var needs = Enumerable.Range(1, 5).Select(n => (Tid: Table("Item", "ITEM_MNF_REQ_ITEM_" + n, target), Count: Table("Item", "ITEM_MNF_REQ_ITEM_COUNT_" + n, target))).Where(m => m.Tid > 0).ToList();
+		long silver = Table("Item", "ITEM_MNF_REQ_SILVER", target);
+		if (item != null && Table("Item", "ITEM_MNF_POSSIBLE", target) == 1 && User(s, Silver) >= silver && needs.All(m => Held(s, m.Tid) >= m.Count))
+		{
+			needs.ForEach(m => Take(s, m.Tid, m.Count));
+			Shop.Pay(s, 20, silver);
+			Drop(s, item, commander);
+			uid = Give(s, target, 1);
+		}
+		s.SendSerial(PacketCommandID.PCCOMMAND_GC_RES_MNF_ITEM_BIN_1, o => o.WriteVariant64(uid));
+		if (uid == 0)
+			Refuse(s, "Crafting refused: no such recipe or material, or not enough silver or items");
+	}
+
+	// v64 commander, v64 jewel: the worn jewel becomes the jewel of the next jewel type (110, 111, 112) of its
+	// grade and rarity for the client's transform price (100 gold); result 1, or 0 when refused.
+	[On(PacketCommandID.PCCOMMAND_CG_REQ_CHANGE_JEWEL_PAR2)]
+	static void TransformJewel(Session s, Request r)
+	{
+		long cmd = r.In.ReadVarint64(), uid = r.In.ReadVarint64();
+		(JsonNode item, JsonNode commander) = Locate(s, uid);
+		long tid = Var(item, Tid), next = IsJewel(tid) ? Sibling(tid, "ITEM_TYPE", 110 + (Table("Item", "ITEM_TYPE", tid) - 109) % 3) : 0;
+		bool ok = next > 0 && PayGold(s, JewelTransformPrice);
+		if (ok)
+		{
+			Set(item, Tid, next);
+			SendItem(s, item, commander);
+		}
+		s.SendSerial(PacketCommandID.PCCOMMAND_GC_ACK_CHANGE_JEWEL_PAR3, o => { o.WriteVariant64(cmd); o.WriteVariant64(uid); o.WriteVariant64(ok ? 1 : 0); });
+		if (!ok)
+			Refuse(s, "Transform refused: no worn jewel of another type, or not enough gold");
 	}
 }

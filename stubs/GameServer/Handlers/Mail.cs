@@ -62,7 +62,7 @@ static class Mail
 	{
 		JsonNode m = Letter(s, r.In.ReadVarint64());
 		if (m != null)
-			m["read"] = 1;
+			m["read"] = 1L;
 	}
 
 	// unicode receiver, v64 MailType, unicode text: a letter to a known player, else the error.
@@ -108,7 +108,7 @@ static class Mail
 		if (m != null && kind == 3 && L(m, "itemTid") > 0)
 		{
 			Items.Give(s, L(m, "itemTid"), Math.Max(1, L(m, "itemCount")));
-			m["itemTid"] = 0;
+			m["itemTid"] = 0L;
 			result = 1;
 		}
 		else if (m != null && kind == 4 && L(m, "commanderTid") > 0)
@@ -116,17 +116,17 @@ static class Mail
 			JsonNode c = new JsonObject { ["id"] = Items.NextId(s, "commanders"), ["vars"] = new JsonObject { ["103"] = L(m, "commanderTid") } };
 			Items.Kind(s, "commanders").Add(c);
 			s.SendNationRecord(CommanderVariable.COMMANDER_EID, c);
-			m["commanderTid"] = 0;
+			m["commanderTid"] = 0L;
 			result = 1;
 		}
 		else if (m != null && kind == MoneyGold && L(m, "moneyType") == MoneyGold)
 		{
 			Items.AddUser(s, (Items.Gold, L(m, "money")));
-			m["moneyType"] = 0;
+			m["moneyType"] = 0L;
 			result = 1;
 		}
 		if (m != null && L(m, "moneyType") is MoneyItem or MoneyCommander && L(m, "itemTid") == 0 && L(m, "commanderTid") == 0)
-			m["moneyType"] = 0;
+			m["moneyType"] = 0L;
 		s.SendSerial(PacketCommandID.PCCOMMAND_GC_ACK_REQUEST_MOVE_ATTATCHED_DATA_BIN_VAR4, o =>
 		{
 			o.WriteVariant64(id);

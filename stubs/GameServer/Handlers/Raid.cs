@@ -58,7 +58,7 @@ static class Raid
 		});
 		Send(s, 188, deals, (o, d) => { o.WriteVariant64(L(d, "raid")); o.WriteVariant64(L(d, "aid")); o.WriteVariant32((int)L(d, "deal")); o.WriteVariant32((int)L(d, "count")); o.WriteVariant32((int)L(d, "first")); });
 		long[] order = deals.Where(d => L(d, "first") > 0).OrderByDescending(d => L(d, "first")).Select(d => L(d, "aid")).Distinct().ToArray();
-		Send(s, 193, order.Select((aid, i) => (JsonNode)new JsonObject { ["aid"] = aid, ["order"] = i + 1 }), (o, d) => { o.WriteVariant64(L(d, "aid")); o.WriteVariant32((int)L(d, "order")); });
+		Send(s, 193, order.Select((aid, i) => (JsonNode)new JsonObject { ["aid"] = aid, ["order"] = (long)i + 1 }), (o, d) => { o.WriteVariant64(L(d, "aid")); o.WriteVariant32((int)L(d, "order")); });
 		s.SendCommand(PacketCommandID.PCCOMMAND_GC_RAID_SENDCOMPLETE_PAR0);
 	}
 
@@ -77,7 +77,7 @@ static class Raid
 		List(s, "list").Add(new JsonObject
 		{
 			["id"] = List(s, "list").Select(x => L(x, "id")).DefaultIfEmpty(0).Max() + 1, ["troop"] = L(Data(s), "bossTroop"), ["caller"] = s.Aid,
-			["step"] = 1, ["finish"] = 0, ["spawn"] = DateTime.Now.ToString("s"), ["deals"] = new JsonArray()
+			["step"] = 1L, ["finish"] = 0L, ["spawn"] = DateTime.Now.ToString("s"), ["deals"] = new JsonArray()
 		});
 		SendAll(s);
 	}

@@ -71,7 +71,7 @@ static class Rankings
 		{
 			JsonNode[] board = Board(s, name).ToArray();
 			SendNames(s, board);
-			s.SendBinary(id, Bytes(o =>
+			s.SendCommandString(id, Bytes(o =>
 			{
 				foreach (JsonNode e in board)
 				{

@@ -1,5 +1,5 @@
-// Stand-in for the game server: the store (Billing products), the Nike shop, the spirit shop, the lucky
-// temple roulette and the trade house, answered from the data tables and the player data file. Real-money
+// Stand-in for the game server: the store (Billing products), the Nike shop, the spirit shop and the lucky
+// temple roulette, answered from the data tables and the player data file. Real-money
 // purchases are refused: no receipt can be verified here, so nothing is ever credited for them.
 using System;
 using System.Collections.Generic;
@@ -297,7 +297,7 @@ static class Shops
 		for (int i = 0; i < slots.Count; i++)
 		{
 			slots[i]["vars"] = vars[reorder ? (i + 1) % slots.Count : i];
-			slots[i]["vars"]["1610"] = 0;
+			slots[i]["vars"]["1610"] = 0L;
 			s.SendNationRecord(CSNikeShopItemVariable.EID, slots[i]);
 		}
 		s.SendSerial(PacketCommandID.PCCOMMAND_GC_UPDATE_NIKESHOPLIST_BIN_VAR0);

@@ -72,7 +72,8 @@ public class UISprite : UIBasicSprite
 	public UIAtlas atlas { get => mAtlas; set => mAtlas = value; }
 	public string spriteName { get => mSpriteName; set => mSpriteName = value; }
 
-	public UISpriteData GetAtlasSprite() => mAtlas != null ? mAtlas.GetSprite(mSpriteName) : null;
+	// No atlas means its art is missing here: a blank sprite stands in for the one asked for.
+	public UISpriteData GetAtlasSprite() => mAtlas != null ? mAtlas.GetSprite(mSpriteName) : new UISpriteData { name = mSpriteName };
 	public void SetGrayscale(bool gray) { mGrayscale = gray; }
 
 	public override void MakePixelPerfect()

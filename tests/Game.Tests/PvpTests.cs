@@ -1,0 +1,102 @@
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+namespace Game.Tests
+{
+	// J22-J25: the 1:1 duel, the free war, the daily and private dungeons and the raids, from the lobby's
+	// battle menu (g24_1) through the game's screens and the stand-in server; then the rules they rest on.
+	[Collection("Unity world")]
+	[TestCaseOrderer("Game.Tests.ByName", "Game.Tests")]
+	public class PvpTests : IClassFixture<GameWorld>
+	{
+		readonly GameWorld w;
+
+		public PvpTests(GameWorld world) { w = world; w.Boot(); }
+
+		static long Var(long v) => CSPlayer.Instance.GetPlayerData(0, v);
+
+		// A battle-menu row opens its screen, after closing what an earlier test left open.
+		void Open(string screen, string row)
+		{
+			w.ToLobby();
+			foreach (string s in new[] { screen, "g24_1" })
+				TSingleton<UIPrefabManager>.Instance.UIDelete(s);
+			w.Click("g2_3_3_1_BattleBtn");
+			w.Click(row);
+			Assert.True(w.Until(() => GameWorld.IsOpen(screen)), screen);
+		}
+
+		// A floating message (s6_2) or a label of the screens shows the text.
+		static bool Shown(string text) => Object.FindObjectsOfType<UILabel>().Any(l => l.gameObject.activeInHierarchy && l.text != null && l.text.Contains(text));
+
+		// The fight plays out on auto (the battle screen's toggle) to its result screen, whose lobby button
+		// goes back to the lobby; the result as g6_1 read it.
+		IBattleEnded Fight(string win, string lose, string lobby)
+		{
+			Assert.True(w.Until(() => GameWorld.Scene == eGameScene.BATTLE), "battle");
+			if (Var(10124) != 1)
+				w.Click("8201_2_1_1_AutoToggle");
+			Assert.True(w.Until(() => GameWorld.IsOpen(win) || GameWorld.IsOpen(lose), 6000), "result");
+			IBattleEnded result = ((CSG6_1)TSingleton<UIPrefabManager>.Instance.GetUIManager("g6_1")).GetBattleEnded();
+			w.Click(GameWorld.IsOpen(win) ? win + lobby : lose + lobby);
+			Assert.True(w.Until(() => GameWorld.Scene == eGameScene.LOBBY && GameWorld.IsOpen("g2_1")), "lobby");
+			return result;
+		}
+
+		[Fact]
+		public void J22_DuelRanksPlayersAndFightsForATicket()
+		{
+			Open("g49_1", "g24_1_2_1_1_0_BG");
+			Assert.Equal(new long[] { 1002, 1003, 1001 }, CSRankManager.Instance.GetManToManRankList());
+			Assert.True(Shown("Rival") && Shown("Ally"), "ranking rows");
+			Assert.Single(CSRankManager.Instance.GetManToManAttackList());
+			w.Click("g49_1_1_2_3_AttackBtn");
+			Assert.True(w.Until(() => Shown("Not enough duel orders.")), "no ticket");
+			Assert.Equal(eGameScene.LOBBY, GameWorld.Scene);
+			long gold = CSPlayer.Instance.GetMyGold();
+			w.Click("g2_16_0_3_4_3_Btn");
+			w.Click("9999_2_1_4_Btn");
+			Assert.True(w.Until(() => CSPlayer.Instance.GetMyManToManOrder() == 10), "tickets bought");
+			Assert.Equal(gold - 10, CSPlayer.Instance.GetMyGold());
+			long points = Var(10156);
+			w.Click("g49_1_1_2_3_AttackBtn");
+			Assert.Equal(1003, ((BattleEnded_MANTOMAN)Fight("g6_18", "g6_19", "_3_0_Lobby")).targetAID);
+			Assert.Equal(9, CSPlayer.Instance.GetMyManToManOrder());
+			Assert.NotEqual(points, Var(10156));
+		}
+
+		[Fact]
+		public void J23_FreeWarShowsRoundsAndFightsTheNextPlayerUp()
+		{
+			Open("g23_1", "g24_1_2_1_4_0_BG");
+			long round = CSRankManager.Instance.GetLatestFreeWarBasicNumber();
+			Assert.Equal(2, round);
+			Assert.Equal(2, CSRankManager.Instance.GetFreeWarNumberList().Count);
+			Assert.NotNull(CSRankManager.Instance.GetFreeWarOneUserInfo(round, 1003));
+			Assert.True(GameWorld.IsOpen("g23_2"), "ranking tab");
+			w.Click("g23_1_2_2_5_3_2_JoinBtn");
+			Assert.Equal(1002, ((BattleEnded_FREEWAR)Fight("g6_6", "g6_7", "_4_1_Quit")).targetAID);
+		}
+
+		[Fact]
+		public void J24_DailyAndPrivateDungeonsRunTheirTroops()
+		{
+			Open("g27_1", "g24_1_2_1_3_0_BG");
+			w.Click("g27_1_2_0_0_1_Daily");
+			long gold = CSPlayer.Instance.GetMyGold();
+			w.Click("g27_1_2_1_1_3_1_StartBtn");
+			if (System.DateTime.Now.DayOfWeek != System.DayOfWeek.Monday)
+				w.Click("9999_2_1_4_Btn");
+			Fight("g6_12", "g6_13", "_4_1_Lobby");
+			Assert.Equal(1, CSPlayer.Instance.myPlayerInfoManager.GetNation(10001).GetVarValue((long)AccountEnums.NationEnums.eVarID.DDUN_ENTER_TODAY));
+			Assert.Equal(System.DateTime.Now.DayOfWeek == System.DayOfWeek.Monday ? gold : gold - 10, CSPlayer.Instance.GetMyGold());
+			Open("g22_1", "g24_1_2_1_2_0_BG");
+			Assert.Equal(new long[] { 101, 102 }, LanvoTra.PlayerData.DungeonManager.Instance.GetPDungeonList());
+			Assert.NotNull(CSRankManager.Instance.GetPDunRank(101));
+			w.Click("g22_1_2_2_1_EnterBtn");
+			Fight("g6_12", "g6_13", "_4_1_Lobby");
+			Assert.Equal(2, Var((long)LanvoTra.PlayerData.MyInfoPlayer.Type.DUNGEON_PLAY_CNT));
+		}
+	}
+}
