@@ -391,5 +391,7 @@ public partial class CSG10_5 : CSHUDController
 		EventButtonAdder("g10_5_5_3_EnterBtn", "OnClick_g10_5_5_3_EnterBtn");		// 출격버튼
 		EventButtonAdder("g10_5_4_7_1_RepeatSetBtn", "OnClickRepeatSetBtn");		// 반복설정버튼
 		EventButtonAdder("g10_5_2_4_0_BG", "OnClickStarRankBtn");
+		EventButtonAdder("g10_5_4_9_0_Sweep1Btn", "OnClickSweepBtn", 1);
+		EventButtonAdder("g10_5_4_9_1_Sweep10Btn", "OnClickSweepBtn", 10);
 	}
 }

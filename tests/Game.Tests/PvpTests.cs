@@ -25,6 +25,7 @@ namespace Game.Tests
 			w.Click("g2_3_3_1_BattleBtn");
 			w.Click(row);
 			Assert.True(w.Until(() => GameWorld.IsOpen(screen)), screen);
+			w.Until(() => false, 5);
 		}
 
 		// A floating message (s6_2) or a label of the screens shows the text.
@@ -97,6 +98,44 @@ namespace Game.Tests
 			w.Click("g22_1_2_2_1_EnterBtn");
 			Fight("g6_12", "g6_13", "_4_1_Lobby");
 			Assert.Equal(2, Var((long)LanvoTra.PlayerData.MyInfoPlayer.Type.DUNGEON_PLAY_CNT));
+		}
+
+		[Fact]
+		public void J25_RaidListsBossesAndSummonsOneAtATime()
+		{
+			w.ToLobby();
+			// What the guild hall's shrine does when touched (CSCharacterObjectInfoManager.OnTouched).
+			CSRaidInfo.Instance.IsOpenRaidUI = true;
+			CSRaidInfo.Instance.RequestRankList();
+			Assert.True(w.Until(() => GameWorld.IsOpen("g31_1")), "g31_1");
+			Assert.Single(CSRaidInfo.Instance.GetMyGuildRaidInfoList());
+			Assert.Equal(new long[] { 1002, 1001, 1003 }, CSRaidInfo.Instance.GetRaidPersonalInfoList());
+			long gold = CSPlayer.Instance.GetMyGold();
+			w.Click("g31_1_2_4_SummonBtn");
+			Assert.True(w.Until(() => CSRaidInfo.Instance.GetMyGuildRaidInfoList().Count == 2), "summoned");
+			Assert.Equal(gold - 10, CSPlayer.Instance.GetMyGold());
+			w.Click("g31_1_2_4_SummonBtn");
+			Assert.True(w.Until(() => GameWorld.IsOpen(GameWorld.Notice) && Shown("already summoned")), "one boss at a time");
+			w.Click("9999_1_1_4_Btn");
+			w.Click("g31_1_1_0_BackBtn");
+		}
+
+		// The battle menu counts private dungeon plays in the var the dungeon screen spends (10049) and shows the
+		// free war open from the login's global vars; a dungeon outside the player's levels is refused on screen.
+		[Fact]
+		public void Rules_MenuCountsAndTheDungeonLevelRange()
+		{
+			Open("g22_1", "g24_1_2_1_2_0_BG");
+			long plays = Var((long)LanvoTra.PlayerData.MyInfoPlayer.Type.DUNGEON_PLAY_CNT);
+			Assert.True(Shown(plays + "/3"), "plays on the menu");
+			Assert.True(Shown(CSUtils.GetLocalString("CSG24_1__16")), "free war open");
+			w.Click("g22_1_2_0_1_0_0_Toggle_ixxxi_1");
+			w.Click("g22_1_2_2_1_EnterBtn");
+			Assert.True(w.Until(() => GameWorld.IsOpen(GameWorld.Popup) && Shown("levels 30 to 99")), "level range");
+			w.Click("9999_2_1_5_Btn");
+			w.Until(() => false, 60);
+			Assert.Equal(eGameScene.LOBBY, GameWorld.Scene);
+			Assert.Equal(plays, Var((long)LanvoTra.PlayerData.MyInfoPlayer.Type.DUNGEON_PLAY_CNT));
 		}
 	}
 }

@@ -120,6 +120,11 @@ static class Arena
 		});
 	}
 
+	// v64 AID (g1_35's Attack): a duel challenge. The data file's other players are not online, so it fails at
+	// once (GC_REQ_DUEL_FAIL closes the waiting s1_8).
+	[On(PacketCommandID.PCCOMMANDID_CL_REQUEST_MAINTOWN_ENTER)]
+	static void Challenge(Session s, Request r) => s.SendSerial(PacketCommandID.PCCOMMAND_GC_REQ_DUEL_FAIL_VAR0);
+
 	// A player's commanders (var 103 the TID, 123 the force, else 1000) as enemies in positions 1-9.
 	internal static IEnumerable<(long Pos, long Tid, long Hp)> Enemies(JsonArray cmds) =>
 		cmds.Take(9).Select((c, i) => ((long)i + 1, Items.Var(c, 103), Items.Var(c, 123) > 0 ? Items.Var(c, 123) : 1000));

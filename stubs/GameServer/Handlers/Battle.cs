@@ -21,8 +21,8 @@ static class Battle
 	static readonly ConditionalWeakTable<Session, Fight> s_Fights = new ConditionalWeakTable<Session, Fight>();
 	// The client files the troop's commanders in the AI nation (GlobalVar.CONST_OTHERNATIONID) of the player.
 	const long AINation = 2, FirstEnemyId = 900001, MaxTurns = 20;
-	// User vars: player exp, recent troop, auto battle. Commander vars: nation, force (HP) now and at the start.
-	const int PlayerExp = 10024, RecentTroop = 10038, Auto = 10124, CmdNation = 104, Force = 123, ForceBefore = 40123;
+	// User vars: player exp, recent troop, auto battle. Commander vars: nation, force (HP).
+	const int PlayerExp = 10024, RecentTroop = 10038, Auto = 10124, CmdNation = 104, Force = 123;
 	// Common.Survivor_Flag.DEAD.
 	const long Dead = 2;
 
@@ -83,7 +83,7 @@ static class Battle
 			JsonObject c = u.Left ? Shop.Record(s, "commanders", u.Id) : null;
 			IEnumerable<(long, long)> skills = Enumerable.Range(0, 5).Select(i => (127L + i, Items.Var(c, 127 + i) > 0 ? Items.Var(c, 127 + i) : i < 2 ? Cmd("CMD_GET_SKILL_" + (i + 1), u.Tid) : 0));
 			s.SendCategory((NationVariable.NATION_EID, home), (CommanderVariable.COMMANDER_EID, u.Id),
-				new (long, long)[] { (CommanderVariable.COMMANDER_EID, u.Id), (103, u.Tid), (CmdNation, home), (117, Cmd("CMD_LV", u.Tid)), (Force, u.Hp), (ForceBefore, u.MaxHp) }.Concat(skills));
+				new (long, long)[] { (CommanderVariable.COMMANDER_EID, u.Id), (103, u.Tid), (CmdNation, home), (117, Cmd("CMD_LV", u.Tid)), (Force, u.Hp) }.Concat(skills));
 		}
 		s.SendCategory((BattleFieldVariable.EID, troop), (BattleFieldVariable.EID, troop), new (long, long)[]
 		{

@@ -114,6 +114,7 @@ static class Login
 			foreach (JsonNode record in (JsonArray)nation[key] ?? new JsonArray())
 				s.SendNationRecord(eid, record);
 		Campaign.SendProgress(s);
+		Dungeons.SendGlobals(s);
 		s.SendSerial(PacketCommandID.PCCOMMAND_GC_LOADED_UPDATEUSERINFO_BIN_VAR3, o =>
 		{
 			o.WriteVariant64(aid);

@@ -47,13 +47,13 @@ static class Rankings
 		});
 	}
 
-	// v64 the client's rank update index: the duel ranking (binary 529), AID and points each, best first.
+	// v64 the client's rank update index: the duel ranking (type 4, id 529), AID and points each, best first.
 	[On(PacketCommandID.PCCOMMAND_CG_REQ_RANK_LIST_PAR1)]
 	static void Duel(Session s, Request r)
 	{
 		JsonNode[] board = Board(s, "duel").ToArray();
 		SendNames(s, board);
-		s.SendBinary(529, Bytes(o =>
+		s.SendCommandString(529, Bytes(o =>
 		{
 			foreach (JsonNode e in board)
 			{
