@@ -2,7 +2,7 @@ namespace LanvoTra
 {
 	public enum eFREEWARREWARD
 	{
-		SINGLE,
+		SINGLE = 1,
 		REPEAT
 	}
 }

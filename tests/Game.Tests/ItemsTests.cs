@@ -58,6 +58,7 @@ namespace Game.Tests
 			Assert.True(w.Until(() => CSPlayer.Instance.GetCommander(1).GetItemBySlot(1)?.GetItemUID() == 10), "worn");
 			Assert.False(Nation.IsStorageItemInventory(10));
 			Assert.True(w.Until(() => GameWorld.IsOpen("g3_14")), "the slot shows the item");
+			w.Click("g3_1_1_1_BackBtn");
 		}
 
 		[Fact]

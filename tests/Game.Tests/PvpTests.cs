@@ -5,7 +5,7 @@ using Xunit;
 namespace Game.Tests
 {
 	// J22-J25: the 1:1 duel, the free war, the daily and private dungeons and the raids, from the lobby's
-	// battle menu (g24_1) through the game's screens and the stand-in server; then the rules they rest on.
+	// battle menu (g24_1) and the guild hall (raids) through the game's screens and the stand-in server; then the rules.
 	[Collection("Unity world")]
 	[TestCaseOrderer("Game.Tests.ByName", "Game.Tests")]
 	public class PvpTests : IClassFixture<GameWorld>
@@ -52,6 +52,9 @@ namespace Game.Tests
 			Assert.Equal(new long[] { 1002, 1003, 1001 }, CSRankManager.Instance.GetManToManRankList());
 			Assert.True(Shown("Rival") && Shown("Ally"), "ranking rows");
 			Assert.Single(CSRankManager.Instance.GetManToManAttackList());
+			w.Click("g49_1_1_2_2_2_RewardBtn");
+			Assert.True(w.Until(() => GameWorld.IsOpen("g49_2") && Shown("Starter Pack")), "reward list");
+			w.Click("g49_2_1_1_1_CloseBtn");
 			w.Click("g49_1_1_2_3_AttackBtn");
 			Assert.True(w.Until(() => Shown("Not enough duel orders.")), "no ticket");
 			Assert.Equal(eGameScene.LOBBY, GameWorld.Scene);
@@ -76,6 +79,9 @@ namespace Game.Tests
 			Assert.Equal(2, CSRankManager.Instance.GetFreeWarNumberList().Count);
 			Assert.NotNull(CSRankManager.Instance.GetFreeWarOneUserInfo(round, 1003));
 			Assert.True(GameWorld.IsOpen("g23_2"), "ranking tab");
+			w.Click("g23_1_2_2_3_3_InfoBtn");
+			Assert.True(w.Until(() => GameWorld.IsOpen("g23_7") && Shown("Single reward for rank 1~10")), "reward list");
+			w.Click("g23_7_1_1_1_CloseBtn");
 			w.Click("g23_1_2_2_5_3_2_JoinBtn");
 			Assert.Equal(1002, ((BattleEnded_FREEWAR)Fight("g6_6", "g6_7", "_4_1_Quit")).targetAID);
 		}
@@ -104,20 +110,23 @@ namespace Game.Tests
 		public void J25_RaidListsBossesAndSummonsOneAtATime()
 		{
 			w.ToLobby();
-			// What the guild hall's shrine does when touched (CSCharacterObjectInfoManager.OnTouched).
-			CSRaidInfo.Instance.IsOpenRaidUI = true;
-			CSRaidInfo.Instance.RequestRankList();
+			w.Click("g2_3_3_5_GuildBtn");
+			Assert.True(w.Until(() => GameWorld.Scene == eGameScene.GUILDAREA && GameWorld.IsOpen("g1_16")), "guild hall");
+			w.Click("g1_16_3_0_1_5_Raid");
 			Assert.True(w.Until(() => GameWorld.IsOpen("g31_1")), "g31_1");
-			Assert.Single(CSRaidInfo.Instance.GetMyGuildRaidInfoList());
+			int raids = CSRaidInfo.Instance.GetMyGuildRaidInfoList().Count;
+			Assert.True(raids > 0, "raid list");
 			Assert.Equal(new long[] { 1002, 1001, 1003 }, CSRaidInfo.Instance.GetRaidPersonalInfoList());
 			long gold = CSPlayer.Instance.GetMyGold();
 			w.Click("g31_1_2_4_SummonBtn");
-			Assert.True(w.Until(() => CSRaidInfo.Instance.GetMyGuildRaidInfoList().Count == 2), "summoned");
+			Assert.True(w.Until(() => CSRaidInfo.Instance.GetMyGuildRaidInfoList().Count == raids + 1), "summoned");
 			Assert.Equal(gold - 10, CSPlayer.Instance.GetMyGold());
 			w.Click("g31_1_2_4_SummonBtn");
 			Assert.True(w.Until(() => GameWorld.IsOpen(GameWorld.Notice) && Shown("already summoned")), "one boss at a time");
 			w.Click("9999_1_1_4_Btn");
 			w.Click("g31_1_1_0_BackBtn");
+			w.Click("g1_16_2_7_ToLobbyBtn");
+			Assert.True(w.Until(() => GameWorld.Scene == eGameScene.LOBBY && GameWorld.IsOpen("g2_1")), "lobby");
 		}
 
 		// The battle menu counts private dungeon plays in the var the dungeon screen spends (10049) and shows the

@@ -145,6 +145,14 @@ namespace Game.Tests
 		{
 			if (Scene == eGameScene.LOBBY)
 				return;
+			// A test that failed left the world elsewhere (a battle, a guild area): the scene manager takes it back.
+			if (Scene != eGameScene.LOGIN)
+			{
+				TSingleton<UIPrefabManager>.Instance.AllUICleanup();
+				TSingleton<CSSceneManager>.Instance.ChangeScene(eGameScene.LOBBY);
+				Assert.True(Until(() => Scene == eGameScene.LOBBY && IsOpen("g2_1")), "back to the lobby from " + Scene);
+				return;
+			}
 			LogIn("tester", "secret");
 			Assert.True(Until(() => LanvoTra.CSGlobalGameServerInfo.Instance.GetGameServerList()?.Count > 0 && !CSLoginConnector.Instance.IsConnected()));
 			if (!IsOpen("g11_2"))
@@ -210,6 +218,7 @@ namespace Game.Tests
 			w.ToLobby();
 			Assert.True(GameWorld.IsOpen("g2_3"));
 			Assert.True(GameWorld.IsOpen("g2_1"));
+			Assert.True(w.Until(() => GameObject.Find("g2_1_1_1_5_1_Year").GetComponent<UILabel>().text == "1 year"));
 		}
 	}
 }

@@ -17,12 +17,12 @@ namespace CommonDefinderForClient.Define
 			HERO_BACKUP_EXP
 		}
 
-		// keys of the values CSBattleData keeps from before a battle
+		// keys of the values CSBattleData keeps from before a battle (CS_BattleController.SaveOldValue: vars 117, 118, 105)
 		public static class CommanderOldEnum
 		{
 			public const ENUMLIST HERO_LV = ENUMLIST.COMMANDER_LEVEL;
 			public const ENUMLIST HERO_BACKUP_EXP = ENUMLIST.COMMANDER_XP;
-			public const ENUMLIST HERO_BACKUP_REQ_EXP = ENUMLIST.enumFin_NextExp;
+			public const ENUMLIST HERO_BACKUP_REQ_EXP = ENUMLIST.COMMANDER_CRID;
 		}
 	}
 }

@@ -2,6 +2,7 @@ namespace LanvoTra.PlayerData
 {
 	public enum Variables
 	{
-		CSG_TMP_VALUE_4
+		// The castle war member's leave time, read by g38_11 as g38_6 reads PA_GUILD_BATTLE_LEAVE_TIME.
+		CSG_TMP_VALUE_4 = 12453
 	}
 }

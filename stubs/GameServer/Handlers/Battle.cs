@@ -96,7 +96,7 @@ static class Battle
 	}
 
 	static void SendObject(Session s, Unit u, params (long, long)[] vars) =>
-		s.SendCategory((BattleObjectVariable.EID, u.Id), (BattleObjectVariable.EID, u.Id), new (long, long)[] { (14203, u.Id), (14206, u.Hp) }.Concat(vars));
+		s.SendCategory((BattleObjectVariable.EID, u.Id), (BattleObjectVariable.EID, u.Id), new (long, long)[] { (14203, u.Id) }.Concat(vars));
 
 	static IEnumerable<Unit> Standing(Fight f) => f.Units.Where(u => u.Hp > 0);
 
@@ -277,7 +277,7 @@ static class Battle
 		if (won)
 		{
 			JsonObject t = Campaign.Troop(s, f.Troop);
-			Items.Set(t, Campaign.Clears, Items.Var(t, Campaign.Clears) + 1);
+			Items.Set(t, Campaign.Clears, 1);
 			Items.Set(t, Campaign.Stars, Math.Max(stars, Items.Var(t, Campaign.Stars)));
 			Campaign.SendTroop(s, f.Nation, t);
 			Shop.SetVars(s, (PlayerExp, Shop.Var(s, PlayerExp) + exp));

@@ -7,7 +7,7 @@ using LanvoTra;
 
 static class Campaign
 {
-	// Stage nation var: star reward tiers claimed. Troop position vars: clears, stars.
+	// Stage nation var: star reward tiers claimed. Troop position vars: taken (1: cleared, eVAR.UPD_TPOS_TAKING), stars.
 	internal const int Claimed = 306, Clears = 404, Stars = 406;
 
 	internal static JsonArray Nations(Session s) => (JsonArray)(s.Player["campaign"] ??= new JsonArray());

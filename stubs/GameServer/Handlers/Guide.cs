@@ -14,10 +14,8 @@ static class Guide
 			s.SendError("Not enough fragments");
 		else
 		{
-			JsonNode c = new JsonObject { ["id"] = Items.NextId(s, "commanders"), ["vars"] = new JsonObject { ["103"] = commander } };
-			Items.Kind(s, "commanders").Add(c);
-			s.SendNationRecord(CommanderVariable.COMMANDER_EID, c);
-			s.SendSerial(PacketCommandID.PCCOMMAND_GC_LUCY_USE_RESULT_BIN_VAR2, o => { o.WriteVariant64((long)c["id"]); o.WriteVariant64(tid); });
+			long uid = Missions.NewCommander(s, commander);
+			s.SendSerial(PacketCommandID.PCCOMMAND_GC_LUCY_USE_RESULT_BIN_VAR2, o => { o.WriteVariant64(uid); o.WriteVariant64(tid); });
 		}
 		s.SendSerial(PacketCommandID.PCCOMMAND_GC_LOADING_COMPLETE_VAR0);
 	}

@@ -16,8 +16,8 @@ static class Guild
 	// Member vars: aid, duty (1 master, 2 officer, 6 member, 8 applicant), total and recent contribution, last attendance.
 	internal const int Aid = 18102, Duty = 18103, Total = 18105, Attend = 18106, Recent = 18108;
 	internal const long MasterDuty = 1, MemberDuty = 6, Applicant = 8;
-	// User var of the player's guild; the guild point item a donation pays; guild list page size.
-	internal const int UserGuild = 10018;
+	// User vars of the player's guild and of being online; the guild point item a donation pays; guild list page size.
+	internal const int UserGuild = 10018, Online = 10083;
 	const long GuildCoin = 71026, PageSize = 10;
 
 	internal static JsonArray All(Session s) => Mail.List(s, "guilds");
@@ -60,8 +60,8 @@ static class Guild
 		s.SendSerial(PacketCommandID.PCCOMMAND_GC_LOADED_UPDATEUSERINFO_BIN_VAR3, o => { o.WriteVariant64(aid); o.WriteUnicodeString(Name(s, m)); });
 		JsonNode p = (JsonNode)s.Server.Player(aid) ?? Mail.List(s, "people").FirstOrDefault(x => (long)x["aid"] == aid);
 		IEnumerable<(long, long)> user = (p == null ? new (long, long)[0] : Session.Vars(p)).Concat(Session.Vars(new JsonObject { ["vars"] = m["user"]?.DeepClone() }));
-		s.SendCategory((UserVariable.USER_EID, aid), (UserVariable.USER_EID, aid), user.Where(v => v.Item1 != UserGuild).Append((UserGuild, Gid(g))), aid == s.Aid ? 0 : aid);
-		s.SendCategory((Id, Gid(g)), (Aid, aid), new[] { ((long)Aid, aid) }.Concat(Session.Vars(m)));
+		s.SendCategory((UserVariable.USER_EID, aid), (UserVariable.USER_EID, aid), new (long, long)[] { (Online, aid == s.Aid ? 1 : 0) }.Concat(user.Where(v => v.Item1 != UserGuild)).Append((UserGuild, Gid(g))), aid == s.Aid ? 0 : aid);
+		s.SendCategory((Id, Gid(g)), (Aid, aid), new[] { ((long)Aid, aid), (GuildWar.State, 0), (GuildWar.Role, 0) }.Concat(Session.Vars(m)));
 	}
 
 	// The whole guild: row, vars, notice and introduction, members, buildings.
@@ -110,6 +110,7 @@ static class Guild
 		else
 			SetUserGuild(s, 0);
 		GuildWar.SendState(s);
+		Castle.SendCastles(s);
 	}
 
 	// No body: rows of guilds open to join (not the player's), their ids, then the list screen.

@@ -7,7 +7,8 @@ using LanvoTra;
 static class GuildWar
 {
 	// Member vars: roster state, role. Global info vars: war status (GSGWARSTATUS), entries open (1).
-	const int State = 18110, Role = 18111, Status = 12010, Entries = 12014;
+	internal const int State = 18110, Role = 18111;
+	const int Status = 12010, Entries = 12014;
 	const long Applied = 1, Entered = 2, Denied = 3, Done = 0, Failed = 1, NoPermission = 5;
 
 	// The war's global state from the player data file's "guildWar" ({"status", "entries"}), sent with the guild.

@@ -115,6 +115,8 @@ static class Login
 				s.SendNationRecord(eid, record);
 		Campaign.SendProgress(s);
 		Dungeons.SendGlobals(s);
+		// The world's global vars (12003 the year the lobby shows).
+		s.SendCategory((PacketCommandVariables.c_Catagorie_gloabalInfo_ID, 0), (PacketCommandVariables.c_Catagorie_gloabalInfo_ID, 0), Session.Vars(s.Server.Data["world"]));
 		s.SendSerial(PacketCommandID.PCCOMMAND_GC_LOADED_UPDATEUSERINFO_BIN_VAR3, o =>
 		{
 			o.WriteVariant64(aid);

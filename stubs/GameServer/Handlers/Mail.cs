@@ -113,9 +113,7 @@ static class Mail
 		}
 		else if (m != null && kind == 4 && L(m, "commanderTid") > 0)
 		{
-			JsonNode c = new JsonObject { ["id"] = Items.NextId(s, "commanders"), ["vars"] = new JsonObject { ["103"] = L(m, "commanderTid") } };
-			Items.Kind(s, "commanders").Add(c);
-			s.SendNationRecord(CommanderVariable.COMMANDER_EID, c);
+			Missions.NewCommander(s, L(m, "commanderTid"));
 			m["commanderTid"] = 0L;
 			result = 1;
 		}

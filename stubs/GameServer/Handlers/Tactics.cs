@@ -42,8 +42,8 @@ static class Tactics
 		Refresh(s);
 	}
 
-	// v64 bag index, v64 slot (1-3), v64 item uid: the slot is emptied (out) or holds the item (in); the
-	// client asks for the refresh after its moves.
+	// v64 bag index, v64 slot (0-2, as CSG45_1.OnDropItem sends both), v64 item uid: the slot is emptied
+	// (out) or holds the item (in); the client asks for the refresh after its moves.
 	[On(PacketCommandID.PCCOMMAND_CG_REQ_CARRYON_BATTLE_USING_ITEM)]
 	[On(PacketCommandID.PCCOMMAND_CG_REQ_EQUIP_BATTLE_USING_ITEM)]
 	static void Place(Session s, Request r)
@@ -51,12 +51,12 @@ static class Tactics
 		JsonNode bag = Bag(s, r.In.ReadVarint64());
 		long slot = r.In.ReadVarint64(), uid = r.In.ReadVarint64();
 		bool put = r.Id == (long)PacketCommandID.PCCOMMAND_CG_REQ_EQUIP_BATTLE_USING_ITEM;
-		if (bag == null || slot < 1 || slot > 3 || (put && Items.Find(s, "items", uid) == null))
+		if (bag == null || slot < 0 || slot > 2 || (put && Items.Find(s, "items", uid) == null))
 		{
 			s.SendError("No such bag, slot or tactics");
 			return;
 		}
-		Items.Set(bag, Slot1 + (int)slot - 1, put ? uid : 0);
+		Items.Set(bag, Slot1 + (int)slot, put ? uid : 0);
 		s.SendNationRecord(CSTactSlotVariable.EID, bag);
 	}
 

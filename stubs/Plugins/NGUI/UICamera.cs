@@ -46,9 +46,10 @@ public class UICamera : MonoBehaviour
 	}
 
 	// A tap on go as a touch delivers it: press, select, release, click; the touch is cleared afterwards.
+	// A disabled collider is not hit, so its object gets nothing.
 	public static void Click(GameObject go)
 	{
-		if (!mInputOn || go == null || !go.activeInHierarchy) return;
+		if (!mInputOn || go == null || !go.activeInHierarchy || go.GetComponent<Collider>()?.enabled == false) return;
 		currentCamera = NGUITools.FindCameraForLayer(go.layer);
 		if (currentCamera != null) lastEventPosition = currentCamera.WorldToScreenPoint(go.transform.position);
 		currentTouchID = -1;

@@ -1,0 +1,182 @@
+// Stand-in for the game server: guild castles and their silver mines, from the player data file's "castles"
+// ({"id", "vars": {12253 owner guild, 12254 start}, "silver": [{"index", "vars": {12304 digger, 12305 start}}]}).
+// Only the members of the guild that holds a castle dig its mines, one mine a player. The castle war: its
+// phase from "castleWar" ({"phase": 0 none, 1 attacks, 2 defense of the type-5 castles}); a member of a guild
+// sorties against a castle it does not hold (3 a war), or defends one it holds, into the castle's map.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Text.Json.Nodes;
+using LanvoTra;
+
+public static class Castle
+{
+	const int Owner = 12253, Digger = 12304, Started = 12305, Phase = 12202, LeftAt = 12453, Sorties = 12454, MaxSorties = 3;
+	static readonly Dictionary<StandInServer, Session> s_Last = new Dictionary<StandInServer, Session>();
+
+	static long War(Session s) => (long?)s.Server.Data["castleWar"]?["phase"] ?? 0;
+	static void SendPhase(Session s) => s.SendCategory((PacketCommandVariables.c_Catagorie_statisticsInfo_ID, 0),
+		(PacketCommandVariables.c_Catagorie_statisticsInfo_ID, 0), new[] { ((long)Phase, War(s)) });
+
+	// The war's phase becomes due (as a real server's schedule would make it): kept, and pushed to the player
+	// last seen, whose castle screens refresh (GC_UPDATE_HUD_CASTLE).
+	public static void Due(StandInServer server, long phase)
+	{
+		((JsonObject)(server.Data["castleWar"] ??= new JsonObject()))["phase"] = phase;
+		Session s;
+		lock (s_Last)
+			s_Last.TryGetValue(server, out s);
+		if (s == null)
+			return;
+		SendPhase(s);
+		s.SendSerial(PacketCommandID.PCCOMMAND_GC_UPDATE_HUD_CASTLE_VAR0);
+	}
+
+	static JsonNode Find(Session s, long id) => Mail.List(s, "castles").FirstOrDefault(c => (long)c["id"] == id);
+	static JsonArray Mines(JsonNode c) => (JsonArray)(c["silver"] ??= new JsonArray());
+
+	static void SendMine(Session s, JsonNode c, JsonNode m) => s.SendCategory((PacketCommandVariables.c_guildbattlesilver_catagorie_id, (long)c["id"]),
+		(GuildBattleSilverVariable.EID, (long)m["index"]), new[] { ((long)GuildBattleSilverVariable.EID, (long)m["index"]) }.Concat(Session.Vars(m)));
+
+	// The castles with their holders, sent with the player's guild.
+	internal static void SendCastles(Session s)
+	{
+		lock (s_Last)
+			s_Last[s.Server] = s;
+		SendPhase(s);
+		foreach (JsonNode c in Mail.List(s, "castles"))
+			s.SendCategory((PacketCommandVariables.c_guildbattle_catagorie_id, 0), (GuildBattleVariable.CATALOG_ID, (long)c["id"]),
+				new[] { ((long)GuildBattleVariable.CATALOG_ID, (long)c["id"]) }.Concat(Session.Vars(c)));
+	}
+
+	// The castle if the player's guild holds it (and the mine is one of its 30), else a refusal and null.
+	static JsonNode Held(Session s, long castle, long index)
+	{
+		JsonNode c = Find(s, castle), g = Guild.Of(s, s.Aid), me = Guild.Member(g, s.Aid);
+		string why = c == null ? "No such castle"
+			: me == null || Guild.V(me, Guild.Duty) == Guild.Applicant || Items.Var(c, Owner) != (long)g["id"] ? "Only the guild that holds the castle mines there"
+			: index < 0 || index > 30 ? "No such mine" : null;
+		if (why != null)
+			Guild.Refuse(s, why);
+		return why == null ? c : null;
+	}
+
+	static JsonNode Mine(JsonNode c, long index)
+	{
+		JsonNode m = Mines(c).FirstOrDefault(x => (long)x["index"] == index);
+		if (m == null)
+			Mines(c).Add(m = new JsonObject { ["index"] = index });
+		return m;
+	}
+
+	// v64 castle: its mines, then GC_SENDCOMPLETE_MYGUILD_SILVERLIST {v64 castle, v64 result 0}.
+	[On(PacketCommandID.PCCOMMAND_CG_REQ_MYGUILD_SILVERLIST)]
+	static void List(Session s, Request r)
+	{
+		long id = r.In.ReadVarint64();
+		JsonNode c = Held(s, id, 0);
+		if (c == null)
+			return;
+		foreach (JsonNode m in Mines(c))
+			SendMine(s, c, m);
+		s.SendSerial(PacketCommandID.PCCOMMAND_GC_SENDCOMPLETE_MYGUILD_SILVERLIST_VAR2, o => { o.WriteVariant64(id); o.WriteVariant64(0); });
+	}
+
+	// v64 castle, v64 mine: the player digs a free mine (none other of theirs) from now: GC_DIG_STARTED {v64 mine}.
+	[On(PacketCommandID.PCCOMMAND_CG_REQ_DIG_CASTLESILVER)]
+	static void Dig(Session s, Request r)
+	{
+		long id = r.In.ReadVarint64(), index = r.In.ReadVarint64();
+		JsonNode c = Held(s, id, index == 0 ? -1 : index), m = c == null ? null : Mine(c, index);
+		if (m == null)
+			return;
+		if (Items.Var(m, Digger) != 0 || Mines(c).Any(x => Items.Var(x, Digger) == s.Aid))
+		{
+			Guild.Refuse(s, Items.Var(m, Digger) != 0 ? "Someone is digging that mine" : "You are digging another mine");
+			return;
+		}
+		Items.Set(m, Digger, s.Aid);
+		Items.Set(m, Started, Town.Ticks1600(DateTime.Now));
+		SendMine(s, c, m);
+		s.SendSerial(PacketCommandID.PCCOMMAND_GC_DIG_STARTED_VAR1, o => o.WriteVariant64(index));
+	}
+
+	// v64 castle, v64 mine: the player stops digging their mine: GC_GIVEUPED_DIG {v64 mine}.
+	[On(PacketCommandID.PCCOMMAND_CG_REQ_GIVEUP_DIG_CASTLESILVER)]
+	static void GiveUp(Session s, Request r)
+	{
+		long id = r.In.ReadVarint64(), index = r.In.ReadVarint64();
+		JsonNode c = Held(s, id, index == 0 ? -1 : index), m = c == null ? null : Mine(c, index);
+		if (m == null)
+			return;
+		if (Items.Var(m, Digger) != s.Aid)
+		{
+			Guild.Refuse(s, "You are not digging that mine");
+			return;
+		}
+		Items.Set(m, Digger, 0);
+		Items.Set(m, Started, 0);
+		SendMine(s, c, m);
+		s.SendSerial(PacketCommandID.PCCOMMAND_GC_GIVEUPED_DIG_VAR1, o => o.WriteVariant64(index));
+	}
+
+	static JsonNode Fighter(JsonNode c, long aid)
+	{
+		JsonArray all = (JsonArray)(c["members"] ??= new JsonArray());
+		JsonNode m = all.FirstOrDefault(x => (long)x["aid"] == aid);
+		if (m == null)
+			all.Add(m = new JsonObject { ["aid"] = aid });
+		return m;
+	}
+
+	static void SendFighter(Session s, JsonNode c, JsonNode m) => s.SendCategory((PacketCommandVariables.c_guildbattlemember_catagorie_id, (long)c["id"]),
+		(GuildBattleMemberVariable.EID, (long)m["aid"]), new[] { ((long)GuildBattleMemberVariable.EID, (long)m["aid"]) }.Concat(Session.Vars(m)));
+
+	// Into the castle's map as an attacker (phase 1, a castle the guild does not hold, a sortie of the 3 left) or a
+	// defender (phase 2, a type-5 castle the guild holds): the member's record, then GC_ENTER_CASTLEAGIT {v64 castle}.
+	static void Enter(Session s, long id, bool defend)
+	{
+		JsonNode c = Find(s, id), g = Guild.Of(s, s.Aid), me = Guild.Member(g, s.Aid), m = c == null ? null : Fighter(c, s.Aid);
+		bool ours = c != null && g != null && Items.Var(c, Owner) == (long)g["id"];
+		string why = c == null || Shop.Int("Castle", "CT_ACTIVE", id) != 1 ? "That castle is not at war"
+			: me == null || Guild.V(me, Guild.Duty) == Guild.Applicant ? "Only guild members go to the castle war"
+			: War(s) != (defend ? 2 : 1) ? (defend ? "It is not the time to defend" : "It is not the time to attack")
+			: defend ? (Shop.Int("Castle", "CT_TYPE", id) != 5 || !ours ? "Your guild does not hold that castle" : null)
+			: ours ? "Your guild holds that castle" : Items.Var(m, Sorties) >= MaxSorties ? "No sorties left" : null;
+		if (why != null)
+		{
+			Guild.Refuse(s, why);
+			return;
+		}
+		if (!defend)
+			Items.Set(m, Sorties, Items.Var(m, Sorties) + 1);
+		Items.Set(m, LeftAt, 0);
+		m["in"] = id;
+		SendFighter(s, c, m);
+		s.SendSerial(PacketCommandID.PCCOMMAND_GC_ENTER_CASTLEAGIT_VAR1, o => o.WriteVariant64(id));
+	}
+
+	// v64 castle, v64 battle type (GBT_CASTLE): a sortie against the castle.
+	[On(PacketCommandID.CMD_GUILD_BATTLE_RESERVATION_REQ)]
+	static void Reserve(Session s, Request r) => Enter(s, r.In.ReadVarint64(), false);
+
+	// v64 castle, v64 0: the defense of a castle the guild holds.
+	[On(565)]
+	static void Defend(Session s, Request r) => Enter(s, r.In.ReadVarint64(), true);
+
+	// v64 reason (3: leaving the castle war): the member's leave time, then back to the castle map (GC_CHANGE_SCENE 3).
+	[On(PacketCommandID.STATE_CG_CHARACTER_INVALIDATION)]
+	static void Leave(Session s, Request r)
+	{
+		if (r.In.ReadVarint64() != 3)
+			return;
+		foreach (JsonNode c in Mail.List(s, "castles"))
+			foreach (JsonNode m in ((JsonArray)c["members"] ?? new JsonArray()).Where(m => (long)m["aid"] == s.Aid && m["in"] != null))
+			{
+				m.AsObject().Remove("in");
+				Items.Set(m, LeftAt, Town.Ticks1600(DateTime.Now));
+				SendFighter(s, c, m);
+			}
+		s.SendSerial(PacketCommandID.PCCOMMAND_GC_CHANGE_SCENE_BIN_VAR1, o => o.WriteVariant64(3));
+	}
+}
