@@ -4,9 +4,11 @@ namespace GameDataInfo
 	{
 		public static class vComponent
 		{
-			public const int USE_STATE = 0;
-			public const int TACTICMAP = 1;
-			public const int TACTIC_AE_TID = 2;
+			// The battle's tactic object vars (block 14501): the item TID the HUD also reads as 14503, the use
+			// state, and the AE CSG5_12 reads as 14507.
+			public const int USE_STATE = 14505;
+			public const int TACTICMAP = 14503;
+			public const int TACTIC_AE_TID = 14507;
 		}
 	}
 }

@@ -17,8 +17,9 @@ namespace LanvoTra
 
 		public static class BATTLESUPPORT
 		{
-			public const int SUPPORTTYPE = 0;
-			public const int CHAMPIONUID = 1;
+			// Tactic object vars: the tactic's item TID (one popup per type and commander), the commander it was used on.
+			public const int SUPPORTTYPE = 14503;
+			public const int CHAMPIONUID = 14506;
 		}
 	}
 }

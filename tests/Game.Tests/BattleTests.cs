@@ -157,11 +157,17 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void J12_J13_SpeedAndGiveUpEndInDefeat()
+		public void J12_J13_SkillSpeedAndGiveUpEndInDefeat()
 		{
 			Squad();
 			Start(false);
 			Assert.True(w.Until(() => GameWorld.IsOpen("g5_2")), "the player's commander waits for a skill");
+			// J36: the chosen skill goes to the server, whose hit lowers the enemy's force on the client.
+			long force = CSPlayer.Instance.GetCommander(900001).GetVarValue(123);
+			w.Until(() => false, 3);
+			w.Click("g5_2_1_2_1_Cell_0x0_ixxxi_0");
+			w.Click("g5_2_5_4_SelectBtn");
+			Assert.True(w.Until(() => (CSPlayer.Instance.GetCommander(900001)?.GetVarValue(123) ?? 0) < force), "the skill hit");
 			int speed = PlayerPrefsInfo.Instance.GetBattleSpeedState();
 			w.Click("8201_2_1_2_SpeedButton");
 			Assert.Equal(speed % 3 + 1, PlayerPrefsInfo.Instance.GetBattleSpeedState());

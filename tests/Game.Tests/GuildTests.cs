@@ -134,10 +134,10 @@ namespace Game.Tests
 			Assert.True(w.Until(() => GameWorld.Scene == eGameScene.LOBBY && GameWorld.IsOpen("g2_1")), "lobby");
 		}
 
-		// The war's attack phase opens the sortie screen (not the guild's own castle, at most 3 sorties), its
-		// defense phase the defense of a type-5 castle the guild holds; both go into the castle and back out.
+		// The war's attack phase opens the sortie screen (not the guild's own castle, at most 3 sorties) into the
+		// castle, where the garrison is fought; its defense phase the defense of a type-5 castle the guild holds.
 		[Fact]
-		public void J28_CastleWarSortieAndDefenseEnterTheCastle()
+		public void J28_CastleWarSortieFightsTheGarrisonAndDefends()
 		{
 			Lobby();
 			TSingleton<CSSceneManager>.Instance.ChangeScene(eGameScene.GUILDWORLD);
@@ -158,6 +158,13 @@ namespace Game.Tests
 				Assert.True(w.Until(() => GameWorld.Scene == eGameScene.GUILDBATTLE && GameWorld.IsOpen("g38_3")), "sortie");
 				Assert.Equal(2, GuildManager.Instance.CurCastleAgitID);
 				Assert.Equal(sorties + 1, castles.GetGuildBattleMember(2, me).GetVarValue(PropertyAvatar.PA_RESERVATION_COUNT));
+				w.Click("g38_3_4_1_1_SelectBtn");
+				w.Click("g38_3_4_2_2_AttackBtn");
+				Assert.True(w.Until(() => GameWorld.Scene == eGameScene.BATTLE), "fight with the garrison");
+				if (Var(10124) != 1)
+					w.Click("8201_2_1_1_AutoToggle");
+				// A world dungeon's fight goes straight back to the castle, with its reward screen (shown only with drops).
+				Assert.True(w.Until(() => GameWorld.Scene == eGameScene.GUILDBATTLE && GameWorld.IsOpen("s5_1"), 6000), "back in the castle");
 				w.Click("g38_3_2_1_BackBtn");
 				w.Click("9999_2_1_4_Btn");
 				Assert.True(w.Until(() => GameWorld.Scene == eGameScene.GUILDWORLD && GameWorld.IsOpen("g38_1")), "left the castle");

@@ -107,7 +107,7 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void J25_RaidListsBossesAndSummonsOneAtATime()
+		public void J25_RaidSummonsOneBossAtATimeAttacksAndRepeats()
 		{
 			w.ToLobby();
 			w.Click("g2_3_3_5_GuildBtn");
@@ -125,6 +125,54 @@ namespace Game.Tests
 			Assert.True(w.Until(() => GameWorld.IsOpen(GameWorld.Notice) && Shown("already summoned")), "one boss at a time");
 			w.Click("9999_1_1_4_Btn");
 			w.Click("g31_1_1_0_BackBtn");
+			// The summoned boss stands on the hall's map: tapping it opens g31_2, whose Attack fights it for a raid seal.
+			long boss = 800000 + raids + 1, seals = CSItemBasicInfo.Instance.GetItemAmountTID(71025);
+			BattleEnded_RAID Last() => TSingleton<UIPrefabManager>.Instance.GetUIManager("g6_1") is CSG6_1 r && r.GetBattleEnded() is BattleEnded_RAID e ? e : default;
+			void Tap(string button)
+			{
+				GameObject go = null;
+				Assert.True(w.Until(() => (go = GameObject.Find("RaidBoss" + boss)) != null), "boss on the map");
+				CSCharacterObjectInfoManager.Instance.OnTouched(go);
+				Assert.True(w.Until(() => GameWorld.IsOpen("g31_2")), "g31_2");
+				w.Click(button);
+			}
+			void Hit(string button)
+			{
+				Tap(button);
+				if (w.Until(() => GameWorld.IsOpen(GameWorld.Popup) || GameWorld.Scene == eGameScene.BATTLE) && GameWorld.IsOpen(GameWorld.Popup))
+					w.Click("9999_2_1_4_Btn");
+				Assert.True(w.Until(() => GameWorld.Scene == eGameScene.BATTLE), "battle");
+				if (Var(10124) != 1)
+					w.Click("8201_2_1_1_AutoToggle");
+				Assert.True(w.Until(() => GameWorld.IsOpen("g6_16") || GameWorld.IsOpen("g6_17"), 6000), "result");
+			}
+			void Back()
+			{
+				w.Click(GameWorld.IsOpen("g6_16") ? "g6_16_4_1_Guild" : "g6_17_4_1_Guild");
+				Assert.True(w.Until(() => GameWorld.Scene == eGameScene.GUILDAREA && GameWorld.IsOpen("g1_16")), "back in the hall");
+			}
+			Hit("g31_2_2_4_AttackBtn");
+			Assert.True(Last().thisdealPoint > 0 && Last().tryCount == 1 && Last().leftHPPer < 100, "damage dealt");
+			Assert.Equal(seals - 1, CSItemBasicInfo.Instance.GetItemAmountTID(71025));
+			Back();
+			// Repeat: the seals left pay for that many attacks; the result screen's countdown sends the next by itself.
+			Hit("g31_2_2_6_RepeatBtn");
+			Assert.True(w.Until(() => Last().tryCount == 3 && (GameWorld.IsOpen("g6_16") || GameWorld.IsOpen("g6_17")), 12000), "repeated");
+			Assert.Equal(seals - 3, CSItemBasicInfo.Instance.GetItemAmountTID(71025));
+			Back();
+			// The beaten boss left the map; the next one summoned cannot be attacked without seals.
+			Assert.Null(GameObject.Find("RaidBoss" + boss));
+			w.Click("g1_16_3_0_1_5_Raid");
+			w.Click("g31_1_2_4_SummonBtn");
+			w.Click("g31_1_1_0_BackBtn");
+			boss++;
+			Tap("g31_2_2_7_RewardBtn");
+			Assert.True(w.Until(() => GameWorld.IsOpen("g46_10")), "reward list");
+			w.Click("g46_10_1_1_1_CloseBtn");
+			w.Click("g31_2_2_4_AttackBtn");
+			Assert.True(w.Until(() => GameWorld.IsOpen(GameWorld.Notice) && Shown("Not enough raid seals")), "no seal");
+			w.Click("9999_1_1_4_Btn");
+			w.Click("g31_2_1_2_CloseBtn");
 			w.Click("g1_16_2_7_ToLobbyBtn");
 			Assert.True(w.Until(() => GameWorld.Scene == eGameScene.LOBBY && GameWorld.IsOpen("g2_1")), "lobby");
 		}

@@ -194,7 +194,32 @@ namespace Game.Tests
 			Assert.True(w.Until(() => Second() == 95002), "placed");
 			screen.OnDropItem(Control("g45_1_1_2_0_0_0_2_1_0_BG"), Control("g45_1_1_2_1_1_1_ListBG"));
 			Assert.True(w.Until(() => Second() == 0), "taken out");
-			Close("g45_1");
+			Close("g45_1", "g2_16");
+
+			// In a campaign battle: bag 1's first tactic (an ambush), picked as the HUD's slot does, then the
+			// first commander's icon as its target.
+			w.ToLobby();
+			w.Click("g2_3_3_2_SubjugationBtn");
+			w.Click("g10_1_3_1_0_0_0_4_Btn");
+			w.Click("g10_5_4_2_InGameBtn");
+			long me = CSPlayer.Instance.GetMyAID();
+			Assert.True(w.Until(() => GameWorld.IsOpen("g5_1") && CSBattleObjectMgr.Instance.GetTactObject(me, 0) != null), "battle with the bag's tactics");
+			if (User(10124) == 1)
+				w.Click("8201_2_1_1_AutoToggle");
+			CSTactObject tactic = CSBattleObjectMgr.Instance.GetTactObject(me, 0);
+			Assert.Equal(95001, tactic.GetVarValue(14503));
+			long cmd = CSBattleObjectMgr.Instance.m_Battledata.GetPlayerBOList()[0];
+			ambush = CSItemBasicInfo.Instance.GetItemAmountTID(95001);
+			Object.FindObjectOfType<CSBattle_UIManager>().OnSelectedTactics(tactic);
+			Tap("8201_2_2_2_0_BG", cmd);
+			Assert.True(w.Until(() => CSItemBasicInfo.Instance.GetItemAmountTID(95001) == ambush - 1 && tactic.GetVarValue(GameDataInfo.tactobject_basic.vComponent.USE_STATE) == 1), "used");
+			Assert.True(w.Until(() => CSBattleObjectMgr.Instance.GetBattleObject(cmd).GetTacticsCount() == 1), "on the commander");
+			UIWidget onIcon = Control("8201_2_2_2_0_BG", cmd).transform.parent.Find("8201_2_2_2_16_TacticsGroup/8201_2_2_2_16_0_Tactics").GetComponent<UIWidget>();
+			Assert.True(w.Until(() => onIcon.alpha == 1), "shown on its icon");
+			w.Click("8201_5_1_Btn");
+			w.Click("g2_11_2_4_ConfirmBtn");
+			w.Click("g6_3_4_2_Temple");
+			Assert.True(w.Until(() => GameWorld.Scene == eGameScene.LOBBY && GameWorld.IsOpen("g2_3")));
 		}
 
 		[Fact]
@@ -208,12 +233,22 @@ namespace Game.Tests
 			w.Click("g32_1_2_1_3_3_UseBtn");
 			w.Click("9999_2_1_4_Btn");
 			Assert.True(w.Until(() => Nation.GetCommanderCount() == commanders + 1 && !Nation.IsSpiritCondition));
+			// The new commander's card is revealed (g32_3) under its name; a tap puts it away.
+			Assert.True(w.Until(() => GameWorld.IsOpen("g32_3") && GameObject.Find("g32_3_1_0_1_Name").GetComponent<UILabel>().text != ""), "card revealed");
+			w.Click("g32_3_0_BG");
+			Assert.True(w.Until(() => !GameWorld.IsOpen("g32_3")));
 			Close("g32_1", "g2_16");
 
+			// Replay 1 plays quest message group 1 line by line; skip at its last group goes back to the list.
 			Menu(3, "Barrack2");
 			w.Click("g33_1_2_2_1_5_ReplayBtn");
-			Assert.True(w.Until(() => GameWorld.IsOpen("g33_2")));
-			Close("g33_2", "g33_1", "g2_16");
+			string Line() => GameObject.Find("g33_2_3_1_1_Text")?.GetComponent<UILabel>().text ?? "";
+			Assert.True(w.Until(() => GameWorld.IsOpen("g33_2") && Line().StartsWith("Bandits")), "first line: " + Line());
+			w.Click("g33_2_0_BG");
+			Assert.True(w.Until(() => Line().StartsWith("Well fought")), "second line: " + Line());
+			w.Click("g33_2_4_1_SkipBtn");
+			Assert.True(w.Until(() => !GameWorld.IsOpen("g33_2") && GameWorld.IsOpen("g33_1")), "back to the list");
+			Close("g33_1", "g2_16");
 		}
 
 		// What the screens send with a value the server refuses: the game's error window, nothing changed.

@@ -4,8 +4,10 @@ namespace LanvoTra.PlayerData
 	{
 		Item_Grade,
 		Item_Enchant,
-		BATTLE_SKILL_VISIBLE,
-		BATTLE_SKILL_TID,
-		DECK_TID
+		// A tactic object's vars as the battle HUD's slot 0 and commander icons read them: its use state (the
+		// slots 1-2 read it as tactobject_basic USE_STATE) and its item TID (14503).
+		BATTLE_SKILL_VISIBLE = 14505,
+		BATTLE_SKILL_TID = 14503,
+		DECK_TID = 4
 	}
 }

@@ -92,6 +92,7 @@ static class Battle
 		foreach (Unit u in f.Units)
 			SendObject(s, u, ((long)ENUMLIST.COMMANDER_POSITION, u.Pos), ((long)ENUMLIST.COMMANDER_BACT, 1), ((long)ENUMLIST.COMMANDER_DEADF, 0));
 		SendActionList(s, f);
+		Tactics.SendBattle(s);
 		s.SendCommand(PacketCommandID.PCCOMMAND_GC_MAKE_START_BATTLE_UI);
 	}
 
@@ -204,6 +205,7 @@ static class Battle
 			End(s, f, !Standing(f).Any(u => !u.Left), false);
 		else
 		{
+			Tactics.Turn(s, f.Turn + 1);
 			Top(s, f);
 			Act(s, f);
 		}

@@ -153,7 +153,77 @@ public static class Castle
 		Items.Set(m, LeftAt, 0);
 		m["in"] = id;
 		SendFighter(s, c, m);
+		SendField(s, c, defend);
 		s.SendSerial(PacketCommandID.PCCOMMAND_GC_ENTER_CASTLEAGIT_VAR1, o => o.WriteVariant64(id));
+	}
+
+	// The castle's map, a world dungeon (id: the castle; its Dungeon row "field", DG_MODE 7 guild battle) with the
+	// player's troop on the red team and, for an attacker, the castle's garrison ("garrison": a TroopsPosition row)
+	// on the blue team until it is beaten.
+	const long Red = 1, Blue = 2, Npc = 0, Player = 4, GarrisonId = 900000;
+	static void SendField(Session s, JsonNode c, bool defend)
+	{
+		long id = (long)c["id"];
+		s.SendCategory((16102, id), (16102, id), new (long, long)[] { (16102, id), (16103, (long?)c["field"] ?? 701) }, id);
+		foreach (long team in new[] { Red, Blue })
+			s.SendCategory((16102, id), (16202, team), new (long, long)[] { (16202, team) }, id);
+		SendTroop(s, id, Red, s.Aid, 0, (16304, s.Aid), (16307, Player));
+		if (!defend && (long?)c["garrison"] > 0)
+			SendTroop(s, id, Blue, GarrisonId + id, 5, (16307, Npc), (16305, (long)c["garrison"]));
+	}
+
+	// A troop object standing (var 16317 0) alive (16319 1) as a troop (16318 1), then where it stands
+	// (GC_DEFENCIVESQUAD_ENTERED {v64 turn, time, object; float x, y, to x, to y, radius, speed}).
+	static void SendTroop(Session s, long field, long team, long id, float x, params (long, long)[] vars)
+	{
+		s.SendCategory((16202, team), (16302, id), new (long, long)[] { (16302, id), (16317, 0), (16318, 1), (16319, 1) }.Concat(vars), field);
+		s.SendSerial(PacketCommandID.PCCOMMAND_GC_DEFENCIVESQUAD_ENTERED_BIN_VAR4, o =>
+		{
+			o.WriteVariant64(0);
+			o.WriteVariant64(0);
+			o.WriteVariant64(id);
+			foreach (float f in new[] { x, 0f, x, 0f, 1f, 0f })
+				o.WriteFloat(f);
+		});
+	}
+
+	// v64 target, 4 floats (positions): the player in a castle attacks its garrison: a fight of the squad in use
+	// against the garrison's troop, then GC_PVE_BATTLE_RESULT (drops of the troop for a win); a win beats the garrison.
+	[On(PacketCommandID.PCCOMMAND_CG_ATTACK)]
+	static void Attack(Session s, Request r)
+	{
+		long target = r.In.ReadVarint64();
+		if (Raid.Attack(s, target))
+			return;
+		JsonNode c = Mail.List(s, "castles").FirstOrDefault(x => GarrisonId + (long)x["id"] == target && (long?)x["garrison"] > 0
+			&& ((JsonArray)x["members"] ?? new JsonArray()).Any(m => (long)m["aid"] == s.Aid && m["in"] != null));
+		JsonObject squad = Squads.Current(s);
+		string why = c == null ? "Nothing to attack there" : squad == null || !Squads.Members(squad).Any() ? "No commander in the squad" : null;
+		if (why != null)
+		{
+			Guild.Refuse(s, why);
+			return;
+		}
+		long troop = (long)c["garrison"];
+		Battle.Begin(s, 0, troop, squad, BattleDetailType.BATTLE_DETAIL_TYPE_PVE, Battle.Enemies(troop), (won, dealt) =>
+		{
+			var drops = won ? Battle.Rewards(s, troop) : new List<(long Type, long Tid, long Amount)>();
+			if (won)
+				c["garrison"] = 0;
+			s.SendSerial(PacketCommandID.PCCOMMAND_GC_PVE_BATTLE_RESULT, o =>
+			{
+				foreach (long v in new[] { (long)BattleDetailType.BATTLE_DETAIL_TYPE_PVE, (long)(won ? BattleWinType.WIN_ON : BattleWinType.WIN_OFF),
+					(long)(won ? BattleEndConditionType.BATTLE_END_CONDITION_TYPE_WIN : BattleEndConditionType.BATTLE_END_CONDITION_TYPE_LOSE), 0, 0, 0, drops.Count })
+					o.WriteVariant64(v);
+				foreach ((long type, long tid, long amount) in drops)
+				{
+					o.WriteVariant64(type);
+					o.WriteVariant64(tid);
+					o.WriteVariant64(amount);
+					o.WriteVariant64(((long?)Shop.Item(s, tid)?["id"]) ?? 0);
+				}
+			});
+		});
 	}
 
 	// v64 castle, v64 battle type (GBT_CASTLE): a sortie against the castle.

@@ -101,7 +101,7 @@ static class Dungeons
 		if (won)
 		{
 			JsonObject t = Campaign.Troop(s, troop);
-			Items.Set(t, Campaign.Clears, Items.Var(t, Campaign.Clears) + 1);
+			Items.Set(t, Campaign.Clears, 1);
 			Campaign.SendTroop(s, nation, t);
 		}
 		if (last && dungeon == 0)

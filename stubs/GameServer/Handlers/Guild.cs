@@ -520,6 +520,7 @@ static class Guild
 		}
 		SendAll(s, g);
 		s.Player["hall"] = Gid(g);
+		Raid.SendHall(s, Gid(g));
 		s.SendCommand(PacketCommandID.PCOMMANDID_GC_ENTER_OTHERGUILDAGIT_PAR1, Gid(g));
 	}
 

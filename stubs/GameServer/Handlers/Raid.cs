@@ -74,11 +74,103 @@ static class Raid
 			s.SendSerial(PacketCommandID.PCCOMMAND_GC_LOADING_COMPLETE_VAR0);
 			return;
 		}
-		List(s, "list").Add(new JsonObject
+		JsonObject raid = new JsonObject
 		{
 			["id"] = List(s, "list").Select(x => L(x, "id")).DefaultIfEmpty(0).Max() + 1, ["troop"] = L(Data(s), "bossTroop"), ["caller"] = s.Aid,
 			["step"] = 1L, ["finish"] = 0L, ["spawn"] = DateTime.Now.ToString("s"), ["deals"] = new JsonArray()
-		});
+		};
+		List(s, "list").Add(raid);
 		SendAll(s);
+		if (s.Player["hall"] != null)
+			SendBoss(s, raid);
+	}
+
+	// The guild hall's map, a world dungeon (id HallId + guild, Dungeon row 501: DG_MODE 5 guild hall) with the
+	// player's troop on team 1 and each raid boss still up on team 2, sent before the hall opens (vars 16102/16103
+	// the row, 16302 object id, 16304 owner, 16305 TroopsPosition TID, 16306 node (EN_SELECT_TYPE.TYPE_RAID 0),
+	// 16307 kind (DungeonMOSType PLAYER 4, PORTAL 1), 16309 HP %, 16310 dead, 16312 level).
+	const long HallId = 500000, HallRow = 501, BossId = 800000, Portal = 1, PlayerKind = 4;
+	internal static void SendHall(Session s, long guild)
+	{
+		long hall = HallId + guild;
+		s.SendCategory((16102, hall), (16102, hall), new (long, long)[] { (16102, HallRow), (16103, HallRow) }, hall);
+		foreach (long team in new long[] { 1, 2 })
+			s.SendCategory((16102, hall), (16202, team), new (long, long)[] { (16202, team) }, hall);
+		s.SendCategory((16202, 1), (16302, s.Aid), new (long, long)[] { (16302, s.Aid), (16304, s.Aid), (16307, PlayerKind) }, hall);
+		foreach (JsonNode raid in List(s, "list").Where(x => L(x, "finish") == 0))
+			SendBoss(s, raid);
+	}
+
+	static long MaxHp(JsonNode raid) => Battle.Enemies(L(raid, "troop")).Sum(e => e.Hp);
+	static long Dealt(JsonNode raid) => ((JsonArray)raid["deals"] ?? new JsonArray()).Sum(d => L(d, "deal"));
+	static long HpPercent(JsonNode raid) => L(raid, "finish") != 0 ? 0 : Math.Max(1, (MaxHp(raid) - Dealt(raid)) * 100 / Math.Max(1, MaxHp(raid)));
+
+	static void SendBoss(Session s, JsonNode raid) => s.SendCategory((16202, 2), (16302, BossId + L(raid, "id")), new (long, long)[]
+	{
+		(16302, BossId + L(raid, "id")), (16307, Portal), (16306, 0), (16305, L(raid, "troop")), (16312, L(raid, "step")),
+		(16309, HpPercent(raid)), (16310, L(raid, "finish") != 0 ? 1 : 0)
+	}, HallId + (long)s.Player["hall"]);
+
+	// From Castle's PCCOMMAND_CG_ATTACK (v64 target, 4 floats): a raid boss still up (g31_2's Attack or g6_17's
+	// repeat) is fought by the raid squad (group 30, else the battle squad) through the battle script; the damage
+	// seals are spent (refused without them), the dealt damage is the player's on the raid and the rankings, a win finishes the boss. GC_RAID_BATTLE_RESULT_BIN_VAR10:
+	// type, win, TroopsPosition, this damage, boss HP %, the player's attacks, week damage and rank of the player
+	// and of the guild; then the boss's new HP on the map, or a beaten boss leaves it (GC_USER_OUT_DUNGEON). False when the target is no raid boss.
+	internal static bool Attack(Session s, long target)
+	{
+		JsonNode raid = List(s, "list").FirstOrDefault(x => BossId + L(x, "id") == target);
+		if (raid == null)
+			return false;
+		JsonObject squad = Squads.Current(s, 30) ?? Squads.Current(s);
+		string why = L(raid, "finish") != 0 ? "This raid boss is already down" : squad == null || !Squads.Members(squad).Any() ? "No commander in the squad"
+			: !Shop.TakeItem(s, Seal, Seals(L(raid, "step"))) ? "Not enough raid seals: " + Seals(L(raid, "step")) + " needed" : null;
+		if (why != null)
+		{
+			s.SendError(why);
+			s.SendSerial(PacketCommandID.PCCOMMAND_GC_LOADING_COMPLETE_VAR0);
+			return true;
+		}
+		long troop = L(raid, "troop"), guild = (long?)Guild.Of(s, s.Aid)?["id"] ?? 0;
+		Battle.Begin(s, 0, troop, squad, BattleDetailType.BATTLE_DETAIL_TYPE_RAID, Battle.Enemies(troop).Select(e => (e.Pos, e.Tid, Math.Max(1, e.Hp - Dealt(raid) / Math.Max(1, Battle.Enemies(troop).Count())))), (won, dealt) =>
+		{
+			JsonArray deals = (JsonArray)(raid["deals"] ??= new JsonArray());
+			JsonNode mine = deals.FirstOrDefault(d => L(d, "aid") == s.Aid);
+			if (mine == null)
+				deals.Add(mine = new JsonObject { ["aid"] = s.Aid, ["deal"] = 0L, ["count"] = 0L, ["first"] = dealt });
+			mine["deal"] = L(mine, "deal") + dealt;
+			mine["count"] = L(mine, "count") + 1;
+			raid["last"] = s.Aid;
+			if (won || Dealt(raid) >= MaxHp(raid))
+				raid["finish"] = 1L;
+			JsonNode me = Add(s, "players", "aid", s.Aid, dealt), mg = Add(s, "guilds", "guild", guild, dealt);
+			long Rank(string key, JsonNode e) => List(s, key).Count(x => L(x, "deal") > L(e, "deal")) + 1;
+			s.SendSerial(PacketCommandID.PCCOMMAND_GC_RAID_BATTLE_RESULT_BIN_VAR10, o =>
+			{
+				foreach (long v in new[] { (long)BattleDetailType.BATTLE_DETAIL_TYPE_RAID, (long)(L(raid, "finish") != 0 ? BattleWinType.WIN_ON : BattleWinType.WIN_OFF),
+					troop, dealt, HpPercent(raid), L(mine, "count"), L(me, "deal"), Rank("players", me), L(mg, "deal"), Rank("guilds", mg) })
+					o.WriteVariant64(v);
+			});
+			if (s.Player["hall"] != null && L(raid, "finish") == 0)
+				SendBoss(s, raid);
+			else if (s.Player["hall"] != null)
+				s.SendSerial(PacketCommandID.PCCOMMAND_GC_USER_OUT_DUNGEON_VAR2, o => { o.WriteVariant64(BossId + L(raid, "id")); o.WriteVariant64(0); });
+			Console.WriteLine(s + " raid " + L(raid, "id") + ": " + dealt + " damage, boss at " + HpPercent(raid) + "%");
+		});
+		return true;
+	}
+
+	// Item TID of the raid seals an attack costs: RaidSummon's RAIDSUMMON_ENTERITEM_COUNT for the boss level (as g31_2 shows).
+	const long Seal = 71025;
+	static long Seals(long level) => Shop.Keys("RaidSummon").Where(id => Shop.Int("RaidSummon", "RAIDSUMMON_ENEMYLV_FROM", id) <= level
+		&& level <= Shop.Int("RaidSummon", "RAIDSUMMON_ENEMYLV_TO", id)).Select(id => Shop.Int("RaidSummon", "RAIDSUMMON_ENTERITEM_COUNT", id)).FirstOrDefault();
+
+	// A ranking's entry (key = id) with the damage added.
+	static JsonNode Add(Session s, string list, string key, long id, long dealt)
+	{
+		JsonNode e = List(s, list).FirstOrDefault(x => L(x, key) == id);
+		if (e == null)
+			List(s, list).Add(e = new JsonObject { [key] = id, ["deal"] = 0L });
+		e["deal"] = L(e, "deal") + dealt;
+		return e;
 	}
 }

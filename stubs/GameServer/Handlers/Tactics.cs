@@ -64,14 +64,47 @@ static class Tactics
 	[On(PacketCommandID.PCCOMMAND_CG_REQ_REFRESH_BATTLE_USING_ITEM)]
 	static void RefreshUI(Session s, Request r) => Refresh(s);
 
-	// v64 slot (1-3 of the bag in use), v64 tactics tid, v64 target commander: one of those tactics is used up.
+	// A battle's tactic objects (category 14501 = player AID, 14502 = slot): one per filled slot (0-2) of the bag
+	// in use, with its item TID (14503), slot (14504), use state (14505), commander used on (14506) and the
+	// Item row's ITEM_TACTICS_USE_AE (14507).
+	const int TactId = 14501, TactSlot = 14502, TactItem = 14503, TactIndex = 14504, TactUsed = 14505, TactCommander = 14506, TactAE = 14507;
+
+	static JsonNode InUse(Session s) => Items.Kind(s, "tactSlots").FirstOrDefault(b => Items.Var(b, State) == 1);
+
+	static void SendTactic(Session s, long slot, long tid, params (long, long)[] vars) =>
+		s.SendCategory((TactId, s.Aid), (TactSlot, slot), new (long, long)[] { (TactSlot, slot), (TactItem, tid), (TactIndex, slot),
+			(TactAE, Items.Table("Item", "ITEM_TACTICS_USE_AE", tid)) }.Concat(vars));
+
+	internal static void SendBattle(Session s)
+	{
+		JsonNode bag = InUse(s);
+		for (int slot = 0; slot < 3; slot++)
+		{
+			JsonNode item = bag == null ? null : Items.Find(s, "items", Items.Var(bag, Slot1 + slot));
+			if (item != null)
+				SendTactic(s, slot, Items.Var(item, Items.Tid), (TactUsed, 0), (TactCommander, 0));
+		}
+	}
+
+	// A battle's turn as the client counts it (1 at the start, one more a hit): tactics can be used from turn
+	// 5 (the HUD's rule), which GC_CANUSE_TACTICS {v64 player AID} tells the HUD to show.
+	internal static void Turn(Session s, long turn)
+	{
+		if (turn == 5)
+			s.SendSerial(PacketCommandID.PCCOMMAND_GC_CANUSE_TACTICS_VAR1, o => o.WriteVariant64(s.Aid));
+	}
+
+	// v64 slot (0-2 of the bag in use, as the battle HUD's tactic objects number them), v64 tactics tid, v64
+	// target commander: one of those tactics is used up, the slot's object marked used on that commander.
 	[On(PacketCommandID.PCCOMMAND_CG_REQ_USE_BATTLE_USING_ITEM)]
 	static void Use(Session s, Request r)
 	{
 		long slot = r.In.ReadVarint64(), tid = r.In.ReadVarint64(), target = r.In.ReadVarint64();
-		JsonNode bag = Items.Kind(s, "tactSlots").FirstOrDefault(b => Items.Var(b, State) == 1);
-		JsonNode item = Items.Find(s, "items", Items.Var(bag, Slot1 + (int)slot - 1));
-		bool used = item != null && Items.Var(item, Items.Tid) == tid && Items.Take(s, tid, 1);
+		JsonNode bag = InUse(s);
+		JsonNode item = bag == null || slot < 0 || slot > 2 ? null : Items.Find(s, "items", Items.Var(bag, Slot1 + (int)slot));
+		bool used = item != null && Items.Var(item, Items.Tid) == tid && Items.Find(s, "commanders", target) != null && Items.Take(s, tid, 1);
+		if (used)
+			SendTactic(s, slot, tid, (TactUsed, 1), (TactCommander, target));
 		s.SendSerial(PacketCommandID.PCCOMMAND_GC_ACK_USE_TACTICS_VAR4, o =>
 		{
 			o.WriteVariant64(used ? 1 : 0);
