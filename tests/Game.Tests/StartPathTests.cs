@@ -77,10 +77,12 @@ namespace Game.Tests
 		public static eGameScene Scene => TSingleton<CSSceneManager>.Instance.eCurrentScene;
 		public static bool IsOpen(string key) => TSingleton<UIPrefabManager>.Instance.IsUIActivate(key);
 
-		// Runs frames until done holds; the network and the web requests get real time between frames.
-		public bool Until(Func<bool> done, int frames = 3000)
+		// Runs frames until done holds; the network and the web requests get real time between frames. Without
+		// a count it gives up after 3000 frames and 10 seconds both, so a busy machine's servers keep up.
+		public bool Until(Func<bool> done, int frames = 0)
 		{
-			for (int i = 0; i < frames && !done(); i++)
+			System.Diagnostics.Stopwatch clock = System.Diagnostics.Stopwatch.StartNew();
+			for (int i = 0; (frames > 0 ? i < frames : i < 3000 || clock.ElapsedMilliseconds < 10000) && !done(); i++)
 			{
 				PlayerLoop.Frame();
 				if (s_Scenes.Count == 0 || s_Scenes[s_Scenes.Count - 1] != Scene) s_Scenes.Add(Scene);

@@ -196,8 +196,8 @@ namespace Game.Tests
 			Assert.True(w.Until(() => Second() == 0), "taken out");
 			Close("g45_1", "g2_16");
 
-			// In a campaign battle: bag 1's first tactic (an ambush), picked as the HUD's slot does, then the
-			// first commander's icon as its target.
+			// In a campaign battle (not on auto): bag 1's first tactic (an ambush) from its HUD slot, locked
+			// until turn 5 (GC_CANUSE_TACTICS after two hits a side), then the first commander's icon as target.
 			w.ToLobby();
 			w.Click("g2_3_3_2_SubjugationBtn");
 			w.Click("g10_1_3_1_0_0_0_4_Btn");
@@ -210,7 +210,17 @@ namespace Game.Tests
 			Assert.Equal(95001, tactic.GetVarValue(14503));
 			long cmd = CSBattleObjectMgr.Instance.m_Battledata.GetPlayerBOList()[0];
 			ambush = CSItemBasicInfo.Instance.GetItemAmountTID(95001);
-			Object.FindObjectOfType<CSBattle_UIManager>().OnSelectedTactics(tactic);
+			w.Click("8201_3_1_2_0_0_BG");
+			Assert.NotEqual(CSBattleUIUpdator.SelectType.Tactics, CSBattleUIUpdator.Instance.nCurSelectedType);
+			for (int i = 0; i < 4 && w.Until(() => GameWorld.IsOpen("g5_2")) && CSBattleObjectMgr.Instance.CurbattleTurn < 5; i++)
+			{
+				w.Until(() => false, 3);
+				w.Click("g5_2_1_2_1_Cell_0x0_ixxxi_0");
+				w.Click("g5_2_5_4_SelectBtn");
+				w.Until(() => !GameWorld.IsOpen("g5_2"));
+			}
+			Assert.True(GameWorld.IsOpen("g5_2") && CSBattleObjectMgr.Instance.CurbattleTurn >= 5, "turn 5, the commander's");
+			w.Click("8201_3_1_2_0_0_BG");
 			Tap("8201_2_2_2_0_BG", cmd);
 			Assert.True(w.Until(() => CSItemBasicInfo.Instance.GetItemAmountTID(95001) == ambush - 1 && tactic.GetVarValue(GameDataInfo.tactobject_basic.vComponent.USE_STATE) == 1), "used");
 			Assert.True(w.Until(() => CSBattleObjectMgr.Instance.GetBattleObject(cmd).GetTacticsCount() == 1), "on the commander");
