@@ -247,6 +247,18 @@ static class Battle
 		s.SendSerial(PacketCommandID.PCCOMMAND_GC_ACK_CHANGE_SUPPORTOR_VAR1, o => o.WriteVariant64(pos));
 	}
 
+	// GC_PVE_BATTLE_RESULT {v64 detail type, win, end condition, exp, exp, stars or clear time, drop count,
+	// (v64 type, tid, amount, item uid)...}.
+	internal static void SendResult(Session s, BattleDetailType type, bool won, BattleEndConditionType end, long exp, long third, List<(long Type, long Tid, long Amount)> drops) =>
+		s.SendSerial(PacketCommandID.PCCOMMAND_GC_PVE_BATTLE_RESULT, o =>
+		{
+			foreach (long v in new[] { (long)type, (long)(won ? BattleWinType.WIN_ON : BattleWinType.WIN_OFF), (long)end, exp, exp, third, drops.Count })
+				o.WriteVariant64(v);
+			foreach ((long kind, long tid, long amount) in drops)
+				foreach (long v in new[] { kind, tid, amount, ((long?)Shop.Item(s, tid)?["id"]) ?? 0 })
+					o.WriteVariant64(v);
+		});
+
 	// A troop's drops: the TroopsPosition items dropped at least half the time (TPOS_DROPITEM_PRO_n of 10000), given.
 	internal static List<(long Type, long Tid, long Amount)> Rewards(Session s, long troop)
 	{
@@ -286,18 +298,7 @@ static class Battle
 		}
 		BattleEndConditionType end = won ? BattleEndConditionType.BATTLE_END_CONDITION_TYPE_WIN : gaveUp ? BattleEndConditionType.BATTLE_END_CONDITION_TYPE_WITHDRAW
 			: Standing(f).Any(u => u.Left) ? BattleEndConditionType.BATTLE_END_CONDITION_TYPE_TIMEOVER : BattleEndConditionType.BATTLE_END_CONDITION_TYPE_LOSE;
-		s.SendSerial(PacketCommandID.PCCOMMAND_GC_PVE_BATTLE_RESULT, o =>
-		{
-			foreach (long v in new[] { (long)BattleDetailType.BATTLE_DETAIL_TYPE_MAIN_STORY, (long)(won ? BattleWinType.WIN_ON : BattleWinType.WIN_OFF), (long)end, exp, exp, stars, drops.Count })
-				o.WriteVariant64(v);
-			foreach ((long type, long tid, long amount) in drops)
-			{
-				o.WriteVariant64(type);
-				o.WriteVariant64(tid);
-				o.WriteVariant64(amount);
-				o.WriteVariant64(((long?)Shop.Item(s, tid)?["id"]) ?? 0);
-			}
-		});
+		SendResult(s, BattleDetailType.BATTLE_DETAIL_TYPE_MAIN_STORY, won, end, exp, stars, drops);
 		s.SendSerial(PacketCommandID.PCCOMMAND_GC_BATTLE_END_VAR1, o => o.WriteVariant64(won ? 1 : 0));
 		Console.WriteLine(s + " battle of troop " + f.Troop + (won ? " won, " + stars + " stars" : " lost"));
 	}

@@ -210,19 +210,7 @@ public static class Castle
 			var drops = won ? Battle.Rewards(s, troop) : new List<(long Type, long Tid, long Amount)>();
 			if (won)
 				c["garrison"] = 0;
-			s.SendSerial(PacketCommandID.PCCOMMAND_GC_PVE_BATTLE_RESULT, o =>
-			{
-				foreach (long v in new[] { (long)BattleDetailType.BATTLE_DETAIL_TYPE_PVE, (long)(won ? BattleWinType.WIN_ON : BattleWinType.WIN_OFF),
-					(long)(won ? BattleEndConditionType.BATTLE_END_CONDITION_TYPE_WIN : BattleEndConditionType.BATTLE_END_CONDITION_TYPE_LOSE), 0, 0, 0, drops.Count })
-					o.WriteVariant64(v);
-				foreach ((long type, long tid, long amount) in drops)
-				{
-					o.WriteVariant64(type);
-					o.WriteVariant64(tid);
-					o.WriteVariant64(amount);
-					o.WriteVariant64(((long?)Shop.Item(s, tid)?["id"]) ?? 0);
-				}
-			});
+			Battle.SendResult(s, BattleDetailType.BATTLE_DETAIL_TYPE_PVE, won, won ? BattleEndConditionType.BATTLE_END_CONDITION_TYPE_WIN : BattleEndConditionType.BATTLE_END_CONDITION_TYPE_LOSE, 0, 0, drops);
 		});
 	}
 

@@ -91,8 +91,7 @@ static class Dungeons
 
 	// A won troop is cleared (so the client goes on to TPOS_NEXT_TROOP); the last one gives the rewards: a weekday
 	// dungeon its troop's drops, a private dungeon its DG_DROPITEM_n and DG_DROP_SILVER and its clear time (ms,
-	// sent in the stars' place) as the record. GC_PVE_BATTLE_RESULT {v64 type, win type, end, exp, exp, stars or
-	// time, drop count, (v64 type, tid, amount, uid)...}.
+	// sent in the stars' place) as the record.
 	static void End(Session s, long nation, long troop, long dungeon, BattleDetailType type, bool won)
 	{
 		bool last = won && Shop.Int("TroopsPosition", "TPOS_NEXT_TROOP", troop) <= 0;
@@ -127,14 +126,7 @@ static class Dungeons
 		}
 		if (exp > 0)
 			Shop.SetVars(s, (10024, Shop.Var(s, 10024) + exp));
-		s.SendSerial(PacketCommandID.PCCOMMAND_GC_PVE_BATTLE_RESULT, o =>
-		{
-			foreach (long v in new[] { (long)type, (long)(won ? BattleWinType.WIN_ON : BattleWinType.WIN_OFF), (long)(won ? BattleEndConditionType.BATTLE_END_CONDITION_TYPE_WIN : BattleEndConditionType.BATTLE_END_CONDITION_TYPE_LOSE), exp, exp, time, drops.Count })
-				o.WriteVariant64(v);
-			foreach ((long kind, long tid, long amount) in drops)
-				foreach (long v in new[] { kind, tid, amount, ((long?)Shop.Item(s, tid)?["id"]) ?? 0 })
-					o.WriteVariant64(v);
-		});
+		Battle.SendResult(s, type, won, won ? BattleEndConditionType.BATTLE_END_CONDITION_TYPE_WIN : BattleEndConditionType.BATTLE_END_CONDITION_TYPE_LOSE, exp, time, drops);
 		Console.WriteLine(s + " dungeon " + nation + " troop " + troop + (won ? " won" : " lost") + (last ? ", cleared" : ""));
 	}
 
