@@ -54,10 +54,28 @@ namespace Game.Tests
 		static void Castle(long tid) => UICamera.Click(GameObject.Find("g38_1_3_1_1_Grid").GetComponent<NGUIGridBuilder>().GetChild_Par1(tid)
 			.GetComponentsInChildren<UIButton>().First(b => b.name == "g38_1_3_1_1_1_0_0_Icon").gameObject);
 
+		// The hall takes attendance once a day (its button then off), shows the board and a post written on it;
+		// the overview takes a donation.
 		[Fact]
-		public void J26_GuildHallOverviewTakesADonation()
+		public void J26_GuildHallTakesAttendanceAPostAndADonation()
 		{
 			Hall();
+			long attended = Me.GetVarValue(18106);
+			w.Click("g1_16_0_6_AttendBtn");
+			Assert.True(w.Until(() => Me.GetVarValue(18106) > attended), "attendance");
+			Assert.True(w.Until(() => !GameObject.Find("g1_16_0_6_AttendBtn").GetComponent<UIButton>().isEnabled), "attended today");
+			w.Click("g1_16_3_0_1_2_Write");
+			Assert.True(w.Until(() => GameWorld.IsOpen("g1_25")), "board");
+			int posts = GuildManager.Instance.GetMyGuild().GetBoardList().Count;
+			Assert.Contains(GuildManager.Instance.GetMyGuild().GetBoardList(), p => p.comments == "Welcome to the guild.");
+			w.Click("g1_25_3_1_WriteBtn");
+			Assert.True(w.Until(() => GameWorld.IsOpen("g1_26")), "post box");
+			w.Until(() => false, 3); // the box is up (typed text shows from its start), as a user sees it
+			w.Type("g1_26_2_1_Input", "See you at the war.");
+			w.Click("g1_26_2_3_EnterBtn");
+			Assert.True(w.Until(() => GuildManager.Instance.GetMyGuild().GetBoardList().Count == posts + 1), "post written");
+			Assert.Equal("See you at the war.", GuildManager.Instance.GetMyGuild().GetBoardList()[0].comments);
+			w.Click("g1_25_1_1_BackBtn");
 			w.Click("g1_24_0_0_1_Sprite");
 			Assert.True(w.Until(() => GameWorld.IsOpen("g1_17")), "guild overview");
 			Guild g = GuildManager.Instance.GetMyGuild();
@@ -257,6 +275,47 @@ namespace Game.Tests
 			Assert.Equal(GuildDuty.GD_Leader, (GuildDuty)Me.GetVarValue(18103));
 			Assert.Equal(15, GuildManager.Instance.GetMaxMemberCount(CSPlayer.Instance.Get_GuildID_Me()));
 			w.Click("9999_1_1_4_Btn");
+			TSingleton<UIPrefabManager>.Instance.UIDelete("g1_17");
+		}
+
+		// The founded guild's master: donations pay for the guild's next level (GuildExp), which opens its skill's
+		// next level (GuildSkill) for the points left.
+		[Fact]
+		public void Z2_MasterRaisesLevelAndSkillThenJoinsAnOpenGuild()
+		{
+			Hall();
+			Guild g = GuildManager.Instance.GetMyGuild();
+			Assert.Equal(new long[] { 1 }, g.GetBuildingList());
+			long level = g.GetVarValue(18003), points = g.GetVarValue(18006);
+			w.Click("g1_24_0_0_1_Sprite");
+			w.Click("g1_17_2_0_5_DonationBtn");
+			w.Type("g1_20_6_1_Input", "2000");
+			w.Click("g1_20_10_DonateBtn");
+			Assert.True(w.Until(() => g.GetVarValue(18006) == points + 200), "donated");
+			w.Click("g1_17_3_2_UpgradeBtn");
+			w.Click("g1_21_3_UpgradeBtn");
+			Assert.True(w.Until(() => g.GetVarValue(18003) == level + 1), "guild level");
+			Assert.Equal(points + 100, g.GetVarValue(18006));
+			TSingleton<UIPrefabManager>.Instance.UIDelete("g1_17");
+			w.Click("g1_16_3_0_1_3_Skill");
+			w.Click("g1_30_2_2_1_0_0_2_UpgradeBtn");
+			w.Click("g1_31_1_5_Btn");
+			Assert.True(w.Until(() => g.GetBuildingList().SequenceEqual(new long[] { 2 })), "skill level 2");
+			Assert.Equal(points, g.GetVarValue(18006));
+			w.Click("g1_30_1_1_Close");
+			// The master, its last member, leaves (the guild goes) and joins an open one from the recommended list.
+			w.Click("g1_24_0_0_1_Sprite");
+			w.Click("g1_17_2_4_0_WithdrawBtn");
+			w.Click("9999_2_1_4_Btn");
+			Assert.True(w.Until(() => GameWorld.Scene == eGameScene.LOBBY && CSPlayer.Instance.Get_GuildID_Me() == 0), "left the guild");
+			w.Click("g2_3_3_5_GuildBtn");
+			Assert.True(w.Until(() => GameWorld.IsOpen("g1_1") && GuildManager.Instance.GetList_Guild_Recommand().Any()), "guild list");
+			long gid = GuildManager.Instance.GetList_Guild_Recommand().First();
+			GameObject row = GameObject.Find("g1_1_2_3_1_2_0_Grid").GetComponent<NGUIGridBuilder>().GetChild(0);
+			UICamera.Click(row.transform.Find("g1_1_2_3_1_2_0_0_1_Btn").gameObject);
+			w.Click("9999_2_1_4_Btn");
+			Assert.True(w.Until(() => GameWorld.IsOpen("g1_17") && CSPlayer.Instance.Get_GuildID_Me() == gid && Me != null), "joined");
+			Assert.Equal(GuildDuty.GD_Member, (GuildDuty)Me.GetVarValue(18103));
 			TSingleton<UIPrefabManager>.Instance.UIDelete("g1_17");
 		}
 	}

@@ -167,7 +167,7 @@ static class Guild
 	}
 
 	// v64 flag background, v64 flag shape, v64 flag 3, unicode name, unicode introduction: a new guild with the
-	// player as master (GC_COMPLETE_MAKEGUILD {v64 guild}); refused in a guild, for an empty or taken name.
+	// player as master and its skills at level 1 (GC_COMPLETE_MAKEGUILD {v64 guild}); refused in a guild, for an empty or taken name.
 	[On(PacketCommandID.kR_MakeGuild)]
 	static void Found(Session s, Request r)
 	{
@@ -188,8 +188,10 @@ static class Guild
 		JsonObject g = new JsonObject
 		{
 			["id"] = gid, ["name"] = name, ["intro"] = intro, ["notice"] = "",
-			["vars"] = new JsonObject { [Level.ToString()] = 1L, [Flag1.ToString()] = f1, [Flag2.ToString()] = f2, [Flag3.ToString()] = f3, [Open.ToString()] = 1L, [Founded.ToString()] = Town.Ticks1600(DateTime.Now) },
-			["members"] = new JsonArray(new JsonObject { ["aid"] = s.Aid, ["vars"] = new JsonObject { [Duty.ToString()] = MasterDuty } })
+			["vars"] = new JsonObject { [Level.ToString()] = 1L, [Points.ToString()] = 0L, [Flag1.ToString()] = f1, [Flag2.ToString()] = f2, [Flag3.ToString()] = f3, [Open.ToString()] = 1L, [Founded.ToString()] = Town.Ticks1600(DateTime.Now) },
+			["members"] = new JsonArray(new JsonObject { ["aid"] = s.Aid, ["vars"] = new JsonObject { [Duty.ToString()] = MasterDuty } }),
+			// The first level of every GuildSkill, which the skill screen lists and raises.
+			["buildings"] = new JsonArray(Shop.Keys("GuildSkill").Where(k => Shop.Int("GuildSkill", "GLDSKL_CURLV", k) == 1).Select(k => (JsonNode)new JsonObject { ["id"] = k, ["vars"] = new JsonObject() }).ToArray())
 		};
 		All(s).Add(g);
 		SendAll(s, g);
@@ -519,6 +521,9 @@ static class Guild
 			return;
 		}
 		SendAll(s, g);
+		// The day's turn (global var 12006), which the attendance button compares with the member's last medal turn.
+		s.SendCategory((PacketCommandVariables.c_Catagorie_gloabalInfo_ID, 0), (PacketCommandVariables.c_Catagorie_gloabalInfo_ID, 0),
+			new (long, long)[] { (12006, Town.Ticks1600(DateTime.Now) / TimeSpan.TicksPerDay) });
 		s.Player["hall"] = Gid(g);
 		Raid.SendHall(s, Gid(g));
 		s.SendCommand(PacketCommandID.PCOMMANDID_GC_ENTER_OTHERGUILDAGIT_PAR1, Gid(g));
