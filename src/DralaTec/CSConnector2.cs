@@ -384,7 +384,10 @@ namespace DralaTec
 					if (CSUtils.IsDebug() == true)
 						Debug.Log("else _ReceiveCallback " + GetName() + " bytesRead : " + bytesRead + " error code: "
 						          + _error);
-					Close();
+					// An aborted receive belongs to the socket closed before a reconnect (.NET hands its
+					// result to the new socket's EndReceive instead of throwing), not to this connection.
+					if (_error != SocketError.OperationAborted)
+						Close();
 				}
 			}
 			catch (ArgumentException ex)

@@ -82,6 +82,12 @@ namespace Game.Tests
 			w.Click("g23_1_2_2_3_3_InfoBtn");
 			Assert.True(w.Until(() => GameWorld.IsOpen("g23_7") && Shown("Single reward for rank 1~10")), "reward list");
 			w.Click("g23_7_1_1_1_CloseBtn");
+			// The hall of fame's button lists the other group (repeat); neither list has a claim: rewards come with the season's end.
+			w.Click("g23_1_2_1_3_SharerRanking");
+			w.Click("g23_1_2_3_1_2_InfoBtn");
+			Assert.True(w.Until(() => Shown("Repeat reward for rank 1~100")), "repeat reward list");
+			w.Click("g23_7_1_1_1_CloseBtn");
+			w.Click("g23_1_2_1_1_Ranking");
 			w.Click("g23_1_2_2_5_3_2_JoinBtn");
 			Assert.Equal(1002, ((BattleEnded_FREEWAR)Fight("g6_6", "g6_7", "_4_1_Quit")).targetAID);
 		}

@@ -160,7 +160,7 @@ namespace Game.Tests
 			if (!IsOpen("g11_2"))
 				Click("g11_1_0_BG");
 			Click("g11_2_1_BG");
-			Assert.True(Until(() => Scene == eGameScene.LOBBY && IsOpen("g2_1")));
+			Assert.True(Until(() => Scene == eGameScene.LOBBY && IsOpen("g2_1")), "lobby, not " + Scene + (IsOpen("g11_1") ? " g11_1" : "") + (IsOpen("g11_2") ? " g11_2" : "") + (IsOpen(Notice) ? " notice" : ""));
 		}
 
 		// The world lives as long as the test process (see the static constructor).

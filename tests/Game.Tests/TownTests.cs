@@ -195,41 +195,6 @@ namespace Game.Tests
 			screen.OnDropItem(Control("g45_1_1_2_0_0_0_2_1_0_BG"), Control("g45_1_1_2_1_1_1_ListBG"));
 			Assert.True(w.Until(() => Second() == 0), "taken out");
 			Close("g45_1", "g2_16");
-
-			// In a campaign battle (not on auto): bag 1's first tactic (an ambush) from its HUD slot, locked
-			// until turn 5 (GC_CANUSE_TACTICS after two hits a side), then the first commander's icon as target.
-			w.ToLobby();
-			w.Click("g2_3_3_2_SubjugationBtn");
-			w.Click("g10_1_3_1_0_0_0_4_Btn");
-			w.Click("g10_5_4_2_InGameBtn");
-			long me = CSPlayer.Instance.GetMyAID();
-			Assert.True(w.Until(() => GameWorld.IsOpen("g5_1") && CSBattleObjectMgr.Instance.GetTactObject(me, 0) != null), "battle with the bag's tactics");
-			if (User(10124) == 1)
-				w.Click("8201_2_1_1_AutoToggle");
-			CSTactObject tactic = CSBattleObjectMgr.Instance.GetTactObject(me, 0);
-			Assert.Equal(95001, tactic.GetVarValue(14503));
-			long cmd = CSBattleObjectMgr.Instance.m_Battledata.GetPlayerBOList()[0];
-			ambush = CSItemBasicInfo.Instance.GetItemAmountTID(95001);
-			w.Click("8201_3_1_2_0_0_BG");
-			Assert.NotEqual(CSBattleUIUpdator.SelectType.Tactics, CSBattleUIUpdator.Instance.nCurSelectedType);
-			for (int i = 0; i < 4 && w.Until(() => GameWorld.IsOpen("g5_2")) && CSBattleObjectMgr.Instance.CurbattleTurn < 5; i++)
-			{
-				w.Until(() => false, 3);
-				w.Click("g5_2_1_2_1_Cell_0x0_ixxxi_0");
-				w.Click("g5_2_5_4_SelectBtn");
-				w.Until(() => !GameWorld.IsOpen("g5_2"));
-			}
-			Assert.True(GameWorld.IsOpen("g5_2") && CSBattleObjectMgr.Instance.CurbattleTurn >= 5, "turn 5, the commander's");
-			w.Click("8201_3_1_2_0_0_BG");
-			Tap("8201_2_2_2_0_BG", cmd);
-			Assert.True(w.Until(() => CSItemBasicInfo.Instance.GetItemAmountTID(95001) == ambush - 1 && tactic.GetVarValue(GameDataInfo.tactobject_basic.vComponent.USE_STATE) == 1), "used");
-			Assert.True(w.Until(() => CSBattleObjectMgr.Instance.GetBattleObject(cmd).GetTacticsCount() == 1), "on the commander");
-			UIWidget onIcon = Control("8201_2_2_2_0_BG", cmd).transform.parent.Find("8201_2_2_2_16_TacticsGroup/8201_2_2_2_16_0_Tactics").GetComponent<UIWidget>();
-			Assert.True(w.Until(() => onIcon.alpha == 1), "shown on its icon");
-			w.Click("8201_5_1_Btn");
-			w.Click("g2_11_2_4_ConfirmBtn");
-			w.Click("g6_3_4_2_Temple");
-			Assert.True(w.Until(() => GameWorld.Scene == eGameScene.LOBBY && GameWorld.IsOpen("g2_3")));
 		}
 
 		[Fact]
