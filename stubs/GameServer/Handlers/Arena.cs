@@ -29,7 +29,6 @@ static class Arena
 		return e;
 	}
 
-	static JsonNode Person(Session s, long aid) => Mail.List(s, "people").FirstOrDefault(p => (long)p["aid"] == aid);
 
 	static bool InSeason(Session s) => DateTime.Now >= Time(s, 0) && DateTime.Now < Time(s, 1);
 
@@ -46,7 +45,7 @@ static class Arena
 	{
 		Mail.SendName(s, aid);
 		JsonNode e = List(s, "board").FirstOrDefault(b => (long)b["aid"] == aid);
-		s.SendCategory((UserVariable.USER_EID, aid), (UserVariable.USER_EID, aid), Session.Vars(Person(s, aid) ?? new JsonObject()).Concat(Session.Vars(e ?? new JsonObject())), aid);
+		s.SendCategory((UserVariable.USER_EID, aid), (UserVariable.USER_EID, aid), Session.Vars(Mail.Person(s, aid) ?? new JsonObject()).Concat(Session.Vars(e ?? new JsonObject())), aid);
 	}
 
 	// No body: the season, the ranking (AID, order, points), the player's attacks and defences (AID, win, points,
@@ -92,8 +91,8 @@ static class Arena
 		JsonNode mine = Entry(s, s.Aid);
 		List<JsonNode> board = Board(s);
 		int me = board.IndexOf(mine);
-		JsonNode foe = board.Take(me).Reverse().Concat(board.Skip(me + 1)).FirstOrDefault(e => Person(s, (long)e["aid"]) != null);
-		JsonArray cmds = foe == null ? null : (JsonArray)Person(s, (long)foe["aid"])["nation"]?["commanders"];
+		JsonNode foe = board.Take(me).Reverse().Concat(board.Skip(me + 1)).FirstOrDefault(e => Mail.Person(s, (long)e["aid"]) != null);
+		JsonArray cmds = foe == null ? null : (JsonArray)Mail.Person(s, (long)foe["aid"])["nation"]?["commanders"];
 		JsonObject squad = Squads.Current(s, Group);
 		string refusal = !InSeason(s) ? "the season is not open" : Shop.Var(s, Tickets) < 1 ? "no duel ticket"
 			: squad == null || !Squads.Members(squad).Any() ? "no commander in the duel squad" : cmds == null || cmds.Count == 0 ? "no opponent" : null;

@@ -57,7 +57,7 @@ public static class Castle
 			: me == null || Guild.V(me, Guild.Duty) == Guild.Applicant || Items.Var(c, Owner) != (long)g["id"] ? "Only the guild that holds the castle mines there"
 			: index < 0 || index > 30 ? "No such mine" : null;
 		if (why != null)
-			Guild.Refuse(s, why);
+			Items.Refuse(s, why);
 		return why == null ? c : null;
 	}
 
@@ -92,11 +92,11 @@ public static class Castle
 			return;
 		if (Items.Var(m, Digger) != 0 || Mines(c).Any(x => Items.Var(x, Digger) == s.Aid))
 		{
-			Guild.Refuse(s, Items.Var(m, Digger) != 0 ? "Someone is digging that mine" : "You are digging another mine");
+			Items.Refuse(s, Items.Var(m, Digger) != 0 ? "Someone is digging that mine" : "You are digging another mine");
 			return;
 		}
 		Items.Set(m, Digger, s.Aid);
-		Items.Set(m, Started, Town.Ticks1600(DateTime.Now));
+		Items.Set(m, Started, Shop.Time(DateTime.Now));
 		SendMine(s, c, m);
 		s.SendSerial(PacketCommandID.PCCOMMAND_GC_DIG_STARTED_VAR1, o => o.WriteVariant64(index));
 	}
@@ -111,7 +111,7 @@ public static class Castle
 			return;
 		if (Items.Var(m, Digger) != s.Aid)
 		{
-			Guild.Refuse(s, "You are not digging that mine");
+			Items.Refuse(s, "You are not digging that mine");
 			return;
 		}
 		Items.Set(m, Digger, 0);
@@ -145,7 +145,7 @@ public static class Castle
 			: ours ? "Your guild holds that castle" : Items.Var(m, Sorties) >= MaxSorties ? "No sorties left" : null;
 		if (why != null)
 		{
-			Guild.Refuse(s, why);
+			Items.Refuse(s, why);
 			return;
 		}
 		if (!defend)
@@ -201,7 +201,7 @@ public static class Castle
 		string why = c == null ? "Nothing to attack there" : squad == null || !Squads.Members(squad).Any() ? "No commander in the squad" : null;
 		if (why != null)
 		{
-			Guild.Refuse(s, why);
+			Items.Refuse(s, why);
 			return;
 		}
 		long troop = (long)c["garrison"];
@@ -232,7 +232,7 @@ public static class Castle
 			foreach (JsonNode m in ((JsonArray)c["members"] ?? new JsonArray()).Where(m => (long)m["aid"] == s.Aid && m["in"] != null))
 			{
 				m.AsObject().Remove("in");
-				Items.Set(m, LeftAt, Town.Ticks1600(DateTime.Now));
+				Items.Set(m, LeftAt, Shop.Time(DateTime.Now));
 				SendFighter(s, c, m);
 			}
 		s.SendSerial(PacketCommandID.PCCOMMAND_GC_CHANGE_SCENE_BIN_VAR1, o => o.WriteVariant64(3));

@@ -16,12 +16,6 @@ static class Chance
 	static JsonNode Get(Session s, long uid) => Items.Find(s, "chances", uid);
 	static void Send(Session s, JsonNode c) => s.SendNationRecord(CSChanceVariable.EID, c);
 	static void Updated(Session s) => s.SendSerial(PacketCommandID.PCCOMMAND_GC_UPDATE_CHANCE_VAR0);
-	static void Refuse(Session s, string why)
-	{
-		s.SendError(why);
-		s.SendSerial(PacketCommandID.PCCOMMAND_GC_LOADING_COMPLETE_VAR0);
-	}
-
 	// No body: every chance, then the screen opens.
 	[On(PacketCommandID.PCCOMMAND_CG_REQUEST_BILLING_LIST_0)]
 	static void List(Session s, Request r)
@@ -40,7 +34,7 @@ static class Chance
 		long state = Items.Var(c, State);
 		if (c == null || (how == 1 ? state != 0 || All(s).Count(x => Items.Var(x, State) > 0) >= 5 : state != 1))
 		{
-			Refuse(s, "The chance cannot be " + (how == 1 ? "registered" : "changed") + " now");
+			Items.Refuse(s, "The chance cannot be " + (how == 1 ? "registered" : "changed") + " now");
 			return;
 		}
 		if (how == 2)
@@ -55,7 +49,7 @@ static class Chance
 				long price = 100 + 50 * Items.Table("Chance", "CHANCE_GROUP", Items.Var(c, Tid));
 				if (Items.User(s, Items.Gold) < price)
 				{
-					Refuse(s, "Not enough gold");
+					Items.Refuse(s, "Not enough gold");
 					return;
 				}
 				Items.AddUser(s, (Items.Gold, -price));
@@ -76,7 +70,7 @@ static class Chance
 		JsonNode c = Get(s, uid);
 		if (Items.Var(c, State) != 2)
 		{
-			Refuse(s, "The chance is not done");
+			Items.Refuse(s, "The chance is not done");
 			return;
 		}
 		long reward = Items.Var(c, Reward);
@@ -96,7 +90,7 @@ static class Chance
 		long step = Items.User(s, Step) + 1;
 		if (step > 3 || Items.User(s, Done) < 30 * step)
 		{
-			Refuse(s, "The step reward is not reached");
+			Items.Refuse(s, "The step reward is not reached");
 			return;
 		}
 		Items.AddUser(s, (Step, 1));
@@ -110,7 +104,7 @@ static class Chance
 		long open = Items.User(s, Slots), price = open >= 2 && open < 6 ? 1000L << (int)(open - 2) : 0;
 		if (price == 0 || Items.User(s, Items.Gold) < price)
 		{
-			Refuse(s, price == 0 ? "No slot to open" : "Not enough gold");
+			Items.Refuse(s, price == 0 ? "No slot to open" : "Not enough gold");
 			return;
 		}
 		Items.AddUser(s, (Items.Gold, -price), (Slots, 1));
@@ -122,10 +116,10 @@ static class Chance
 	static void Refresh(Session s, Request r)
 	{
 		long open = Items.User(s, Slots);
-		long[] rows = Town.Keys("Chance").ToArray();
+		long[] rows = Shop.Keys("Chance").ToArray();
 		if (rows.Length == 0 || !Items.Take(s, RefreshItem, open))
 		{
-			Refuse(s, "Not enough refresh items");
+			Items.Refuse(s, "Not enough refresh items");
 			return;
 		}
 		JsonNode[] waiting = All(s).Where(c => Items.Var(c, State) == 0).ToArray();

@@ -27,7 +27,6 @@ static class FreeWar
 		return e;
 	}
 
-	static JsonNode Person(Session s, long aid) => Mail.List(s, "people").FirstOrDefault(p => (long)p["aid"] == aid);
 	static long L(JsonNode n, string key) => (long?)n[key] ?? 0;
 
 	static void SendGlobal(Session s, params (long, long)[] vars) =>
@@ -62,7 +61,7 @@ static class FreeWar
 				for (int i = 0; i < entries.Count; i++)
 				{
 					long aid = (long)entries[i]["aid"];
-					JsonNode p = aid == s.Aid ? s.Player : Person(s, aid);
+					JsonNode p = aid == s.Aid ? s.Player : Mail.Person(s, aid);
 					foreach (long v in new[] { (long)w["id"], aid, L(entries[i], "point"), L(entries[i], "win"), L(entries[i], "lose"), i + 1, Items.Var(p, 10030), 0, (long?)p?["nation"]?["id"] ?? 0 })
 						o.WriteVariant64(v);
 				}
@@ -94,8 +93,8 @@ static class FreeWar
 		JsonNode w = Latest(s), mine = Entry(w, s.Aid);
 		List<JsonNode> entries = Entries(w);
 		int me = entries.IndexOf(mine);
-		JsonNode foe = entries.Take(me).Reverse().Concat(entries.Skip(me + 1)).FirstOrDefault(e => Person(s, (long)e["aid"]) != null);
-		JsonArray cmds = foe == null ? null : (JsonArray)Person(s, (long)foe["aid"])["nation"]?["commanders"];
+		JsonNode foe = entries.Take(me).Reverse().Concat(entries.Skip(me + 1)).FirstOrDefault(e => Mail.Person(s, (long)e["aid"]) != null);
+		JsonArray cmds = foe == null ? null : (JsonArray)Mail.Person(s, (long)foe["aid"])["nation"]?["commanders"];
 		JsonObject squad = Squads.Current(s, Group);
 		string refusal = !IsOpen(s) ? "the round is closed" : squad == null || !Squads.Members(squad).Any() ? "no commander in the squad"
 			: cmds == null || cmds.Count == 0 ? "no opponent" : null;

@@ -14,7 +14,7 @@ static class Guide
 			s.SendError("Not enough fragments");
 		else
 		{
-			long uid = Missions.NewCommander(s, commander);
+			long uid = Shop.Give(s, 1, commander, 1)[0];
 			s.SendSerial(PacketCommandID.PCCOMMAND_GC_LUCY_USE_RESULT_BIN_VAR2, o => { o.WriteVariant64(uid); o.WriteVariant64(tid); });
 		}
 		s.SendSerial(PacketCommandID.PCCOMMAND_GC_LOADING_COMPLETE_VAR0);

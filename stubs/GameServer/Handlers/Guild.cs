@@ -31,12 +31,6 @@ static class Guild
 	static long MaxMembers(JsonNode g) => Math.Min(30, 14 + V(g, Level));
 	internal static string Name(Session s, JsonNode m) => Mail.Name(s, (long)m["aid"]) ?? (string)m["name"] ?? "";
 
-	internal static void Refuse(Session s, string why)
-	{
-		s.SendError(why);
-		s.SendSerial(PacketCommandID.PCCOMMAND_GC_LOADING_COMPLETE_VAR0);
-	}
-
 	// The guild's vars, with its id, master and member count as they stand.
 	static IEnumerable<(long, long)> GuildVars(JsonNode g) => Session.Vars(g).Where(v => v.Var != Id && v.Var != Master && v.Var != Count)
 		.Concat(new (long, long)[] { (Id, Gid(g)), (Master, Joined(g).Where(m => V(m, Duty) == MasterDuty).Select(m => (long)m["aid"]).FirstOrDefault()), (Count, Joined(g).Count()) });
@@ -96,7 +90,7 @@ static class Guild
 		me = Member(g, s.Aid);
 		if (me != null && V(me, Duty) <= maxDuty)
 			return true;
-		Refuse(s, me == null || V(me, Duty) == Applicant ? "You are not in a guild" : "Your post in the guild does not allow this");
+		Items.Refuse(s, me == null || V(me, Duty) == Applicant ? "You are not in a guild" : "Your post in the guild does not allow this");
 		return false;
 	}
 
@@ -158,7 +152,7 @@ static class Guild
 		JsonNode g = Find(s, r.In.ReadVarint64());
 		if (g == null)
 		{
-			Refuse(s, "No such guild");
+			Items.Refuse(s, "No such guild");
 			return;
 		}
 		s.SendSerial(PacketCommandID.PCCOMMAND_GC_GUILDPLAYERLIST_BIN_VAR8_ET, o => { o.WriteVariant64(Gid(g)); o.WriteUnicodeString((string)g["name"] ?? ""); });
@@ -179,7 +173,7 @@ static class Guild
 			: All(s).Any(g => string.Equals((string)g["name"], name, StringComparison.OrdinalIgnoreCase)) ? "That guild name is taken" : null;
 		if (why != null)
 		{
-			Refuse(s, why);
+			Items.Refuse(s, why);
 			return;
 		}
 		if (old != null)
@@ -188,7 +182,7 @@ static class Guild
 		JsonObject g = new JsonObject
 		{
 			["id"] = gid, ["name"] = name, ["intro"] = intro, ["notice"] = "",
-			["vars"] = new JsonObject { [Level.ToString()] = 1L, [Points.ToString()] = 0L, [Flag1.ToString()] = f1, [Flag2.ToString()] = f2, [Flag3.ToString()] = f3, [Open.ToString()] = 1L, [Founded.ToString()] = Town.Ticks1600(DateTime.Now) },
+			["vars"] = new JsonObject { [Level.ToString()] = 1L, [Points.ToString()] = 0L, [Flag1.ToString()] = f1, [Flag2.ToString()] = f2, [Flag3.ToString()] = f3, [Open.ToString()] = 1L, [Founded.ToString()] = Shop.Time(DateTime.Now) },
 			["members"] = new JsonArray(new JsonObject { ["aid"] = s.Aid, ["vars"] = new JsonObject { [Duty.ToString()] = MasterDuty } }),
 			// The first level of every GuildSkill, which the skill screen lists and raises.
 			["buildings"] = new JsonArray(Shop.Keys("GuildSkill").Where(k => Shop.Int("GuildSkill", "GLDSKL_CURLV", k) == 1).Select(k => (JsonNode)new JsonObject { ["id"] = k, ["vars"] = new JsonObject() }).ToArray())
@@ -212,7 +206,7 @@ static class Guild
 			: Joined(g).Count() >= MaxMembers(g) ? "The guild is full" : null;
 		if (why != null)
 		{
-			Refuse(s, why);
+			Items.Refuse(s, why);
 			return;
 		}
 		JsonObject m = new JsonObject { ["aid"] = s.Aid, ["vars"] = new JsonObject { [Duty.ToString()] = V(g, Open) == 1 ? MemberDuty : Applicant } };
@@ -229,7 +223,7 @@ static class Guild
 		JsonNode g = Of(s, s.Aid), me = Member(g, s.Aid);
 		if (me == null || (V(me, Duty) == MasterDuty && Joined(g).Count() > 1))
 		{
-			Refuse(s, me == null ? "You are not in a guild" : "The master hands over the guild before leaving");
+			Items.Refuse(s, me == null ? "You are not in a guild" : "The master hands over the guild before leaving");
 			return;
 		}
 		s.SendSerial(PacketCommandID.PCCOMMAND_GC_WITHDRAW_GUILD_BIN_VAR2, o => { o.WriteVariant64(Gid(g)); o.WriteVariant64(s.Aid); });
@@ -248,7 +242,7 @@ static class Guild
 			return;
 		if (Gid(g) != gid)
 		{
-			Refuse(s, "Not your guild");
+			Items.Refuse(s, "Not your guild");
 			return;
 		}
 		All(s).Remove(g);
@@ -268,7 +262,7 @@ static class Guild
 		JsonNode m = Member(g, aid);
 		if (m == null || V(m, Duty) <= V(me, Duty))
 		{
-			Refuse(s, "That member cannot be removed");
+			Items.Refuse(s, "That member cannot be removed");
 			return;
 		}
 		Members(g).Remove(m);
@@ -288,7 +282,7 @@ static class Guild
 		long max = Shop.Int("GuildMGrade", "GLDMG_MAX", duty);
 		if (m == null || V(m, Duty) <= V(me, Duty) || duty <= V(me, Duty) || duty > Applicant || (max > 0 && Members(g).Count(x => V(x, Duty) == duty) >= max))
 		{
-			Refuse(s, "That post cannot be given");
+			Items.Refuse(s, "That post cannot be given");
 			return;
 		}
 		SetDuty(s, g, m, duty);
@@ -311,7 +305,7 @@ static class Guild
 		JsonNode m = Member(g, aid);
 		if (m == null || m == me || V(m, Duty) == Applicant)
 		{
-			Refuse(s, "The guild can only go to a member");
+			Items.Refuse(s, "The guild can only go to a member");
 			return;
 		}
 		long duty = V(m, Duty);
@@ -356,7 +350,7 @@ static class Guild
 			return;
 		if (new[] { bg, shape }.Any(f => Shop.Str("GuildFlag", "GFG_TYPE", f) == null || Shop.Int("GuildFlag", "GFG_GLEVLE", f) > V(g, Level)))
 		{
-			Refuse(s, "That flag is not open to the guild");
+			Items.Refuse(s, "That flag is not open to the guild");
 			return;
 		}
 		Items.Set(g, Flag1, bg);
@@ -375,7 +369,7 @@ static class Guild
 			return;
 		if (points <= 0 || !Shop.Pay(s, 20, silver))
 		{
-			Refuse(s, points <= 0 ? "Donate at least 10 silver" : "Not enough silver");
+			Items.Refuse(s, points <= 0 ? "Donate at least 10 silver" : "Not enough silver");
 			return;
 		}
 		Items.Set(g, Points, V(g, Points) + points);
@@ -395,10 +389,10 @@ static class Guild
 			return;
 		if (DateTime.Now - new DateTime(V(me, Attend)).AddYears(1600) < TimeSpan.FromDays(1))
 		{
-			Refuse(s, "Attendance is taken once a day");
+			Items.Refuse(s, "Attendance is taken once a day");
 			return;
 		}
-		Items.Set(me, Attend, Town.Ticks1600(DateTime.Now));
+		Items.Set(me, Attend, Shop.Time(DateTime.Now));
 		SendMember(s, g, me);
 		s.SendSerial(PacketCommandID.PCCOMMAND_GC_ACK_ATTENDANCE_BIN_VAR0);
 	}
@@ -413,7 +407,7 @@ static class Guild
 		long level = V(g, Level), cost = Shop.Int("GuildExp", "GLDEXP_EXP", level);
 		if (cost <= 0 || V(g, Points) < cost)
 		{
-			Refuse(s, cost <= 0 ? "The guild is at its highest level" : "Not enough guild points");
+			Items.Refuse(s, cost <= 0 ? "The guild is at its highest level" : "Not enough guild points");
 			return;
 		}
 		Items.Set(g, Points, V(g, Points) - cost);
@@ -437,7 +431,7 @@ static class Guild
 		if (Shop.Str("GuildSkill", "GLDSKL_NAME", learn) == null || (old == null && Shop.Int("GuildSkill", "GLDSKL_CURLV", learn) > 1)
 			|| built.Any(b => (long)b["id"] == learn) || V(g, Level) < Shop.Int("GuildSkill", "GLDSKL_LV_VALUE", learn) || V(g, Points) < cost)
 		{
-			Refuse(s, "The guild cannot learn that skill now");
+			Items.Refuse(s, "The guild cannot learn that skill now");
 			return;
 		}
 		if (old != null)
@@ -481,11 +475,11 @@ static class Guild
 			return;
 		if (text.Trim().Length == 0)
 		{
-			Refuse(s, "The post is empty");
+			Items.Refuse(s, "The post is empty");
 			return;
 		}
 		JsonArray board = (JsonArray)(g["board"] ??= new JsonArray());
-		JsonObject p = new JsonObject { ["no"] = board.Select(x => (long)x["no"]).DefaultIfEmpty(0).Max() + 1, ["aid"] = s.Aid, ["time"] = Town.Ticks1600(DateTime.Now), ["text"] = text };
+		JsonObject p = new JsonObject { ["no"] = board.Select(x => (long)x["no"]).DefaultIfEmpty(0).Max() + 1, ["aid"] = s.Aid, ["time"] = Shop.Time(DateTime.Now), ["text"] = text };
 		board.Add(p);
 		s.SendSerial(PacketCommandID.PCCOMMANDID_GC_GUILDBOARD_BIN_VAR1_L, o => { o.WriteVariant64(s.Aid); o.WriteVariant64((long)p["no"]); o.WriteVariant64((long)p["time"]); o.WriteUnicodeString(text); });
 		s.SendSerial(PacketCommandID.PCCOMMANDID_GC_ACK_WRITE_GUILDBOARD_BIN_VAR0);
@@ -502,7 +496,7 @@ static class Guild
 		JsonNode p = board.FirstOrDefault(x => (long)x["no"] == no);
 		if (p == null || ((long)p["aid"] != s.Aid && V(me, Duty) > 2))
 		{
-			Refuse(s, "That post cannot be deleted");
+			Items.Refuse(s, "That post cannot be deleted");
 			return;
 		}
 		board.Remove(p);
@@ -517,13 +511,13 @@ static class Guild
 		JsonNode g = Find(s, r.In.ReadVarint64());
 		if (g == null)
 		{
-			Refuse(s, "No such guild");
+			Items.Refuse(s, "No such guild");
 			return;
 		}
 		SendAll(s, g);
 		// The day's turn (global var 12006), which the attendance button compares with the member's last medal turn.
 		s.SendCategory((PacketCommandVariables.c_Catagorie_gloabalInfo_ID, 0), (PacketCommandVariables.c_Catagorie_gloabalInfo_ID, 0),
-			new (long, long)[] { (12006, Town.Ticks1600(DateTime.Now) / TimeSpan.TicksPerDay) });
+			new (long, long)[] { (12006, Shop.Time(DateTime.Now) / TimeSpan.TicksPerDay) });
 		s.Player["hall"] = Gid(g);
 		Raid.SendHall(s, Gid(g));
 		s.SendCommand(PacketCommandID.PCOMMANDID_GC_ENTER_OTHERGUILDAGIT_PAR1, Gid(g));

@@ -19,7 +19,7 @@ static class GuildChaos
 		JsonNode g = Guild.Find(s, r.In.ReadVarint64());
 		if (g == null || g == Guild.Of(s, s.Aid))
 		{
-			Guild.Refuse(s, g == null ? "No such guild" : "That is your own guild");
+			Items.Refuse(s, g == null ? "No such guild" : "That is your own guild");
 			return;
 		}
 		Guild.SendAll(s, g);
@@ -34,7 +34,7 @@ static class GuildChaos
 		JsonNode g = Guild.Of(s, aid);
 		if (g == null)
 		{
-			Guild.Refuse(s, "That player is in no guild");
+			Items.Refuse(s, "That player is in no guild");
 			return;
 		}
 		Guild.SendMember(s, g, Guild.Member(g, aid));
@@ -57,7 +57,7 @@ static class GuildChaos
 			: Shop.Var(s, Attacks) <= 0 && (buy != 1 || !Shop.Pay(s, 100, ExtraAttackGold)) ? "No attacks left" : null;
 		if (why != null)
 		{
-			Guild.Refuse(s, why);
+			Items.Refuse(s, why);
 			return;
 		}
 		if (Shop.Var(s, Attacks) > 0)

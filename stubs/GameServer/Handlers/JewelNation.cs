@@ -34,7 +34,7 @@ static class JewelNation
 			: need > 0 && !cleared ? "That garrison is not open yet" : null;
 		if (why != null)
 		{
-			Guild.Refuse(s, why);
+			Items.Refuse(s, why);
 			return;
 		}
 		JsonNode p = Place(s);
@@ -59,7 +59,7 @@ static class JewelNation
 		long silver = r.In.ReadVarint64();
 		if (silver <= 0 || !Shop.Pay(s, 20, silver))
 		{
-			Guild.Refuse(s, "Not enough silver");
+			Items.Refuse(s, "Not enough silver");
 			return;
 		}
 		long soldiers = silver * SoldiersPerSilver;
@@ -75,7 +75,7 @@ static class JewelNation
 		long nation = (long?)p["nation"] ?? 0;
 		if (nation == 0 || (bool?)p["dead"] != true || !Items.Take(s, ReviveItem, 1))
 		{
-			Guild.Refuse(s, nation == 0 || (bool?)p["dead"] != true ? "Nothing to revive" : "No revive item");
+			Items.Refuse(s, nation == 0 || (bool?)p["dead"] != true ? "Nothing to revive" : "No revive item");
 			return;
 		}
 		p["dead"] = false;

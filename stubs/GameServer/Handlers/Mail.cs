@@ -13,8 +13,9 @@ static class Mail
 	internal static JsonArray List(Session s, string key) => (JsonArray)(s.Server.Data[key] ??= new JsonArray());
 	static JsonNode Letter(Session s, long id) => List(s, "mail").FirstOrDefault(m => (long)m["id"] == id && (long)m["to"] == s.Aid);
 
-	// A player's name: the account's player, else one of "people".
-	internal static string Name(Session s, long aid) => (string)(s.Server.Player(aid)?["name"] ?? List(s, "people").FirstOrDefault(p => (long)p["aid"] == aid)?["name"]);
+	// One of the data file's other players ("people"), and a player's name: the account's player, else one of them.
+	internal static JsonNode Person(Session s, long aid) => List(s, "people").FirstOrDefault(p => (long)p["aid"] == aid);
+	internal static string Name(Session s, long aid) => (string)(s.Server.Player(aid)?["name"] ?? Person(s, aid)?["name"]);
 	internal static long Aid(Session s, string name) =>
 		((JsonArray)s.Server.Data["players"]).Concat(List(s, "people")).Where(p => string.Equals((string)p["name"], name, StringComparison.OrdinalIgnoreCase)).Select(p => (long)p["aid"]).FirstOrDefault();
 	internal static void SendName(Session s, long aid) =>
@@ -113,7 +114,7 @@ static class Mail
 		}
 		else if (m != null && kind == 4 && L(m, "commanderTid") > 0)
 		{
-			Missions.NewCommander(s, L(m, "commanderTid"));
+			Shop.Give(s, 1, L(m, "commanderTid"), 1);
 			m["commanderTid"] = 0L;
 			result = 1;
 		}

@@ -29,17 +29,8 @@ static class Missions
 				given.Add((2, id, amount));
 			}
 			else if (type == 3 && id > 0)
-				given.Add((3, NewCommander(s, id), 1));
+				given.Add((3, Shop.Give(s, 1, id, 1)[0], 1));
 		return given;
-	}
-
-	// A new commander of the tid, in use state 0 (usable: the client counts and lists only those); its uid.
-	internal static long NewCommander(Session s, long tid)
-	{
-		JsonNode c = new JsonObject { ["id"] = Items.NextId(s, "commanders"), ["vars"] = new JsonObject { ["103"] = tid, ["120"] = 0L } };
-		Items.Kind(s, "commanders").Add(c);
-		s.SendNationRecord(CommanderVariable.COMMANDER_EID, c);
-		return (long)c["id"];
 	}
 
 	// PCOMMAND_GC_REWARD_MI_VAR: where from, count, mission id, 1 for one window (else a message each), the rewards.

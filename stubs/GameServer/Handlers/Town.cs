@@ -2,9 +2,7 @@
 // reset), from the player's buildings, user vars and player buffs ("playerBufs") and the tables
 // BuildingBasic (row 1001) and StipendTech.
 using System;
-using System.Collections.Generic;
 using System.Globalization;
-using System.IO;
 using System.Linq;
 using System.Text.Json.Nodes;
 using LanvoTra;
@@ -14,9 +12,6 @@ static class Town
 	// User vars: level (tech points in all), tech points left. Building vars: tid, last production time.
 	const int Level = 10030, PointsLeft = 10037, BuildingTid = 603, LastProd = 607;
 	const long SilverStore = 8001, StoreRow = 1001;
-
-	// Times as the client reads them (CSUtils.GetConvertedDateTimeFromLong: ticks read 1600 years late).
-	internal static long Ticks1600(DateTime t) => t.AddYears(-1600).Ticks;
 
 	static JsonNode Store(Session s) => Items.Kind(s, "buildings").FirstOrDefault(b => Items.Var(b, BuildingTid) == SilverStore);
 
@@ -29,29 +24,7 @@ static class Town
 		return (long)Math.Min(Math.Max(0, seconds) * perSecond, Table("BLD_SPE_PAR5") + Table("BLD_SPE_PAR6") * level);
 	}
 
-	static double Table(string column) => double.TryParse(Text("BuildingBasic", column, StoreRow), NumberStyles.Float, CultureInfo.InvariantCulture, out double v) ? v : 0;
-
-	static readonly Dictionary<string, List<string[]>> s_Rows = new Dictionary<string, List<string[]>>();
-	// The rows of a served data table (header first), as the client reads them.
-	static List<string[]> Rows(string table)
-	{
-		lock (s_Rows)
-			if (!s_Rows.TryGetValue(table, out List<string[]> rows))
-			{
-				string path = Path.Combine(AppContext.BaseDirectory, "Served", "Resources", "External", "Etc", "TxtData", table + ".txt");
-				s_Rows[table] = rows = (File.Exists(path) ? File.ReadAllLines(path) : new string[0]).Where(l => l.Trim().Length > 0).Select(l => l.TrimStart('\uFEFF').TrimEnd('\r').Split('\t')).ToList();
-			}
-		return s_Rows[table];
-	}
-	// A cell as text (null when missing) and the numeric keys of a table.
-	internal static string Text(string table, string column, long key)
-	{
-		List<string[]> rows = Rows(table);
-		int col = rows.Count > 0 ? Array.IndexOf(rows[0], column) : -1;
-		string[] row = rows.Skip(1).FirstOrDefault(c => c[0] == key.ToString());
-		return col >= 0 && row != null && col < row.Length ? row[col] : null;
-	}
-	internal static IEnumerable<long> Keys(string table) => Rows(table).Skip(1).Select(c => long.TryParse(c[0], out long k) ? k : 0).Where(k => k > 0);
+	static double Table(string column) => double.TryParse(Shop.Str("BuildingBasic", column, StoreRow), NumberStyles.Float, CultureInfo.InvariantCulture, out double v) ? v : 0;
 
 	// No body: the stock now.
 	[On(PacketCommandID.PCCOMMAND_CG_REQ_COLLECTION_INFO_SILVER_VAR0)]
@@ -74,7 +47,7 @@ static class Town
 		}
 		long silver = Stock(s, store);
 		Items.AddUser(s, (Items.Silver, silver));
-		Items.Set(store, LastProd, Ticks1600(DateTime.Now));
+		Items.Set(store, LastProd, Shop.Time(DateTime.Now));
 		s.SendNationRecord(UserBuildingVariable.EID, store);
 		s.SendSerial(PacketCommandID.PCOMMAND_GC_HARVEST_BIN_VAR3, o =>
 		{
@@ -130,7 +103,7 @@ static class Town
 			return;
 		}
 		long fromGold = Math.Min(price, Items.User(s, Items.Gold));
-		foreach (long buf in Keys("StipendTech").Select(Buf).Where(b => b > 0).Distinct().ToList())
+		foreach (long buf in Shop.Keys("StipendTech").Select(Buf).Where(b => b > 0).Distinct().ToList())
 			DropBuf(s, buf);
 		Items.AddUser(s, (Items.Gold, -fromGold), (Items.Gold + 1, fromGold - price), (PointsLeft, Items.User(s, Level) - Items.User(s, PointsLeft)));
 		s.SendSerial(PacketCommandID.PCCOMMAND_GC_UPGRADED_STISKILL_BIN_VAR1, o => o.WriteVariant32(0));
