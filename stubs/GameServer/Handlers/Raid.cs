@@ -123,7 +123,7 @@ static class Raid
 			return false;
 		JsonObject squad = Squads.Current(s, 30) ?? Squads.Current(s);
 		string why = L(raid, "finish") != 0 ? "This raid boss is already down" : squad == null || !Squads.Members(squad).Any() ? "No commander in the squad"
-			: !Shop.TakeItem(s, Seal, Seals(L(raid, "step"))) ? "Not enough raid seals: " + Seals(L(raid, "step")) + " needed" : null;
+			: !Items.Take(s, Seal, Seals(L(raid, "step"))) ? "Not enough raid seals: " + Seals(L(raid, "step")) + " needed" : null;
 		if (why != null)
 		{
 			s.SendError(why);

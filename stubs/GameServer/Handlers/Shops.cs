@@ -104,25 +104,6 @@ static class Shop
 
 	// Items: var 3 the TID, var 11 the amount.
 	public static JsonObject Item(Session s, long tid) => (JsonObject)Records(s, "items").FirstOrDefault(r => (long?)r["vars"]["3"] == tid);
-	public static long ItemAmount(Session s, long tid) => (long?)Item(s, tid)?["vars"]["11"] ?? 0;
-
-	public static bool TakeItem(Session s, long tid, long count)
-	{
-		JsonObject item = Item(s, tid);
-		long have = ItemAmount(s, tid);
-		if (count <= 0)
-			return true;
-		if (item == null || have < count)
-			return false;
-		if (have > count)
-			Put(s, "items", ItemVariable.EID, (long)item["id"], (11, have - count));
-		else
-		{
-			Records(s, "items").Remove(item);
-			s.SendSerial(PacketCommandID.PCCOMMAND_GC_DELETE_ITEM_BIN_VAR1, o => o.WriteVariant64((long)item["id"]));
-		}
-		return true;
-	}
 
 	// A reward of the tables' kinds (1 commander, 2 item, 3 money); returns the new commander or item ids.
 	public static List<long> Give(Session s, long kind, long tid, long count)
@@ -139,7 +120,7 @@ static class Shop
 		{
 			JsonObject item = Item(s, tid);
 			long id = item != null ? (long)item["id"] : NewId(s, "items");
-			Put(s, "items", ItemVariable.EID, id, (3, tid), (11, ItemAmount(s, tid) + Math.Max(1, count)));
+			Put(s, "items", ItemVariable.EID, id, (3, tid), (11, ((long?)item?["vars"]["11"] ?? 0) + Math.Max(1, count)));
 			ids.Add(id);
 		}
 		else if (kind == 3 && s_MoneyVars.TryGetValue(tid, out long[] vars))
@@ -196,7 +177,7 @@ static class Shops
 		long price = Shop.Int("Billing", "BILL_PRICE", tid) + (restrict > 0 ? bought * Shop.Int("Billing", "BILL_PRICE_ACCVAL", tid) : 0);
 		long current = Shop.Int("Billing", "BILL_REQ_CURRENT", tid);
 		bool ok = tid > 0 && !s_PaidShopTypes.Contains(shopType) && !(restrict > 0 && max > 0 && bought >= max);
-		ok = ok && (Shop.Int("Billing", "BILL_REQ_TYPE", tid) == 2 ? Shop.TakeItem(s, current, price)
+		ok = ok && (Shop.Int("Billing", "BILL_REQ_TYPE", tid) == 2 ? Items.Take(s, current, price)
 			: shopType == 11 ? Shop.Pay(s, Shop.CashPoint, price) : Shop.Pay(s, current, price));
 		if (!ok)
 		{

@@ -77,14 +77,14 @@ static class Squads
 		long nation = r.In.ReadVarint64(), troop = r.In.ReadVarint64(), count = r.In.ReadVarint64();
 		long orders = Shop.Int("TroopsPosition", "TPOS_NEED_ORDER", troop) * count;
 		bool ok = count > 0 && Shop.Int("TroopsPosition", "TPOS_NAT", troop) == nation && Items.Var(Campaign.Troop(s, troop), Campaign.Clears) > 0
-			&& Shop.ItemAmount(s, SweepItem) >= count && Shop.Var(s, Orders) >= orders;
+			&& Items.Held(s, SweepItem) >= count && Shop.Var(s, Orders) >= orders;
 		if (!ok)
 		{
 			s.SendError("Sweep of troop " + troop + " x" + count + " refused: not cleared, or short of letters or orders");
 			s.SendSerial(PacketCommandID.PCCOMMAND_GC_ACK_GOTOWAR_USING_ITEM_VAR1, o => o.WriteVariant64(1));
 			return;
 		}
-		Shop.TakeItem(s, SweepItem, count);
+		Items.Take(s, SweepItem, count);
 		Shop.SetVars(s, (Orders, Shop.Var(s, Orders) - orders));
 		for (long run = 1; run <= count; run++)
 		{

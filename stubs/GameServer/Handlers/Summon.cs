@@ -63,7 +63,7 @@ static class Summon
 		long item = Shop.Int("ChampSummon", "CHAMP_SUMMON_ITEM", tid), need = Shop.Int("ChampSummon", "CHAMP_SUMMON_NEED_AMOUNT", tid);
 		long moneyType = Shop.Int("ChampSummon", "CHAMP_SUMMON_MONEY_TYPE", tid);
 		bool paid = Shop.Table("ChampSummon").ContainsKey(tid.ToString())
-			&& (item > 0 && need > 0 && Shop.ItemAmount(s, item) >= need ? Shop.TakeItem(s, item, need)
+			&& (item > 0 && need > 0 && Items.Held(s, item) >= need ? Items.Take(s, item, need)
 				: moneyType != 0 && Shop.Pay(s, moneyType, Shop.Int("ChampSummon", "CHAMP_SUMMON_MONEY_AMOUNT", tid)));
 		List<long> ids = new List<long>();
 		if (paid)
