@@ -89,20 +89,15 @@ static class Arena
 	static void Attack(Session s, Request r)
 	{
 		JsonNode mine = Entry(s, s.Aid);
-		List<JsonNode> board = Board(s);
-		int me = board.IndexOf(mine);
-		JsonNode foe = board.Take(me).Reverse().Concat(board.Skip(me + 1)).FirstOrDefault(e => Mail.Person(s, (long)e["aid"]) != null);
-		JsonArray cmds = foe == null ? null : (JsonArray)Mail.Person(s, (long)foe["aid"])["nation"]?["commanders"];
+		JsonArray cmds = Foe(s, Board(s), mine, out long foeAid);
 		JsonObject squad = Squads.Current(s, Group);
 		string refusal = !InSeason(s) ? "the season is not open" : Shop.Var(s, Tickets) < 1 ? "no duel ticket"
 			: squad == null || !Squads.Members(squad).Any() ? "no commander in the duel squad" : cmds == null || cmds.Count == 0 ? "no opponent" : null;
 		if (refusal != null)
 		{
-			s.SendError("Duel refused: " + refusal);
-			s.SendSerial(PacketCommandID.PCCOMMAND_GC_LOADING_COMPLETE_VAR0);
+			Items.Refuse(s, "Duel refused: " + refusal);
 			return;
 		}
-		long foeAid = (long)foe["aid"];
 		Shop.SetVars(s, (Tickets, Shop.Var(s, Tickets) - 1));
 		Battle.Begin(s, 0, 0, squad, BattleDetailType.BATTLE_DETAIL_TYPE_MANTOMAN, Enemies(cmds), (won, dealt) =>
 		{
@@ -124,6 +119,16 @@ static class Arena
 	[On(PacketCommandID.PCCOMMANDID_CL_REQUEST_MAINTOWN_ENTER)]
 	static void Challenge(Session s, Request r) => s.SendSerial(PacketCommandID.PCCOMMAND_GC_REQ_DUEL_FAIL_VAR0);
 
+	// The opponent of a ranked entry: the nearest entry above it (the top one: below) that is one of the data
+	// file's people; its AID and commanders (null: none).
+	internal static JsonArray Foe(Session s, List<JsonNode> ranked, JsonNode mine, out long aid)
+	{
+		int me = ranked.IndexOf(mine);
+		JsonNode foe = ranked.Take(me).Reverse().Concat(ranked.Skip(me + 1)).FirstOrDefault(e => Mail.Person(s, (long)e["aid"]) != null);
+		aid = foe == null ? 0 : (long)foe["aid"];
+		return foe == null ? null : (JsonArray)Mail.Person(s, aid)["nation"]?["commanders"];
+	}
+
 	// A player's commanders (var 103 the TID, 123 the force, else 1000) as enemies in positions 1-9.
 	internal static IEnumerable<(long Pos, long Tid, long Hp)> Enemies(JsonArray cmds) =>
 		cmds.Take(9).Select((c, i) => ((long)i + 1, Items.Var(c, 103), Items.Var(c, 123) > 0 ? Items.Var(c, 123) : 1000));
@@ -136,8 +141,7 @@ static class Arena
 		long count = MaxTickets - Shop.Var(s, Tickets), price = count * Num(s, "orderPrice");
 		if (count <= 0 || !Shop.Pay(s, Gold, price))
 		{
-			s.SendError(count <= 0 ? "The duel tickets are full" : "Not enough gold: " + price + " needed");
-			s.SendSerial(PacketCommandID.PCCOMMAND_GC_LOADING_COMPLETE_VAR0);
+			Items.Refuse(s, count <= 0 ? "The duel tickets are full" : "Not enough gold: " + price + " needed");
 			return;
 		}
 		Shop.SetVars(s, (Tickets, MaxTickets));

@@ -43,8 +43,7 @@ static class Battle
 			: squad == null || !Squads.Members(squad).Any(m => Shop.Record(s, "commanders", m.Cmd) != null) ? "no commander in the squad" : null;
 		if (refusal != null)
 		{
-			s.SendError("Battle refused: " + refusal);
-			s.SendSerial(PacketCommandID.PCCOMMAND_GC_LOADING_COMPLETE_VAR0);
+			Items.Refuse(s, "Battle refused: " + refusal);
 			return;
 		}
 		Shop.SetVars(s, (Squads.Orders, Shop.Var(s, Squads.Orders) - orders), (RecentTroop, troop));

@@ -60,8 +60,7 @@ static class Campaign
 		long need = Shop.Int("Nation", "NAT_WINCON_REQ_STAR_COUNT" + tier, nationTID);
 		if (tier > 3 || need <= 0 || stars < need)
 		{
-			s.SendError("Star reward " + tier + " of stage " + nationTID + " needs " + need + " stars, " + stars + " held");
-			s.SendSerial(PacketCommandID.PCCOMMAND_GC_LOADING_COMPLETE_VAR0);
+			Items.Refuse(s, "Star reward " + tier + " of stage " + nationTID + " needs " + need + " stars, " + stars + " held");
 			return;
 		}
 		Items.Set(n, Claimed, tier);

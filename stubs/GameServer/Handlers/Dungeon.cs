@@ -69,8 +69,7 @@ static class Dungeons
 			: !Shop.Pay(s, Gold, price) ? "not enough gold (" + price + ")" : null;
 		if (refusal != null)
 		{
-			s.SendError("Dungeon refused: " + refusal);
-			s.SendSerial(PacketCommandID.PCCOMMAND_GC_LOADING_COMPLETE_VAR0);
+			Items.Refuse(s, "Dungeon refused: " + refusal);
 			return true;
 		}
 		if (first && daily)

@@ -91,21 +91,16 @@ static class FreeWar
 			return;
 		}
 		JsonNode w = Latest(s), mine = Entry(w, s.Aid);
-		List<JsonNode> entries = Entries(w);
-		int me = entries.IndexOf(mine);
-		JsonNode foe = entries.Take(me).Reverse().Concat(entries.Skip(me + 1)).FirstOrDefault(e => Mail.Person(s, (long)e["aid"]) != null);
-		JsonArray cmds = foe == null ? null : (JsonArray)Mail.Person(s, (long)foe["aid"])["nation"]?["commanders"];
+		JsonArray cmds = Arena.Foe(s, Entries(w), mine, out long foeAid);
 		JsonObject squad = Squads.Current(s, Group);
 		string refusal = !IsOpen(s) ? "the round is closed" : squad == null || !Squads.Members(squad).Any() ? "no commander in the squad"
 			: cmds == null || cmds.Count == 0 ? "no opponent" : null;
 		if (refusal != null)
 		{
 			SendGlobal(s, (Matching, 1));
-			s.SendError("Free war refused: " + refusal);
-			s.SendSerial(PacketCommandID.PCCOMMAND_GC_LOADING_COMPLETE_VAR0);
+			Items.Refuse(s, "Free war refused: " + refusal);
 			return;
 		}
-		long foeAid = (long)foe["aid"];
 		SendGlobal(s, (Matching, 1));
 		Battle.Begin(s, 0, 0, squad, BattleDetailType.BATTLE_DETAIL_TYPE_FREEWAR, Arena.Enemies(cmds), (won, dealt) =>
 		{

@@ -97,8 +97,7 @@ static class Login
 		long aid = r.In.ReadVarint64(), code = r.In.ReadVarint64();
 		if (!s.Server.IsAuthCode(aid, code) || s.Server.Player(aid) == null)
 		{
-			s.SendError("Login refused: unknown account or auth code");
-			s.SendSerial(PacketCommandID.PCCOMMAND_GC_LOADING_COMPLETE_VAR0);
+			Items.Refuse(s, "Login refused: unknown account or auth code");
 			return;
 		}
 		s.Aid = aid;

@@ -58,8 +58,7 @@ static class Missions
 		JsonNode quest = Items.Find(s, "quests", id);
 		if (quest == null || Items.Var(quest, State) != 2)
 		{
-			s.SendError("The mission is not finished");
-			s.SendSerial(PacketCommandID.PCCOMMAND_GC_LOADING_COMPLETE_VAR0);
+			Items.Refuse(s, "The mission is not finished");
 			return;
 		}
 		var given = Give(s, new[]

@@ -70,8 +70,7 @@ static class Raid
 		r.In.ReadVarint64();
 		if (List(s, "list").Any(x => L(x, "finish") == 0) || !Shop.Pay(s, Gold, L(Data(s), "summonPrice")))
 		{
-			s.SendError(List(s, "list").Any(x => L(x, "finish") == 0) ? "A raid boss is already summoned" : "Not enough gold: " + L(Data(s), "summonPrice") + " needed");
-			s.SendSerial(PacketCommandID.PCCOMMAND_GC_LOADING_COMPLETE_VAR0);
+			Items.Refuse(s, List(s, "list").Any(x => L(x, "finish") == 0) ? "A raid boss is already summoned" : "Not enough gold: " + L(Data(s), "summonPrice") + " needed");
 			return;
 		}
 		JsonObject raid = new JsonObject
@@ -126,8 +125,7 @@ static class Raid
 			: !Items.Take(s, Seal, Seals(L(raid, "step"))) ? "Not enough raid seals: " + Seals(L(raid, "step")) + " needed" : null;
 		if (why != null)
 		{
-			s.SendError(why);
-			s.SendSerial(PacketCommandID.PCCOMMAND_GC_LOADING_COMPLETE_VAR0);
+			Items.Refuse(s, why);
 			return true;
 		}
 		long troop = L(raid, "troop"), guild = (long?)Guild.Of(s, s.Aid)?["id"] ?? 0;

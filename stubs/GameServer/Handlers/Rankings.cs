@@ -119,8 +119,7 @@ static class Rankings
 		JsonNode p = (JsonNode)s.Server.Player(aid) ?? Mail.List(s, "people").FirstOrDefault(x => (long)x["aid"] == aid);
 		if (p == null)
 		{
-			s.SendError("No such player");
-			s.SendSerial(PacketCommandID.PCCOMMAND_GC_LOADING_COMPLETE_VAR0);
+			Items.Refuse(s, "No such player");
 			return;
 		}
 		Mail.SendName(s, aid);

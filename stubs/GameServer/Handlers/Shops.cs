@@ -202,12 +202,6 @@ static class Shops
 	static IEnumerable<JsonObject> OpenSlots(Session s, string key, long frontierVar) =>
 		Shop.Records(s, key).Cast<JsonObject>().Where(x => (long)x["id"] < Shop.Var(s, frontierVar)).OrderBy(x => (long)x["id"]);
 
-	static void Refused(Session s, string why)
-	{
-		s.SendError(why);
-		s.SendSerial(PacketCommandID.PCCOMMAND_GC_LOADING_COMPLETE_VAR0);
-	}
-
 	// A reward of a shop slot record: kind (NikeShopItemType 1 item, 2 money, 3 commander), what, amount.
 	static void GiveSlot(Session s, JsonNode vars, string kind, string what, string amount)
 	{
@@ -233,7 +227,7 @@ static class Shops
 		if (slot != Shop.Var(s, 10128) || Shop.Int("NikeShop", "NS_PRICE", slot + 1) <= 0
 			|| !Shop.Pay(s, Shop.Int("NikeShop", "NS_MONEY_TYPE", slot + 1), Shop.Int("NikeShop", "NS_PRICE", slot + 1)))
 		{
-			Refused(s, "The Nike shop slot " + slot + " cannot be opened");
+			Items.Refuse(s, "The Nike shop slot " + slot + " cannot be opened");
 			return;
 		}
 		Shop.SetVars(s, (10128, slot + 1));
@@ -270,7 +264,7 @@ static class Shops
 		bool reorder = r.Id == (int)PacketCommandID.CMD_REQ_NIKESHOP_RENEWAL_RANDOM;
 		if (!Shop.Pay(s, 120, reorder ? 50 : 30))
 		{
-			Refused(s, "Not enough gold to renew the Nike shop");
+			Items.Refuse(s, "Not enough gold to renew the Nike shop");
 			return;
 		}
 		List<JsonObject> slots = OpenSlots(s, "nikeShop", 10128).ToList();
@@ -320,7 +314,7 @@ static class Shops
 		long slot = r.In.ReadVarint64();
 		if (slot != Shop.Var(s, 10127) || !Shop.Pay(s, Shop.Int("SpiritShop", "SS_MONEY_TYPE", slot + 1), Shop.Int("SpiritShop", "SS_PRICE", slot + 1)))
 		{
-			Refused(s, "The spirit shop slot " + slot + " cannot be opened");
+			Items.Refuse(s, "The spirit shop slot " + slot + " cannot be opened");
 			return;
 		}
 		Shop.SetVars(s, (10127, slot + 1));
@@ -335,7 +329,7 @@ static class Shops
 	{
 		if (!Shop.Pay(s, 120, 100))
 		{
-			Refused(s, "Not enough gold to renew the spirit shop");
+			Items.Refuse(s, "Not enough gold to renew the spirit shop");
 			return;
 		}
 		foreach (JsonObject slot in OpenSlots(s, "spiritShop", 10127).ToList())

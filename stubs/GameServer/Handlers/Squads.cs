@@ -33,8 +33,7 @@ static class Squads
 		long pos = r.In.ReadVarint64(), cmd = r.In.ReadVarint64(), squad = r.In.ReadVarint64();
 		if (Shop.Record(s, "commanders", cmd) == null || pos > Slots || squad <= 0)
 		{
-			s.SendError("No commander " + cmd + " or no position " + pos);
-			s.SendSerial(PacketCommandID.PCCOMMAND_GC_LOADING_COMPLETE_VAR0);
+			Items.Refuse(s, "No commander " + cmd + " or no position " + pos);
 			return;
 		}
 		JsonObject f = Formation(s, squad);

@@ -95,8 +95,7 @@ static class Summon
 	{
 		if (r.Id == (int)PacketCommandID.PCCOMMAND_CG_REQ_FORCE_VISITTAVERN && !Shop.Pay(s, 120, 100))
 		{
-			s.SendError("Not enough gold to call the tavern's visitors again");
-			s.SendSerial(PacketCommandID.PCCOMMAND_GC_LOADING_COMPLETE_VAR0);
+			Items.Refuse(s, "Not enough gold to call the tavern's visitors again");
 			return;
 		}
 		s.SendSerial(PacketCommandID.PCCOMMAND_GC_REFRESH_TARVERN);
@@ -125,8 +124,7 @@ static class Summon
 		long slots = Shop.Var(s, 10007);
 		if (!Shop.Pay(s, 120, slots == 2 ? 1000 : slots == 3 ? 2000 : 0))
 		{
-			s.SendError("Not enough gold for a tavern slot");
-			s.SendSerial(PacketCommandID.PCCOMMAND_GC_LOADING_COMPLETE_VAR0);
+			Items.Refuse(s, "Not enough gold for a tavern slot");
 			return;
 		}
 		Shop.SetVars(s, (10007, slots + 1));

@@ -41,8 +41,7 @@ static class Town
 		JsonNode store = Store(s);
 		if (r.In.ReadVarint64() != SilverStore || store == null)
 		{
-			s.SendError("No silver store to harvest");
-			s.SendSerial(PacketCommandID.PCCOMMAND_GC_LOADING_COMPLETE_VAR0);
+			Items.Refuse(s, "No silver store to harvest");
 			return;
 		}
 		long silver = Stock(s, store);
@@ -77,8 +76,7 @@ static class Town
 		long cur = r.In.ReadVarint32(), next = r.In.ReadVarint32(), silver = Items.Table("StipendTech", "STPDT_REQ_SILVER", next);
 		if (Buf(next) <= 0 || Items.User(s, PointsLeft) <= 0 || Items.User(s, Items.Silver) < silver)
 		{
-			s.SendError(Buf(next) <= 0 ? "No such tech" : "Not enough tech points or silver");
-			s.SendSerial(PacketCommandID.PCCOMMAND_GC_LOADING_COMPLETE_VAR0);
+			Items.Refuse(s, Buf(next) <= 0 ? "No such tech" : "Not enough tech points or silver");
 			return;
 		}
 		if (Buf(cur) > 0)
@@ -98,8 +96,7 @@ static class Town
 		long price = (long)Table("BLD_SPE_PAR2");
 		if (Items.User(s, Items.Gold) + Items.User(s, Items.Gold + 1) < price)
 		{
-			s.SendError("Not enough gold");
-			s.SendSerial(PacketCommandID.PCCOMMAND_GC_LOADING_COMPLETE_VAR0);
+			Items.Refuse(s, "Not enough gold");
 			return;
 		}
 		long fromGold = Math.Min(price, Items.User(s, Items.Gold));
