@@ -34,9 +34,6 @@ namespace Game.Tests
 			Assert.Fail("no cell " + uid + " in " + grid);
 		}
 
-		// The reply came: it ends the input block (the view collider), or the frames it needs have run.
-		bool Answered() => GameObject.Find("viewcollider") == null && (w.Until(() => false, 10) || true);
-
 		void Open(long cmd)
 		{
 			w.ToLobby();
@@ -57,9 +54,9 @@ namespace Game.Tests
 			Assert.Subset(new HashSet<long>(Roster), new HashSet<long> { 1, 2, 3, 4, 5 });
 			// Each reply puts the roster back to its info mode.
 			w.Click("g3_30_0_0_1_5_LockBtn");
-			Assert.True(w.Until(() => CSCMDBasicInfo.Instance.IsCommanderLock(2) && Answered()), "locked");
+			Assert.True(w.Until(() => CSCMDBasicInfo.Instance.IsCommanderLock(2) && w.Answered()), "locked");
 			w.Click("g3_30_0_0_1_4_ReaderBtn");
-			Assert.True(w.Until(() => CSPlayer.Instance.GetLeaderCommander() == 2 && Answered()), "leader");
+			Assert.True(w.Until(() => CSPlayer.Instance.GetLeaderCommander() == 2 && w.Answered()), "leader");
 
 			w.Click("g3_1_2_1_2_2_1_1_Btn");
 			w.Click("g3_4_1_3_1_EnterBtn");
@@ -95,7 +92,7 @@ namespace Game.Tests
 		{
 			w.ToLobby();
 			TSingleton<CSGamePacket>.Instance.OnReq_PCCOMMAND_CG_REQ_SELL_CMD_BIN_VAR10(new List<long> { 2 });
-			Assert.True(w.Until(Answered), "answered");
+			Assert.True(w.Until(w.Answered), "answered");
 			Assert.Contains(2L, Roster);
 		}
 

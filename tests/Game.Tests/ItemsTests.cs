@@ -18,7 +18,6 @@ namespace Game.Tests
 		static long Silver => CSPlayer.Instance.GetMySilver();
 		static Nation Nation => CSPlayer.Instance.GetPlayerNation();
 		static long Amount(long tid) => CSItemBasicInfo.Instance.GetItemAmountTID(tid);
-		bool Answered() => GameObject.Find("viewcollider") == null && (w.Until(() => false, 10) || true);
 
 		void Bag()
 		{
@@ -40,7 +39,7 @@ namespace Game.Tests
 			long silver = Silver;
 			w.Click("g4_1_2_1_2_Sell");
 			w.Click("g4_7_1_3_1_EnterBtn");
-			Assert.True(Answered() && Silver == silver && Nation.IsStorageItemInventory(2), "nothing chosen: nothing sold");
+			Assert.True(w.Answered() && Silver == silver && Nation.IsStorageItemInventory(2), "nothing chosen: nothing sold");
 			Tap(2);
 			Tap(4);
 			w.Click("g4_7_1_3_1_EnterBtn");
@@ -84,7 +83,7 @@ namespace Game.Tests
 			w.Click("g4_2_1_3_1_ReinforceBtn");
 			w.Click("g4_3_1_3_1_EnchantBtn");
 			Assert.True(w.Until(() => GameWorld.IsOpen(GameWorld.Notice)), "SYS_LACK_REINFORCE_MATERIAL_NoSelect");
-			Assert.True(Answered());
+			Assert.True(w.Answered());
 			Assert.Equal(0, CSItemBasicInfo.Instance.GetItemCurEnchantLV(11));
 			w.Click("9999_1_1_4_Btn");
 		}
@@ -94,12 +93,12 @@ namespace Game.Tests
 		{
 			long silver = Silver, ore = Amount(7);
 			TSingleton<CSGamePacket>.Instance.OnReq_PCCOMMAND_CG_UNEQUIPITEM_BIN_VAR2(1, 10);
-			Assert.True(w.Until(() => Nation.IsStorageItemInventory(10) && Answered()), "back in the bag");
+			Assert.True(w.Until(() => Nation.IsStorageItemInventory(10) && w.Answered()), "back in the bag");
 			Assert.Null(CSPlayer.Instance.GetCommander(1).GetItemBySlot(1));
 			Assert.Equal(silver - 10, Silver);
 			TSingleton<CSGamePacket>.Instance.OnReq_PCCOMMAND_CG_REQ_DMT_ITEM_BIN_VAR11(new List<long> { 10 });
 			// ItemManagement row 1: ITEM_MNG_DMT_ITEM_1 7, ITEM_MNG_DMT_MIN_AMOUNT_1 1.
-			Assert.True(w.Until(() => !Nation.IsStorageItemInventory(10) && Answered()), "dismantled");
+			Assert.True(w.Until(() => !Nation.IsStorageItemInventory(10) && w.Answered()), "dismantled");
 			Assert.Equal(ore + 1, Amount(7));
 		}
 

@@ -93,6 +93,9 @@ namespace Game.Tests
 			return done();
 		}
 
+		// The reply came: it ends the input block (the view collider), or the frames it needs have run.
+		public bool Answered() => GameObject.Find("viewcollider") == null && (Until(() => false, 10) || true);
+
 		// A tap on the named control once it is active, as the host's click does.
 		public void Click(string name)
 		{
