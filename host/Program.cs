@@ -52,16 +52,17 @@ static class Program
 				bool done = true;
 				if (parts.Length == 0 || parts[0].StartsWith("#")) { }
 				else if (parts[0] == "wait") waitUntil = Time.realtimeSinceStartup + float.Parse(parts[1], System.Globalization.CultureInfo.InvariantCulture);
-				else if (parts[0] == "click" || parts[0] == "type")
+				else if (parts[0] == "click" || parts[0] == "type" || parts[0] == "drag")
 				{
-					GameObject go = GameObject.Find(parts[1]);
-					if (go == null)
+					GameObject go = GameObject.Find(parts[1]), target = parts[0] == "drag" && parts.Length > 2 ? GameObject.Find(parts[2]) : null;
+					if (go == null || parts[0] == "drag" && target == null)
 					{
 						if (controlSince < 0) controlSince = Time.realtimeSinceStartup;
 						done = Time.realtimeSinceStartup - controlSince > ControlWaitSeconds;
-						if (done) Console.WriteLine("host: no active control " + parts[1]);
+						if (done) Console.WriteLine("host: no active control " + (go == null ? parts[1] : parts.Length > 2 ? parts[2] : ""));
 					}
 					else if (parts[0] == "click") UICamera.Click(go);
+					else if (parts[0] == "drag") UICamera.Drag(go, target);
 					else
 					{
 						UIInput input = go.GetComponent<UIInput>();

@@ -400,6 +400,7 @@ public abstract class CSCharacterObjectInfo : MonoBehaviour
 
     void OnMouseDown()
     {
+        CSCharacterObjectInfoManager.Instance.OnTouched(gameObject);
     }
 
     public void OnRightMouseDown()

@@ -136,9 +136,7 @@ namespace Game.Tests
 			BattleEnded_RAID Last() => TSingleton<UIPrefabManager>.Instance.GetUIManager("g6_1") is CSG6_1 r && r.GetBattleEnded() is BattleEnded_RAID e ? e : default;
 			void Tap(string button)
 			{
-				GameObject go = null;
-				Assert.True(w.Until(() => (go = GameObject.Find("RaidBoss" + boss)) != null), "boss on the map");
-				CSCharacterObjectInfoManager.Instance.OnTouched(go);
+				w.Click("RaidBoss" + boss);
 				Assert.True(w.Until(() => GameWorld.IsOpen("g31_2")), "g31_2");
 				w.Click(button);
 			}

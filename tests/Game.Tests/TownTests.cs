@@ -188,11 +188,10 @@ namespace Game.Tests
 			w.Click("9999_1_1_4_Btn");
 
 			// Dragged from the list onto bag 1's second place, then from there back onto the list.
-			CSG45_1 screen = Object.FindObjectOfType<CSG45_1>();
 			long Second() => CSItemBasicInfo.Instance.GetItemTID(Nation.GetTactSlot(0).GetVarValue(11006));
-			screen.OnDropItem(Control("g45_1_1_2_1_1_0_0_0_5_Col", 95002), Control("g45_1_1_2_0_0_0_2_1_0_BG"));
+			UICamera.Drag(Control("g45_1_1_2_1_1_0_0_0_5_Col", 95002), Control("g45_1_1_2_0_0_0_2_1_0_BG"));
 			Assert.True(w.Until(() => Second() == 95002), "placed");
-			screen.OnDropItem(Control("g45_1_1_2_0_0_0_2_1_0_BG"), Control("g45_1_1_2_1_1_1_ListBG"));
+			UICamera.Drag(Control("g45_1_1_2_0_0_0_2_1_0_BG"), Control("g45_1_1_2_1_1_1_ListBG"));
 			Assert.True(w.Until(() => Second() == 0), "taken out");
 			Close("g45_1", "g2_16");
 		}

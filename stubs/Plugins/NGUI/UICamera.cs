@@ -1,4 +1,4 @@
-// Stand-in for NGUI's UICamera: the event state the game reads, Notify, and Click for the host's taps.
+// Stand-in for NGUI's UICamera: the event state the game reads, Notify, and Click and Drag for the host's taps and drags.
 using UnityEngine;
 
 public class UICamera : MonoBehaviour
@@ -8,7 +8,7 @@ public class UICamera : MonoBehaviour
 	public class MouseOrTouch
 	{
 		public Vector2 pos, delta, totalDelta;
-		public GameObject current, pressed;
+		public GameObject current, pressed, dragged;
 	}
 
 	public static ControlScheme currentScheme = ControlScheme.Mouse;
@@ -45,15 +45,14 @@ public class UICamera : MonoBehaviour
 		if (go != null && go.activeInHierarchy) go.SendMessage(funcName, obj, SendMessageOptions.DontRequireReceiver);
 	}
 
-	// A tap on go as a touch delivers it: press, select, release, click; the touch is cleared afterwards.
-	// A disabled collider is not hit, so its object gets nothing.
+	// A tap on go as a touch delivers it: Unity's own mouse events reach a collider's scripts (Input.Tap); then NGUI's press,
+	// select, release, click; the touch is cleared afterwards. A disabled collider is not hit, so its object gets nothing.
 	public static void Click(GameObject go)
 	{
+		if (go != null) Input.Tap(go);
 		if (!mInputOn || go == null || !go.activeInHierarchy || go.GetComponent<Collider>()?.enabled == false) return;
-		currentCamera = NGUITools.FindCameraForLayer(go.layer);
-		if (currentCamera != null) lastEventPosition = currentCamera.WorldToScreenPoint(go.transform.position);
 		currentTouchID = -1;
-		currentTouch = new MouseOrTouch { pos = lastEventPosition, current = go, pressed = go };
+		currentTouch = new MouseOrTouch { pos = Point(go), current = go, pressed = go };
 		hoveredObject = go;
 		Notify(go, "OnPress", true);
 		selectedObject = go;
@@ -62,5 +61,40 @@ public class UICamera : MonoBehaviour
 		currentTouch = null;
 		currentTouchID = -100;
 		hoveredObject = null;
+	}
+
+	// A drag of go dropped onto target as a touch delivers it: press on go; past the drag threshold the drag starts and moves
+	// over target (OnDragStart, OnDragOver, OnDrag); released there: OnDragOut, OnDragEnd, release, and OnDrop on target,
+	// which is the hovered object a drag-drop item reads as its surface.
+	public static void Drag(GameObject go, GameObject target)
+	{
+		if (!mInputOn || go == null || target == null || !go.activeInHierarchy || go.GetComponent<Collider>()?.enabled == false) return;
+		Vector2 from = Point(go);
+		currentTouchID = -1;
+		currentTouch = new MouseOrTouch { pos = from, current = go, pressed = go, dragged = go };
+		hoveredObject = go;
+		Notify(go, "OnPress", true);
+		selectedObject = go;
+		currentTouch.pos = Point(target);
+		currentTouch.delta = currentTouch.totalDelta = currentTouch.pos - from;
+		currentTouch.current = hoveredObject = target;
+		Notify(go, "OnDragStart", null);
+		Notify(target, "OnDragOver", go);
+		Notify(go, "OnDrag", currentTouch.delta);
+		Notify(target, "OnDragOut", go);
+		Notify(go, "OnDragEnd", null);
+		Notify(go, "OnPress", false);
+		Notify(target, "OnDrop", go);
+		currentTouch = null;
+		currentTouchID = -100;
+		hoveredObject = null;
+	}
+
+	// Where go is on the screen of the camera that draws its layer; the last event's position.
+	static Vector2 Point(GameObject go)
+	{
+		currentCamera = NGUITools.FindCameraForLayer(go.layer);
+		if (currentCamera != null) lastEventPosition = currentCamera.WorldToScreenPoint(go.transform.position);
+		return lastEventPosition;
 	}
 }
