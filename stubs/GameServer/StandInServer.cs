@@ -25,7 +25,7 @@ public sealed class StandInServer : IDisposable
 	readonly TcpListener m_Http, m_Login, m_Game;
 	readonly List<TcpClient> m_Clients = new List<TcpClient>();
 	readonly Dictionary<long, long> m_AuthCodes = new Dictionary<long, long>();
-	internal readonly JsonObject Data;
+	public readonly JsonObject Data;
 	internal HttpHost Http;
 
 	static StandInServer()

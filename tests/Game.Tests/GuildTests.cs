@@ -1,4 +1,3 @@
-extern alias server;
 using System.Linq;
 using LanvoTra;
 using LanvoTra.PlayerData;
@@ -48,6 +47,21 @@ namespace Game.Tests
 				w.Until(() => GameWorld.Scene != from);
 			}
 			Assert.True(w.Until(() => GameWorld.Scene == eGameScene.LOBBY && GameWorld.IsOpen("g2_1")), "lobby");
+		}
+
+		// The castle war's phase set in the server's data file (null: no war), then into the lobby (from the guild
+		// hall, or back from the castle map): the server moves a member entering it into the castle map.
+		void CastleMap(long? phase)
+		{
+			w.Server.Data["castleWar"]["phase"] = phase;
+			if (GameWorld.Scene == eGameScene.GUILDWORLD)
+				w.Click("g38_1_2_1_BackBtn");
+			else
+			{
+				Hall();
+				w.Click("g1_16_2_7_ToLobbyBtn");
+			}
+			Assert.True(w.Until(() => GameWorld.Scene == eGameScene.GUILDWORLD && GameWorld.IsOpen("g38_1") && GlobalInfo.Instance.GetVarValue(12202) == phase), "castle map");
 		}
 
 		// A castle's icon on the castle map.
@@ -120,36 +134,41 @@ namespace Game.Tests
 			Home();
 		}
 
+		// Before the war (phase 0) a castle the guild holds opens its mines.
 		[Fact]
 		public void J28_CastleSilverMineIsDugAndGivenUp()
 		{
-			Lobby();
-			// No control leads to the castle map: the server's GC_CHANGE_SCENE(3) does, as its handler here.
-			TSingleton<CSSceneManager>.Instance.ChangeScene(eGameScene.GUILDWORLD);
-			Assert.True(w.Until(() => GameWorld.Scene == eGameScene.GUILDWORLD && GameWorld.IsOpen("g38_1")), "castle map");
-			Castle(1);
-			w.Click("g38_4_2_2_0_Btn");
-			Assert.True(w.Until(() => GameWorld.Scene == eGameScene.GUILDSILVER && GameWorld.IsOpen("g38_2")), "silver mines");
-			var castles = TSingleton<CSGuildBattleCastleManager>.Instance;
-			Assert.Equal(1003, castles.GetEnumVar_FIN_CASTLE_SILVER_OWNER_AID(1, 2));
-			w.Click("g38_2_1_2_1_1_Icon");
-			w.Click("g38_7_2_4_MiningBtn");
-			Assert.True(w.Until(() => GameWorld.IsOpen(GameWorld.Notice)), "another member's mine");
-			w.Click("9999_1_1_4_Btn");
-			w.Click("g38_2_1_2_0_1_Icon");
-			w.Click("g38_7_2_4_MiningBtn");
-			Assert.True(w.Until(() => castles.GetEnumVar_FIN_CASTLE_SILVER_OWNER_AID(1, 1) == CSPlayer.Instance.GetMyAID()), "digging");
-			Assert.True(castles.GetEnumVar_FIN_CASTLE_SILVER_START_TIME(1, 1) > 0);
-			w.Click("g38_2_1_2_2_1_Icon");
-			w.Click("g38_7_2_4_MiningBtn");
-			Assert.True(w.Until(() => GameWorld.IsOpen(GameWorld.Notice)), "one mine a player");
-			w.Click("9999_1_1_4_Btn");
-			Assert.Equal(0, castles.GetEnumVar_FIN_CASTLE_SILVER_OWNER_AID(1, 3));
-			w.Click("g38_2_1_2_0_1_Icon");
-			w.Click("g38_7_2_4_MiningBtn");
-			Assert.True(w.Until(() => castles.GetEnumVar_FIN_CASTLE_SILVER_OWNER_AID(1, 1) == 0), "given up");
-			w.Click("g38_2_3_3_LobbyBtn");
-			Assert.True(w.Until(() => GameWorld.Scene == eGameScene.LOBBY && GameWorld.IsOpen("g2_1")), "lobby");
+			try
+			{
+				CastleMap(0);
+				Castle(1);
+				w.Click("g38_4_2_2_0_Btn");
+				Assert.True(w.Until(() => GameWorld.Scene == eGameScene.GUILDSILVER && GameWorld.IsOpen("g38_2")), "silver mines");
+				var castles = TSingleton<CSGuildBattleCastleManager>.Instance;
+				Assert.Equal(1003, castles.GetEnumVar_FIN_CASTLE_SILVER_OWNER_AID(1, 2));
+				w.Click("g38_2_1_2_1_1_Icon");
+				w.Click("g38_7_2_4_MiningBtn");
+				Assert.True(w.Until(() => GameWorld.IsOpen(GameWorld.Notice)), "another member's mine");
+				w.Click("9999_1_1_4_Btn");
+				w.Click("g38_2_1_2_0_1_Icon");
+				w.Click("g38_7_2_4_MiningBtn");
+				Assert.True(w.Until(() => castles.GetEnumVar_FIN_CASTLE_SILVER_OWNER_AID(1, 1) == CSPlayer.Instance.GetMyAID()), "digging");
+				Assert.True(castles.GetEnumVar_FIN_CASTLE_SILVER_START_TIME(1, 1) > 0);
+				w.Click("g38_2_1_2_2_1_Icon");
+				w.Click("g38_7_2_4_MiningBtn");
+				Assert.True(w.Until(() => GameWorld.IsOpen(GameWorld.Notice)), "one mine a player");
+				w.Click("9999_1_1_4_Btn");
+				Assert.Equal(0, castles.GetEnumVar_FIN_CASTLE_SILVER_OWNER_AID(1, 3));
+				w.Click("g38_2_1_2_0_1_Icon");
+				w.Click("g38_7_2_4_MiningBtn");
+				Assert.True(w.Until(() => castles.GetEnumVar_FIN_CASTLE_SILVER_OWNER_AID(1, 1) == 0), "given up");
+				w.Click("g38_2_3_3_LobbyBtn");
+				Assert.True(w.Until(() => GameWorld.Scene == eGameScene.LOBBY && GameWorld.IsOpen("g2_1")), "lobby");
+			}
+			finally
+			{
+				w.Server.Data["castleWar"]["phase"] = null;
+			}
 		}
 
 		// The war's attack phase opens the sortie screen (not the guild's own castle, at most 3 sorties) into the
@@ -158,14 +177,12 @@ namespace Game.Tests
 		public void J28_CastleWarSortieFightsTheGarrisonAndDefends()
 		{
 			Lobby();
-			TSingleton<CSSceneManager>.Instance.ChangeScene(eGameScene.GUILDWORLD);
-			Assert.True(w.Until(() => GameWorld.Scene == eGameScene.GUILDWORLD && GameWorld.IsOpen("g38_1")), "castle map");
 			var castles = TSingleton<CSGuildBattleCastleManager>.Instance;
 			long me = CSPlayer.Instance.GetMyAID(), sorties = castles.GetGuildBattleMember(2, me)?.GetVarValue(PropertyAvatar.PA_RESERVATION_COUNT) ?? 0;
 			try
 			{
-				server::Castle.Due(w.Server, 1);
-				Assert.True(w.Until(() => castles.IsActiveBattleState()), "attack phase");
+				CastleMap(1);
+				Assert.True(castles.IsActiveBattleState(), "attack phase");
 				Castle(1);
 				w.Click("g38_6_2_4_Btn");
 				Assert.True(w.Until(() => GameWorld.IsOpen(GameWorld.Notice)), "own castle");
@@ -176,6 +193,7 @@ namespace Game.Tests
 				Assert.True(w.Until(() => GameWorld.Scene == eGameScene.GUILDBATTLE && GameWorld.IsOpen("g38_3")), "sortie");
 				Assert.Equal(2, GuildManager.Instance.CurCastleAgitID);
 				Assert.Equal(sorties + 1, castles.GetGuildBattleMember(2, me).GetVarValue(PropertyAvatar.PA_RESERVATION_COUNT));
+				Assert.EndsWith("5/5", GameObject.Find("g38_3_2_8_1_Label").GetComponent<UILabel>().text);
 				w.Click("g38_3_4_1_1_SelectBtn");
 				w.Click("g38_3_4_2_2_AttackBtn");
 				Assert.True(w.Until(() => GameWorld.Scene == eGameScene.BATTLE), "fight with the garrison");
@@ -187,8 +205,7 @@ namespace Game.Tests
 				w.Click("9999_2_1_4_Btn");
 				Assert.True(w.Until(() => GameWorld.Scene == eGameScene.GUILDWORLD && GameWorld.IsOpen("g38_1")), "left the castle");
 				Assert.True(castles.GetGuildBattleMember(2, me).GetVarValue(PropertyAvatar.PA_GUILD_BATTLE_LEAVE_TIME) > 0);
-				server::Castle.Due(w.Server, 2);
-				Assert.True(w.Until(() => GlobalInfo.Instance.GetVarValue(12202) == 2), "defense phase");
+				CastleMap(2);
 				Castle(3);
 				w.Click("g38_11_2_2_Btn");
 				Assert.True(w.Until(() => GameWorld.Scene == eGameScene.GUILDBATTLE && GuildManager.Instance.CurCastleAgitID == 3), "defense");
@@ -196,14 +213,14 @@ namespace Game.Tests
 				w.Click("9999_2_1_4_Btn");
 				Assert.True(w.Until(() => GameWorld.Scene == eGameScene.GUILDWORLD && GameWorld.IsOpen("g38_1")), "left the castle");
 				w.Click("g38_1_2_1_BackBtn");
+				Assert.True(w.Until(() => GameWorld.Scene == eGameScene.LOBBY && GameWorld.IsOpen("g2_1")), "lobby");
+				// Moved once a phase: the lobby stays.
+				Assert.False(w.Until(() => GameWorld.Scene != eGameScene.LOBBY, 60), "moved again");
 			}
 			finally
 			{
-				server::Castle.Due(w.Server, 0);
-				if (GameWorld.Scene != eGameScene.LOBBY)
-					TSingleton<CSSceneManager>.Instance.ChangeScene(eGameScene.LOBBY, GameSceneSub.GSS_Lobby_City);
+				w.Server.Data["castleWar"]["phase"] = null;
 			}
-			Assert.True(w.Until(() => GameWorld.Scene == eGameScene.LOBBY && GameWorld.IsOpen("g2_1")), "lobby");
 		}
 
 		[Fact]

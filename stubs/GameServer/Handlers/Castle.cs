@@ -1,36 +1,24 @@
 // Stand-in for the game server: guild castles and their silver mines, from the player data file's "castles"
 // ({"id", "vars": {12253 owner guild, 12254 start}, "silver": [{"index", "vars": {12304 digger, 12305 start}}]}).
 // Only the members of the guild that holds a castle dig its mines, one mine a player. The castle war: its
-// phase from "castleWar" ({"phase": 0 none, 1 attacks, 2 defense of the type-5 castles}); a member of a guild
-// sorties against a castle it does not hold (3 a war), or defends one it holds, into the castle's map.
+// phase from "castleWar" ({"phase": null no war, 0 before it, 1 attacks, 2 defense of the type-5 castles}); a
+// member of a guild sorties against a castle it does not hold (3 a war), or defends one it holds, into the castle's map.
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Runtime.CompilerServices;
 using System.Text.Json.Nodes;
 using LanvoTra;
 
 public static class Castle
 {
-	const int Owner = 12253, Digger = 12304, Started = 12305, Phase = 12202, LeftAt = 12453, Sorties = 12454, MaxSorties = 3;
-	static readonly Dictionary<StandInServer, Session> s_Last = new Dictionary<StandInServer, Session>();
+	const int Owner = 12253, Digger = 12304, Started = 12305, Phase = 12202, LeftAt = 12453, Sorties = 12454, Losses = 12457, MaxSorties = 3;
+	// The phase each connection was last moved into the castle map at.
+	static readonly ConditionalWeakTable<Session, StrongBox<long>> s_Moved = new ConditionalWeakTable<Session, StrongBox<long>>();
 
-	static long War(Session s) => (long?)s.Server.Data["castleWar"]?["phase"] ?? 0;
+	static long? War(Session s) => (long?)s.Server.Data["castleWar"]?["phase"];
 	static void SendPhase(Session s) => s.SendCategory((PacketCommandVariables.c_Catagorie_statisticsInfo_ID, 0),
-		(PacketCommandVariables.c_Catagorie_statisticsInfo_ID, 0), new[] { ((long)Phase, War(s)) });
-
-	// The war's phase becomes due (as a real server's schedule would make it): kept, and pushed to the player
-	// last seen, whose castle screens refresh (GC_UPDATE_HUD_CASTLE).
-	public static void Due(StandInServer server, long phase)
-	{
-		((JsonObject)(server.Data["castleWar"] ??= new JsonObject()))["phase"] = phase;
-		Session s;
-		lock (s_Last)
-			s_Last.TryGetValue(server, out s);
-		if (s == null)
-			return;
-		SendPhase(s);
-		s.SendSerial(PacketCommandID.PCCOMMAND_GC_UPDATE_HUD_CASTLE_VAR0);
-	}
+		(PacketCommandVariables.c_Catagorie_statisticsInfo_ID, 0), new[] { ((long)Phase, War(s) ?? 0) });
 
 	static JsonNode Find(Session s, long id) => Mail.List(s, "castles").FirstOrDefault(c => (long)c["id"] == id);
 	static JsonArray Mines(JsonNode c) => (JsonArray)(c["silver"] ??= new JsonArray());
@@ -38,15 +26,21 @@ public static class Castle
 	static void SendMine(Session s, JsonNode c, JsonNode m) => s.SendCategory((PacketCommandVariables.c_guildbattlesilver_catagorie_id, (long)c["id"]),
 		(GuildBattleSilverVariable.EID, (long)m["index"]), new[] { ((long)GuildBattleSilverVariable.EID, (long)m["index"]) }.Concat(Session.Vars(m)));
 
-	// The castles with their holders, sent with the player's guild.
+	// The castles with their holders, sent with the player's guild as the player enters the lobby. While the war
+	// has a phase, a member entering the lobby is moved into the castle map (GC_CHANGE_SCENE 3), as the war's
+	// schedule would: once a connection and phase.
 	internal static void SendCastles(Session s)
 	{
-		lock (s_Last)
-			s_Last[s.Server] = s;
 		SendPhase(s);
 		foreach (JsonNode c in Mail.List(s, "castles"))
 			s.SendCategory((PacketCommandVariables.c_guildbattle_catagorie_id, 0), (GuildBattleVariable.CATALOG_ID, (long)c["id"]),
 				new[] { ((long)GuildBattleVariable.CATALOG_ID, (long)c["id"]) }.Concat(Session.Vars(c)));
+		JsonNode me = Guild.Member(Guild.Of(s, s.Aid), s.Aid);
+		if (War(s) is not long phase || me == null || Guild.V(me, Guild.Duty) == Guild.Applicant
+			|| s_Moved.TryGetValue(s, out StrongBox<long> at) && at.Value == phase)
+			return;
+		s_Moved.AddOrUpdate(s, new StrongBox<long>(phase));
+		s.SendSerial(PacketCommandID.PCCOMMAND_GC_CHANGE_SCENE_BIN_VAR1, o => o.WriteVariant64(3));
 	}
 
 	// The castle if the player's guild holds it (and the mine is one of its 30), else a refusal and null.
@@ -120,12 +114,13 @@ public static class Castle
 		s.SendSerial(PacketCommandID.PCCOMMAND_GC_GIVEUPED_DIG_VAR1, o => o.WriteVariant64(index));
 	}
 
+	// The player's record in a castle's war, with no defeats yet when new.
 	static JsonNode Fighter(JsonNode c, long aid)
 	{
 		JsonArray all = (JsonArray)(c["members"] ??= new JsonArray());
 		JsonNode m = all.FirstOrDefault(x => (long)x["aid"] == aid);
 		if (m == null)
-			all.Add(m = new JsonObject { ["aid"] = aid });
+			all.Add(m = new JsonObject { ["aid"] = aid, ["vars"] = new JsonObject { [Losses.ToString()] = 0L } });
 		return m;
 	}
 
