@@ -122,7 +122,7 @@ namespace Game.Tests
 			Assert.Equal(LanguageArea.JAPAN, PlayerPrefsInfo.Instance.GetLanguage());
 			Assert.Equal("オプション", Label("g26_1", "g26_1_0_2_Label"));
 			// A text with no translation row keeps the table's own text.
-			Assert.Equal("Game", CSUtils.GetLocalString("CSG26_1__3"));
+			Assert.Equal("Account", CSUtils.GetLocalString("CSG26_1__3"));
 			languages.value = "KOREAN";
 			Assert.Equal("Options", Label("g26_1", "g26_1_0_2_Label"));
 			Tap("g26_1_0_1_CloseBtn");
