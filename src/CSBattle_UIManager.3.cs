@@ -56,7 +56,7 @@ public partial class CSBattle_UIManager : UIManager2
         string sReturn = string.Empty;
         if (a_CMDUID > 0)
         {
-            if (m_DicConvertCMDName == null)
+            if (m_DicConvertCMDName == null || m_DicConvertCMDName.Count == 0)
                 SetConvertCMDName();
             if (m_DicConvertCMDName != null && m_DicConvertCMDName.ContainsKey(a_CMDUID) == true)
                 sReturn = m_DicConvertCMDName[a_CMDUID];

@@ -192,11 +192,13 @@ public class CSLoginConnector : DralaTec.CSConnector2
     }
 
     /// <summary>
-    /// With the login type at NONE, RequestGameLogin starts no platform login.
+    /// With the login type at NONE, RequestGameLogin starts no platform login. The login connection
+    /// is closed too, so a login after a refusal connects again.
     /// </summary>
     public void ProcessLogout()
     {
         CSGameConnector.Instance.Disconnect();
+        Disconnect();
         PlayerPrefsInfo.Instance.SetUserLoginType(UserLoginType.NONE);
         TSingleton<SGGoogleManager>.Instance.LogOut();
         TSingleton<SGFaceBookManager>.Instance.LogOut();

@@ -2,6 +2,7 @@ namespace SGSharedWrapperDll
 {
 	public enum RankType
 	{
-		FREEWARRANKTYPE_WINLOSERANKING
+		// CSG23_3 passes it as the row limit of its three-row lists of a round.
+		FREEWARRANKTYPE_WINLOSERANKING = 3
 	}
 }

@@ -112,14 +112,13 @@ public sealed class StandInServer : IDisposable
 	internal long NewAuthCode(long aid) => m_AuthCodes[aid] = RandomNumberGenerator.GetInt32(1, int.MaxValue);
 	internal bool IsAuthCode(long aid, long code) => m_AuthCodes.TryGetValue(aid, out long c) && c == code;
 
-	// A guest account made from the "newPlayer" record; it lives as long as the process.
+	// A guest account made from the "newPlayer" record, its character still unnamed; it lives as long as the process.
 	internal (string Id, string Password) NewGuest()
 	{
 		JsonArray players = (JsonArray)Data["players"];
 		long aid = players.Concat((JsonArray)Data["people"] ?? new JsonArray()).Max(p => (long)p["aid"]) + 1;
 		JsonNode player = Data["newPlayer"].DeepClone();
 		player["aid"] = aid;
-		player["name"] = "Guest" + aid;
 		players.Add(player);
 		string id = "guest" + aid, pw = Convert.ToHexString(RandomNumberGenerator.GetBytes(6));
 		((JsonArray)Data["accounts"]).Add(new JsonObject { ["id"] = id, ["password"] = pw, ["aid"] = aid, ["guest"] = true });

@@ -162,6 +162,8 @@ namespace Game.Tests
 			Squad();
 			Start(false);
 			Assert.True(w.Until(() => GameWorld.IsOpen("g5_2")), "the player's commander waits for a skill");
+			// The enemy's name on the HUD (Commander 4).
+			Assert.Equal("[000000FF]Dara[-]", GameObject.Find("8201_2_3_2_4_Name").GetComponent<UILabel>().text);
 			// J36: the chosen skill goes to the server, whose hit lowers the enemy's force on the client.
 			long force = CSPlayer.Instance.GetCommander(900001).GetVarValue(123);
 			w.Until(() => false, 3);

@@ -52,6 +52,8 @@ namespace Game.Tests
 		{
 			Open(2);
 			Assert.Subset(new HashSet<long>(Roster), new HashSet<long> { 1, 2, 3, 4, 5 });
+			// The roster's money shows in the top bar it opens (g2_16).
+			Assert.Equal(Silver.ToString("N0"), GameObject.Find("g2_16_0_3_3_2_Label").GetComponent<UILabel>().text);
 			// Each reply puts the roster back to its info mode.
 			w.Click("g3_30_0_0_1_5_LockBtn");
 			Assert.True(w.Until(() => CSCMDBasicInfo.Instance.IsCommanderLock(2) && w.Answered()), "locked");

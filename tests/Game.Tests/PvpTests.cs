@@ -87,6 +87,12 @@ namespace Game.Tests
 			w.Click("g23_1_2_3_1_2_InfoBtn");
 			Assert.True(w.Until(() => Shown("Repeat reward for rank 1~100")), "repeat reward list");
 			w.Click("g23_7_1_1_1_CloseBtn");
+			// The history lists each round's best: the first round's winner with rank, name, record and points.
+			w.Click("g23_1_2_1_2_History");
+			UILabel record = null;
+			Assert.True(w.Until(() => (record = Object.FindObjectsOfType<UILabel>().FirstOrDefault(l => l.gameObject.activeInHierarchy && l.text == "7 games, 6 wins")) != null), "history rows");
+			Assert.Equal(new[] { "1", "Rival", "7 games, 6 wins", "60" }, record.transform.parent.GetComponentsInChildren<UILabel>()
+				.Where(l => l.name.StartsWith("g23_3_2_2_1_1_0_3_") && !l.name.EndsWith("Level")).Select(l => l.text));
 			w.Click("g23_1_2_1_1_Ranking");
 			w.Click("g23_1_2_2_5_3_2_JoinBtn");
 			Assert.Equal(1002, ((BattleEnded_FREEWAR)Fight("g6_6", "g6_7", "_4_1_Quit")).targetAID);
@@ -107,6 +113,11 @@ namespace Game.Tests
 			Open("g22_1", "g24_1_2_1_2_0_BG");
 			Assert.Equal(new long[] { 101, 102 }, LanvoTra.PlayerData.DungeonManager.Instance.GetPDungeonList());
 			Assert.NotNull(CSRankManager.Instance.GetPDunRank(101));
+			// The rank tab lists the week's best runs, fastest first.
+			w.Click("g22_1_2_1_0_1_RankTab");
+			Assert.True(w.Until(() => Shown("01:12.00")), "weekly ranking");
+			Assert.Equal(new[] { "Rival", "Tester", "Ally" }, GameWorld.Column("g22_1_2_1_2_0_2_0_Grid", "g22_1_2_1_2_0_2_0_0_2_Name"));
+			w.Click("g22_1_2_1_0_0_InfoTab");
 			w.Click("g22_1_2_2_1_EnterBtn");
 			Fight("g6_12", "g6_13", "_4_1_Lobby");
 			Assert.Equal(2, Var((long)LanvoTra.PlayerData.MyInfoPlayer.Type.DUNGEON_PLAY_CNT));

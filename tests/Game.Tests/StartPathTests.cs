@@ -71,10 +71,23 @@ namespace Game.Tests
 			s_Seen["refusal popup"] = Until(() => IsOpen(Popup));
 			Click("9999_2_1_4_Btn");
 			s_Seen["still on login after refusal"] = Scene == eGameScene.LOGIN && IsOpen("g11_1");
+			// The next login connects again: the server's list, not "the server does not respond".
+			LogIn("tester", "secret");
+			s_Seen["login after refusal answered"] = !IsOpen(Notice) && Until(() => LanvoTra.CSGlobalGameServerInfo.Instance.GetGameServerList()?.Count > 0);
+			if (IsOpen(Notice))
+				Click("9999_1_1_4_Btn");
 			ToLobby();
 		}
 
 		public static eGameScene Scene => TSingleton<CSSceneManager>.Instance.eCurrentScene;
+
+		// The text of the named label in each shown cell of a grid, in the grid's order, without colour tags.
+		public static string[] Column(string grid, string label)
+		{
+			Transform t = GameObject.Find(grid).transform;
+			return Enumerable.Range(0, t.childCount).Select(i => t.GetChild(i)).Where(c => c.gameObject.activeSelf)
+				.Select(c => System.Text.RegularExpressions.Regex.Replace(c.GetComponentsInChildren<UILabel>().First(l => l.name == label).text, @"\[[0-9A-F]*\]|\[-\]", "")).ToArray();
+		}
 		public static bool IsOpen(string key) => TSingleton<UIPrefabManager>.Instance.IsUIActivate(key);
 
 		// Runs frames until done holds; the network and the web requests get real time between frames. Without
@@ -136,14 +149,20 @@ namespace Game.Tests
 			Type("g11_1_1_2_ID", id);
 			Type("g11_1_1_3_PW", password);
 			Click("g11_1_1_4_LoginBtn");
-			// After a refusal the login connection is still marked busy: the game says the server does
-			// not answer, and that message's OK resets the connection.
-			if (IsOpen(Notice))
-			{
-				Click("9999_1_1_4_Btn");
-				Until(() => false, 20);
-				Click("g11_1_1_4_LoginBtn");
-			}
+		}
+
+		// A new guest from the login screen, through the server's list, to the name its character is asked for (g11_4).
+		public void NewGuest()
+		{
+			ToLogin();
+			if (GameObject.Find("g11_1_1_5_CreateBtn") == null)
+				Click("g11_1_3_DebugBtn");
+			Click("g11_1_1_5_CreateBtn");
+			Click("g11_6_2_1_4_GuestBtn");
+			Click("9999_1_1_4_Btn");
+			Click("g11_1_0_BG");
+			Click("g11_2_1_BG");
+			Assert.True(Until(() => IsOpen("g11_4")), "the name screen");
 		}
 
 		public void ToLobby()
@@ -209,12 +228,36 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void J03_LoginReachesLobbyAndWrongPasswordIsRefused()
+		public void J03_LoginReachesLobbyAfterARefusalAndANewGuestNamesItsCharacter()
 		{
 			Assert.True(w.Seen("refusal popup"), "refusal popup");
 			Assert.True(w.Seen("still on login after refusal"));
+			Assert.True(w.Seen("login after refusal answered"), "the login after the refusal");
 			Assert.Equal(eGameScene.LOBBY, GameWorld.Scene);
 			Assert.Equal(1001, CSPlayer.Instance.GetMyAID());
+			// Signed out (the popup the options' logout button opens), then in as a new guest.
+			MsgSystem2.Instance.OnMessage("SYS_LOGOUT_NOTICE");
+			w.Click("9999_2_1_4_Btn");
+			w.NewGuest();
+			Assert.Equal("Choose a name", GameObject.Find("g11_4_1_0_1_Title").GetComponent<UILabel>().text);
+			// An empty name is not sent; a taken one is refused, and the screen stays for the next.
+			w.Click("g11_4_2_4_CreateBtn");
+			Assert.True(GameWorld.IsOpen("g11_4"));
+			w.Type("g11_4_2_1_Input", "Rival");
+			w.Click("g11_4_2_4_CreateBtn");
+			w.Until(() => false, 10);
+			Assert.Equal("That name is already taken.", GameObject.Find("g11_4_2_3_Label").GetComponent<UILabel>().text);
+			w.Type("g11_4_2_1_Input", "Newbie");
+			w.Click("g11_4_2_4_CreateBtn");
+			Assert.True(w.Until(() => GameWorld.Scene == eGameScene.LOBBY && GameWorld.IsOpen("g2_1")), "lobby");
+			Assert.True(w.Until(() => GameObject.Find("g2_1_1_1_2_1_Name")?.GetComponent<UILabel>().text == "Newbie"), "the name in the lobby");
+			// The guest signs out from the options' account tab.
+			w.Click("g2_3_5_2_4_OptionBtn");
+			w.Click("g26_1_1_0_1_Tab");
+			w.Until(() => false, 3);
+			w.Click("g26_1_1_2_1_2_LogoutBtn");
+			w.Click("9999_2_1_4_Btn");
+			Assert.True(w.Until(() => GameWorld.Scene == eGameScene.LOGIN));
 		}
 
 		[Fact]

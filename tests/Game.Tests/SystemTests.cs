@@ -80,18 +80,23 @@ namespace Game.Tests
 		public void J35_AnotherPlayersCommandersAndGearAreShown()
 		{
 			Lobby();
-			// The ranking's info button on a row.
-			CSGameConnector.Instance.RequestScoutUserInfo(1002);
+			// The hall of fame's info button on Rival's row.
+			Tap("g2_3_5_2_2_RankingBtn");
+			UIContents info = null;
+			Assert.True(w.Until(() => (info = Object.FindObjectsOfType<UIContents>().FirstOrDefault(c => c.name == "g20_1_2_4_0_0_7_InfoBtn" && c.GetKeyValue() == 1002)) != null), "Rival's row");
+			UICamera.Click(info.gameObject);
 			Assert.True(w.Until(() => GameWorld.IsOpen("g25_1")));
 			Assert.Equal("Rival Lv.24", Label("g25_1", "g25_1_1_0_1_0_Name"));
-			LanvoTra.PlayerData.Nation rival = CSPlayer.Instance.GetPlayerInfo(1002).GetMyNation();
-			Assert.NotNull(rival.GetCommander(2));
-			Assert.NotNull(rival.GetCommander(1).GetItemByType(CSItemBasicInfo.Instance.GetItemType_TID(1)));
-			Transform grid = Control("g25_1", "g25_1_1_1_1_1_1_Grid").transform;
-			Assert.Equal(new long[] { 1, 2 }, Enumerable.Range(0, grid.childCount).Select(i => grid.GetChild(i).GetComponent<UIContents>())
-				.Where(c => c != null && c.GetKeyValue() > 0 && c.gameObject.activeSelf).Select(c => c.GetKeyValue()));
+			// A tap on the squad's first commander: its gear (g25_2, the first slot his sword) and jewels (g25_4) beside it.
+			GameObject commander = GameObject.Find("g25_1_1_1_1_1_1_0_Cell_0x0_ixxxi_0");
+			Assert.Equal("Lv.12", commander.GetComponentsInChildren<UILabel>().Single(l => l.name.EndsWith("_5_Level")).text);
+			UICamera.Click(commander);
+			Assert.True(w.Until(() => GameWorld.IsOpen("g25_2") && GameWorld.IsOpen("g25_4")), "gear and jewels");
+			GameObject slot = GameObject.Find("g25_2_0_0_1_0_Cell_0x0_ixxxi_0");
+			Assert.Equal(CSItemBasicInfo.Instance.GetItemIconName_TID(1), slot.GetComponentsInChildren<UISprite>().Single(i => i.name.EndsWith("_3_Icon")).spriteName);
 			w.Click("g25_1_0_BG");
 			Assert.False(GameWorld.IsOpen("g25_1"));
+			Tap("g20_1_0_0_BackBtn");
 		}
 
 		[Fact]
@@ -152,14 +157,9 @@ namespace Game.Tests
 			// Sign out (the popup the options' logout button opens), then in as a new guest.
 			MsgSystem2.Instance.OnMessage("SYS_LOGOUT_NOTICE");
 			w.Click("9999_2_1_4_Btn");
-			w.ToLogin();
-			if (GameObject.Find("g11_1_1_5_CreateBtn") == null)
-				w.Click("g11_1_3_DebugBtn");
-			w.Click("g11_1_1_5_CreateBtn");
-			w.Click("g11_6_2_1_4_GuestBtn");
-			w.Click("9999_1_1_4_Btn");
-			w.Click("g11_1_0_BG");
-			w.Click("g11_2_1_BG");
+			w.NewGuest();
+			w.Type("g11_4_2_1_Input", "Recruit");
+			w.Click("g11_4_2_4_CreateBtn");
 			Assert.True(w.Until(() => GameWorld.Scene == eGameScene.LOBBY && GameWorld.IsOpen("c7_1")));
 			for (int i = 0; i < 4 && !GameWorld.IsOpen("c7_2"); i++)
 				w.Click("c7_1_0_BG");

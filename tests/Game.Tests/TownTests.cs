@@ -144,7 +144,12 @@ namespace Game.Tests
 			w.Click("g47_1_2_1_0_0_BG");
 			Assert.True(w.Until(() => GameWorld.IsOpen("g44_1")));
 			Assert.Equal(3, CSRankManager.Instance.GetActMyRank(LanvoTra.ActionPointType.PK));
-			Close("g44_1", "g47_1");
+			// The battle activity's leaderboard: its players by points, and the reward of each tier.
+			Tap("g44_1_2_1_1_0_BG");
+			Assert.True(w.Until(() => GameWorld.IsOpen("g44_2")));
+			Assert.Equal(new[] { "Rival", "Ally", "Tester" }, GameWorld.Column("g44_2_2_1_1_0_Grid", "g44_2_2_1_1_0_0_4_Name"));
+			Assert.Equal("Rank 1 reward", GameObject.Find("g44_2_2_2_2_4_1_2_Label").GetComponent<UILabel>().text);
+			Close("g44_2", "g2_16", "g44_1", "g47_1");
 		}
 
 		[Fact]
@@ -212,7 +217,14 @@ namespace Game.Tests
 			Assert.True(w.Until(() => GameWorld.IsOpen("g32_3") && GameObject.Find("g32_3_1_0_1_Name").GetComponent<UILabel>().text != ""), "card revealed");
 			w.Click("g32_3_0_BG");
 			Assert.True(w.Until(() => !GameWorld.IsOpen("g32_3")));
-			Close("g32_1", "g2_16");
+			// Now in the collection: the commander's voice plays (g2_18); commander 1 (3 stars, held from the start)
+			// has a photo instead, which opens (g50_1).
+			w.Click("g32_1_2_1_5_1_PlayBtn");
+			Assert.True(w.Until(() => GameWorld.IsOpen("g2_18")), "voice");
+			Tap("g32_1_2_2_1_0_0_2_Toggle", 3);
+			w.Click("g32_1_2_1_5_3_PhotoBtn");
+			Assert.True(w.Until(() => GameWorld.IsOpen("g50_1")), "photo");
+			Close("g50_1", "g32_1", "g2_16");
 
 			// Replay 1 plays quest message group 1 line by line; skip at its last group goes back to the list.
 			Menu(3, "Barrack2");

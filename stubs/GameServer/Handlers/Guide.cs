@@ -1,10 +1,19 @@
 // Stand-in for the game's servers: the commander guide's spirit use (a commander's fragments, by the Item
-// table's ITEM_SIPRIT_AMOUNT, become the commander of ITEM_SPIRIT_GETCMD).
+// table's ITEM_SIPRIT_AMOUNT, become the commander of ITEM_SPIRIT_GETCMD) and the collection history its voice
+// and photo buttons ask for.
 using System.Text.Json.Nodes;
 using LanvoTra;
 
 static class Guide
 {
+	// The collection history (ChampHistory: a record by commander TID, kept in the nation's "champHistory"): a TID
+	// the player has not had before is recorded and sent.
+	internal static void Collect(Session s, long tid)
+	{
+		if (Shop.Record(s, "champHistory", tid) == null)
+			Shop.Put(s, "champHistory", PacketCommandVariables.c_Catagorie_champhistory_EID, tid);
+	}
+
 	// v64 fragment item tid.
 	[On(PacketCommandID.PCCOMMAND_CG_REQ_DOWNGRAVESPIRIT)]
 	static void UseSpirit(Session s, Request r)

@@ -1,5 +1,6 @@
 // Stand-in for the game's servers: logging in. The login server checks the account and names the game
-// server; the game server checks the auth code and sends the player's data, then GC_LOAD.
+// server; the game server checks the auth code and sends the player's data, then GC_LOAD (a new character is
+// named first).
 using System.IO;
 using System.Linq;
 using System.Text;
@@ -15,7 +16,7 @@ static class Login
 		("formations", FormationPosVariable.EID), ("starEffects", StarEffectVariable.EID), ("buildings", UserBuildingVariable.EID),
 		("userCommands", UserCommandVariable.EID), ("quests", QuestIngVariable.EID),
 		("sMissions", PacketCommandVariables.c_Catagorie_PMisson_EID), ("billingLogs", PacketCommandVariables.c_Catagorie_buiditemlog_EID),
-		("playerBufs", PlayerBufVariable.EID), ("tactSlots", CSTactSlotVariable.EID)
+		("playerBufs", PlayerBufVariable.EID), ("tactSlots", CSTactSlotVariable.EID), ("champHistory", PacketCommandVariables.c_Catagorie_champhistory_EID)
 	};
 
 	// ascii id, ascii password, v64 platform, v64 ExeVer.
@@ -112,16 +113,54 @@ static class Login
 		foreach ((string key, int eid) in s_NationKinds)
 			foreach (JsonNode record in (JsonArray)nation[key] ?? new JsonArray())
 				s.SendNationRecord(eid, record);
+		// The commanders held are in the collection history.
+		foreach (long tid in ((JsonArray)nation["commanders"] ?? new JsonArray()).Select(c => Items.Var(c, 103)).Distinct().ToList())
+			Guide.Collect(s, tid);
 		Campaign.SendProgress(s);
 		Dungeons.SendGlobals(s);
 		// The world's global vars (12003 the year the lobby shows).
 		s.SendCategory((PacketCommandVariables.c_Catagorie_gloabalInfo_ID, 0), (PacketCommandVariables.c_Catagorie_gloabalInfo_ID, 0), Session.Vars(s.Server.Data["world"]));
+		// A new character has no name yet: the client is asked for one, and the load follows the name.
+		if (string.IsNullOrEmpty((string)player["name"]))
+			s.SendCommand(PacketCommandID.PCCOMMAND_GC_INSERT_NEWCHARRACTER_NAME);
+		else
+			Load(s);
+	}
+
+	// The player's name, then GC_LOAD, which takes the client to the lobby.
+	static void Load(Session s)
+	{
 		s.SendSerial(PacketCommandID.PCCOMMAND_GC_LOADED_UPDATEUSERINFO_BIN_VAR3, o =>
 		{
-			o.WriteVariant64(aid);
-			o.WriteUnicodeString((string)player["name"]);
+			o.WriteVariant64(s.Aid);
+			o.WriteUnicodeString((string)s.Player["name"]);
 		});
 		s.SendCommand(PacketCommandID.PCCOMMAND_GC_LOAD);
+	}
+
+	// v64 1 (a random name), unicode "tempname": the client's answer to GC_INSERT_NEWCHARRACTER_NAME. The stand-in
+	// draws no names, so GC_ANOTHER_CHARACTER has the client ask the player for one (g11_4).
+	[On(PacketCommandID.PCCOMMAND_CG_MAKING_CHARACTER)]
+	static void MakeCharacter(Session s, Request r) => s.SendCommand(PacketCommandID.PCCOMMAND_GC_ANOTHER_CHARACTER);
+
+	// v64 option, unicode name: the new character's name -> GC_ACK_REQ_CHANGENAME {v64 1 taken or empty, else 0};
+	// a name given goes on to the load. A character that has a name is not renamed here.
+	[On(PacketCommandID.PCCOMMAND_CG_POSSIBLE_NAME)]
+	static void PossibleName(Session s, Request r)
+	{
+		r.In.ReadVarint64();
+		string name = r.In.ReadUnicodeString();
+		if (!string.IsNullOrEmpty((string)s.Player["name"]))
+		{
+			Items.Refuse(s, "The stand-in server renames no character");
+			return;
+		}
+		bool taken = name.Length == 0 || Mail.Aid(s, name) != 0;
+		s.SendSerial(PacketCommandID.PCCOMMAND_GC_ACK_REQ_CHANGENAME_BIN_VAR1, o => o.WriteVariant64(taken ? 1 : 0));
+		if (taken)
+			return;
+		s.Player["name"] = name;
+		Load(s);
 	}
 
 	// v64 AID, v64 authCode: the chat login after GC_LOAD; the client waits for no answer.

@@ -112,6 +112,7 @@ static class Shop
 		if (kind == 1)
 			for (long i = 0; i < Math.Max(1, count); i++)
 			{
+				Guide.Collect(s, tid);
 				long id = NewId(s, "commanders");
 				Put(s, "commanders", CommanderVariable.COMMANDER_EID, id, (103, tid), (120, 0));
 				ids.Add(id);
