@@ -51,8 +51,9 @@ namespace LanvoTra
 		TDOD,
 		WIL,
 		CURE,
-		enumPUserExp,
-		enumFin_Lvl,
+		// The player's exp is user var 10024 (PlayerDataType.BATTLE_EXP, the lobby's bar).
+		enumPUserExp = 10024,
+		enumFin_Lvl = 48,
 		enumFin_Exp,
 		enumFin_NextExp,
 		ADDABILITY_CHRATK_1,

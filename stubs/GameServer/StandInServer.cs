@@ -87,6 +87,7 @@ public sealed class StandInServer : IDisposable
 		Console.WriteLine(s + " <- " + r);
 		lock (this)
 		{
+			string money = Money(s);
 			try
 			{
 				if (s_Handlers.TryGetValue(r.Key, out Handler h))
@@ -102,9 +103,22 @@ public sealed class StandInServer : IDisposable
 				Console.WriteLine(s + " handler failed: " + e);
 				s.SendError("The stand-in server failed on " + r);
 			}
+			finally
+			{
+				// The open screens' money lists refresh only on GC_UPDATE_HUD (CSUIManagerUtils.UpdateHUD): sent after
+				// each request that changed the player's money, tickets or orders.
+				if (money != null && money != Money(s))
+					s.SendSerial(PacketCommandID.PCCOMMAND_GC_UPDATE_HUD_BIN_VAR0);
+			}
 			s.SendSerial(PacketCommandID.PCCOMMAND_GC_LOADING_COMPLETE_VAR0);
 		}
 	}
+
+	// User vars of money (gold 10020, silver checks 10021, silver 10022, iron 10024, jewel ore 10028, jewel orders 10029,
+	// orders 10031, cash points 10079) and tickets (arena 10045, chaos attacks 10117, duel 10123): the player's
+	// values, null before the game login.
+	static readonly string[] s_MoneyVars = { "10020", "10021", "10022", "10024", "10028", "10029", "10031", "10045", "10079", "10117", "10123" };
+	static string Money(Session s) => s.Aid == 0 ? null : string.Join(",", s_MoneyVars.Select(v => (long?)s.Player?["vars"]?[v]));
 
 	internal JsonNode Account(string id) => ((JsonArray)Data["accounts"]).FirstOrDefault(a => (string)a["id"] == id);
 	internal JsonObject Player(long aid) => (JsonObject)((JsonArray)Data["players"]).FirstOrDefault(p => (long)p["aid"] == aid);

@@ -53,6 +53,9 @@ namespace Game.Tests
 		void Start(bool auto)
 		{
 			w.Click("g10_5_4_2_InGameBtn");
+			// The squad's free places are confirmed (SYS_FORMATION_WARN_LACK_CMD).
+			if (w.Until(() => GameWorld.IsOpen(GameWorld.Popup) || GameWorld.Scene == eGameScene.BATTLE) && GameWorld.IsOpen(GameWorld.Popup))
+				w.Click("9999_2_1_4_Btn");
 			Assert.True(w.Until(() => GameWorld.Scene == eGameScene.BATTLE && GameWorld.IsOpen("g5_1")), "battle");
 			Assert.NotEmpty(CSBattleObjectMgr.Instance.m_Battledata.GetBattleObjectList(false));
 			if (auto != (Var(0, 10124) == 1))

@@ -101,6 +101,10 @@ namespace Game.Tests
 			Assert.Equal(3, GameObject.FindObjectsOfType<CSG30_3>().Length);
 			w.Click("g30_3_2_Button");
 			Assert.True(w.Until(() => GameWorld.IsOpen("g30_4")), "member card");
+			// The card shows the member's defense power (user var 10141) and the points a win gives for it.
+			string Text(string name) => GameObject.Find(name).GetComponent<UILabel>().text;
+			Assert.EndsWith("15,100", Text("g30_4_2_3_1_Defense"));
+			string bonus = Text("g30_4_2_3_3_PlusPoint");
 			long points = Me.GetVarValue(18123), gold = CSPlayer.Instance.GetMyGold(), attacks = Var(10117);
 			w.Click("g30_4_2_5_PlunderBtn");
 			// A squad warning and, with no attacks left, the offer to buy one (100 gold) are confirmed.
@@ -115,6 +119,7 @@ namespace Game.Tests
 			var result = (BattleEnded_CHAOS)((CSG6_1)TSingleton<UIPrefabManager>.Instance.GetUIManager("g6_1")).GetBattleEnded();
 			Assert.Equal(1002, result.targetAID);
 			Assert.True(w.Until(() => Me.GetVarValue(18123) == points + result.gainPopular), "chaos points");
+			Assert.Equal(bonus.Substring(bonus.LastIndexOf(']') + 1), result.gainPopular.ToString("N0"));
 			w.Click(GameWorld.IsOpen("g6_4") ? "g6_4_4_2_Prev" : "g6_5_4_2_Prev");
 			Assert.True(w.Until(() => GameWorld.Scene == eGameScene.GUILDCHAOS), "back to the territory");
 			Home();

@@ -57,23 +57,20 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void J45_StartPathAnalyticsReachTheStandIn()
+		public void J45_AnalyticsOfAUsersStepReachTheStandIn()
 		{
-			// The shipped configuration has Adbrix off; the calls CSGameBeginning.Start makes, with it on.
-			GlobalConfig.Instance.IsUseAdbrix = true;
-			try
+			w.ToLobby();
+			// The shipped configuration has Adbrix on; opening the commander guide (the barrack's menu) reports it.
+			Assert.True(GlobalConfig.Instance.IsUseAdbrix);
+			string log = Captured(() =>
 			{
-				string log = Captured(() =>
-				{
-					TSingleton<SGIgawManager>.Instance.Initialize();
-					TSingleton<SGIgawManager>.Instance.FirstTime("new_user");
-				});
-				Assert.Contains("Igaworks: Adbrix.firstTimeExperience(new_user)", log);
-			}
-			finally
-			{
-				GlobalConfig.Instance.IsUseAdbrix = false;
-			}
+				w.Click("g2_3_2_3_Btn");
+				w.Click("g2_10_0_0_MenuBtnBarrack1");
+				w.Until(() => GameWorld.IsOpen("g32_1"));
+			});
+			Assert.Contains("Igaworks: Adbrix.retention(act_illustrated)", log);
+			foreach (string screen in new[] { "g32_1", "g2_16" })
+				TSingleton<UIPrefabManager>.Instance.UIDelete(screen);
 		}
 	}
 }

@@ -35,6 +35,15 @@ namespace Game.Tests
 		// goes back to the lobby; the result as g6_1 read it.
 		IBattleEnded Fight(string win, string lose, string lobby)
 		{
+			// The squad's free places (SYS_FORMATION_WARN_LACK_CMD) and an entry's cost are confirmed, each popup once
+			// the one before it has gone.
+			for (int i = 0; i < 2; i++)
+			{
+				w.Until(() => false, 5);
+				if (!w.Until(() => GameWorld.IsOpen(GameWorld.Popup) || GameWorld.Scene == eGameScene.BATTLE) || GameWorld.Scene == eGameScene.BATTLE)
+					break;
+				w.Click("9999_2_1_4_Btn");
+			}
 			Assert.True(w.Until(() => GameWorld.Scene == eGameScene.BATTLE), "battle");
 			if (Var(10124) != 1)
 				w.Click("8201_2_1_1_AutoToggle");
@@ -176,6 +185,7 @@ namespace Game.Tests
 			Assert.True(w.Until(() => GameWorld.IsOpen("g46_10")), "reward list");
 			w.Click("g46_10_1_1_1_CloseBtn");
 			w.Click("g31_2_2_4_AttackBtn");
+			w.Click("9999_2_1_4_Btn");
 			Assert.True(w.Until(() => GameWorld.IsOpen(GameWorld.Notice) && Shown("Not enough raid seals")), "no seal");
 			w.Click("9999_1_1_4_Btn");
 			w.Click("g31_2_1_2_CloseBtn");
@@ -194,6 +204,8 @@ namespace Game.Tests
 			Assert.True(Shown(CSUtils.GetLocalString("CSG24_1__16")), "free war open");
 			w.Click("g22_1_2_0_1_0_0_Toggle_ixxxi_1");
 			w.Click("g22_1_2_2_1_EnterBtn");
+			// The squad's free places are confirmed (SYS_FORMATION_WARN_LACK_CMD) before the level check.
+			w.Click("9999_2_1_4_Btn");
 			Assert.True(w.Until(() => GameWorld.IsOpen(GameWorld.Popup) && Shown("levels 30 to 99")), "level range");
 			w.Click("9999_2_1_5_Btn");
 			w.Until(() => false, 60);

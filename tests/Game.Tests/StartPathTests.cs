@@ -224,6 +224,8 @@ namespace Game.Tests
 			Assert.True(GameWorld.IsOpen("g2_3"));
 			Assert.True(GameWorld.IsOpen("g2_1"));
 			Assert.True(w.Until(() => GameObject.Find("g2_1_1_1_5_1_Year").GetComponent<UILabel>().text == "1 year"));
+			// The world's season (global 12002): spring.
+			Assert.Contains(CSUtils.GetLocalString("CSG2_1__2"), GameObject.Find("g2_1_1_1_5_2_Season").GetComponent<UILabel>().text);
 		}
 	}
 }

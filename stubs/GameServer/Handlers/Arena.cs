@@ -41,7 +41,7 @@ static class Arena
 	}
 
 	// Another player's name and user vars (level from "people", power 10141 from the board), kept apart by owner.
-	static void SendPlayer(Session s, long aid)
+	internal static void SendPlayer(Session s, long aid)
 	{
 		Mail.SendName(s, aid);
 		JsonNode e = List(s, "board").FirstOrDefault(b => (long)b["aid"] == aid);

@@ -38,13 +38,13 @@ static class FreeWar
 
 	// No body: the latest round's state, the rounds (GC_FREEWARINFO {v64 id, start}), their entries
 	// (GC_FREEWAR_DETAILINFO {v64 round, AID, points, wins, losses, order, level, guild, nation}) after the
-	// players' names, then GC_ACK_FREEWARINFO, which opens or refreshes g23_1.
+	// players' names and user vars (their levels), then GC_ACK_FREEWARINFO, which opens or refreshes g23_1.
 	[On(PacketCommandID.PCCOMMAND_CG_REQUEST_FREEWARBASICINFO_PAR0)]
 	static void Info(Session s, Request r)
 	{
 		SendState(s);
 		foreach (long aid in Rounds(s).SelectMany(w => Entries(w)).Select(e => (long)e["aid"]).Distinct().Where(a => a != s.Aid))
-			Mail.SendName(s, aid);
+			Arena.SendPlayer(s, aid);
 		s.SendSerial(PacketCommandID.PCCOMMAND_GC_FREEWARINFO_BIN, o =>
 		{
 			foreach (JsonNode w in Rounds(s))

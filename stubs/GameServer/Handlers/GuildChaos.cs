@@ -1,15 +1,21 @@
 // Stand-in for the game server: the guild chaos war. Another guild's territory shows its members; a member is
 // attacked with the chaos squad (group 20) in a battle played as the campaign's, against the member's commanders
-// (the player data file's "people"); a win adds the stand-in's own 10 chaos points to the attacker's member
-// record (var 18123). Attacks left are user var 10117; one more costs 100 gold (SYS_City_BUY_COUNT).
+// (the player data file's "people"); a win adds the points the member card offers to the attacker's member
+// record (var 18123) and to the guild's (18024). Attacks left are user var 10117; one more costs 100 gold
+// (SYS_City_BUY_COUNT).
+using System;
 using System.Linq;
 using System.Text.Json.Nodes;
 using LanvoTra;
 
 static class GuildChaos
 {
-	const int Attacks = 10117, Points = 18123;
-	const long SquadGroup = 20, ExtraAttackGold = 100, WinPoints = 10;
+	const int Attacks = 10117, Points = 18123, GuildPoints = 18024, Defense = 10141, AttackPower = 10142;
+	const long SquadGroup = 20, ExtraAttackGold = 100;
+
+	// A win's points as the member card shows them (CSG30_4 Onxxx_PlusPoint): from the target's defense power and
+	// the attacker's attack power (user vars).
+	static long WinPoints(long defense, long attack) => Math.Max((defense / 4 + attack / 4 + (defense - attack) / 5) / 550, 10) + 150;
 
 	// v64 guild: into its territory (its members, then GC_OTHERGUILD_ALLMEMBERINFO_SEND_COMPLETE {17: guild});
 	// refused for the player's own guild or none.
@@ -62,11 +68,15 @@ static class GuildChaos
 		}
 		if (Shop.Var(s, Attacks) > 0)
 			Shop.SetVars(s, (Attacks, Shop.Var(s, Attacks) - 1));
+		// The target's user vars as the card got them (Guild.SendMember): the member record's over the person's.
+		long defense = (long?)Guild.Member(theirs, aid)["user"]?[Defense.ToString()] ?? Items.Var(Mail.Person(s, aid), Defense);
 		Battle.Begin(s, 0, 0, squad, BattleDetailType.BATTLE_DETAIL_TYPE_CHAOS, Arena.Enemies(cmds), (won, dealt) =>
 		{
-			long gain = won ? WinPoints : 0;
+			long gain = won ? WinPoints(defense, Shop.Var(s, AttackPower)) : 0;
 			Items.Set(me, Points, Guild.V(me, Points) + gain);
+			Items.Set(mine, GuildPoints, Guild.V(mine, GuildPoints) + gain);
 			Guild.SendMember(s, mine, me);
+			Guild.SendVars(s, mine);
 			JsonNode[] members = Guild.All(s).SelectMany(g => Guild.Members(g)).OrderByDescending(m => Guild.V(m, Points)).ToArray();
 			JsonNode[] guilds = Guild.All(s).OrderByDescending(g => Guild.Members(g).Sum(m => Guild.V(m, Points))).ToArray();
 			s.SendSerial(PacketCommandID.PCCOMMAND_GC_CHAOS_BATTLE_RESULT_BIN_VAR6, o =>

@@ -1,5 +1,6 @@
 // Stand-in for the game's servers: logging in. The login server checks the account and names the game
 // server; the game server checks the auth code and sends the player's data, then GC_LOAD.
+using System;
 using System.IO;
 using System.Linq;
 using System.Text;
@@ -90,11 +91,16 @@ static class Login
 	[On(PacketCommandID.PCOMMANDID_CL_REQUEST_TOKEN_LOGIN_VAR9)]
 	static void TokenLogin(Session s, Request r) => s.SendSerial(PacketCommandID.PCOMMAND_LC_REQUEST_LOGIN_DENY);
 
+	// The user var of the player's server id (ClientCommon.eComponent.SERVERID, the support mail's).
+	const int ServerId = 10099;
+	// A user command's end (eVAR.USC_V_MOVE_ENDTIME): user command 31 ends when the orders refill by one.
+	const int CommandEnd = 5;
+
 	// v64 pubAID, v64 authCode, v64 serverID, v64 platform, v64 ExeVer, unicode deviceInfo.
 	[On(PacketCommandID.PCCOMMAND_CG_REQUEST_LOGIN)]
 	static void GameLogin(Session s, Request r)
 	{
-		long aid = r.In.ReadVarint64(), code = r.In.ReadVarint64();
+		long aid = r.In.ReadVarint64(), code = r.In.ReadVarint64(), server = r.In.ReadVarint64();
 		if (!s.Server.IsAuthCode(aid, code) || s.Server.Player(aid) == null)
 		{
 			Items.Refuse(s, "Login refused: unknown account or auth code");
@@ -106,15 +112,18 @@ static class Login
 		s.SendData((8, aid), (36, 0));
 		s.SendTime(42);
 		s.SendTime(41);
-		s.SendCategory((UserVariable.USER_EID, aid), (UserVariable.USER_EID, aid), Session.Vars(player));
+		s.SendCategory((UserVariable.USER_EID, aid), (UserVariable.USER_EID, aid), Session.Vars(player).Append((ServerId, server)));
 		s.SendCategory((NationVariable.NATION_EID, (long)nation["id"]), (NationVariable.NATION_EID, (long)nation["id"]),
 			new[] { ((long)NationVariable.NATION_EID, (long)nation["id"]) }.Concat(Session.Vars(nation)));
+		// User commands that run from the login ("refill": seconds) end that long from now.
+		foreach (JsonNode c in ((JsonArray)nation["userCommands"] ?? new JsonArray()).Where(c => c["refill"] != null))
+			Items.Set(c, CommandEnd, Shop.Time(DateTime.Now.AddSeconds((long)c["refill"])));
 		foreach ((string key, int eid) in s_NationKinds)
 			foreach (JsonNode record in (JsonArray)nation[key] ?? new JsonArray())
 				s.SendNationRecord(eid, record);
 		Campaign.SendProgress(s);
 		Dungeons.SendGlobals(s);
-		// The world's global vars (12003 the year the lobby shows).
+		// The world's global vars (12002 the season, 12003 the year the lobby shows).
 		s.SendCategory((PacketCommandVariables.c_Catagorie_gloabalInfo_ID, 0), (PacketCommandVariables.c_Catagorie_gloabalInfo_ID, 0), Session.Vars(s.Server.Data["world"]));
 		s.SendSerial(PacketCommandID.PCCOMMAND_GC_LOADED_UPDATEUSERINFO_BIN_VAR3, o =>
 		{

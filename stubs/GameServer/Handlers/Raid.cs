@@ -30,7 +30,7 @@ static class Raid
 	// troop, v32 step), the player ranking (186: v64 AID, v64 damage), the guild's raids (187: v64 raid, v32 boss troop,
 	// v64 caller, v64 last hitter, v32 step, v32 finish, v64 summon time), their members' damage (188: v64 raid, v64
 	// AID, v32 damage, v32 attacks, v32 first hit) and the first hits' order (193: v64 AID, v32 order), after the
-	// players' names; then GC_RAID_SENDCOMPLETE, which opens g31_1 when the shrine asked.
+	// players' names and user vars (their levels); then GC_RAID_SENDCOMPLETE, which opens g31_1 when the shrine asked.
 	[On(PacketCommandID.PCCOMMAND_CG_REQ_REFRESH_RAID)]
 	static void Info(Session s, Request r)
 	{
@@ -43,7 +43,7 @@ static class Raid
 		JsonNode[] raids = List(s, "list").ToArray();
 		JsonNode[] deals = raids.SelectMany(x => ((JsonArray)x["deals"] ?? new JsonArray()).Select(d => (JsonNode)new JsonObject { ["raid"] = L(x, "id"), ["aid"] = L(d, "aid"), ["deal"] = L(d, "deal"), ["count"] = L(d, "count"), ["first"] = L(d, "first") })).ToArray();
 		foreach (long aid in List(s, "players").Select(p => L(p, "aid")).Concat(raids.SelectMany(x => new[] { L(x, "caller"), L(x, "last") })).Concat(deals.Select(d => L(d, "aid"))).Distinct().Where(a => a > 0 && a != s.Aid))
-			Mail.SendName(s, aid);
+			Arena.SendPlayer(s, aid);
 		Send(s, 185, List(s, "guilds"), (o, g) => { o.WriteVariant64(L(g, "guild")); o.WriteVariant64(L(g, "deal")); o.WriteVariant32((int)L(g, "troop")); o.WriteVariant32((int)L(g, "step")); });
 		Send(s, 186, List(s, "players"), (o, p) => { o.WriteVariant64(L(p, "aid")); o.WriteVariant64(L(p, "deal")); });
 		Send(s, 187, raids, (o, x) =>
