@@ -75,10 +75,11 @@ namespace CSEnum
 		// g3_7's tab buttons pass 1 to 4 for skill, ability, equipment and jewel.
 		public enum INFO_TYPE { NONE, SKILL, ABILITY, EQUIP, JEWEL }
 		public enum SORT_TYPE { GRADE, LEVEL }
-		// Commander.CMD_REQ_MATERIAL. g3_30 enables reinforce/evolve/awaken for MATERIAL_GOLD, the ETC commanders g3_1 lists as targets.
-		public enum MATERIAL_TYPE { ETC, REINFORCE, EVOLUTION, SYNTHESIS, AWAKENING, TRAINING, FORMATION, MATERIAL_GOLD = ETC }
-		// UIToggle.group of the formation screen's toggles.
-		public enum TOGGLE_GROUP { FORMATION_LEFT = 1, CHAMPION = 2, FORMATION_RIGHT = 3 }
+		// Commander.CMD_REQ_MATERIAL. g3_30 enables reinforce/evolve/awaken for MATERIAL_GOLD, the ETC commanders g3_1 lists as targets;
+		// g10_5 lists TRAINING (its squad members, as g3_1's squad mode lists ETC) and FORMATION.
+		public enum MATERIAL_TYPE { ETC, REINFORCE, EVOLUTION, SYNTHESIS, AWAKENING, FORMATION = 6, MATERIAL_GOLD = ETC, TRAINING = ETC }
+		// UIToggle.group of the formation screen's toggles: CSG10_5.7 names the squad's slots 2 and the commander list 4.
+		public enum TOGGLE_GROUP { FORMATION_LEFT = 2, FORMATION_RIGHT = 3, CHAMPION = 4 }
 	}
 
 	// ChampTapButton key of the silver summon tab.

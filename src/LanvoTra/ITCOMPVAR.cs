@@ -1,7 +1,8 @@
 namespace LanvoTra
 {
+	// Item vars; the amount is var 11, as CSItemBasicInfo.GetItemAmountTID reads it.
 	public enum ITCOMPVAR
 	{
-		IM_ITEM_AMOUNT
+		IM_ITEM_AMOUNT = 11
 	}
 }

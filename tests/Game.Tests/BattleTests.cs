@@ -35,6 +35,7 @@ namespace Game.Tests
 		}
 
 		static long Var(long key, long v) => CSPlayer.Instance.GetPlayerData(key, v);
+		static long Cmd(long id, int v) => CSPlayer.Instance.GetCommander(id).GetVarValue(v);
 		static string Sprite(string name) => GameObject.Find(name).GetComponent<UISprite>().spriteName;
 		static Nation Stage => CSPlayer.Instance.GetPlayerInfo(0).GetNation(101);
 
@@ -104,6 +105,48 @@ namespace Game.Tests
 			Assert.True(w.Until(() => GameWorld.Scene == eGameScene.LOBBY && GameWorld.IsOpen("g10_1")), "back to the map");
 		}
 
+		// A tap on a toggle cell of a squad screen grid: which picks its UIContents (key 100-108 the formation's slots,
+		// param 0 the commander of a list cell).
+		void TapCell(string grid, System.Func<UIContents, bool> which)
+		{
+			UIContents cell = null;
+			Assert.True(w.Until(() => (cell = GameObject.Find(grid)?.GetComponentsInChildren<UIContents>()
+				.FirstOrDefault(u => u.GetComponent<UIToggle>() != null && u.gameObject.activeInHierarchy && which(u))) != null), "no cell in " + grid);
+			UICamera.Click(cell.gameObject);
+			w.Until(() => false, 10);
+		}
+
+		// A label of the grid cell whose key is key (the cell's controls hold its key).
+		static string CellLabel(string grid, long key, string label) => GameObject.Find(grid).GetComponentsInChildren<UILabel>()
+			.First(l => l.name == label && l.GetComponent<UIContents>()?.GetKeyValue() == key).text;
+
+		// J11 placement: in the squad screen's formation mode (its squad button) commander 6 goes from the list to the
+		// empty fifth slot and commander 2, tapped in the list, moves to the third; each placement is confirmed to the
+		// server (CG_REQ_CONFIRM_CMDPOS), and the battle is fought by that squad.
+		[Fact]
+		public void J11_FormationModePlacesAndMovesCommanders()
+		{
+			Squad();
+			w.Click("g10_5_4_3_SquadBtn");
+			Assert.True(w.Until(w.Answered), "the commander list slides in");
+			FormationPos squad = CSPlayer.Instance.GetPlayerNation().GetFormationPosBySquad_ID(11);
+			TapCell("g10_5_5_1_1_Grid", u => u.GetParam(0) == 6);
+			TapCell("g10_5_2_1_6_3_Squad", u => u.GetKeyValue() == 104);
+			Assert.True(w.Until(() => squad.GetVarValue(509) == 6 && CellLabel("g10_5_2_1_6_3_Squad", 104, "g10_5_2_1_6_3_0_0_6_Level") == "Lv.25"), "placed");
+			TapCell("g10_5_5_1_1_Grid", u => u.GetParam(0) == 2);
+			TapCell("g10_5_2_1_6_3_Squad", u => u.GetKeyValue() == 102);
+			Assert.True(w.Until(() => squad.GetVarValue(507) == 2 && squad.GetVarValue(506) == 0), "moved");
+			Assert.Equal("", CellLabel("g10_5_2_1_6_3_Squad", 101, "g10_5_2_1_6_3_0_0_6_Level"));
+			Assert.Equal("Lv.3", CellLabel("g10_5_2_1_6_3_Squad", 102, "g10_5_2_1_6_3_0_0_6_Level"));
+			w.Click("g10_5_5_3_EnterBtn");
+			Assert.True(w.Until(w.Answered), "the list slides out");
+			Start(true);
+			Assert.Equal(new long[] { 1, 2, 6 }, CSBattleObjectMgr.Instance.m_Battledata.GetPlayerBOList().OrderBy(id => id));
+			Assert.True(w.Until(() => GameWorld.IsOpen("g6_2"), 6000), "victory screen");
+			w.Click("g6_2_4_1_WorldMap");
+			Assert.True(w.Until(() => GameWorld.Scene == eGameScene.LOBBY && GameWorld.IsOpen("g10_1")), "back to the map");
+		}
+
 		[Fact]
 		public void J11_SquadTabsEmptySquadAndSweep()
 		{
@@ -135,6 +178,7 @@ namespace Game.Tests
 		{
 			Squad();
 			long orders = CSPlayer.Instance.GetMyOrder(), exp = Var(0, 10024), ore = CSItemBasicInfo.Instance.GetItemAmountTID(7);
+			long[] levels = { Cmd(1, 105), Cmd(2, 105) };
 			int scenes = w.Scenes.Count;
 			Start(true);
 			Assert.True(w.Until(() => GameWorld.IsOpen("g6_2"), 6000), "victory screen");
@@ -149,6 +193,16 @@ namespace Game.Tests
 			Assert.Equal(exp + 50, Var(0, 10024));
 			Assert.Equal(ore + 2, CSItemBasicInfo.Instance.GetItemAmountTID(7));
 			Assert.True(CSPlayer.Instance.GetPlayerInfo(0).IsClearTroopsPos(101, 1), "troop 1 stays cleared after more wins");
+			// J13: a row per commander of the squad: its level before the fight, the exp the fight gave (the troop's
+			// TPOS_DROP_EXP), and its exp (var 117) of its level's need (var 118) once the bar has filled.
+			for (int i = 0; i < 2; i++)
+			{
+				long id = i + 1;
+				Assert.Equal("Lv " + levels[i], CellLabel("g6_2_3_3_Grid", id, "g6_2_3_3_1_2_Level"));
+				Assert.Equal("+50 Exp", CellLabel("g6_2_3_3_Grid", id, "g6_2_3_3_3_4_PlusEXP"));
+				string filled = string.Format("{0:F2}%", (float)Cmd(id, 117) / Cmd(id, 118) * 100f);
+				Assert.True(w.Until(() => CellLabel("g6_2_3_3_Grid", id, "g6_2_3_3_1_3_1_Value") == filled), "the bar filled to " + filled);
+			}
 			w.Click("g6_2_4_1_WorldMap");
 			Assert.True(w.Until(() => GameWorld.Scene == eGameScene.LOBBY && GameWorld.IsOpen("g10_1")), "back to the map");
 			// J05: the lobby went to the battle scene and back.

@@ -4,8 +4,9 @@ using Xunit;
 
 namespace Game.Tests
 {
-	// J06-J07: the commander roster (list, inspect, lock, leader, sell) and growth (reinforce), from the lobby
-	// through the game's screens and the stand-in server; then the rules their replies rest on.
+	// J06-J07: the commander roster (list, inspect, lock, leader, sell) and growth (reinforce, exp items, evolution,
+	// awakening, class change), from the lobby through the game's screens and the stand-in server; then the rules
+	// their replies rest on.
 	[Collection("Unity world")]
 	[TestCaseOrderer("Game.Tests.ByName", "Game.Tests")]
 	public class CommandersTests : IClassFixture<GameWorld>
@@ -17,21 +18,35 @@ namespace Game.Tests
 		static long Silver => CSPlayer.Instance.GetMySilver();
 		static long Var(long cmd, int var) => CSPlayer.Instance.GetCommander(cmd)?.GetVarValue(var) ?? -1;
 		static List<long> Roster => CSPlayer.Instance.GetPlayerNation().GetCommanderIDList();
+		static long Amount(long tid) => CSItemBasicInfo.Instance.GetItemAmountTID(tid);
+		static string Label(string name) => GameObject.Find(name)?.GetComponent<UILabel>()?.text;
 
-		// A tap on the control of the list cell that shows uid (a reuse grid cell's param 0, a grid builder cell's par1).
+		// A tap on the control of the list cell that shows uid (a reuse grid cell's param 0, a grid builder cell's par1),
+		// once the list shows it.
 		internal static void Tap(GameWorld w, string grid, long uid, string control)
 		{
-			Transform g = GameObject.Find(grid).transform;
-			NGUIGridBuilder builder = g.GetComponent<NGUIGridBuilder>();
-			foreach (Transform c in g.GetComponentsInChildren<Transform>())
+			Transform cell = null;
+			Assert.True(w.Until(() => (cell = Cell(grid, uid, control)) != null), "no cell " + uid + " in " + grid);
+			UICamera.Click(cell.gameObject);
+			w.Until(() => false, 10);
+		}
+
+		static Transform Cell(string grid, long uid, string control)
+		{
+			Transform g = GameObject.Find(grid)?.transform;
+			NGUIGridBuilder builder = g?.GetComponent<NGUIGridBuilder>();
+			foreach (Transform c in g != null ? g.GetComponentsInChildren<Transform>() : new Transform[0])
 				if (c.name == control && c.gameObject.activeInHierarchy && c.GetComponent<UIContents>() is UIContents u
 					&& (builder != null ? builder.GetSortData_Par1((int)u.GetKeyValue()) : u.GetParam(0)) == uid)
-				{
-					UICamera.Click(c.gameObject);
-					w.Until(() => false, 10);
-					return;
-				}
-			Assert.Fail("no cell " + uid + " in " + grid);
+					return c;
+			return null;
+		}
+
+		// The result effect (g7_4) plays, then puts the roster back to its info mode.
+		void Result()
+		{
+			Assert.True(w.Until(() => GameWorld.IsOpen("g7_4")), "result");
+			Assert.True(w.Until(() => !GameWorld.IsOpen("g7_4")), "result over");
 		}
 
 		void Open(long cmd)
@@ -43,6 +58,8 @@ namespace Game.Tests
 			w.Until(() => false, 5);
 			w.Click("g2_3_3_4_ChampionBtn");
 			Assert.True(w.Until(() => GameWorld.IsOpen("g3_1")));
+			// The squad toggle's start-up change resets the roster's selection: it comes before the tap.
+			w.Until(() => false, 5);
 			Tap(w, "g3_1_2_2_1_1_Grid", cmd, "g3_1_2_2_1_1_1_0_12_Col");
 			Assert.True(w.Until(() => GameWorld.IsOpen("g3_30")), "commander card");
 		}
@@ -70,21 +87,73 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void J07_ReinforceSpendsAMaterialCommanderForMastery()
+		public void J07_GrowthFromTheRosterCard()
 		{
 			Open(1);
 			w.Click("g3_30_0_0_1_0_ReinforceBtn");
 			Assert.True(w.Until(() => GameWorld.IsOpen("g3_17")));
-			long silver = Silver;
+			long silver = Silver, item10 = Amount(10);
 			Tap(w, "g3_1_2_2_1_1_Grid", 4, "g3_1_2_2_1_1_1_0_12_Col");
 			w.Click("g3_17_1_4_1_EnchantBtn");
 			if (GameWorld.IsOpen("g3_21"))
 				w.Click("g3_21_3_1_RegisterBtn");
-			Assert.True(w.Until(() => GameWorld.IsOpen("g7_4")), "result");
+			Result();
 			Assert.DoesNotContain(4L, Roster);
 			// Commander 4 (grade 1, level 0) gives CMDProvide.CMDPRV_REQ_1 row 1 and costs CMDPRV_REQ_RES_1.
 			Assert.Equal(CSVDataParser.Instance.GetCSVIntData("CMDProvide", "CMDPRV_REQ_1", 1), Var(1, 110));
 			Assert.Equal(silver - CSVDataParser.Instance.GetCSVIntData("CMDProvide", "CMDPRV_REQ_RES_1", 1), Silver);
+
+			// Evolution: commander 6 (grade 1 at its top level and enchant) takes commander 7 of its grade, and
+			// CMDMastery row 301's item 10 and silver.
+			Open(6);
+			silver = Silver;
+			w.Click("g3_30_0_0_1_2_EvolutionBtn");
+			Assert.True(w.Until(() => GameWorld.IsOpen("g3_18")), "evolution");
+			Tap(w, "g3_1_2_2_1_1_Grid", 7, "g3_1_2_2_1_1_1_0_12_Col");
+			w.Click("g3_18_1_4_1_EnchantBtn");
+			Result();
+			Assert.True(w.Until(() => Label("g3_30_0_0_0_3_Level") == "Lv.25/30"), "a grade higher: " + Label("g3_30_0_0_0_3_Level"));
+			Assert.Equal(2, Var(6, 114));
+			Assert.DoesNotContain(7L, Roster);
+			Assert.Equal(silver - 1000, Silver);
+
+			// Exp items (g3_26 lists the tomes 74001-74061): two of 500 exp take commander 3 (grade 1, level 1, no
+			// exp) through EXP_REQ_1 rows 1-4 (100 .. 400).
+			Open(3);
+			w.Click("g3_30_0_0_0_12_CmdExpBtn");
+			Assert.True(w.Until(() => GameWorld.IsOpen("g3_26")), "exp items");
+			w.Click("g3_26_2_5_2_UpBtn");
+			w.Click("g3_26_2_5_2_UpBtn");
+			w.Click("g3_26_2_3_UseBtn");
+			Assert.True(w.Until(() => Label("g3_30_0_0_0_3_Level") == "Lv.5/25"), Label("g3_30_0_0_0_3_Level"));
+			// The level-up effect ends by setting the roster's selection free.
+			Assert.True(w.Until(w.Answered), "effect over");
+			Assert.Equal(0, Var(3, 117));
+			Assert.Equal(3, Amount(74001));
+
+			// Awakening: commander 3 takes commander 8, of the awakening-material type (CMD_REQ_MATERIAL 4) and its form.
+			Open(3);
+			w.Click("g3_30_0_0_1_1_AwakeningBtn");
+			Assert.True(w.Until(() => GameWorld.IsOpen("g3_24")), "awakening");
+			Tap(w, "g3_1_2_2_1_1_Grid", 8, "g3_1_2_2_1_1_1_0_12_Col");
+			Assert.Equal("Awakening material", Label("g3_24_1_2_1_0_5_1_Name"));
+			w.Click("g3_24_1_4_1_EnchantBtn");
+			Result();
+			Assert.Equal(1, Var(3, 115));
+			Assert.DoesNotContain(8L, Roster);
+
+			// Class change (g3_8): commander 1's class, Mos 1, is offered Mos 4 of its type for MOSChange row 103's item 10.
+			Open(1);
+			w.Click("g3_8_1_3_2_ChangeBtn");
+			Assert.True(w.Until(() => GameWorld.IsOpen("g3_20")), "class change");
+			// The current class's toggle starts on, choosing it: the new class is chosen after.
+			w.Until(() => false, 5);
+			Assert.Equal("Infantry", Label("g3_20_2_1_2_1_Name"));
+			w.Click("g3_20_2_2_2_0_0_Cell_0x0_ixxxi_0");
+			w.Click("g3_20_2_5_1_ChangeBtn");
+			Assert.True(w.Until(() => Var(1, 125) == 4 && GameWorld.IsOpen(GameWorld.Notice)), "SYS_CMD_MOS_CHANGE_RESULT");
+			w.Click("9999_1_1_4_Btn");
+			Assert.Equal(item10 - 3, Amount(10));
 		}
 
 		[Fact]
@@ -96,25 +165,38 @@ namespace Game.Tests
 			Assert.Contains(2L, Roster);
 		}
 
+		// What the growth screens check before a request: an amount of exp items, a grade above the awakening, the
+		// top level for evolution, another class to change to.
 		[Fact]
-		public void R2_EvolutionWithTooFewMaterialsIsRefused()
+		public void R2_GrowthIsRefusedForWhatTheScreensCheck()
 		{
-			w.ToLobby();
-			long grade = Var(3, 114);
-			TSingleton<CSGamePacket>.Instance.OnReq_PCCOMMAND_CG_REQ_CMDEVO_BIN_7(3, new List<long>());
-			Assert.True(w.Until(() => GameWorld.IsOpen(GameWorld.Notice) || GameWorld.IsOpen(GameWorld.Popup)), "refusal");
-			Assert.Equal(grade, Var(3, 114));
-		}
+			Open(3);
+			w.Click("g3_30_0_0_0_12_CmdExpBtn");
+			Assert.True(w.Until(() => GameWorld.IsOpen("g3_26")), "exp items");
+			long tomes = Amount(74001);
+			w.Click("g3_26_2_3_UseBtn");
+			w.Until(() => false, 20);
+			Assert.Equal(tomes, Amount(74001));
+			w.Click("g3_26_1_0_2_ExitBtn");
+			// Commander 3 is awakened as far as its grade.
+			w.Click("g3_30_0_0_1_1_AwakeningBtn");
+			Assert.False(w.Until(() => GameWorld.IsOpen("g3_24"), 20), "awakening past the grade");
 
-		[Fact]
-		public void R3_ExpItemsLevelUpThroughTheExpTable()
-		{
-			w.ToLobby();
-			// Commander 3: grade 1, level 1, no exp; two tomes of 500 exp pass EXP_REQ_1 rows 1-4 (100 .. 400).
-			TSingleton<CSGamePacket>.Instance.OnReq_UseCmdExpItem(3, 9, 2);
-			Assert.True(w.Until(() => Var(3, 105) == 5), "level " + Var(3, 105));
-			Assert.Equal(0, Var(3, 117));
-			Assert.Equal(3, CSItemBasicInfo.Instance.GetItemAmountTID(9));
+			// Commander 6, evolved, is below its new top level.
+			Open(6);
+			w.Click("g3_30_0_0_1_2_EvolutionBtn");
+			Assert.False(w.Until(() => GameWorld.IsOpen("g3_18"), 20), "evolution below the top level");
+
+			// The class change screen opens on the current class: nothing to change to.
+			Open(1);
+			w.Click("g3_8_1_3_2_ChangeBtn");
+			Assert.True(w.Until(() => GameWorld.IsOpen("g3_20")), "class change");
+			w.Until(() => false, 5);
+			long mos = Var(1, 125);
+			w.Click("g3_20_2_5_1_ChangeBtn");
+			Assert.False(w.Until(() => !GameWorld.IsOpen("g3_20"), 20), "the same class");
+			Assert.Equal(mos, Var(1, 125));
+			w.Click("g3_20_3_2_ExitBtn");
 		}
 	}
 }

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using LanvoTra.PlayerData;
 using UnityEngine;
 using Xunit;
@@ -31,6 +32,17 @@ namespace Game.Tests
 		}
 
 		void Tap(long uid) => CommandersTests.Tap(w, "g4_1_3_1_1_Grid", uid, "g4_1_3_1_1_1_0_BG");
+		// A tap on the jewel list's cell of the jewel uid (the cell's key).
+		void JewelTap(long uid)
+		{
+			UIContents cell = null;
+			Assert.True(w.Until(() => (cell = GameObject.Find("g4_13_0_2_0_Grid")?.GetComponentsInChildren<UIContents>().FirstOrDefault(u => u.name == "g4_13_0_2_0_0_0_8_Col"
+				&& u.gameObject.activeInHierarchy && u.GetKeyValue() == uid)) != null), "no jewel " + uid);
+			UICamera.Click(cell.gameObject);
+			w.Until(() => false, 10);
+		}
+		static string Label(string name) => GameObject.Find(name)?.GetComponent<UILabel>()?.text;
+		static string Label(string cell, string name) => GameObject.Find(cell)?.transform.Find(name)?.GetComponent<UILabel>()?.text;
 
 		[Fact]
 		public void J08_BagSellsItemsAndACommanderWearsOne()
@@ -63,13 +75,17 @@ namespace Game.Tests
 		[Fact]
 		public void J09_ReinforceRaisesTheLevelAndShortMaterialIsRefused()
 		{
-			// Item 1 twice, each time for ItemManagement row 1: 300 silver and 2 of item 7.
+			// Item 1 twice, each time for ItemManagement row 1: 300 silver and 2 of item 7; its attack (20) shows
+			// ITEM_ADD_IMPROVE (1.1) times more a level, now and after.
 			for (int level = 1; level <= 2; level++)
 			{
 				Bag();
 				long silver = Silver, ore = Amount(7);
 				Tap(1);
 				w.Click("g4_2_1_3_1_ReinforceBtn");
+				Assert.True(w.Until(() => GameWorld.IsOpen("g4_3")), "reinforce");
+				Assert.Equal(level == 1 ? "20" : "22", Label("g4_3_1_2_4_1_1_2_Value"));
+				Assert.Equal(level == 1 ? "22" : "24", Label("g4_3_1_2_5_1_1_2_Value"));
 				w.Click("g4_3_1_3_1_EnchantBtn");
 				Assert.True(w.Until(() => GameWorld.IsOpen("g7_4")), "result");
 				Assert.Equal(level, CSItemBasicInfo.Instance.GetItemCurEnchantLV(1));
@@ -86,6 +102,50 @@ namespace Game.Tests
 			Assert.True(w.Answered());
 			Assert.Equal(0, CSItemBasicInfo.Instance.GetItemCurEnchantLV(11));
 			w.Click("9999_1_1_4_Btn");
+		}
+
+		// Jewels (Item.ITEM_TYPE 110-170, ItemManagement row tid * 10) from the bag's jewel tabs: 60001 upgraded to 60002
+		// (its level is part of its tid), another 60001 transformed into the jewel of the next type (60011) for 100
+		// gold, 60011 decomposed for item 7 (ITEM_MNG_DMT_MIN_AMOUNT_1 and the improve amount); 60002 is at the top.
+		[Fact]
+		public void J09_JewelsUpgradeTransformAndDecompose()
+		{
+			Bag();
+			w.Click("g4_1_2_1_5_Jewel");
+			Assert.True(w.Until(() => GameWorld.IsOpen("g4_14")), "jewel list and detail");
+			long silver = Silver, ore = Amount(7);
+			JewelTap(13);
+			w.Click("g4_14_0_3_0_ReinforceBtn");
+			Assert.True(w.Until(() => GameWorld.IsOpen("g4_15")), "upgrade");
+			Assert.Equal("[FFFFFFFF]" + ore + "/1[-]", Label("g4_15_0_2_5_1_0_Cell_1x0", "g4_15_0_2_5_1_0_3_Amount"));
+			w.Click("g4_15_0_3_1_EnchantBtn");
+			Assert.True(w.Until(() => GameWorld.IsOpen("g7_4")), "result");
+			Assert.True(w.Until(() => CSItemBasicInfo.Instance.GetItemTID(13) == 60002), "upgraded");
+			Assert.Equal(silver - 200, Silver);
+			Assert.Equal(ore - 1, Amount(7));
+			Assert.True(w.Until(() => Label("g4_14_0_2_4_0_1_Value") == "10"), "the upgraded jewel's attack");
+			w.Click("g4_14_0_3_0_ReinforceBtn");
+			Assert.False(w.Until(() => GameWorld.IsOpen("g4_15"), 20), "60002 is at the top (ITEM_MNG_JEWEL_DEP_MAX 0)");
+
+			long gold = CSPlayer.Instance.GetMyGold();
+			JewelTap(14);
+			w.Click("g4_14_0_3_2_TransformBtn");
+			Assert.True(w.Until(() => GameWorld.IsOpen("g4_17")), "transform");
+			w.Click("g4_17_0_3_0_TransformBtn");
+			// The result effect (g7_4) ends by putting the jewel list back to its first mode.
+			Assert.True(w.Until(() => GameWorld.IsOpen("g7_4")) && w.Until(() => !GameWorld.IsOpen("g7_4")), "result");
+			Assert.Equal(60011, CSItemBasicInfo.Instance.GetItemTID(14));
+			Assert.Equal(gold - 100, CSPlayer.Instance.GetMyGold());
+
+			ore = Amount(7);
+			w.Click("g4_1_2_1_6_JewelDecomp");
+			Assert.True(w.Until(() => GameWorld.IsOpen("g4_19")), "decomposition");
+			// The list's start-up selection comes first.
+			w.Until(() => false, 5);
+			JewelTap(15);
+			Assert.True(w.Until(() => Label("g4_19_0_2_1_2_0_0_3_Label") == "2"), "the materials shown");
+			w.Click("g4_19_0_3_0_EnterBtn");
+			Assert.True(w.Until(() => !Nation.IsStorageItemInventory(15) && Amount(7) == ore + 2), "decomposed");
 		}
 
 		[Fact]

@@ -95,15 +95,20 @@ namespace Game.Tests
 		[Fact]
 		public void J24_DailyAndPrivateDungeonsRunTheirTroops()
 		{
+			// Each weekday has its dungeon (Nation 10001 Monday .. 10007 Sunday, NAT_INIT_TYPE): another day's asks for
+			// TPOS_BYFORCE_PRICE gold first, today's is entered at once.
+			int today = System.DateTime.Now.DayOfWeek == System.DayOfWeek.Sunday ? 7 : (int)System.DateTime.Now.DayOfWeek;
 			Open("g27_1", "g24_1_2_1_3_0_BG");
-			w.Click("g27_1_2_0_0_1_Daily");
 			long gold = CSPlayer.Instance.GetMyGold();
+			w.Click("g27_1_2_0_0_" + (today % 7 + 1) + "_Daily");
 			w.Click("g27_1_2_1_1_3_1_StartBtn");
-			if (System.DateTime.Now.DayOfWeek != System.DayOfWeek.Monday)
-				w.Click("9999_2_1_4_Btn");
+			Assert.True(w.Until(() => GameWorld.IsOpen(GameWorld.Popup)), "SYS_DUNGEON_NOT_TODAY");
+			w.Click("9999_2_1_5_Btn");
+			w.Click("g27_1_2_0_0_" + today + "_Daily");
+			w.Click("g27_1_2_1_1_3_1_StartBtn");
 			Fight("g6_12", "g6_13", "_4_1_Lobby");
-			Assert.Equal(1, CSPlayer.Instance.myPlayerInfoManager.GetNation(10001).GetVarValue((long)AccountEnums.NationEnums.eVarID.DDUN_ENTER_TODAY));
-			Assert.Equal(System.DateTime.Now.DayOfWeek == System.DayOfWeek.Monday ? gold : gold - 10, CSPlayer.Instance.GetMyGold());
+			Assert.Equal(1, CSPlayer.Instance.myPlayerInfoManager.GetNation(10000 + today).GetVarValue((long)AccountEnums.NationEnums.eVarID.DDUN_ENTER_TODAY));
+			Assert.Equal(gold, CSPlayer.Instance.GetMyGold());
 			Open("g22_1", "g24_1_2_1_2_0_BG");
 			Assert.Equal(new long[] { 101, 102 }, LanvoTra.PlayerData.DungeonManager.Instance.GetPDungeonList());
 			Assert.NotNull(CSRankManager.Instance.GetPDunRank(101));

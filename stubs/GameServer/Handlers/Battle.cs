@@ -21,8 +21,8 @@ static class Battle
 	static readonly ConditionalWeakTable<Session, Fight> s_Fights = new ConditionalWeakTable<Session, Fight>();
 	// The client files the troop's commanders in the AI nation (GlobalVar.CONST_OTHERNATIONID) of the player.
 	const long AINation = 2, FirstEnemyId = 900001, MaxTurns = 20;
-	// User vars: player exp, recent troop, auto battle. Commander vars: nation, force (HP).
-	const int PlayerExp = 10024, RecentTroop = 10038, Auto = 10124, CmdNation = 104, Force = 123;
+	// User vars: player exp, recent troop, auto battle. Commander vars: nation, level, force (HP).
+	const int PlayerExp = 10024, RecentTroop = 10038, Auto = 10124, CmdNation = 104, Level = 105, Force = 123;
 	// Common.Survivor_Flag.DEAD.
 	const long Dead = 2;
 
@@ -82,7 +82,7 @@ static class Battle
 			JsonObject c = u.Left ? Shop.Record(s, "commanders", u.Id) : null;
 			IEnumerable<(long, long)> skills = Enumerable.Range(0, 5).Select(i => (127L + i, Items.Var(c, 127 + i) > 0 ? Items.Var(c, 127 + i) : i < 2 ? Cmd("CMD_GET_SKILL_" + (i + 1), u.Tid) : 0));
 			s.SendCategory((NationVariable.NATION_EID, home), (CommanderVariable.COMMANDER_EID, u.Id),
-				new (long, long)[] { (CommanderVariable.COMMANDER_EID, u.Id), (103, u.Tid), (CmdNation, home), (117, Cmd("CMD_LV", u.Tid)), (Force, u.Hp) }.Concat(skills));
+				new (long, long)[] { (CommanderVariable.COMMANDER_EID, u.Id), (103, u.Tid), (CmdNation, home), (Level, u.Left ? Items.Var(c, Level) : Cmd("CMD_LV", u.Tid)), (Force, u.Hp) }.Concat(skills));
 		}
 		s.SendCategory((BattleFieldVariable.EID, troop), (BattleFieldVariable.EID, troop), new (long, long)[]
 		{
@@ -275,7 +275,8 @@ static class Battle
 	}
 
 	// GC_PVE_BATTLE_RESULT {v64 battle type, win type, end type, player exp, commander exp, stars, drop count,
-	// (v64 type, tid, amount, uid)...}, then GC_BATTLE_END {v64 winner: 1 the player}. A win clears the troop.
+	// (v64 type, tid, amount, uid)...}, then GC_BATTLE_END {v64 winner: 1 the player}. A win clears the troop and
+	// gives the player and each of the squad's commanders the troop's TPOS_DROP_EXP.
 	static void End(Session s, Fight f, bool won, bool gaveUp)
 	{
 		f.Over = true;
@@ -294,6 +295,8 @@ static class Battle
 			Items.Set(t, Campaign.Stars, Math.Max(stars, Items.Var(t, Campaign.Stars)));
 			Campaign.SendTroop(s, f.Nation, t);
 			Shop.SetVars(s, (PlayerExp, Shop.Var(s, PlayerExp) + exp));
+			foreach (Unit u in f.Units.Where(u => u.Left))
+				Commanders.GainExp(s, Shop.Record(s, "commanders", u.Id), exp);
 		}
 		BattleEndConditionType end = won ? BattleEndConditionType.BATTLE_END_CONDITION_TYPE_WIN : gaveUp ? BattleEndConditionType.BATTLE_END_CONDITION_TYPE_WITHDRAW
 			: Standing(f).Any(u => u.Left) ? BattleEndConditionType.BATTLE_END_CONDITION_TYPE_TIMEOVER : BattleEndConditionType.BATTLE_END_CONDITION_TYPE_LOSE;

@@ -257,8 +257,8 @@ static class Commanders
 		s.SendSerial(PacketCommandID.PCCOMMAND_GC_CMD_CHANGE_MOSTYPE_COMPLETE_BIN_1, o => o.WriteVariant64(uid));
 	}
 
-	// v64 uid, v64 item tid, v64 amount: the items are used up for Item.ITEM_USE_GETEXP each; the exp (var 117)
-	// levels the commander through Exp.EXP_REQ_<grade> up to 20 + grade * 5; GC_RESULT_USING_CMDEXPITEM (uid, exp).
+	// v64 uid, v64 item tid, v64 amount: the items are used up for Item.ITEM_USE_GETEXP each, their exp gained
+	// (ExpGained); GC_RESULT_USING_CMDEXPITEM (uid, exp).
 	[On(PacketCommandID.PCCOMMAND_CG_USE_CMDEXPITEM)]
 	static void UseExpItem(Session s, Request r)
 	{
@@ -271,13 +271,23 @@ static class Commanders
 			s.SendSerial(PacketCommandID.PCCOMMAND_GC_RESULT_USING_CMDEXPITEM_VAR2, o => { o.WriteVariant64(0); o.WriteVariant64(0); });
 			return;
 		}
+		(int Var, long Value)[] vars = ExpGained(c, gain);
+		s.SendSerial(PacketCommandID.PCCOMMAND_GC_RESULT_USING_CMDEXPITEM_VAR2, o => { o.WriteVariant64(uid); o.WriteVariant64(vars[1].Value); });
+		Save(s, c, vars);
+	}
+
+	// The commander's vars after a gain of exp (var 117): level, exp and the next level's need (var 118), levelled
+	// through Exp.EXP_REQ_<grade> up to 20 + grade * 5; at that top level no exp is gained (the client shows +0).
+	static (int Var, long Value)[] ExpGained(JsonNode c, long gain)
+	{
 		string column = "EXP_REQ_" + GradeOf(c);
-		long level = Math.Max(1, V(c, Level)), exp = V(c, Exp) + gain, max = 20 + GradeOf(c) * 5;
+		long level = Math.Max(1, V(c, Level)), max = 20 + GradeOf(c) * 5, exp = V(c, Exp) + (level < max ? gain : 0);
 		for (long need; level < max && (need = Items.Table("Exp", column, level)) > 0 && exp >= need; level++)
 			exp -= need;
-		s.SendSerial(PacketCommandID.PCCOMMAND_GC_RESULT_USING_CMDEXPITEM_VAR2, o => { o.WriteVariant64(uid); o.WriteVariant64(exp); });
-		Save(s, c, (Level, level), (Exp, exp), (ExpNeed, Items.Table("Exp", column, level)));
+		return new[] { (Level, level), (Exp, exp), (ExpNeed, Items.Table("Exp", column, level)) };
 	}
+
+	internal static void GainExp(Session s, JsonNode c, long gain) => Save(s, c, ExpGained(c, gain));
 
 	// v64 uid: the commander's skill auto-use options (vars 133..137) go back to on (0), for the MOSChange
 	// skill reset costs (MOSC_SKC_*).

@@ -150,8 +150,11 @@ static class Items
 		return Shop.Pay(s, 20, silver);
 	}
 
-	static long Management(JsonNode item) => Table("Item", "ITEM_MANAGEMENT_ID", Var(item, Tid));
-	static bool IsJewel(long tid) => Table("Item", "ITEM_TYPE", tid) is 110 or 111 or 112;
+	// A jewel's ItemManagement row is its tid * 10 (its level is part of its tid), as the client's GetItemManagementTID.
+	static long Management(JsonNode item) => IsJewel(Var(item, Tid)) ? Var(item, Tid) * 10 : Table("Item", "ITEM_MANAGEMENT_ID", Var(item, Tid));
+	// The jewel types of the client's CSItemBasicInfo.IsJewelItem.
+	static readonly long[] s_JewelTypes = { 110, 120, 130, 140, 150, 160, 170 };
+	static bool IsJewel(long tid) => s_JewelTypes.Contains(Table("Item", "ITEM_TYPE", tid));
 	// Gear (weapon .. accessory, Item.ITEM_TYPE 10 .. 60) and jewels are one per record; other items stack in var 11.
 	static bool IsGear(long tid) => Table("Item", "ITEM_TYPE", tid) is 10 or 20 or 30 or 40 or 50 or 60 || IsJewel(tid);
 
@@ -174,7 +177,8 @@ static class Items
 	}
 
 	// v64 count, ten pairs (commander uid or 0, item uid): each item leaves (off its commander too) and
-	// gives the minimum amounts of its ItemManagement dismantle items.
+	// gives the minimum amounts of its ItemManagement dismantle items, a jewel also the amounts of its
+	// improve materials (what g4_19 shows for a jewel of level 0).
 	[On(PacketCommandID.PCCOMMAND_CG_REQ_DMT_ITEM_BIN)]
 	static void Dismantle(Session s, Request r)
 	{
@@ -189,7 +193,8 @@ static class Items
 			Drop(s, item, commander);
 			for (int n = 1; n <= 3; n++)
 			{
-				long tid = Table("ItemManagement", "ITEM_MNG_DMT_ITEM_" + n, mng), amount = Table("ItemManagement", "ITEM_MNG_DMT_MIN_AMOUNT_" + n, mng);
+				long tid = Table("ItemManagement", "ITEM_MNG_DMT_ITEM_" + n, mng), amount = Table("ItemManagement", "ITEM_MNG_DMT_MIN_AMOUNT_" + n, mng)
+					+ (IsJewel(Var(item, Tid)) ? Table("ItemManagement", "ITEM_MNG_IMP_REQ_AMOUNT_" + n, mng) : 0);
 				if (tid > 0 && amount > 0)
 					Give(s, tid, amount);
 			}
@@ -408,14 +413,15 @@ static class Items
 			Refuse(s, "Crafting refused: no such recipe or material, or not enough silver or items");
 	}
 
-	// v64 commander, v64 jewel: the worn jewel becomes the jewel of the next jewel type (110, 111, 112) of its
+	// v64 commander, v64 jewel: the jewel becomes the jewel of the next jewel type (s_JewelTypes, in turn) of its
 	// grade and rarity for the client's transform price (100 gold); result 1, or 0 when refused.
 	[On(PacketCommandID.PCCOMMAND_CG_REQ_CHANGE_JEWEL_PAR2)]
 	static void TransformJewel(Session s, Request r)
 	{
 		long cmd = r.In.ReadVarint64(), uid = r.In.ReadVarint64();
 		(JsonNode item, JsonNode commander) = Locate(s, uid);
-		long tid = Var(item, Tid), next = IsJewel(tid) ? Sibling(tid, "ITEM_TYPE", 110 + (Table("Item", "ITEM_TYPE", tid) - 109) % 3) : 0;
+		long tid = Var(item, Tid), at = Array.IndexOf(s_JewelTypes, Table("Item", "ITEM_TYPE", tid));
+		long next = IsJewel(tid) ? Enumerable.Range(1, s_JewelTypes.Length - 1).Select(n => Sibling(tid, "ITEM_TYPE", s_JewelTypes[(at + n) % s_JewelTypes.Length])).FirstOrDefault(t => t > 0) : 0;
 		bool ok = next > 0 && PayGold(s, JewelTransformPrice);
 		if (ok)
 		{
@@ -424,6 +430,6 @@ static class Items
 		}
 		s.SendSerial(PacketCommandID.PCCOMMAND_GC_ACK_CHANGE_JEWEL_PAR3, o => { o.WriteVariant64(cmd); o.WriteVariant64(uid); o.WriteVariant64(ok ? 1 : 0); });
 		if (!ok)
-			Refuse(s, "Transform refused: no worn jewel of another type, or not enough gold");
+			Refuse(s, "Transform refused: no jewel of another type, or not enough gold");
 	}
 }
