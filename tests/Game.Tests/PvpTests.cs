@@ -196,7 +196,7 @@ namespace Game.Tests
 			w.Click("g31_1_1_0_BackBtn");
 			boss++;
 			Tap("g31_2_2_7_RewardBtn");
-			Assert.True(w.Until(() => GameWorld.IsOpen("g46_10")), "reward list");
+			Assert.True(w.Until(() => GameWorld.IsOpen("g46_10") && Shown("Reward for rank 1~10")), "reward list");
 			w.Click("g46_10_1_1_1_CloseBtn");
 			w.Click("g31_2_2_4_AttackBtn");
 			w.Click("9999_2_1_4_Btn");

@@ -246,7 +246,7 @@ namespace Game.Tests
 			w.Type("g11_4_2_1_Input", "Rival");
 			w.Click("g11_4_2_4_CreateBtn");
 			w.Until(() => false, 10);
-			Assert.Equal("That name is already taken.", GameObject.Find("g11_4_2_3_Label").GetComponent<UILabel>().text);
+			Assert.Equal("Choose a name no other player uses.", GameObject.Find("g11_4_2_3_Label").GetComponent<UILabel>().text);
 			w.Type("g11_4_2_1_Input", "Newbie");
 			w.Click("g11_4_2_4_CreateBtn");
 			Assert.True(w.Until(() => GameWorld.Scene == eGameScene.LOBBY && GameWorld.IsOpen("g2_1")), "lobby");

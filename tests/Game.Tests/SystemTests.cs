@@ -87,6 +87,7 @@ namespace Game.Tests
 			UICamera.Click(info.gameObject);
 			Assert.True(w.Until(() => GameWorld.IsOpen("g25_1")));
 			Assert.Equal("Rival Lv.24", Label("g25_1", "g25_1_1_0_1_0_Name"));
+			Assert.Equal("Power: 15,100", Label("g25_1", "g25_1_1_1_1_0_2_Power"));
 			// A tap on the squad's first commander: its gear (g25_2, the first slot his sword) and jewels (g25_4) beside it.
 			GameObject commander = GameObject.Find("g25_1_1_1_1_1_1_0_Cell_0x0_ixxxi_0");
 			Assert.Equal("Lv.12", commander.GetComponentsInChildren<UILabel>().Single(l => l.name.EndsWith("_5_Level")).text);

@@ -6,6 +6,7 @@ using System.IO;
 using System.Linq;
 using System.Text;
 using System.Text.Json.Nodes;
+using System.Threading.Tasks;
 using LanvoTra;
 
 static class Login
@@ -118,7 +119,7 @@ static class Login
 			new[] { ((long)NationVariable.NATION_EID, (long)nation["id"]) }.Concat(Session.Vars(nation)));
 		// User commands that run from the login ("refill": seconds) end that long from now.
 		foreach (JsonNode c in ((JsonArray)nation["userCommands"] ?? new JsonArray()).Where(c => c["refill"] != null))
-			Items.Set(c, CommandEnd, Shop.Time(DateTime.Now.AddSeconds((long)c["refill"])));
+			Refill(s, c);
 		foreach ((string key, int eid) in s_NationKinds)
 			foreach (JsonNode record in (JsonArray)nation[key] ?? new JsonArray())
 				s.SendNationRecord(eid, record);
@@ -134,6 +135,33 @@ static class Login
 			s.SendCommand(PacketCommandID.PCCOMMAND_GC_INSERT_NEWCHARRACTER_NAME);
 		else
 			Load(s);
+	}
+
+	// A refilling user command ends "refill" seconds from now; when it ends (the client asks nothing), the orders
+	// refill by one below the level's most (PExp.PEXP_MAX_ORDER, the client's maximum), and the next one starts.
+	// A later login's period replaces this one.
+	static void Refill(Session s, JsonNode command)
+	{
+		long end = Shop.Time(DateTime.Now.AddSeconds((long)command["refill"]));
+		Items.Set(command, CommandEnd, end);
+		Task.Delay(TimeSpan.FromSeconds((long)command["refill"])).ContinueWith(t =>
+		{
+			lock (s.Server)
+			{
+				if (Items.Var(command, CommandEnd) != end)
+					return;
+				try
+				{
+					long orders = Shop.Var(s, Squads.Orders);
+					if (orders < Shop.Int("PExp", "PEXP_MAX_ORDER", Shop.Var(s, 10030)))
+						Shop.SetVars(s, (Squads.Orders, orders + 1));
+					Refill(s, command);
+					s.SendNationRecord(UserCommandVariable.EID, command);
+					s.SendSerial(PacketCommandID.PCCOMMAND_GC_UPDATE_HUD_BIN_VAR0);
+				}
+				catch (Exception e) when (e is IOException || e is ObjectDisposedException) { }
+			}
+		});
 	}
 
 	// The player's name, then GC_LOAD, which takes the client to the lobby.
