@@ -927,8 +927,8 @@ public partial class CSBattle_UIManager : UIManager2
         long waveAll = 0;
         CSBattleObjectMgr.Instance.m_Battledata.GetVarValue((long)BATTLEDATA.WAYPOINT_NOW_MAX, out waveAll);
 
-        // keyValue counts waves remaining, so the shown wave is total minus remaining plus one.
-        // With 5 waves in all: keyValue 5 gives "1/5", keyValue 1 gives "5/5". A keyValue of 0
+        // keyValue counts turns remaining (var 14011), so the shown turn is total minus remaining plus one.
+        // With 5 turns in all: keyValue 5 gives "1/5", keyValue 1 gives "5/5". A keyValue of 0
         // would give a count above the total.
         long waveCurrent = waveAll - keyValue + 1;
 

@@ -2,6 +2,7 @@ namespace LanvoTra
 {
 	public enum data
 	{
-		acvar_102_14_TroopsPosition_
+		// The battle's troop position, battle var 14003 (CSBattleObjectMgr and CSBattleData read it so).
+		acvar_102_14_TroopsPosition_ = 14003
 	}
 }

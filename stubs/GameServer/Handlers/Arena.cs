@@ -111,7 +111,7 @@ static class Arena
 					o.WriteVariant64(v);
 			});
 			Console.WriteLine(s + " duel with " + foeAid + (won ? " won, " : " lost, ") + gain + " points");
-		});
+		}, foeAid);
 	}
 
 	// v64 AID (g1_35's Attack): a duel challenge. The data file's other players are not online, so it fails at

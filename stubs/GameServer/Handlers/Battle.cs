@@ -55,8 +55,9 @@ static class Battle
 		Enumerable.Range(1, 9).Select(p => ((long)p, Shop.Int("TroopsPosition", "TPOS_CORD_" + p, troop), Math.Max(1, Shop.Int("TroopsPosition", "TPOS_POWER", troop)))).Where(e => e.Item2 > 0);
 
 	// A fight of the squad's commanders against the enemies shown as the battle type: its data, then
-	// GC_MAKE_START_BATTLE_UI. finish(won, damage dealt) sends another family's result in the campaign's place.
-	internal static void Begin(Session s, long nation, long troop, JsonObject squad, BattleDetailType type, IEnumerable<(long Pos, long Tid, long Hp)> enemies, Action<bool, long> finish)
+	// GC_MAKE_START_BATTLE_UI. finish(won, damage dealt) sends another family's result in the campaign's place;
+	// foe is the AID of the player fought (battle var 14005, whom the HUD names), 0 for a troop.
+	internal static void Begin(Session s, long nation, long troop, JsonObject squad, BattleDetailType type, IEnumerable<(long Pos, long Tid, long Hp)> enemies, Action<bool, long> finish, long foe = 0)
 	{
 		Fight f = new Fight { Nation = nation, Troop = troop, Finish = finish };
 		foreach ((long id, long pos) in Squads.Members(squad).Where(m => m.Pos <= 9))
@@ -86,8 +87,11 @@ static class Battle
 		}
 		s.SendCategory((BattleFieldVariable.EID, troop), (BattleFieldVariable.EID, troop), new (long, long)[]
 		{
-			(BattleFieldVariable.EID, 0), (14003, troop), (14004, s.Aid), (14005, 0), (14006, 0), (14007, (long)type), (14011, f.Units.Count)
+			(BattleFieldVariable.EID, 0), (14003, troop), (14004, s.Aid), (14005, foe), (14006, 0), (14007, (long)type), (14011, MaxTurns)
 		});
+		// The turns in all, which the HUD's turn count reads with the turns left (14011); the client's var number
+		// lies outside the block of the others, so it goes in a packet of its own.
+		s.SendCategory((BattleFieldVariable.EID, troop), (BattleFieldVariable.EID, troop), new (long, long)[] { ((long)BATTLEDATA.WAYPOINT_NOW_MAX, MaxTurns) });
 		foreach (Unit u in f.Units)
 			SendObject(s, u, ((long)ENUMLIST.COMMANDER_POSITION, u.Pos), ((long)ENUMLIST.COMMANDER_BACT, 1), ((long)ENUMLIST.COMMANDER_DEADF, 0));
 		SendActionList(s, f);
@@ -126,9 +130,11 @@ static class Battle
 			}
 		});
 
-	// The turn's commander on top (PCOMMAND_GC_DRAW_IMAGE_OF_TOPOBJECT {v64 commander, v64 time, v64 image}).
+	// The turns left (battle var 14011), then the turn's commander on top (PCOMMAND_GC_DRAW_IMAGE_OF_TOPOBJECT
+	// {v64 commander, v64 time, v64 image}).
 	static void Top(Session s, Fight f)
 	{
+		s.SendCategory((BattleFieldVariable.EID, f.Troop), (BattleFieldVariable.EID, f.Troop), new (long, long)[] { (14011, MaxTurns - f.Turn) });
 		SendActionList(s, f);
 		s.SendSerial(PacketCommandID.PCOMMAND_GC_DRAW_IMAGE_OF_TOPOBJECT_BIN_VAR3, o => { o.WriteVariant64(Order(f)[0].Id); o.WriteVariant64(0); o.WriteVariant64(0); });
 	}

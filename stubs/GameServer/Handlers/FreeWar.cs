@@ -113,7 +113,7 @@ static class FreeWar
 					o.WriteVariant64(v);
 			});
 			Console.WriteLine(s + " free war with " + foeAid + (won ? " won, " : " lost, ") + gain + " points");
-		});
+		}, foeAid);
 	}
 
 	// No body: the main-round list is refreshed (GC_ACK_FREEWAR_ONBOARD).

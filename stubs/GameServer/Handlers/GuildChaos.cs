@@ -85,6 +85,6 @@ static class GuildChaos
 					System.Array.IndexOf(members, me) + 1L, System.Array.IndexOf(guilds, mine) + 1L })
 					o.WriteVariant64(v);
 			});
-		});
+		}, aid);
 	}
 }
