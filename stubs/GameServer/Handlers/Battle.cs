@@ -10,6 +10,7 @@ using System.IO;
 using System.Linq;
 using System.Runtime.CompilerServices;
 using System.Text.Json.Nodes;
+using System.Threading.Tasks;
 using DralaTec;
 using LanvoTra;
 
@@ -21,6 +22,8 @@ static class Battle
 	static readonly ConditionalWeakTable<Session, Fight> s_Fights = new ConditionalWeakTable<Session, Fight>();
 	// The client files the troop's commanders in the AI nation (GlobalVar.CONST_OTHERNATIONID) of the player.
 	const long AINation = 2, FirstEnemyId = 900001, MaxTurns = 20;
+	// How long the client takes to leave a battle scene for TEMP before the next battle is sent.
+	static readonly TimeSpan Leaving = TimeSpan.FromSeconds(1);
 	// User vars: player exp, recent troop, auto battle. Commander vars: nation, level, force (HP).
 	const int PlayerExp = 10024, RecentTroop = 10038, Auto = 10124, CmdNation = 104, Level = 105, Force = 123;
 	// Common.Survivor_Flag.DEAD.
@@ -75,7 +78,30 @@ static class Battle
 			u.Attack = 2 * (Cmd("CMD_STR", u.Tid) + Cmd("CMD_INT", u.Tid));
 			u.Skill = Cmd("CMD_GET_SKILL_1", u.Tid);
 		}
+		// A battle asked for on the last one's result screen (a raid's or duel's repeat) finds the client still in that
+		// battle's scene, whose reset would drop the new battle's data: the client is first moved out (GC_FORCE_LEAVE_BATTLE,
+		// to TEMP, as the campaign's repeat goes), and the battle follows once it is there.
+		bool again = s_Fights.TryGetValue(s, out Fight last) && last.Over;
 		s_Fights.AddOrUpdate(s, f);
+		if (!again)
+			Open(s, f, troop, type, foe);
+		else
+		{
+			s.SendSerial(PacketCommandID.PCCOMMAND_GC_FORCE_LEAVE_BATTLE_VAR0);
+			Task.Delay(Leaving).ContinueWith(t =>
+			{
+				lock (s.Server)
+				{
+					try { Open(s, f, troop, type, foe); }
+					catch (Exception e) when (e is IOException || e is ObjectDisposedException) { }
+				}
+			});
+		}
+	}
+
+	// The battle's data, then GC_MAKE_START_BATTLE_UI.
+	static void Open(Session s, Fight f, long troop, BattleDetailType type, long foe)
+	{
 		foreach (Unit u in f.Units)
 		{
 			long home = u.Left ? (long)s.Player["nation"]["id"] : AINation;
