@@ -69,6 +69,8 @@ namespace Game.Tests
 		{
 			Open(2);
 			Assert.Subset(new HashSet<long>(Roster), new HashSet<long> { 1, 2, 3, 4, 5 });
+			// The card's strength is the commander's (var 106), as the other screens show it.
+			Assert.Equal(Var(2, 106).ToString(), Label("g3_30_0_0_0_6_0_1_1_Value"));
 			// The roster's money shows in the top bar it opens (g2_16).
 			Assert.Equal(Silver.ToString("N0"), GameObject.Find("g2_16_0_3_3_2_Label").GetComponent<UILabel>().text);
 			// Each reply puts the roster back to its info mode.
@@ -139,6 +141,7 @@ namespace Game.Tests
 			Assert.True(w.Until(() => GameWorld.IsOpen("g3_24")), "awakening");
 			Tap(w, "g3_1_2_2_1_1_Grid", 8, "g3_1_2_2_1_1_1_0_12_Col");
 			Assert.Equal("Awakening material", Label("g3_24_1_2_1_0_5_1_Name"));
+			Assert.Contains("Strength +5 ", Label("g3_24_1_3_5_2_3_Value"));
 			w.Click("g3_24_1_4_1_EnchantBtn");
 			Result();
 			Assert.Equal(1, Var(3, 115));

@@ -106,8 +106,8 @@ static class Shop
 	public static JsonObject Item(Session s, long tid) => (JsonObject)Records(s, "items").FirstOrDefault(r => (long?)r["vars"]["3"] == tid);
 
 	// A reward of the tables' kinds (1 commander, 2 item, 3 money); returns the new commander or item ids. A new
-	// commander has the data file's "newCommander" vars and, from the Commander table, its grade (114), first skill
-	// (1, COMMANDER_IVER.BW_SKILL_TID), strength (106, 111), will (107, 112) and intellect (108, 113); the exp its
+	// commander has the data file's "newCommander" vars and, from the Commander table, its grade (114), skills
+	// (127, 128 and the passive 126), strength (106, 111), will (107, 112) and intellect (108, 113); the exp its
 	// first level needs (118) from the Exp table.
 	public static List<long> Give(Session s, long kind, long tid, long count)
 	{
@@ -120,7 +120,8 @@ static class Shop
 				long str = Int("Commander", "CMD_STR", tid), wil = Int("Commander", "CMD_WIL", tid), intellect = Int("Commander", "CMD_INT", tid);
 				Put(s, "commanders", CommanderVariable.COMMANDER_EID, id, Session.Vars(s.Server.Data["newCommander"]).Concat(new (long, long)[]
 				{
-					(103, tid), (114, grade), (1, Int("Commander", "CMD_GET_SKILL_1", tid)), (106, str), (111, str), (107, wil), (112, wil),
+					(103, tid), (114, grade), (127, Int("Commander", "CMD_GET_SKILL_1", tid)), (128, Int("Commander", "CMD_GET_SKILL_2", tid)),
+					(126, Int("Commander", "CMD_TPSK_SP", tid)), (106, str), (111, str), (107, wil), (112, wil),
 					(108, intellect), (113, intellect), (118, Int("Exp", "EXP_REQ_" + grade, 1)), (120, 0)
 				}).ToArray());
 				ids.Add(id);
