@@ -1289,7 +1289,7 @@ public class CSG32_1 : CSHUDController
 
 		if (keyValue > 0)
 		{
-			long pSkill = CSCMDBasicInfo.Instance.GetSkillTID(keyValue, 6);
+			long pSkill = CSVDataParser.Instance.GetCSVIntData("CommanderTID", "CMD_TPSK_SP", keyValue);
 			str = CSVDataParser.Instance.GetKoreanName("Skill_Passive", "PSK_NAME", pSkill);
 			if(!string.IsNullOrEmpty(str))
 			{

@@ -2,10 +2,10 @@ namespace LanvoTra.PlayerData
 {
 	public enum eStatusVar
 	{
-		LAST_MAX_PWR,
 		CHAOS_WIN_LOSE_TM,
-		LAST_TOTAL_PWR,
-		GUILD_CHAOS_POINT,
-		CHAOS_PLAY_COUNT
+		LAST_MAX_PWR = 10141,
+		LAST_TOTAL_PWR = 10142,
+		GUILD_CHAOS_POINT = 18123,
+		CHAOS_PLAY_COUNT = 10117
 	}
 }

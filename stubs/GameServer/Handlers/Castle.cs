@@ -12,13 +12,16 @@ using LanvoTra;
 
 public static class Castle
 {
-	const int Owner = 12253, Digger = 12304, Started = 12305, Phase = 12202, LeftAt = 12453, Sorties = 12454, Losses = 12457, MaxSorties = 3;
+	const int Owner = 12253, Digger = 12304, Started = 12305, Phase = 12202, Starts = 12203, Ends = 12224, LeftAt = 12453, Sorties = 12454, Losses = 12457, MaxSorties = 3;
 	// The phase each connection was last moved into the castle map at.
 	static readonly ConditionalWeakTable<Session, StrongBox<long>> s_Moved = new ConditionalWeakTable<Session, StrongBox<long>>();
 
 	static long? War(Session s) => (long?)s.Server.Data["castleWar"]?["phase"];
+	// The phase, with the times the castle map counts down to: the war's start (the next 20:00) and the end of a
+	// phase (the war's 40 minutes, CSReadOnly.DEF_GUILDBATTLE_PLAY_TIME, from now).
 	static void SendPhase(Session s) => s.SendCategory((PacketCommandVariables.c_Catagorie_statisticsInfo_ID, 0),
-		(PacketCommandVariables.c_Catagorie_statisticsInfo_ID, 0), new[] { ((long)Phase, War(s) ?? 0) });
+		(PacketCommandVariables.c_Catagorie_statisticsInfo_ID, 0), new[] { ((long)Phase, War(s) ?? 0),
+			(Starts, Shop.Time(DateTime.Today.AddHours(DateTime.Now.Hour < 20 ? 20 : 44))), (Ends, Shop.Time(DateTime.Now.AddMinutes(40))) });
 
 	static JsonNode Find(Session s, long id) => Mail.List(s, "castles").FirstOrDefault(c => (long)c["id"] == id);
 	static JsonArray Mines(JsonNode c) => (JsonArray)(c["silver"] ??= new JsonArray());
@@ -26,12 +29,14 @@ public static class Castle
 	static void SendMine(Session s, JsonNode c, JsonNode m) => s.SendCategory((PacketCommandVariables.c_guildbattlesilver_catagorie_id, (long)c["id"]),
 		(GuildBattleSilverVariable.EID, (long)m["index"]), new[] { ((long)GuildBattleSilverVariable.EID, (long)m["index"]) }.Concat(Session.Vars(m)));
 
-	// The castles with their holders, sent with the player's guild as the player enters the lobby. While the war
-	// has a phase, a member entering the lobby is moved into the castle map (GC_CHANGE_SCENE 3), as the war's
-	// schedule would: once a connection and phase.
+	// The castles with their holders (and the holders' guild rows, whose names the map shows), sent with the
+	// player's guild as the player enters the lobby. While the war has a phase, a member entering the lobby is
+	// moved into the castle map (GC_CHANGE_SCENE 3), as the war's schedule would: once a connection and phase.
 	internal static void SendCastles(Session s)
 	{
 		SendPhase(s);
+		foreach (JsonNode g in Mail.List(s, "castles").Select(c => Guild.Find(s, Items.Var(c, Owner))).Where(g => g != null).Distinct())
+			Guild.SendInfo(s, g);
 		foreach (JsonNode c in Mail.List(s, "castles"))
 			s.SendCategory((PacketCommandVariables.c_guildbattle_catagorie_id, 0), (GuildBattleVariable.CATALOG_ID, (long)c["id"]),
 				new[] { ((long)GuildBattleVariable.CATALOG_ID, (long)c["id"]) }.Concat(Session.Vars(c)));

@@ -39,7 +39,7 @@ static class Guild
 	internal static void SendVars(Session s, JsonNode g) => s.SendCategory((Id, Gid(g)), (Id, Gid(g)), GuildVars(g));
 
 	// GuildManager.OnReceive_GuildInfo: the list row of a guild, with its name.
-	static void SendInfo(Session s, JsonNode g) => s.SendSerial(PacketCommandID.PCCOMMAND_GC_SENDCOMPLETE_GUILDINFO_BIN_VAR2, o =>
+	internal static void SendInfo(Session s, JsonNode g) => s.SendSerial(PacketCommandID.PCCOMMAND_GC_SENDCOMPLETE_GUILDINFO_BIN_VAR2, o =>
 	{
 		o.WriteVariant64(Gid(g));
 		foreach (int v in new[] { Flag1, Flag2, Flag3, Level, Active, Count, Open, Founded, 18024, Master })
@@ -116,10 +116,15 @@ static class Guild
 		s.SendSerial(PacketCommandID.PCCOMMAND_GC_SENDCOMPLETE_RECOMMENDEDGUILDLIST_BIN);
 	}
 
+	// The rows, each after its master's name (the lists show it).
 	static void SendRows(Session s, JsonNode[] list, PacketCommandID ids)
 	{
 		foreach (JsonNode g in list)
+		{
+			foreach (JsonNode m in Joined(g).Where(m => V(m, Duty) == MasterDuty))
+				s.SendSerial(PacketCommandID.PCCOMMAND_GC_LOADED_UPDATEUSERINFO_BIN_VAR3, o => { o.WriteVariant64((long)m["aid"]); o.WriteUnicodeString(Name(s, m)); });
 			SendInfo(s, g);
+		}
 		if (list.Length > 0)
 			s.SendSerial(ids, o => { foreach (JsonNode g in list) o.WriteVariant64(Gid(g)); });
 	}

@@ -24,10 +24,26 @@ static class Rankings
 		return buf.AsSpan(0, o.Length()).ToArray();
 	}
 
+	// What a ranking's rows show besides the points: a player of another guild as its member (name, level,
+	// portrait, guild) after the guild's row, a guild's row with its master; another player with no guild by the
+	// name and user vars; the player's own guild is known already.
 	static void SendNames(Session s, IEnumerable<JsonNode> board)
 	{
-		foreach (JsonNode e in board.Where(e => e["aid"] != null))
-			Mail.SendName(s, (long)e["aid"]);
+		foreach (JsonNode e in board)
+		{
+			JsonNode g = e["aid"] != null ? Guild.Of(s, Id(e)) : Guild.Find(s, Id(e));
+			if (g != null && g != Guild.Of(s, s.Aid))
+			{
+				Guild.SendInfo(s, g);
+				JsonNode m = Guild.Members(g).FirstOrDefault(x => e["aid"] != null ? (long)x["aid"] == Id(e) : Guild.V(x, Guild.Duty) == Guild.MasterDuty);
+				if (m != null)
+					Guild.SendMember(s, g, m);
+			}
+			else if (e["aid"] != null && Id(e) != s.Aid)
+				Arena.SendPlayer(s, Id(e));
+			else if (e["aid"] != null)
+				Mail.SendName(s, Id(e));
+		}
 	}
 
 	// No body: the hall of fame, AID and fame each, ended by AID 0.
@@ -83,11 +99,15 @@ static class Rankings
 		s.SendCommand(PacketCommandID.PCCOMMAND_GC_POPULARPOINT_INFO_SENDCOMPLETE);
 	}
 
-	// No body: the three activity boards (adventure, duel, growth): update index, count, then AID, server,
-	// points, place and name each; the last packet opens the board screen.
+	// No body: the three activity boards (adventure, duel, growth): their ends (global vars 12225-12227, the
+	// week's end), then update index, count, then AID, server, points, place and name each; the last packet
+	// opens the board screen.
 	[On(PacketCommandID.PCCOMMAND_CG_REQUEST_GENERALRANKING)]
 	static void Activity(Session s, Request r)
 	{
+		long end = Shop.Time(DateTime.Today.AddDays(7 - ((int)DateTime.Today.DayOfWeek + 6) % 7));
+		s.SendCategory((PacketCommandVariables.c_Catagorie_statisticsInfo_ID, 0), (PacketCommandVariables.c_Catagorie_statisticsInfo_ID, 0),
+			new (long, long)[] { (12225, end), (12226, end), (12227, end) });
 		s.SendSerial(PacketCommandID.PCCOMMAND_GC_INIT_ACTIVITYRANK_VAR0);
 		foreach ((string name, PacketCommandID id) in new[] { ("adventure", PacketCommandID.PCCOMMAND_GC_ADV_RANKLIST_VAR),
 			("duelPoints", PacketCommandID.PCCOMMAND_GC_PK_RANKLIST_VAR), ("growth", PacketCommandID.PCCOMMAND_GC_GROWTH_RANKLIST_VAR) })
@@ -108,6 +128,16 @@ static class Rankings
 			});
 		}
 		s.SendSerial(PacketCommandID.PCCOMMAND_GC_SENDCOMPLETE_ACTIVITYRANK_VAR0);
+	}
+
+	// v64 AID: the name of a player a screen shows and the client has not heard of (CSUsersInfo.GetPlayerName):
+	// one of the data file's players, or a guild's member.
+	[On(PacketCommandID.PCCOMMAND_CG_REQ_OTHERPLAYERINFO)]
+	static void PlayerName(Session s, Request r)
+	{
+		long aid = r.In.ReadVarint64();
+		JsonNode m = Guild.Member(Guild.Of(s, aid), aid);
+		s.SendSerial(PacketCommandID.PCCOMMAND_GC_LOADED_UPDATEUSERINFO_BIN_VAR3, o => { o.WriteVariant64(aid); o.WriteUnicodeString(m != null ? Guild.Name(s, m) : Mail.Name(s, aid) ?? ""); });
 	}
 
 	// v64 AID: that player's name, user vars and nation records (commanders with the gear they wear, items,
