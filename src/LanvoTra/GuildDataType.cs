@@ -2,7 +2,7 @@ namespace LanvoTra
 {
 	public static class GuildDataType
 	{
-		public const int GD_Emblem_Picture = 0;
-		public const int GD_Emblem_Background = 1;
+		public const int GD_Emblem_Picture = 18011;
+		public const int GD_Emblem_Background = 18010;
 	}
 }

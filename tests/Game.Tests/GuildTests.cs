@@ -100,6 +100,14 @@ namespace Game.Tests
 			Assert.True(w.Until(() => g.GetVarValue(18006) == points + 100), "guild points");
 			Assert.Equal(silver - 1000, CSPlayer.Instance.GetMySilver());
 			Assert.True(w.Until(() => Coins() == coins + 100), "guild coins");
+			// Another guild's info from the alliance's list: its level and leader from its vars (18003, 18005).
+			w.Click("g1_17_1_0_BackBtn");
+			UICamera.Click(GameObject.Find("g1_24_0_0_Cell_4x0").transform.Find("g1_24_0_0_1_Sprite").gameObject);
+			w.Click("g1_28_2_1_0_0_8_InfoBtn");
+			Assert.True(w.Until(() => GameWorld.IsOpen("g1_23") && GameObject.Find("g1_23_1_2_1_3_Name").GetComponent<UILabel>().text == "Rival"), "guild info");
+			Assert.Equal("Lv. 5", GameObject.Find("g1_23_1_2_0_1_Level").GetComponent<UILabel>().text);
+			w.Click("g1_23_1_1_0_BackBtn");
+			w.Click("g1_28_1_1_Close");
 			Home();
 		}
 
@@ -108,6 +116,10 @@ namespace Game.Tests
 		{
 			Hall();
 			w.Click("g1_16_2_0_ChaosBtn");
+			// The players' ranking shows another guild's player with the level and guild its reply carried.
+			Assert.True(w.Until(() => GameObject.Find("g1_34_2_1_1_2_PRankGrid") != null
+				&& GameWorld.Column("g1_34_2_1_1_2_PRankGrid", "g1_34_2_1_1_2_0_3_Level").FirstOrDefault() == "24"), "Rival's level");
+			Assert.Equal("Northern Lights", GameWorld.Column("g1_34_2_1_1_2_PRankGrid", "g1_34_2_1_1_2_0_4_GuildName")[0]);
 			w.Click("g1_34_2_0_1_Tab");
 			w.Click("g1_34_2_1_1_1_0_6_Btn");
 			Assert.True(w.Until(() => GameWorld.Scene == eGameScene.GUILDCHAOS && GameWorld.IsOpen("g30_2")), "chaos territory");
@@ -252,6 +264,8 @@ namespace Game.Tests
 			Assert.True(w.Until(() => GameWorld.IsOpen(GameWorld.Notice)), "closed garrison");
 			w.Click("9999_1_1_4_Btn");
 			UICamera.Click(GameObject.Find("51").transform.Find("g46_2_1_Button").gameObject);
+			// The garrison's enemy power: its first and last troop positions (TroopsPosition of nation 5101).
+			Assert.True(w.Until(() => GameObject.Find("g46_3_1_3_0_2_Label")?.GetComponent<UILabel>().text == "3,000 ~ 6,000"), "enemy power");
 			w.Click("g46_3_1_3_1_EnterBtn");
 			Assert.True(w.Until(() => GameWorld.Scene == eGameScene.JEWELDUNGEON && GameWorld.IsOpen("g46_4")), "jewel dungeon");
 			Assert.Equal(5101, DungeonManager.Instance.JewelNationTID);

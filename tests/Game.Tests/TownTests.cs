@@ -61,6 +61,8 @@ namespace Game.Tests
 			Close("g18_1");
 
 			Menu(0, "Castle1");
+			// Every tech cell has its StipendTech rows: the third (group 30) is unlearned of 1 level.
+			Assert.True(w.Until(() => GameObject.Find("g13_3_2_1_2_0_Count")?.GetComponent<UILabel>().text == "0/1"), "tech cell 3");
 			w.Click("g13_3_2_2_7_ResetBtn");
 			Assert.True(w.Until(() => GameWorld.IsOpen(GameWorld.Notice)), "no points used: nothing to reset");
 			w.Click("9999_1_1_4_Btn");
@@ -108,6 +110,8 @@ namespace Game.Tests
 			Assert.True(w.Until(() => CSMailManager.Instance.MailBasicList.Count == letters - 1));
 
 			w.Click("g2_7_2_6_SendMailBtn");
+			// The fee for the player's rate (user var 10004) of 0: 200 x 0 + 50.
+			Assert.True(w.Until(() => GameObject.Find("g2_8_1_5_Charge")?.GetComponent<UILabel>().text == "Cost: 50"), "mail fee");
 			w.Type("g2_8_1_1_Input", "Hello");
 			w.Click("g2_8_1_4_SendMailBtn");
 			Assert.True(w.Until(() => GameWorld.IsOpen(GameWorld.Notice)), "no receiver: the warning");
