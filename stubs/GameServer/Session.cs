@@ -20,6 +20,8 @@ public sealed class Session
 	{
 		Server = server;
 		m_Stream = client.GetStream();
+		// Each packet leaves at once, as a game server's do: no wait for the last one's acknowledgement.
+		client.NoDelay = true;
 		m_Name = "[" + kind + " " + client.Client.RemoteEndPoint + "]";
 	}
 
