@@ -2,9 +2,11 @@
 // helpers handlers answer with, all through the client's own codec (VarParser, COutputBuffer, CInputBuffer).
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using System.Net.Sockets;
 using System.Text.Json.Nodes;
+using System.Threading.Tasks;
 using DralaTec;
 using LanvoTra;
 
@@ -64,6 +66,17 @@ public sealed class Session
 			m_Stream.Write(packet, 0, length);
 		Console.WriteLine(this + " -> " + what);
 	}
+
+	// What send sends, after delay, as a request is answered (under the server's lock); a connection closed meanwhile
+	// gets nothing.
+	public void Later(TimeSpan delay, Action send) => Task.Delay(delay).ContinueWith(t =>
+	{
+		lock (Server)
+		{
+			try { send(); }
+			catch (Exception e) when (e is IOException || e is ObjectDisposedException) { }
+		}
+	});
 
 	// Type 7: the id and a body written by write.
 	public void SendSerial(PacketCommandID id, Action<COutputBuffer> write = null)

@@ -10,7 +10,6 @@ using System.IO;
 using System.Linq;
 using System.Runtime.CompilerServices;
 using System.Text.Json.Nodes;
-using System.Threading.Tasks;
 using DralaTec;
 using LanvoTra;
 
@@ -88,14 +87,7 @@ static class Battle
 		else
 		{
 			s.SendSerial(PacketCommandID.PCCOMMAND_GC_FORCE_LEAVE_BATTLE_VAR0);
-			Task.Delay(Leaving).ContinueWith(t =>
-			{
-				lock (s.Server)
-				{
-					try { Open(s, f, troop, type, foe); }
-					catch (Exception e) when (e is IOException || e is ObjectDisposedException) { }
-				}
-			});
+			s.Later(Leaving, () => Open(s, f, troop, type, foe));
 		}
 	}
 

@@ -6,7 +6,6 @@ using System.IO;
 using System.Linq;
 using System.Text;
 using System.Text.Json.Nodes;
-using System.Threading.Tasks;
 using LanvoTra;
 
 static class Login
@@ -144,23 +143,16 @@ static class Login
 	{
 		long end = Shop.Time(DateTime.Now.AddSeconds((long)command["refill"]));
 		Items.Set(command, CommandEnd, end);
-		Task.Delay(TimeSpan.FromSeconds((long)command["refill"])).ContinueWith(t =>
+		s.Later(TimeSpan.FromSeconds((long)command["refill"]), () =>
 		{
-			lock (s.Server)
-			{
-				if (Items.Var(command, CommandEnd) != end)
-					return;
-				try
-				{
-					long orders = Shop.Var(s, Squads.Orders);
-					if (orders < Shop.Int("PExp", "PEXP_MAX_ORDER", Shop.Var(s, 10030)))
-						Shop.SetVars(s, (Squads.Orders, orders + 1));
-					Refill(s, command);
-					s.SendNationRecord(UserCommandVariable.EID, command);
-					s.SendSerial(PacketCommandID.PCCOMMAND_GC_UPDATE_HUD_BIN_VAR0);
-				}
-				catch (Exception e) when (e is IOException || e is ObjectDisposedException) { }
-			}
+			if (Items.Var(command, CommandEnd) != end)
+				return;
+			long orders = Shop.Var(s, Squads.Orders);
+			if (orders < Shop.Int("PExp", "PEXP_MAX_ORDER", Shop.Var(s, 10030)))
+				Shop.SetVars(s, (Squads.Orders, orders + 1));
+			Refill(s, command);
+			s.SendNationRecord(UserCommandVariable.EID, command);
+			s.SendSerial(PacketCommandID.PCCOMMAND_GC_UPDATE_HUD_BIN_VAR0);
 		});
 	}
 

@@ -137,7 +137,10 @@ static class Rankings
 	{
 		long aid = r.In.ReadVarint64();
 		JsonNode m = Guild.Member(Guild.Of(s, aid), aid);
-		s.SendSerial(PacketCommandID.PCCOMMAND_GC_LOADED_UPDATEUSERINFO_BIN_VAR3, o => { o.WriteVariant64(aid); o.WriteUnicodeString(m != null ? Guild.Name(s, m) : Mail.Name(s, aid) ?? ""); });
+		if (m != null)
+			Guild.SendName(s, m);
+		else
+			Mail.SendName(s, aid);
 	}
 
 	// v64 AID: that player's name, user vars and nation records (commanders with the gear they wear, items,
