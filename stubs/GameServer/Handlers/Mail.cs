@@ -66,7 +66,8 @@ static class Mail
 			m["read"] = 1L;
 	}
 
-	// unicode receiver, v64 MailType, unicode text: a letter to a known player, else the error.
+	// unicode receiver, v64 MailType, unicode text: a letter to a known player for the fee g2_8 shows (200 x user
+	// var 10004 + 50 silver), else the error.
 	[On(PacketCommandID.PCCOMMAND_CG_SEND_SYSTEM_MAIL)]
 	static void Send(Session s, Request r)
 	{
@@ -74,7 +75,7 @@ static class Mail
 		long type = r.In.ReadVarint64();
 		string text = r.In.ReadUnicodeString();
 		long aid = Aid(s, to);
-		if (aid <= 0 || aid == s.Aid)
+		if (aid <= 0 || aid == s.Aid || !Shop.Pay(s, 20, 200 * Shop.Var(s, 10004) + 50))
 		{
 			s.SendCommand(PacketCommandID.PCOMMAND_GC_ERROR_LETTER_SEND);
 			return;
