@@ -145,6 +145,8 @@ namespace Game.Tests
 			w.Click("g3_24_1_4_1_EnchantBtn");
 			Result();
 			Assert.Equal(1, Var(3, 115));
+			// The strength it previewed (50 +5, CMDMastery row 301's CMDAWK_STR).
+			Assert.Equal(55, Var(3, 106));
 			Assert.DoesNotContain(8L, Roster);
 
 			// Class change (g3_8): commander 1's class, Mos 1, is offered Mos 4 of its type for MOSChange row 103's item 10.

@@ -26,6 +26,11 @@ static class Commanders
 		s.SendNationRecord(CommanderVariable.COMMANDER_EID, c);
 	}
 
+	// Strength, will and intellect (vars 106-108) up by levels times the CMDMastery row's <prefix>STR/WIL/INT, as the
+	// reinforce (g3_17) and awakening (g3_24) screens preview them.
+	static (int Var, long Value)[] Raised(JsonNode c, long row, string prefix, long levels) =>
+		new[] { (106, "STR"), (107, "WIL"), (108, "INT") }.Select(x => (x.Item1, V(c, x.Item1) + levels * Items.Table("CMDMastery", prefix + x.Item2, row))).ToArray();
+
 	// The commander leaves: its worn items go back to the bag.
 	static void Remove(Session s, JsonNode c)
 	{
@@ -120,7 +125,8 @@ static class Commanders
 	}
 
 	// v64 uid, v64 material uids...: the materials leave; their mastery points (CMDProvide.CMDPRV_REQ_<grade>
-	// at their enchant level + 1) raise the enchant level through CMDMastery.CMDMSTR_REQ_<grade> (up to 5),
+	// at their enchant level + 1, and CMDPRV_REQ_<min grade> row 1 per awakening level) raise the enchant level through
+	// CMDMastery.CMDMSTR_REQ_<grade> (up to 5), each level adding the CMDMastery row's (class * 100 + grade) CMDMSTR_STR/WIL/INT;
 	// the rest stays as mastery (var 110); silver CMDProvide.CMDPRV_REQ_RES_<grade> of each material.
 	[On(PacketCommandID.PCCOMMAND_CG_REQ_CMDREINFORCE_BIN)]
 	static void Reinforce(Session s, Request r)
@@ -128,7 +134,7 @@ static class Commanders
 		long uid = r.In.ReadVarint64();
 		JsonNode c = Cmd(s, uid);
 		List<JsonNode> mats = Materials(s, r, uid);
-		long points = mats.Sum(m => Items.Table("CMDProvide", "CMDPRV_REQ_" + GradeOf(m), V(m, Enchant) + 1));
+		long points = mats.Sum(m => Items.Table("CMDProvide", "CMDPRV_REQ_" + GradeOf(m), V(m, Enchant) + 1) + V(m, Awaken) * Items.Table("CMDProvide", "CMDPRV_REQ_" + T("CMD_MIN_GRADE", m), 1));
 		long price = mats.Sum(m => Items.Table("CMDProvide", "CMDPRV_REQ_RES_" + GradeOf(m), V(m, Enchant) + 1));
 		if (c == null || mats.Count == 0 || !Shop.Pay(s, 20, price))
 		{
@@ -140,7 +146,7 @@ static class Commanders
 		points += V(c, Mastery);
 		for (long need; level < 5 && (need = Items.Table("CMDMastery", "CMDMSTR_REQ_" + GradeOf(c), level + 1)) > 0 && need <= points; level++)
 			points -= need;
-		Save(s, c, (Enchant, level), (Mastery, points));
+		Save(s, c, Raised(c, MosType(c) * 100 + GradeOf(c), "CMDMSTR_", level - V(c, Enchant)).Append((Enchant, level)).Append((Mastery, points)).ToArray());
 		s.SendSerial(PacketCommandID.PCCOMMAND_GC_REQ_CMDREINFORCE_BIN_3, o => o.WriteVariant64(uid));
 	}
 
@@ -194,23 +200,24 @@ static class Commanders
 		s.SendSerial(PacketCommandID.PCCOMMAND_GC_CMD_COMPOSE_COMPLETE_BIN_1, o => o.WriteVariant64(uid));
 	}
 
-	// v64 uid, v64 material uid: awakening (var 115) one up to the grade, for the CMDAwaken row (class * 100 +
-	// next level) silver CMDAWK_REQ_SILVER and CMDAWK_REQ_COUNT_1 of CMDAWK_REQ_ITEM_1; the material leaves.
+	// v64 uid, v64 material uid: awakening (var 115) up by the material's awakening + 1, at most to the grade, for the
+	// CMDAwaken row (class * 100 + next level) silver CMDAWK_REQ_SILVER and CMDAWK_REQ_COUNT_1 of CMDAWK_REQ_ITEM_1;
+	// each level adds the CMDMastery row's (class * 100 + min grade) CMDAWK_STR/WIL/INT; the material leaves.
 	[On(PacketCommandID.PCCOMMAND_CG_REQ_AWAKEN_CMD_BIN)]
 	static void AwakenCommander(Session s, Request r)
 	{
 		long uid = r.In.ReadVarint64();
 		JsonNode c = Cmd(s, uid), m = Materials(s, r, uid).FirstOrDefault();
-		long next = V(c, Awaken) + 1, row = c == null ? 0 : MosType(c) * 100 + next, silver = Items.Table("CMDAwaken", "CMDAWK_REQ_SILVER", row);
+		long next = Math.Min(GradeOf(c), V(c, Awaken) + V(m, Awaken) + 1), row = c == null ? 0 : MosType(c) * 100 + next, silver = Items.Table("CMDAwaken", "CMDAWK_REQ_SILVER", row);
 		long item = Items.Table("CMDAwaken", "CMDAWK_REQ_ITEM_1", row), count = Items.Table("CMDAwaken", "CMDAWK_REQ_COUNT_1", row);
-		if (c == null || m == null || next > GradeOf(c) || Items.User(s, Items.Silver) < silver || !Items.Take(s, item, count))
+		if (c == null || m == null || next <= V(c, Awaken) || Items.User(s, Items.Silver) < silver || !Items.Take(s, item, count))
 		{
 			Items.Refuse(s, "Awakening refused: no material, at the top or not enough silver or items");
 			return;
 		}
 		Shop.Pay(s, 20, silver);
 		Remove(s, m);
-		Save(s, c, (Awaken, next));
+		Save(s, c, Raised(c, MosType(c) * 100 + T("CMD_MIN_GRADE", c), "CMDAWK_", next - V(c, Awaken)).Append((Awaken, next)).ToArray());
 		s.SendSerial(PacketCommandID.PCCOMMAND_GC_ACK_AWAKEN_CMD_BIN_1, o => o.WriteVariant64(uid));
 	}
 
