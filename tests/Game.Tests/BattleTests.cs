@@ -220,10 +220,10 @@ namespace Game.Tests
 			Start(false);
 			Assert.True(w.Until(() => GameWorld.IsOpen("g5_2")), "the player's commander waits for a skill");
 			// The enemy's name on the HUD (Commander 4), the troop's name (TroopsPosition's TPOS_STRING of battle var 14003)
-			// and the turn count of the stand-in's 20 turns (battle vars BATTLEDATA.WAYPOINT_NOW_MAX and 14011).
+			// and the turn count of the 36 turns g10_5 shows (battle vars BATTLEDATA.WAYPOINT_NOW_MAX and 14011).
 			Assert.Equal("[000000FF]Dara[-]", GameObject.Find("8201_2_3_2_4_Name").GetComponent<UILabel>().text);
 			Assert.Equal("Bandit Camp", GameObject.Find("8201_1_3_1_Name").GetComponent<UILabel>().text);
-			Assert.Equal("Turn 1/20", GameObject.Find("8201_2_1_4_1_Label").GetComponent<UILabel>().text);
+			Assert.Equal("Turn 1/36", GameObject.Find("8201_2_1_4_1_Label").GetComponent<UILabel>().text);
 			// J36: the chosen skill goes to the server, whose hit lowers the enemy's force on the client.
 			long force = CSPlayer.Instance.GetCommander(900001).GetVarValue(123);
 			w.Until(() => false, 3);
