@@ -22,12 +22,12 @@ static class Battle
 	static readonly ConditionalWeakTable<Session, Fight> s_Fights = new ConditionalWeakTable<Session, Fight>();
 	// The client files the troop's commanders in the AI nation (GlobalVar.CONST_OTHERNATIONID) of the player.
 	const long AINation = 2, FirstEnemyId = 900001;
-	// The turn limit the squad screen (g10_5) shows: the troop's TroopsPosition.TPOS_BATTLE_TURN, else the client's
-	// CSBattleObjectMgr.GetBattleTurn_Max of world var 12002 (1-4 the event battles' 36, 30, 36 and 24 turns).
-	static long MaxTurns(Session s, long troop)
+	// The turn limit the squad screen (g10_5) shows: the client's CSBattleObjectMgr.GetBattleTurn_Max of world var
+	// 12002 (1-4 the event battles' 36, 30, 36 and 24 turns).
+	static long MaxTurns(Session s)
 	{
-		long turns = Shop.Int("TroopsPosition", "TPOS_BATTLE_TURN", troop), world = Items.Var(s.Server.Data["world"], 12002);
-		return turns > 0 ? turns : world >= 1 && world <= 4 ? new long[] { 36, 30, 36, 24 }[world - 1] : world;
+		long world = Items.Var(s.Server.Data["world"], 12002);
+		return world >= 1 && world <= 4 ? new long[] { 36, 30, 36, 24 }[world - 1] : world;
 	}
 	// How long the client takes to leave a battle scene for TEMP before the next battle is sent.
 	static readonly TimeSpan Leaving = TimeSpan.FromSeconds(1);
@@ -113,11 +113,11 @@ static class Battle
 		}
 		s.SendCategory((BattleFieldVariable.EID, troop), (BattleFieldVariable.EID, troop), new (long, long)[]
 		{
-			(BattleFieldVariable.EID, 0), (14003, troop), (14004, s.Aid), (14005, foe), (14006, 0), (14007, (long)type), (14011, MaxTurns(s, troop))
+			(BattleFieldVariable.EID, 0), (14003, troop), (14004, s.Aid), (14005, foe), (14006, 0), (14007, (long)type), (14011, MaxTurns(s))
 		});
 		// The turns in all, which the HUD's turn count reads with the turns left (14011); the client's var number
 		// lies outside the block of the others, so it goes in a packet of its own.
-		s.SendCategory((BattleFieldVariable.EID, troop), (BattleFieldVariable.EID, troop), new (long, long)[] { ((long)BATTLEDATA.WAYPOINT_NOW_MAX, MaxTurns(s, troop)) });
+		s.SendCategory((BattleFieldVariable.EID, troop), (BattleFieldVariable.EID, troop), new (long, long)[] { ((long)BATTLEDATA.WAYPOINT_NOW_MAX, MaxTurns(s)) });
 		foreach (Unit u in f.Units)
 			SendObject(s, u, ((long)ENUMLIST.COMMANDER_POSITION, u.Pos), ((long)ENUMLIST.COMMANDER_BACT, 1), ((long)ENUMLIST.COMMANDER_DEADF, 0));
 		SendActionList(s, f);
@@ -160,7 +160,7 @@ static class Battle
 	// {v64 commander, v64 time, v64 image}).
 	static void Top(Session s, Fight f)
 	{
-		s.SendCategory((BattleFieldVariable.EID, f.Troop), (BattleFieldVariable.EID, f.Troop), new (long, long)[] { (14011, MaxTurns(s, f.Troop) - f.Turn) });
+		s.SendCategory((BattleFieldVariable.EID, f.Troop), (BattleFieldVariable.EID, f.Troop), new (long, long)[] { (14011, MaxTurns(s) - f.Turn) });
 		SendActionList(s, f);
 		s.SendSerial(PacketCommandID.PCOMMAND_GC_DRAW_IMAGE_OF_TOPOBJECT_BIN_VAR3, o => { o.WriteVariant64(Order(f)[0].Id); o.WriteVariant64(0); o.WriteVariant64(0); });
 	}
@@ -232,7 +232,7 @@ static class Battle
 		if (!s_Fights.TryGetValue(s, out Fight f) || f.Over || r.In.ReadVarint64() != f.Order)
 			return;
 		f.Turn++;
-		if (!Standing(f).Any(u => !u.Left) || !Standing(f).Any(u => u.Left) || f.Turn >= MaxTurns(s, f.Troop))
+		if (!Standing(f).Any(u => !u.Left) || !Standing(f).Any(u => u.Left) || f.Turn >= MaxTurns(s))
 			End(s, f, !Standing(f).Any(u => !u.Left), false);
 		else
 		{
