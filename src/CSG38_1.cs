@@ -377,7 +377,7 @@ public class CSG38_1 : CSHUDController
 	{
 		a_ResultType = ScriptNameType.None;
 		UIWidget widget = a_GO.GetComponent<UIWidget>();
-		BoxCollider boxCollider = a_GO.GetComponentInChildren<BoxCollider>();
+		BoxCollider boxCollider = a_GO.GetComponentInChildren<BoxCollider>(true);
 		// The collider is re-enabled on every refresh because grid items are reused; only phase 2
 		// turns it off for castles whose CT_TYPE is not 5.
 		boxCollider.enabled = true;

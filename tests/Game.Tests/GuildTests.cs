@@ -218,6 +218,9 @@ namespace Game.Tests
 					w.Click("8201_2_1_1_AutoToggle");
 				// A world dungeon's fight goes straight back to the castle, with its reward screen (shown only with drops).
 				Assert.True(w.Until(() => GameWorld.Scene == eGameScene.GUILDBATTLE && GameWorld.IsOpen("s5_1"), 6000), "back in the castle");
+				Assert.Equal("Eastmarch", GameObject.Find("g38_3_2_6_Title").GetComponent<UILabel>().text);
+				Assert.Equal(DungeonManager.Instance.RewardList.Select(d => d.amount.ToString()), GameObject.Find("s5_1_1_1_Grid").GetComponentsInChildren<UILabel>().Select(l => l.text));
+				Assert.True(w.Until(() => !GameWorld.IsOpen("s5_1")), "reward list played and gone");
 				w.Click("g38_3_2_1_BackBtn");
 				w.Click("9999_2_1_4_Btn");
 				Assert.True(w.Until(() => GameWorld.Scene == eGameScene.GUILDWORLD && GameWorld.IsOpen("g38_1")), "left the castle");
