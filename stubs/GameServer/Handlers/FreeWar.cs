@@ -4,14 +4,17 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Runtime.CompilerServices;
 using System.Text.Json.Nodes;
 using LanvoTra;
 
 static class FreeWar
 {
 	// Global vars: the round open (1), the matching state (0 waiting: FreeWarTimeState.ReadyFreeWar), the round's
-	// end. User var: the alarm. The squad group the free war uses.
-	const int Open = 12011, Matching = 12012, End = 12222, Alarm = 10040, Group = 20;
+	// end. User vars: the alarm, joined (CSPlayer.IsFreeWarJoin: from a join to a leave, so a result's Next searches
+	// again). The squad group the free war uses.
+	const int Open = 12011, Matching = 12012, End = 12222, Alarm = 10040, Joined = 10036, Group = 20;
+	static readonly ConditionalWeakTable<Session, object> s_Joined = new ConditionalWeakTable<Session, object>();
 
 	static JsonObject Data(Session s) => (JsonObject)s.Server.Data["freeWar"];
 	static IEnumerable<JsonNode> Rounds(Session s) => ((JsonArray)Data(s)["rounds"]).OrderBy(w => (long)w["id"]);
@@ -29,6 +32,9 @@ static class FreeWar
 
 	static long L(JsonNode n, string key) => (long?)n[key] ?? 0;
 
+	// Joined holds for the connection only: it is not kept in the player's vars.
+	static void SetJoined(Session s, long value) => s.SendCategory((UserVariable.USER_EID, s.Aid), (UserVariable.USER_EID, s.Aid), new (long, long)[] { (Joined, value) });
+
 	static void SendGlobal(Session s, params (long, long)[] vars) =>
 		s.SendCategory((PacketCommandVariables.c_Catagorie_gloabalInfo_ID, 0), (PacketCommandVariables.c_Catagorie_gloabalInfo_ID, 0), vars);
 
@@ -38,7 +44,8 @@ static class FreeWar
 
 	// No body: the latest round's state, the rounds (GC_FREEWARINFO {v64 id, start}), their entries
 	// (GC_FREEWAR_DETAILINFO {v64 round, AID, points, wins, losses, order, level, guild, nation}) after the
-	// players' names and user vars (their levels), then GC_ACK_FREEWARINFO, which opens or refreshes g23_1.
+	// players' names and user vars (their levels), then GC_ACK_FREEWARINFO, which opens or refreshes g23_1. A joined
+	// player asks for it from a result's Next, which searches again (g23_5): the next fight follows.
 	[On(PacketCommandID.PCCOMMAND_CG_REQUEST_FREEWARBASICINFO_PAR0)]
 	static void Info(Session s, Request r)
 	{
@@ -68,6 +75,8 @@ static class FreeWar
 			}
 		});
 		s.SendSerial(PacketCommandID.PCCOMMAND_GC_ACK_FREEWARINFO_PAR0);
+		if (s_Joined.TryGetValue(s, out _))
+			Fight(s);
 	}
 
 	// v64 state: the alarm on (1) or off -> GC_ACK_APPLYING_FREEWAR {v64 state} after the user var.
@@ -81,15 +90,26 @@ static class FreeWar
 
 	// v64 flag: 1 joins the open round and fights the entry nearest above in points (else nearest below) with the
 	// squad of group 20; 0 leaves the waiting. Refused when the round is closed or there is no squad or opponent.
-	// The result: GC_FREEWAR_BATTLE_RESULT {v64 battle type, win type, opponent, points gained, points, order}.
+	// The result: GC_FREEWAR_BATTLE_RESULT {v64 battle type, win type, opponent, points gained, points, order}; a
+	// player still joined is back in the waiting.
 	[On(PacketCommandID.PCCOMMAND_CG_REQUEST_JOIN_FREEWAR_PAR1)]
 	static void Join(Session s, Request r)
 	{
-		if (r.In.ReadVarint64() != 1)
-		{
-			SendGlobal(s, (Matching, 1));
-			return;
-		}
+		if (r.In.ReadVarint64() == 1)
+			Fight(s);
+		else
+			Leave(s);
+	}
+
+	static void Leave(Session s)
+	{
+		s_Joined.Remove(s);
+		SetJoined(s, 0);
+		SendGlobal(s, (Matching, 1));
+	}
+
+	static void Fight(Session s)
+	{
 		JsonNode w = Latest(s), mine = Entry(w, s.Aid);
 		JsonArray cmds = Arena.Foe(s, Entries(w), mine, out long foeAid);
 		JsonObject squad = Squads.Current(s, Group);
@@ -97,10 +117,12 @@ static class FreeWar
 			: cmds == null || cmds.Count == 0 ? "no opponent" : null;
 		if (refusal != null)
 		{
-			SendGlobal(s, (Matching, 1));
+			Leave(s);
 			Items.Refuse(s, "Free war refused: " + refusal);
 			return;
 		}
+		s_Joined.AddOrUpdate(s, s);
+		SetJoined(s, 1);
 		SendGlobal(s, (Matching, 1));
 		Battle.Begin(s, 0, 0, squad, BattleDetailType.BATTLE_DETAIL_TYPE_FREEWAR, Arena.Enemies(cmds), (won, dealt) =>
 		{
@@ -113,6 +135,8 @@ static class FreeWar
 					o.WriteVariant64(v);
 			});
 			Console.WriteLine(s + " free war with " + foeAid + (won ? " won, " : " lost, ") + gain + " points");
+			if (s_Joined.TryGetValue(s, out _))
+				SendGlobal(s, (Matching, 0));
 		}, foeAid);
 	}
 
