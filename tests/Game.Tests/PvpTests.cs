@@ -104,8 +104,8 @@ namespace Game.Tests
 				.Where(l => l.name.StartsWith("g23_3_2_2_1_1_0_3_") && !l.name.EndsWith("Level")).Select(l => l.text));
 			w.Click("g23_1_2_1_1_Ranking");
 			w.Click("g23_1_2_2_5_3_2_JoinBtn");
-			// No tap on the result (its title): Next counts down and searches again (g23_5), which fights the next one up.
-			Assert.Equal(1002, ((BattleEnded_FREEWAR)Fight("g6_6", "g6_7", "_1_2_1_Title")).targetAID);
+			// The result's Next searches again (g23_5), which fights the next one up.
+			Assert.Equal(1002, ((BattleEnded_FREEWAR)Fight("g6_6", "g6_7", "_4_2_Next")).targetAID);
 			Assert.True(GameWorld.IsOpen("g23_5"), "next search");
 			Fight("g6_6", "g6_7", "_4_1_Quit");
 			Assert.True(w.Until(() => !CSPlayer.Instance.IsFreeWarJoin()), "left the free war");
