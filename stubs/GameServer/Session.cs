@@ -17,6 +17,8 @@ public sealed class Session
 	readonly string m_Name;
 	// The player of this connection, set by the game login.
 	public long Aid;
+	// The request answered before the one in hand.
+	public Request Previous;
 
 	internal Session(StandInServer server, TcpClient client, string kind)
 	{
@@ -53,7 +55,9 @@ public sealed class Session
 				byte[] packet = new byte[length];
 				Array.Copy(buf, off, packet, 0, length);
 				off += length;
-				Server.Dispatch(this, new Request(packet));
+				Request r = new Request(packet);
+				Server.Dispatch(this, r);
+				Previous = r;
 			}
 			Array.Copy(buf, off, buf, 0, have - off);
 			have -= off;

@@ -8,6 +8,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Runtime.CompilerServices;
 using System.Text.Json.Nodes;
 using DralaTec;
@@ -29,6 +30,8 @@ static class Battle
 	const long Dead = 2;
 
 	static long Cmd(string column, long tid) => Shop.Int("Commander", column, tid);
+	// The requests a battle's scene sends: this class's (auto and a skill choice are also sent from other screens).
+	static readonly HashSet<long> s_InBattle = typeof(Battle).GetMethods(BindingFlags.Static | BindingFlags.NonPublic).SelectMany(m => m.GetCustomAttributes<OnAttribute>()).Select(a => a.Key).ToHashSet();
 
 	// v64 stage nation, v64 troop, v64 continuous option, v64 dungeon: the battle's data, then GC_MAKE_START_BATTLE_UI;
 	// refused with an error message for a troop not of the stage, too few orders or an empty squad.
@@ -77,10 +80,11 @@ static class Battle
 			u.Attack = 2 * (Cmd("CMD_STR", u.Tid) + Cmd("CMD_INT", u.Tid));
 			u.Skill = Cmd("CMD_GET_SKILL_1", u.Tid);
 		}
-		// A battle asked for on the last one's result screen (a raid's or duel's repeat) finds the client still in that
-		// battle's scene, whose reset would drop the new battle's data: the client is first moved out (GC_FORCE_LEAVE_BATTLE,
-		// to TEMP, as the campaign's repeat goes), and the battle follows once it is there.
-		bool again = s_Fights.TryGetValue(s, out Fight last) && last.Over;
+		// A battle asked for on the last one's result screen (a raid's or duel's repeat: the last one is over and the client
+		// asked for nothing since but a battle's own requests) finds the client still in that battle's scene, whose reset
+		// would drop the new battle's data: the client is first moved out (GC_FORCE_LEAVE_BATTLE, to TEMP, as the campaign's
+		// repeat goes), and the battle follows once it is there. The campaign's result screens leave the scene themselves.
+		bool again = finish != null && s_Fights.TryGetValue(s, out Fight last) && last.Over && s_InBattle.Contains(s.Previous.Key);
 		s_Fights.AddOrUpdate(s, f);
 		if (!again)
 			Open(s, f, troop, type, foe);

@@ -29,7 +29,6 @@ static class Guild
 	static long Gid(JsonNode g) => (long)g["id"];
 	static IEnumerable<JsonNode> Joined(JsonNode g) => Members(g).Where(m => V(m, Duty) != Applicant);
 	static long MaxMembers(JsonNode g) => Math.Min(30, 14 + V(g, Level));
-	internal static string Name(Session s, JsonNode m) => Mail.Name(s, (long)m["aid"]) ?? (string)m["name"] ?? "";
 
 	// The guild's vars, with its id, master and member count as they stand.
 	static IEnumerable<(long, long)> GuildVars(JsonNode g) => Session.Vars(g).Where(v => v.Var != Id && v.Var != Master && v.Var != Count)
@@ -47,15 +46,11 @@ static class Guild
 		o.WriteUnicodeString((string)g["name"] ?? "");
 	});
 
-	// A member's name, as the lists and cards show it.
-	internal static void SendName(Session s, JsonNode m) =>
-		s.SendSerial(PacketCommandID.PCCOMMAND_GC_LOADED_UPDATEUSERINFO_BIN_VAR3, o => { o.WriteVariant64((long)m["aid"]); o.WriteUnicodeString(Name(s, m)); });
-
 	// A member: the player's name and user vars (with the guild), then the member record.
 	internal static void SendMember(Session s, JsonNode g, JsonNode m)
 	{
 		long aid = (long)m["aid"];
-		SendName(s, m);
+		Mail.SendName(s, aid, (string)m["name"]);
 		JsonNode p = (JsonNode)s.Server.Player(aid) ?? Mail.List(s, "people").FirstOrDefault(x => (long)x["aid"] == aid);
 		IEnumerable<(long, long)> user = (p == null ? new (long, long)[0] : Session.Vars(p)).Concat(Session.Vars(new JsonObject { ["vars"] = m["user"]?.DeepClone() }));
 		s.SendCategory((UserVariable.USER_EID, aid), (UserVariable.USER_EID, aid), new (long, long)[] { (Online, aid == s.Aid ? 1 : 0) }.Concat(user.Where(v => v.Item1 != UserGuild)).Append((UserGuild, Gid(g))), aid == s.Aid ? 0 : aid);
@@ -126,7 +121,7 @@ static class Guild
 		foreach (JsonNode g in list)
 		{
 			foreach (JsonNode m in Joined(g).Where(m => V(m, Duty) == MasterDuty))
-				SendName(s, m);
+				Mail.SendName(s, (long)m["aid"], (string)m["name"]);
 			SendInfo(s, g);
 		}
 		if (list.Length > 0)

@@ -159,11 +159,7 @@ static class Login
 	// The player's name, then GC_LOAD, which takes the client to the lobby.
 	static void Load(Session s)
 	{
-		s.SendSerial(PacketCommandID.PCCOMMAND_GC_LOADED_UPDATEUSERINFO_BIN_VAR3, o =>
-		{
-			o.WriteVariant64(s.Aid);
-			o.WriteUnicodeString((string)s.Player["name"]);
-		});
+		Mail.SendName(s, s.Aid);
 		s.SendCommand(PacketCommandID.PCCOMMAND_GC_LOAD);
 	}
 

@@ -18,8 +18,9 @@ static class Mail
 	internal static string Name(Session s, long aid) => (string)(s.Server.Player(aid)?["name"] ?? Person(s, aid)?["name"]);
 	internal static long Aid(Session s, string name) =>
 		((JsonArray)s.Server.Data["players"]).Concat(List(s, "people")).Where(p => string.Equals((string)p["name"], name, StringComparison.OrdinalIgnoreCase)).Select(p => (long)p["aid"]).FirstOrDefault();
-	internal static void SendName(Session s, long aid) =>
-		s.SendSerial(PacketCommandID.PCCOMMAND_GC_LOADED_UPDATEUSERINFO_BIN_VAR3, o => { o.WriteVariant64(aid); o.WriteUnicodeString(Name(s, aid) ?? ""); });
+	// A player's name as the lists and cards show it; name: the one a record gives (a guild member's) for a player not here.
+	internal static void SendName(Session s, long aid, string name = null) =>
+		s.SendSerial(PacketCommandID.PCCOMMAND_GC_LOADED_UPDATEUSERINFO_BIN_VAR3, o => { o.WriteVariant64(aid); o.WriteUnicodeString(Name(s, aid) ?? name ?? ""); });
 
 	static long L(JsonNode m, string key) => (long?)m[key] ?? 0;
 

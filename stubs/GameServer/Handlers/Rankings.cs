@@ -136,11 +136,7 @@ static class Rankings
 	static void PlayerName(Session s, Request r)
 	{
 		long aid = r.In.ReadVarint64();
-		JsonNode m = Guild.Member(Guild.Of(s, aid), aid);
-		if (m != null)
-			Guild.SendName(s, m);
-		else
-			Mail.SendName(s, aid);
+		Mail.SendName(s, aid, (string)Guild.Member(Guild.Of(s, aid), aid)?["name"]);
 	}
 
 	// v64 AID: that player's name, user vars and nation records (commanders with the gear they wear, items,
