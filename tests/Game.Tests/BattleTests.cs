@@ -110,14 +110,7 @@ namespace Game.Tests
 
 		// A tap on a toggle cell of a squad screen grid: which picks its UIContents (key 100-108 the formation's slots,
 		// param 0 the commander of a list cell).
-		void TapCell(string grid, System.Func<UIContents, bool> which)
-		{
-			UIContents cell = null;
-			Assert.True(w.Until(() => (cell = GameObject.Find(grid)?.GetComponentsInChildren<UIContents>()
-				.FirstOrDefault(u => u.GetComponent<UIToggle>() != null && u.gameObject.activeInHierarchy && which(u))) != null), "no cell in " + grid);
-			UICamera.Click(cell.gameObject);
-			w.Until(() => false, 10);
-		}
+		void TapCell(string grid, System.Func<UIContents, bool> which) => w.Tap(grid, u => u.GetComponent<UIToggle>() != null && which(u));
 
 		// A label of the grid cell whose key is key (the cell's controls hold its key).
 		static string CellLabel(string grid, long key, string label) => GameObject.Find(grid).GetComponentsInChildren<UILabel>()

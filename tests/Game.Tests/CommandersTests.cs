@@ -19,28 +19,7 @@ namespace Game.Tests
 		static long Var(long cmd, int var) => CSPlayer.Instance.GetCommander(cmd)?.GetVarValue(var) ?? -1;
 		static List<long> Roster => CSPlayer.Instance.GetPlayerNation().GetCommanderIDList();
 		static long Amount(long tid) => CSItemBasicInfo.Instance.GetItemAmountTID(tid);
-		static string Label(string name) => GameObject.Find(name)?.GetComponent<UILabel>()?.text;
-
-		// A tap on the control of the list cell that shows uid (a reuse grid cell's param 0, a grid builder cell's par1),
-		// once the list shows it.
-		internal static void Tap(GameWorld w, string grid, long uid, string control)
-		{
-			Transform cell = null;
-			Assert.True(w.Until(() => (cell = Cell(grid, uid, control)) != null), "no cell " + uid + " in " + grid);
-			UICamera.Click(cell.gameObject);
-			w.Until(() => false, 10);
-		}
-
-		static Transform Cell(string grid, long uid, string control)
-		{
-			Transform g = GameObject.Find(grid)?.transform;
-			NGUIGridBuilder builder = g?.GetComponent<NGUIGridBuilder>();
-			foreach (Transform c in g != null ? g.GetComponentsInChildren<Transform>() : new Transform[0])
-				if (c.name == control && c.gameObject.activeInHierarchy && c.GetComponent<UIContents>() is UIContents u
-					&& (builder != null ? builder.GetSortData_Par1((int)u.GetKeyValue()) : u.GetParam(0)) == uid)
-					return c;
-			return null;
-		}
+		void Tap(long uid) => w.Tap("g3_1_2_2_1_1_Grid", uid, "g3_1_2_2_1_1_1_0_12_Col");
 
 		// The result effect (g7_4) plays, then puts the roster back to its info mode.
 		void Result()
@@ -60,7 +39,7 @@ namespace Game.Tests
 			Assert.True(w.Until(() => GameWorld.IsOpen("g3_1")));
 			// The squad toggle's start-up change resets the roster's selection: it comes before the tap.
 			w.Until(() => false, 5);
-			Tap(w, "g3_1_2_2_1_1_Grid", cmd, "g3_1_2_2_1_1_1_0_12_Col");
+			Tap(cmd);
 			Assert.True(w.Until(() => GameWorld.IsOpen("g3_30")), "commander card");
 		}
 
@@ -70,7 +49,7 @@ namespace Game.Tests
 			Open(2);
 			Assert.Subset(new HashSet<long>(Roster), new HashSet<long> { 1, 2, 3, 4, 5 });
 			// The card's strength is the commander's (var 106), as the other screens show it.
-			Assert.Equal(Var(2, 106).ToString(), Label("g3_30_0_0_0_6_0_1_1_Value"));
+			Assert.Equal(Var(2, 106).ToString(), GameWorld.Label("g3_30_0_0_0_6_0_1_1_Value"));
 			// The roster's money shows in the top bar it opens (g2_16).
 			Assert.Equal(Silver.ToString("N0"), GameObject.Find("g2_16_0_3_3_2_Label").GetComponent<UILabel>().text);
 			// Each reply puts the roster back to its info mode.
@@ -84,7 +63,7 @@ namespace Game.Tests
 			Assert.True(w.Until(() => GameWorld.IsOpen(GameWorld.Notice)), "nothing chosen: SYS_CMD_NEED_MATERIAL_CMD");
 			w.Click("9999_1_1_4_Btn");
 			long silver = Silver;
-			Tap(w, "g3_1_2_2_1_1_Grid", 5, "g3_1_2_2_1_1_1_0_12_Col");
+			Tap(5);
 			w.Click("g3_4_1_3_1_EnterBtn");
 			w.Click("g3_21_3_1_RegisterBtn");
 			Assert.True(w.Until(() => !Roster.Contains(5) && Silver == silver + 200), "sold for CMD_SELL_PRICE");
@@ -97,7 +76,7 @@ namespace Game.Tests
 			w.Click("g3_30_0_0_1_0_ReinforceBtn");
 			Assert.True(w.Until(() => GameWorld.IsOpen("g3_17")));
 			long silver = Silver, item10 = Amount(10);
-			Tap(w, "g3_1_2_2_1_1_Grid", 4, "g3_1_2_2_1_1_1_0_12_Col");
+			Tap(4);
 			w.Click("g3_17_1_4_1_EnchantBtn");
 			if (GameWorld.IsOpen("g3_21"))
 				w.Click("g3_21_3_1_RegisterBtn");
@@ -113,10 +92,10 @@ namespace Game.Tests
 			silver = Silver;
 			w.Click("g3_30_0_0_1_2_EvolutionBtn");
 			Assert.True(w.Until(() => GameWorld.IsOpen("g3_18")), "evolution");
-			Tap(w, "g3_1_2_2_1_1_Grid", 7, "g3_1_2_2_1_1_1_0_12_Col");
+			Tap(7);
 			w.Click("g3_18_1_4_1_EnchantBtn");
 			Result();
-			Assert.True(w.Until(() => Label("g3_30_0_0_0_3_Level") == "Lv.25/30"), "a grade higher: " + Label("g3_30_0_0_0_3_Level"));
+			Assert.True(w.Until(() => GameWorld.Label("g3_30_0_0_0_3_Level") == "Lv.25/30"), "a grade higher: " + GameWorld.Label("g3_30_0_0_0_3_Level"));
 			Assert.Equal(2, Var(6, 114));
 			Assert.DoesNotContain(7L, Roster);
 			Assert.Equal(silver - 1000, Silver);
@@ -129,7 +108,7 @@ namespace Game.Tests
 			w.Click("g3_26_2_5_2_UpBtn");
 			w.Click("g3_26_2_5_2_UpBtn");
 			w.Click("g3_26_2_3_UseBtn");
-			Assert.True(w.Until(() => Label("g3_30_0_0_0_3_Level") == "Lv.5/25"), Label("g3_30_0_0_0_3_Level"));
+			Assert.True(w.Until(() => GameWorld.Label("g3_30_0_0_0_3_Level") == "Lv.5/25"), GameWorld.Label("g3_30_0_0_0_3_Level"));
 			// The level-up effect ends by setting the roster's selection free.
 			Assert.True(w.Until(w.Answered), "effect over");
 			Assert.Equal(0, Var(3, 117));
@@ -139,13 +118,16 @@ namespace Game.Tests
 			Open(3);
 			w.Click("g3_30_0_0_1_1_AwakeningBtn");
 			Assert.True(w.Until(() => GameWorld.IsOpen("g3_24")), "awakening");
-			Tap(w, "g3_1_2_2_1_1_Grid", 8, "g3_1_2_2_1_1_1_0_12_Col");
-			Assert.Equal("Awakening material", Label("g3_24_1_2_1_0_5_1_Name"));
-			Assert.Contains("Strength +5 ", Label("g3_24_1_3_5_2_3_Value"));
+			Tap(8);
+			Assert.Equal("Awakening material", GameWorld.Label("g3_24_1_2_1_0_5_1_Name"));
+			Assert.Contains("Strength +5 ", GameWorld.Label("g3_24_1_3_5_2_3_Value"));
 			w.Click("g3_24_1_4_1_EnchantBtn");
 			Result();
 			Assert.Equal(1, Var(3, 115));
 			Assert.DoesNotContain(8L, Roster);
+			// Awakened as far as its grade, it is offered no more.
+			w.Click("g3_30_0_0_1_1_AwakeningBtn");
+			Assert.False(w.Until(() => GameWorld.IsOpen("g3_24"), 20), "awakening past the grade");
 
 			// Class change (g3_8): commander 1's class, Mos 1, is offered Mos 4 of its type for MOSChange row 103's item 10.
 			Open(1);
@@ -153,7 +135,7 @@ namespace Game.Tests
 			Assert.True(w.Until(() => GameWorld.IsOpen("g3_20")), "class change");
 			// The current class's toggle starts on, choosing it: the new class is chosen after.
 			w.Until(() => false, 5);
-			Assert.Equal("Infantry", Label("g3_20_2_1_2_1_Name"));
+			Assert.Equal("Infantry", GameWorld.Label("g3_20_2_1_2_1_Name"));
 			w.Click("g3_20_2_2_2_0_0_Cell_0x0_ixxxi_0");
 			w.Click("g3_20_2_5_1_ChangeBtn");
 			Assert.True(w.Until(() => Var(1, 125) == 4 && GameWorld.IsOpen(GameWorld.Notice)), "SYS_CMD_MOS_CHANGE_RESULT");
@@ -170,8 +152,8 @@ namespace Game.Tests
 			Assert.Contains(2L, Roster);
 		}
 
-		// What the growth screens check before a request: an amount of exp items, a grade above the awakening, the
-		// top level for evolution, another class to change to.
+		// What the growth screens check before a request: an amount of exp items, the top level for evolution, another
+		// class to change to.
 		[Fact]
 		public void R2_GrowthIsRefusedForWhatTheScreensCheck()
 		{
@@ -183,12 +165,7 @@ namespace Game.Tests
 			w.Until(() => false, 20);
 			Assert.Equal(tomes, Amount(74001));
 			w.Click("g3_26_1_0_2_ExitBtn");
-			// Commander 3 is awakened as far as its grade.
-			w.Click("g3_30_0_0_1_1_AwakeningBtn");
-			Assert.False(w.Until(() => GameWorld.IsOpen("g3_24"), 20), "awakening past the grade");
-
-			// Commander 6, evolved, is below its new top level.
-			Open(6);
+			// Commander 3 is below its top level and enchant.
 			w.Click("g3_30_0_0_1_2_EvolutionBtn");
 			Assert.False(w.Until(() => GameWorld.IsOpen("g3_18"), 20), "evolution below the top level");
 

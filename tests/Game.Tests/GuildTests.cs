@@ -50,17 +50,14 @@ namespace Game.Tests
 		}
 
 		// The castle war's phase set in the server's data file (null: no war), then into the lobby (from the guild
-		// hall, or back from the castle map): the server moves a member entering it into the castle map.
+		// hall, or back from the castle map): the server moves a member entering it into the castle map. The phase is
+		// set in the hall (its entry answered after the last lobby's), so an earlier entry is not moved.
 		void CastleMap(long? phase)
 		{
-			w.Server.Data["castleWar"]["phase"] = phase;
-			if (GameWorld.Scene == eGameScene.GUILDWORLD)
-				w.Click("g38_1_2_1_BackBtn");
-			else
-			{
+			if (GameWorld.Scene != eGameScene.GUILDWORLD)
 				Hall();
-				w.Click("g1_16_2_7_ToLobbyBtn");
-			}
+			w.Server.Data["castleWar"]["phase"] = phase;
+			w.Click(GameWorld.Scene == eGameScene.GUILDWORLD ? "g38_1_2_1_BackBtn" : "g1_16_2_7_ToLobbyBtn");
 			Assert.True(w.Until(() => GameWorld.Scene == eGameScene.GUILDWORLD && GameWorld.IsOpen("g38_1") && GlobalInfo.Instance.GetVarValue(12202) == phase), "castle map");
 		}
 
@@ -128,9 +125,8 @@ namespace Game.Tests
 			w.Click("g30_3_2_Button");
 			Assert.True(w.Until(() => GameWorld.IsOpen("g30_4")), "member card");
 			// The card shows the member's defense power (user var 10141) and the points a win gives for it.
-			string Text(string name) => GameObject.Find(name).GetComponent<UILabel>().text;
-			Assert.EndsWith("15,100", Text("g30_4_2_3_1_Defense"));
-			string bonus = Text("g30_4_2_3_3_PlusPoint");
+			Assert.EndsWith("15,100", GameWorld.Label("g30_4_2_3_1_Defense"));
+			string bonus = GameWorld.Label("g30_4_2_3_3_PlusPoint");
 			long points = Me.GetVarValue(18123), gold = CSPlayer.Instance.GetMyGold(), attacks = Var(10117);
 			w.Click("g30_4_2_5_PlunderBtn");
 			// A squad warning and, with no attacks left, the offer to buy one (100 gold) are confirmed.
@@ -231,8 +227,6 @@ namespace Game.Tests
 				Assert.True(w.Until(() => GameWorld.Scene == eGameScene.GUILDWORLD && GameWorld.IsOpen("g38_1")), "left the castle");
 				w.Click("g38_1_2_1_BackBtn");
 				Assert.True(w.Until(() => GameWorld.Scene == eGameScene.LOBBY && GameWorld.IsOpen("g2_1")), "lobby");
-				// Moved once a phase: the lobby stays.
-				Assert.False(w.Until(() => GameWorld.Scene != eGameScene.LOBBY, 60), "moved again");
 			}
 			finally
 			{

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using System.Linq;
 using LanvoTra.PlayerData;
 using UnityEngine;
 using Xunit;
@@ -31,17 +30,9 @@ namespace Game.Tests
 			w.Until(() => false, 5);
 		}
 
-		void Tap(long uid) => CommandersTests.Tap(w, "g4_1_3_1_1_Grid", uid, "g4_1_3_1_1_1_0_BG");
+		void Tap(long uid) => w.Tap("g4_1_3_1_1_Grid", uid, "g4_1_3_1_1_1_0_BG");
 		// A tap on the jewel list's cell of the jewel uid (the cell's key).
-		void JewelTap(long uid)
-		{
-			UIContents cell = null;
-			Assert.True(w.Until(() => (cell = GameObject.Find("g4_13_0_2_0_Grid")?.GetComponentsInChildren<UIContents>().FirstOrDefault(u => u.name == "g4_13_0_2_0_0_0_8_Col"
-				&& u.gameObject.activeInHierarchy && u.GetKeyValue() == uid)) != null), "no jewel " + uid);
-			UICamera.Click(cell.gameObject);
-			w.Until(() => false, 10);
-		}
-		static string Label(string name) => GameObject.Find(name)?.GetComponent<UILabel>()?.text;
+		void JewelTap(long uid) => w.Tap("g4_13_0_2_0_Grid", u => u.name == "g4_13_0_2_0_0_0_8_Col" && u.GetKeyValue() == uid);
 		static string Label(string cell, string name) => GameObject.Find(cell)?.transform.Find(name)?.GetComponent<UILabel>()?.text;
 
 		[Fact]
@@ -61,10 +52,10 @@ namespace Game.Tests
 
 			w.Click("g4_1_1_1_BackBtn");
 			w.Click("g2_3_3_4_ChampionBtn");
-			CommandersTests.Tap(w, "g3_1_2_2_1_1_Grid", 1, "g3_1_2_2_1_1_1_0_12_Col");
+			w.Tap("g3_1_2_2_1_1_Grid", 1, "g3_1_2_2_1_1_1_0_12_Col");
 			w.Click("g3_7_0_1_1_2_Button");
 			w.Click("g3_10_1_1_1_0_BG");
-			CommandersTests.Tap(w, "g3_13_2_2_1_1_Grid", 10, "g3_13_2_2_1_1_1_0_BG");
+			w.Tap("g3_13_2_2_1_1_Grid", 10, "g3_13_2_2_1_1_1_0_BG");
 			w.Click("g3_15_2_3_1_Btn");
 			Assert.True(w.Until(() => CSPlayer.Instance.GetCommander(1).GetItemBySlot(1)?.GetItemUID() == 10), "worn");
 			Assert.False(Nation.IsStorageItemInventory(10));
@@ -84,8 +75,8 @@ namespace Game.Tests
 				Tap(1);
 				w.Click("g4_2_1_3_1_ReinforceBtn");
 				Assert.True(w.Until(() => GameWorld.IsOpen("g4_3")), "reinforce");
-				Assert.Equal(level == 1 ? "20" : "22", Label("g4_3_1_2_4_1_1_2_Value"));
-				Assert.Equal(level == 1 ? "22" : "24", Label("g4_3_1_2_5_1_1_2_Value"));
+				Assert.Equal(level == 1 ? "20" : "22", GameWorld.Label("g4_3_1_2_4_1_1_2_Value"));
+				Assert.Equal(level == 1 ? "22" : "24", GameWorld.Label("g4_3_1_2_5_1_1_2_Value"));
 				w.Click("g4_3_1_3_1_EnchantBtn");
 				Assert.True(w.Until(() => GameWorld.IsOpen("g7_4")), "result");
 				Assert.Equal(level, CSItemBasicInfo.Instance.GetItemCurEnchantLV(1));
@@ -123,7 +114,7 @@ namespace Game.Tests
 			Assert.True(w.Until(() => CSItemBasicInfo.Instance.GetItemTID(13) == 60002), "upgraded");
 			Assert.Equal(silver - 200, Silver);
 			Assert.Equal(ore - 1, Amount(7));
-			Assert.True(w.Until(() => Label("g4_14_0_2_4_0_1_Value") == "10"), "the upgraded jewel's attack");
+			Assert.True(w.Until(() => GameWorld.Label("g4_14_0_2_4_0_1_Value") == "10"), "the upgraded jewel's attack");
 			w.Click("g4_14_0_3_0_ReinforceBtn");
 			Assert.False(w.Until(() => GameWorld.IsOpen("g4_15"), 20), "60002 is at the top (ITEM_MNG_JEWEL_DEP_MAX 0)");
 
@@ -143,7 +134,7 @@ namespace Game.Tests
 			// The list's start-up selection comes first.
 			w.Until(() => false, 5);
 			JewelTap(15);
-			Assert.True(w.Until(() => Label("g4_19_0_2_1_2_0_0_3_Label") == "2"), "the materials shown");
+			Assert.True(w.Until(() => GameWorld.Label("g4_19_0_2_1_2_0_0_3_Label") == "2"), "the materials shown");
 			w.Click("g4_19_0_3_0_EnterBtn");
 			Assert.True(w.Until(() => !Nation.IsStorageItemInventory(15) && Amount(7) == ore + 2), "decomposed");
 		}

@@ -19,7 +19,6 @@ namespace Game.Tests
 		static long Silver => CSPlayer.Instance.GetMySilver();
 		static long Gold => CSPlayer.Instance.GetMyGold();
 		static CSGamePacket Packet => TSingleton<CSGamePacket>.Instance;
-		static string Text(string name) => GameObject.Find(name)?.GetComponent<UILabel>().text;
 
 		// Opens a screen from the lobby as its button does, after closing what an earlier test left open
 		// (a cost dialog confirms on the store first when it is open).
@@ -57,9 +56,9 @@ namespace Game.Tests
 			// the change (GC_UPDATE_HUD).
 			long tid = CSCMDBasicInfo.Instance.GetCMDTID(Nation.GetCommanderIDList().Max());
 			string strength = CSVDataParser.Instance.GetCSVIntData("CommanderTID", "CMD_STR", tid).ToString();
-			Assert.True(w.Until(() => Text("g12_2_1_3_1_1_2_4_1_2_Value") == strength), "strength " + Text("g12_2_1_3_1_1_2_4_1_2_Value"));
+			Assert.True(w.Until(() => GameWorld.Label("g12_2_1_3_1_1_2_4_1_2_Value") == strength), "strength " + GameWorld.Label("g12_2_1_3_1_1_2_4_1_2_Value"));
 			w.Click("g12_2_1_2_2_EnterBtn");
-			Assert.True(w.Until(() => Text("g2_1_1_2_4_2_Label") == string.Format("{0:N0}", Silver)), "lobby silver " + Text("g2_1_1_2_4_2_Label"));
+			Assert.True(w.Until(() => GameWorld.Label("g2_1_1_2_4_2_Label") == string.Format("{0:N0}", Silver)), "lobby silver " + GameWorld.Label("g2_1_1_2_4_2_Label"));
 		}
 
 		[Fact]

@@ -20,8 +20,8 @@ namespace Game.Tests
 	// process): the boot scene with CSGameBeginning, run by the player loop with a fixed step, and the
 	// stand-in server in-process (HTTP and game on free ports; the login server on 26002, the port the
 	// code gives it: the manifest's TestIP replaces only the address). Every fixture instance shares it;
-	// the first Boot plays the start path once (terms, download, a refused and an accepted login) and
-	// keeps what it saw for the start-path tests, so every test class begins in the lobby.
+	// the first Boot plays the start path once (terms, download, a refused login, a new guest named and signed
+	// out, an accepted login) and keeps what it saw for the start-path tests, so every test class begins in the lobby.
 	public sealed class GameWorld : IDisposable
 	{
 		public const string Terms = "Internal/UI/2D/0005_Terms", Popup = "Internal/UI/2D/9999_2_popup", Notice = "Internal/UI/2D/9999_1_popup";
@@ -71,7 +71,25 @@ namespace Game.Tests
 			s_Seen["refusal popup"] = Until(() => IsOpen(Popup));
 			Click("9999_2_1_4_Btn");
 			s_Seen["still on login after refusal"] = Scene == eGameScene.LOGIN && IsOpen("g11_1");
-			// The next login connects again: the server's list, not "the server does not respond".
+			// A new guest instead (the next login connects again); its character is named (an empty name is not sent, a
+			// taken one is refused), and the guest signs out from the options' account tab.
+			NewGuest();
+			s_Seen["name asked"] = Label("g11_4_1_0_1_Title") == "Choose a name";
+			Click("g11_4_2_4_CreateBtn");
+			Type("g11_4_2_1_Input", "Rival");
+			Click("g11_4_2_4_CreateBtn");
+			Until(() => false, 10);
+			s_Seen["taken name refused"] = IsOpen("g11_4") && Label("g11_4_2_3_Label") == "Choose a name no other player uses.";
+			Type("g11_4_2_1_Input", "Newbie");
+			Click("g11_4_2_4_CreateBtn");
+			s_Seen["guest named"] = Until(() => Scene == eGameScene.LOBBY && Label("g2_1_1_1_2_1_Name") == "Newbie");
+			Click("g2_3_5_2_4_OptionBtn");
+			Click("g26_1_1_0_1_Tab");
+			Until(() => false, 3);
+			Click("g26_1_1_2_1_2_LogoutBtn");
+			Click("9999_2_1_4_Btn");
+			s_Seen["guest signed out"] = Until(() => Scene == eGameScene.LOGIN);
+			// The account's login: the server's list, not "the server does not respond".
 			LogIn("tester", "secret");
 			s_Seen["login after refusal answered"] = !IsOpen(Notice) && Until(() => LanvoTra.CSGlobalGameServerInfo.Instance.GetGameServerList()?.Count > 0);
 			if (IsOpen(Notice))
@@ -89,13 +107,15 @@ namespace Game.Tests
 				.Select(c => System.Text.RegularExpressions.Regex.Replace(c.GetComponentsInChildren<UILabel>().First(l => l.name == label).text, @"\[[0-9A-F]*\]|\[-\]", "")).ToArray();
 		}
 		public static bool IsOpen(string key) => TSingleton<UIPrefabManager>.Instance.IsUIActivate(key);
+		public static string Label(string name) => GameObject.Find(name)?.GetComponent<UILabel>()?.text;
 
 		// Runs frames until done holds; the network and the web requests get real time between frames. Without
-		// a count it gives up after 3000 frames and 10 seconds both, so a busy machine's servers keep up.
+		// a count it gives up after 3000 frames and 10 seconds both, so a busy machine's servers keep up; with or
+		// without, after a minute at most, so slow frames fail the test rather than stall the run.
 		public bool Until(Func<bool> done, int frames = 0)
 		{
 			System.Diagnostics.Stopwatch clock = System.Diagnostics.Stopwatch.StartNew();
-			for (int i = 0; (frames > 0 ? i < frames : i < 3000 || clock.ElapsedMilliseconds < 10000) && !done(); i++)
+			for (int i = 0; (frames > 0 ? i < frames : i < 3000 || clock.ElapsedMilliseconds < 10000) && clock.ElapsedMilliseconds < 60000 && !done(); i++)
 			{
 				PlayerLoop.Frame();
 				if (s_Scenes.Count == 0 || s_Scenes[s_Scenes.Count - 1] != Scene) s_Scenes.Add(Scene);
@@ -116,6 +136,19 @@ namespace Game.Tests
 			Assert.True(Until(() => (go = GameObject.Find(name)) != null), "no control " + name);
 			UICamera.Click(go);
 		}
+
+		// A tap on the cell of a grid that which picks by its UIContents, once the grid shows it.
+		public void Tap(string grid, Func<UIContents, bool> which)
+		{
+			UIContents cell = null;
+			Assert.True(Until(() => (cell = GameObject.Find(grid)?.GetComponentsInChildren<UIContents>().FirstOrDefault(u => u.gameObject.activeInHierarchy && which(u))) != null), "no cell in " + grid);
+			UICamera.Click(cell.gameObject);
+			Until(() => false, 10);
+		}
+
+		// A tap on the control of the list cell that shows uid (a reuse grid cell's param 0, a grid builder cell's par1).
+		public void Tap(string grid, long uid, string control) => Tap(grid, u => u.name == control
+			&& (GameObject.Find(grid).GetComponent<NGUIGridBuilder>() is NGUIGridBuilder b ? b.GetSortData_Par1((int)u.GetKeyValue()) : u.GetParam(0)) == uid);
 
 		public void Type(string name, string text)
 		{
@@ -179,9 +212,14 @@ namespace Game.Tests
 			}
 			LogIn("tester", "secret");
 			Assert.True(Until(() => LanvoTra.CSGlobalGameServerInfo.Instance.GetGameServerList()?.Count > 0 && !CSLoginConnector.Instance.IsConnected()));
-			if (!IsOpen("g11_2"))
-				Click("g11_1_0_BG");
-			Click("g11_2_1_BG");
+			// After a lost connection the server's list goes on to the last server by itself (the quick login): a tap
+			// on start would connect a second time and drop the first.
+			if (!CSGameConnector.Instance.IsConnected())
+			{
+				if (!IsOpen("g11_2"))
+					Click("g11_1_0_BG");
+				Click("g11_2_1_BG");
+			}
 			Assert.True(Until(() => Scene == eGameScene.LOBBY && IsOpen("g2_1")), "lobby, not " + Scene + (IsOpen("g11_1") ? " g11_1" : "") + (IsOpen("g11_2") ? " g11_2" : "") + (IsOpen(Notice) ? " notice" : ""));
 		}
 
@@ -232,32 +270,13 @@ namespace Game.Tests
 		{
 			Assert.True(w.Seen("refusal popup"), "refusal popup");
 			Assert.True(w.Seen("still on login after refusal"));
-			Assert.True(w.Seen("login after refusal answered"), "the login after the refusal");
+			Assert.True(w.Seen("name asked"), "the name screen");
+			Assert.True(w.Seen("taken name refused"), "a taken name");
+			Assert.True(w.Seen("guest named"), "the name in the lobby");
+			Assert.True(w.Seen("guest signed out"), "the guest's sign-out");
+			Assert.True(w.Seen("login after refusal answered"), "the account's login");
 			Assert.Equal(eGameScene.LOBBY, GameWorld.Scene);
 			Assert.Equal(1001, CSPlayer.Instance.GetMyAID());
-			// Signed out (the popup the options' logout button opens), then in as a new guest.
-			MsgSystem2.Instance.OnMessage("SYS_LOGOUT_NOTICE");
-			w.Click("9999_2_1_4_Btn");
-			w.NewGuest();
-			Assert.Equal("Choose a name", GameObject.Find("g11_4_1_0_1_Title").GetComponent<UILabel>().text);
-			// An empty name is not sent; a taken one is refused, and the screen stays for the next.
-			w.Click("g11_4_2_4_CreateBtn");
-			Assert.True(GameWorld.IsOpen("g11_4"));
-			w.Type("g11_4_2_1_Input", "Rival");
-			w.Click("g11_4_2_4_CreateBtn");
-			w.Until(() => false, 10);
-			Assert.Equal("Choose a name no other player uses.", GameObject.Find("g11_4_2_3_Label").GetComponent<UILabel>().text);
-			w.Type("g11_4_2_1_Input", "Newbie");
-			w.Click("g11_4_2_4_CreateBtn");
-			Assert.True(w.Until(() => GameWorld.Scene == eGameScene.LOBBY && GameWorld.IsOpen("g2_1")), "lobby");
-			Assert.True(w.Until(() => GameObject.Find("g2_1_1_1_2_1_Name")?.GetComponent<UILabel>().text == "Newbie"), "the name in the lobby");
-			// The guest signs out from the options' account tab.
-			w.Click("g2_3_5_2_4_OptionBtn");
-			w.Click("g26_1_1_0_1_Tab");
-			w.Until(() => false, 3);
-			w.Click("g26_1_1_2_1_2_LogoutBtn");
-			w.Click("9999_2_1_4_Btn");
-			Assert.True(w.Until(() => GameWorld.Scene == eGameScene.LOGIN));
 		}
 
 		[Fact]
