@@ -110,7 +110,7 @@ namespace Game.Tests
 			Assert.True(w.Until(() => GameWorld.IsOpen("g4_15")), "upgrade");
 			Assert.Equal("[FFFFFFFF]" + ore + "/1[-]", Label("g4_15_0_2_5_1_0_Cell_1x0", "g4_15_0_2_5_1_0_3_Amount"));
 			// The attack after (ITEM_ADD_IMPROVE at the next level) is the upgraded jewel's.
-			Assert.Equal("10", Label("g4_15_0_2_4_1_0_1_Value"));
+			Assert.Equal("10", GameWorld.Label("g4_15_0_2_4_1_0_1_Value"));
 			w.Click("g4_15_0_3_1_EnchantBtn");
 			Assert.True(w.Until(() => GameWorld.IsOpen("g7_4")), "result");
 			Assert.True(w.Until(() => CSItemBasicInfo.Instance.GetItemTID(13) == 60002), "upgraded");
