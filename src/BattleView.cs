@@ -551,8 +551,9 @@ public class BattleView : MonoBehaviour
 			MovePos_2 = -250f;
 			MovePos_Return = 200f;
 		}
-		// MovePos_Return is not passed through ResoultionPosX, unlike MovePos_2.
+		// Both MovePos_2 and MovePos_Return are passed through ResoultionPosX.
 		MovePos_2 = MainScreenController.Instance.ResoultionPosX(MovePos_2);
+		MovePos_Return = MainScreenController.Instance.ResoultionPosX(MovePos_Return);
 
 		CommanderMoveTo(lmsg.AttackerCMDID, MovePos_2, 1.25f, 0f, LeanTweenType.easeOutQuad);
 		PlayAnimation(lmsg.AttackerCMDID, "SplashAtkInst_01");
@@ -655,7 +656,7 @@ public class BattleView : MonoBehaviour
         }));
         LeanTween.delayedCall(0.30f, (Action)(() =>
         {
-            CommanderMoveTo(lmsg.TargetCMDID, MovePos_1, 0.5f, 0f, LeanTweenType.easeOutQuad);
+            CommanderMoveTo(lmsg.RealTargetCMDID, MovePos_1, 0.5f, 0f, LeanTweenType.easeOutQuad);
 		}));
 
         if (IsGuardStateValue(m_guardState))
