@@ -43,8 +43,8 @@ public class BattleViewForDesign : BattleView {
 	}
 
 	/// <summary>
-	/// Returns null for a range type that has no entry, and every caller dereferences the result
-	/// right away.
+	/// Returns null for a range type that has no entry, and callers then skip the range-type
+	/// action.
 	/// </summary>
 	private BattleAction.IBattleAction GetBattleAction(long SkillID) {
 		//스킬 번호에서 ASK_RANGETYPE을 추출한다.
@@ -86,7 +86,10 @@ public class BattleViewForDesign : BattleView {
 			ShowDeadEffectOfMOS(lmsg.AttackerCMDID);
 		}
 
-		GetBattleAction(lmsg.SkillID).OnViewAttacked(lmsg, out time);
+		BattleAction.IBattleAction action = GetBattleAction(lmsg.SkillID);
+		if (action != null) {
+			action.OnViewAttacked(lmsg, out time);
+		}
 	}
 
 	/// <summary>
@@ -156,7 +159,10 @@ public class BattleViewForDesign : BattleView {
 
 	public override void OnViewUseSkillDirect(SkillUSE_TMSG lmsg, out float time) {
 		base.OnViewUseSkillDirect(lmsg, out time);
-		GetBattleAction(lmsg.SkillID).OnViewUseSkillDirect(lmsg, out time);
+		BattleAction.IBattleAction action = GetBattleAction(lmsg.SkillID);
+		if (action != null) {
+			action.OnViewUseSkillDirect(lmsg, out time);
+		}
 	}
 
 	/// <summary>
@@ -169,12 +175,18 @@ public class BattleViewForDesign : BattleView {
 
 	public override void OnViewStartMoveFirst(SkillUSE_TMSG lmsg, out float time) {
 		base.OnViewStartMoveFirst(lmsg, out time);
-		GetBattleAction(lmsg.SkillID).OnViewStartMoveFirst(lmsg, out time);
+		BattleAction.IBattleAction action = GetBattleAction(lmsg.SkillID);
+		if (action != null) {
+			action.OnViewStartMoveFirst(lmsg, out time);
+		}
 	}
 
 	public override void OnViewStartMoveSecond(SkillUSE_TMSG lmsg, out float time) {
 		base.OnViewStartMoveSecond(lmsg, out time);
-		GetBattleAction(lmsg.SkillID).OnViewStartMoveSecond(lmsg, out time);
+		BattleAction.IBattleAction action = GetBattleAction(lmsg.SkillID);
+		if (action != null) {
+			action.OnViewStartMoveSecond(lmsg, out time);
+		}
 	}
 
 	/// <summary>
