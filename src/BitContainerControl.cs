@@ -484,7 +484,7 @@ public abstract class BitContainerControl : BitControl
     {
         bool find = false;
 
-        for (int i = 0, n = this.transform.childCount; i < n; i++)
+        for (int i = this.transform.childCount - 1; i >= 0; i--)
         {
             Transform child = this.transform.GetChild(i);
 
@@ -551,7 +551,7 @@ public abstract class BitContainerControl : BitControl
     {
         bool find = false;
 
-        for (int i = 0, n = this.transform.childCount; i < n; i++)
+        for (int i = this.transform.childCount - 1; i >= 0; i--)
         {
             Transform child = this.transform.GetChild(i);
 
