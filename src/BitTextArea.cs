@@ -51,6 +51,7 @@ public class BitTextArea : BitControl {
 			m_fontSize = GlobalConfig.GetFontSize(Style);
 			GlobalConfig.SetFontSize(Style, (int)MainScreenController.GetXLength(m_fontSize));
 			returnText = GUI.TextArea(Position, Text, MaxLenght, Style);
+			GlobalConfig.SetFontSize(Style, m_fontSize);
 			
 			// When IsNextLine is set, text returned during a Return key-down event is dropped, so
 			// Return never changes Text.
