@@ -410,11 +410,11 @@ public class CS2DAssetManager : TSingleton<CS2DAssetManager>
                 return;
             }
 
-            // Unlike CloseClone, entries are not null-checked here, so a destroyed copy still in
-            // the list makes SetActive throw.
+            // Like CloseClone, destroyed copies still in the list are skipped.
             for (int _index = 0; _index < m_dicClone[a_Name].Count; _index++)
             {
-                m_dicClone[a_Name][_index].SetActive(false);
+                if (m_dicClone[a_Name][_index] != null)
+                    m_dicClone[a_Name][_index].SetActive(false);
             }
         }
     }
@@ -606,6 +606,9 @@ public class CS2DAssetManager : TSingleton<CS2DAssetManager>
             Quaternion _rot = a_Rot;
             Vector3 _scale = a_Scale;
             bool _bActive = a_bActive;
+
+            if (m_dicData.ContainsKey(a_Name) && m_dicData[a_Name] == null)
+                m_dicData.Remove(a_Name);
 
             if (!m_dicData.ContainsKey(a_Name))
             {
