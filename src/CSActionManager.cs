@@ -194,7 +194,7 @@ public class CSActionManager : TSingleton<CSActionManager>
 
 	public void ScaleFrom (GameObject a_GO, Vector3 a_Scale, float a_Time, float a_Delay, bool a_isLocal = true, iTween.EaseType a_Type = iTween.EaseType.linear) 
 	{
-		LeanTween.scale (a_GO, a_Scale, a_Time).setDelay (a_Delay).setEase (LeanTweenType.linear);
+		iTween.ScaleFrom (a_GO, iTween.Hash ("isLocal", a_isLocal, "scale", a_Scale, "time", a_Time, "delay", a_Delay, "easeType", a_Type));
 	}
 
 	public void ScaleFromX (GameObject a_GO, float a_Scale, float a_Time, float a_Delay, bool a_isLocal = true, iTween.EaseType a_Type = iTween.EaseType.linear) 
