@@ -26,7 +26,7 @@ public class CSAnimatedSprite : CSCharacterObjectInfo
         // from the sprite bounds.
         if (_SpriteRenderer && _SpriteRenderer.sprite)
         {
-            BoxCollider collider = gameObject.AddComponent<BoxCollider>();
+            _Collider = gameObject.AddComponent<BoxCollider>();
         }
     }
 
