@@ -118,7 +118,7 @@ public class CSBanString
         if (srrSplitedStr != null)
 		{
 
-            for (int i = 0; i < srrSplitedStr.Length; i++)
+            for (int i = 0; i < srrSplitedStr.Length && i < m_strBList.Length; i++)
             {
                 m_strBList[i].Append(srrSplitedStr[i].ToLower());
             }
@@ -170,7 +170,7 @@ public class CSBanString
         if (srrSplitedStr != null)
 		{
 
-            for (int i = 0; i < srrSplitedStr.Length; i++)
+            for (int i = 0; i < srrSplitedStr.Length && i < m_strBList.Length; i++)
             {
                 m_strBList[i].Append(srrSplitedStr[i].ToLower());
             }
