@@ -398,10 +398,10 @@ public class CSBattleData
 
     public static int GetMapPosition(int xIndex, int yIndex)
     {
-        // One is added twice here. With MAX_CELL_W of 3, row 0 and column 0 give 2, not 1, so this
-        // does not undo GetMapIndex.
+        // One is added once here. With MAX_CELL_W of 3, row 0 and column 0 give 1, so this
+        // undoes GetMapIndex.
         int result = PointToIndex(xIndex, yIndex) + 1;
-        return result + 1;
+        return result;
     }
 
     // 초기화
