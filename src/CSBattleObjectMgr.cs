@@ -571,8 +571,8 @@ public class CSBattleObjectMgr : MonoBehaviour {
 			{
 				return false;
 			}
-			// Both operands are 8, so this only checks for target type 8. A self-target type fails
-			// here when attacker and target are the same commander.
+			// Both operands are 8, so this only checks for target type 8. Type 8 takes the allies
+			// other than the caster, so the caster itself fails here as its own target.
 			if(targetType == 8 || targetType == 8)
 			{
 				if(AttackerID == TargetID)
@@ -780,9 +780,8 @@ public class CSBattleObjectMgr : MonoBehaviour {
 		
 		if(map != null)
 		{
-			// The map's answer is discarded, so this method always returns true whatever the slot
-			// holds.
-			map.IsEmptyPosition(a_Position);
+			// The map's answer is returned. Without a map, the slot counts as empty.
+			return map.IsEmptyPosition(a_Position);
 		}
 
 		return true;
