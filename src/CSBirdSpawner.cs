@@ -81,7 +81,7 @@ public class CSBirdSpawner : MonoBehaviour {
             if (obj != null)
             {
                 obj.layer = LayerMask.NameToLayer("3DLayer");
-                obj.transform.rotation.SetLookRotation(eyePos);
+                obj.transform.rotation = Quaternion.LookRotation(eyePos - spawnPos);
                 obj.transform.position = spawnPos;
 
                 ParticleSystem particle = obj.GetComponent<ParticleSystem>();
