@@ -43,6 +43,7 @@ public class CSBuildingBasicInfo
 	public void Init()
 	{
 		Init_BuildingBasic();
+		Init_BuildingConstructInfo();
 	}
 
 	/// <summary>
