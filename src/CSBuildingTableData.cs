@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Globalization;
 
 /// <summary>
 /// Loads building definitions keyed by BLD_UID.
@@ -26,7 +27,7 @@ public class CSBuildingTableData : CSVParser
 		this.tempmapdata.BLD_PREF = inputData[num++];
 		this.tempmapdata.BLD_STATE_INDEX = int.Parse(inputData[num++]);
 		this.tempmapdata.BLD_DSTR_CHCK = int.Parse(inputData[num++]);
-		this.tempmapdata.BLD_TIME = float.Parse(inputData[num++]);
+		this.tempmapdata.BLD_TIME = float.Parse(inputData[num++], CultureInfo.InvariantCulture);
 		this.tempmapdata.BLD_COST = int.Parse(inputData[num++]);
 		this.tempmapdata.BLD_ADD_PSSB = int.Parse(inputData[num++]);
 		this.tempmapdata.BLD_BTN_SLOT_1 = int.Parse(inputData[num++]);
