@@ -545,7 +545,10 @@ public class CSC7_1 : UIManager2
 		}
 		// Finish is called before the click so the click is not used up finishing the text.
 		// m_TypeWriterCT is only assigned once a text row has been drawn.
-		this.m_TypeWriterCT.Finish();
+		if (this.m_TypeWriterCT != null)
+		{
+			this.m_TypeWriterCT.Finish();
+		}
 		this.OnClick_Common();
 	}
 
