@@ -147,8 +147,10 @@ public class CSC7_2 : UIManager2 {
                 m_DistanceY = value + 20f;
             }
             
-            // Runs whenever a target is given, so m_EffectGO must exist by then.
-            m_EffectGO.transform.localPosition = Vector3.zero;
+            // Runs whenever a target is given; m_EffectGO stays null when no effect path exists.
+            if( m_EffectGO != null ) {
+                m_EffectGO.transform.localPosition = Vector3.zero;
+            }
         }
 
         return value;
