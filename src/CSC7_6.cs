@@ -105,6 +105,9 @@ public class CSC7_6 : UIManager2 {
             var effectDelayTime = CSVDataParser.Instance.GetfloatData("Effect", "RES_EFF_DELAYTIME", m_EffectTID);
             yield return new WaitForSeconds( effectDelayTime );
 
+            if( m_EffectGO != null ) {
+                GameObject.DestroyImmediate(m_EffectGO);
+            }
             m_EffectGO = CSEffectManager.Instance.OnPlay(effectName, Vector3.zero, this.transform);
             if( m_EffectGO != null ) {
                 m_EffectGO.transform.parent = this.transform;
