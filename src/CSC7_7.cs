@@ -69,8 +69,9 @@ public class CSC7_7 : UIManager2
 			if(tmp_Button != null)
 			{
 				EventDelegate.Remove(tmp_Button.onClick, OnClickButton);
-				// This return skips Release for button targets. Only toggle targets and screens
+				// Button targets are released here before returning. Toggle targets and screens
 				// without a target reach Release below.
+				Release();
 				return;
 			}
 			
