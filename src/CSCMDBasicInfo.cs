@@ -1739,8 +1739,8 @@ public class CSCMDBasicInfo
 
 	public long GetCMDManagementID(long CMD_TID)
 	{
-		long cSVIntData = CSVDataParser.Instance.GetCSVIntData("CMDMastery", "CMD_TYPE_TMOS", CMD_TID);
-		long cSVIntData2 = CSVDataParser.Instance.GetCSVIntData("CMDMastery", "CMD_GRADE", CMD_TID);
+		long cSVIntData = CSVDataParser.Instance.GetCSVIntData("CommanderTID", "CMD_TYPE_TMOS", CMD_TID);
+		long cSVIntData2 = CSVDataParser.Instance.GetCSVIntData("CommanderTID", "CMD_GRADE", CMD_TID);
 		return cSVIntData * 100 + cSVIntData2;
 	}
 
