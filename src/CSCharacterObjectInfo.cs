@@ -135,6 +135,10 @@ public abstract class CSCharacterObjectInfo : MonoBehaviour
         {
             StartCoroutine(_lastCoroutineName);
         }
+        if (_isUpdate && _lastCoroutineName != "StartMove")
+        {
+            StartCoroutine("StartMove");
+        }
     }
     void OnDisable()
     {
@@ -255,6 +259,7 @@ public abstract class CSCharacterObjectInfo : MonoBehaviour
     /// </summary>
     public void StopMove()
     {
+        StopCoroutine("StartMove");
         _isUpdate = false;
 
         PlayAnim();
@@ -271,7 +276,8 @@ public abstract class CSCharacterObjectInfo : MonoBehaviour
             {
                 vDir.Normalize();
 
-                Vector3 vNewPos = this.transform.position + (Vector3)vDir * (_speed * Time.deltaTime);
+                float fStep = Mathf.Min(_speed * Time.deltaTime, Vector2.Distance(this.transform.position, _vTargetPos));
+                Vector3 vNewPos = this.transform.position + (Vector3)vDir * fStep;
 
                 // The manager may adjust vNewPos or refuse the step; a refused step leaves the
                 // fighter still this frame.
