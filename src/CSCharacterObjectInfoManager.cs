@@ -941,7 +941,12 @@ public class CSCharacterObjectInfoManager
             {
                 if (owerID > 0) //user
                 {
-                    long ForecePoint = CSPlayer.Instance.GetPlayerInfo(owerID).GetPlayerData(0, (long)Protocol.TAG.M_INKOWN_FORCE_POINT);
+                    PlayerInfoManager ownerInfo = CSPlayer.Instance.GetPlayerInfo(owerID);
+                    if (ownerInfo == null)
+                    {
+                        return;
+                    }
+                    long ForecePoint = ownerInfo.GetPlayerData(0, (long)Protocol.TAG.M_INKOWN_FORCE_POINT);
                     // The aura is shown at a force of at least the threshold and removed below it.
                     if (ForecePoint >= CSReadOnly.DEF_GUILDBATTLE_AURORA_FORCE)
                     {
@@ -1695,6 +1700,12 @@ public class CSCharacterObjectInfoManager
         }
 
         string baseSpritePath = GetDunTroopsPath(dunTroopsObject);
+
+        // A troop without a sprite path is not built.
+        if (baseSpritePath == null)
+        {
+            return null;
+        }
 
         // Only SHime paths are built here, and anything else falls back to the sprite builder.
         // GetGwarTroopsPath never builds such a path, so guild-war troops always take the
@@ -2634,7 +2645,7 @@ public class CSCharacterObjectInfoManager
                         DeSelectCurObject();
                     }
 
-                    if (DungeonManager.Instance.IsSameTeamObject(SelectObectID))
+                    if (DungeonManager.Instance.IsSameTeamObject(info.Par1_fin_troopobj_id))
                     {
                         AddEffect_Select(info, SelectType.MYTEAM);
                     }
@@ -2812,6 +2823,10 @@ public class CSCharacterObjectInfoManager
                 CSCharacterObjectInfo playerObjectInfo = CSCharacterObjectInfoManager.Instance.FindObjectInfo(playerTroops.SpriteKeyName);
 
                 CSCharacterObjectInfo nowObjectInfo = CSCharacterObjectInfoManager.Instance.FindObjectInfo(NowObjData.SpriteKeyName);
+                if (nowObjectInfo == null)
+                {
+                    return;
+                }
                 Vector3 endPos = nowObjectInfo.transform.position;
 
                 if (playerObjectInfo != null)
