@@ -196,7 +196,7 @@ public class CSG10_13 : UIManager2
         var label = a_GO.GetComponent<UILabel>();
         if (label != null)
         {
-            while (true)
+            while ((a_GO != null) && (label != null))
             {
                 if ((a_GO != null) && (label != null))
                 {
