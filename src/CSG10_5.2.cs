@@ -293,6 +293,7 @@ public partial class CSG10_5 : CSHUDController
                     // they keep toggling the slot's active state after the effect should stop.
                     LeanTween.cancel(obj);
                     obj.transform.localScale = Vector3.one;
+                    obj.SetActive(true);
 
                     // 해당 슬롯에 데이터가 있는 경우
                     if (CSPlayer.Instance.myPlayerInfoManager.GetMyNation().IsExistSquadFormation(mCurSquad, slot) == true)
@@ -516,9 +517,9 @@ public partial class CSG10_5 : CSHUDController
                         m_LeftUID[clientid] = uid;
 
                         FormationPos pFpos = CSPlayer.Instance.myPlayerInfoManager.GetMyNation().GetFormationPosBySquad_ID(mCurSquad);
-                        // Ten positions are scanned here, while the left grid shows nine. pFpos is
-                        // not null-checked in this loop.
-                        for (int pos = 0; pos < 10; ++pos)
+                        // Nine positions are scanned here, matching the left grid. The loop is
+                        // skipped when there is no formation data.
+                        for (int pos = 0; pFpos != null && pos < 9; ++pos)
                         {
                             long compvalue = pFpos.GetVarValue(CSVDataParser.Instance.GetEnum_Fin_Pos_Cmd(pos));
 
