@@ -94,7 +94,7 @@ public class CSG11_2 : UIManager2
 			else
 			{
 				// Not GM.
-				if (item.ServerFlag == 2)
+				if (item != null && item.ServerFlag == 2)
 				{
 					// 점검 중.
 					MsgSystem2.Instance.OnMessage("SYS_CONNECTFAIL_SERVER_CHECK", 0, 0);
