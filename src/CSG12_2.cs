@@ -15,6 +15,7 @@ public class CSG12_2 : UIManager2
 	bool m_IsEnableBackButton = false;
 
 	Queue<GameObject> m_EffectQueue = new Queue<GameObject>();
+	HashSet<GameObject> m_RevealingCMD = new HashSet<GameObject>();
 
 	protected override void OnDestroy()
 	{
@@ -1217,7 +1218,7 @@ public class CSG12_2 : UIManager2
 
 	IEnumerator OnCoroutineSummonActTarget(GameObject a_GO)
 	{
-		if (a_GO != null)
+		if (a_GO != null && m_RevealingCMD.Add(a_GO))
 		{
 			// The count rises at the start, before the 0.8 seconds of animation. OnOpenSelectCMD
 			// then deactivates the button, so the same card cannot be clicked again after the
@@ -1237,6 +1238,7 @@ public class CSG12_2 : UIManager2
 			yield return new WaitForSeconds(0.3f);
 
 			this.OnOpenSelectCMD(a_GO);
+			m_RevealingCMD.Remove(a_GO);
 			this.OnUpdateBottomUI();
 			this.OnUpdateBonusUI();
 		}
