@@ -218,13 +218,13 @@ public class CSG12_3 : UIManager2
                 }
 
                 int cmdCount = lstNoTave.Count;
-                // This uses the raw grade rate, not the value scaled by rateOrigin, so each
-                // commander's share is of the unscaled grade rate: 3000 split over 4 commanders is
-                // 0.75% each.
+                // The grade rate is scaled by rateOrigin as in the grade list, so each
+                // commander's share is of the shown grade rate: with no special rate, 3000 split
+                // over 4 commanders is 0.75% each.
                 long gradetotalrate = dicChampRate[grade];
                 // When no commander qualifies, cmdCount is 0. The float division then gives
                 // infinity, but the loop below has nothing to print.
-                float gradesinglerate = (gradetotalrate / 10000f) / cmdCount;
+                float gradesinglerate = ((gradetotalrate / 10000f) * rateOrigin) / cmdCount;
                 foreach (long cmdtid in lstNoTave)
                 {
                     // Grade was already matched when the list was built, so this check always
