@@ -1283,8 +1283,8 @@ public class CSG13_3 : CSHUDController
     #region [ 스킬 툴팁]
     /// <summary>
     /// Builds the locked-cell tooltip in this order: current tier, next tier, the failing
-    /// conditions in red, then the silver cost. The result goes to the s4_1 pop-up. The builder's
-    /// max capacity is 256 characters, and appending past that throws.
+    /// conditions in red, then the silver cost. The result goes to the s4_1 pop-up. The builder
+    /// starts with a capacity of 256 characters and grows as needed.
     /// </summary>
     void OnPressIcon(GameObject a_GO, long a_GID)
     {
@@ -1295,7 +1295,7 @@ public class CSG13_3 : CSHUDController
 
         long l_CurLevel = CSVDataParser.Instance.GetCSVIntData("StipendTech", "STPDT_CURLV", l_CurTID);
 
-        System.Text.StringBuilder l_StrBuilder = new StringBuilder(256, 256);
+        System.Text.StringBuilder l_StrBuilder = new StringBuilder(256);
         bool isAdd = false;
 
         // bOpenNext compares the level of the owned row. When nothing is owned, the level lookup
