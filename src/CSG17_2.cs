@@ -324,7 +324,7 @@ public class CSG17_2 : UIManager2
 		mMinGrade = 1;
 		mMaxGrade = 6;
 		mMinRarity = 20;
-		mMaxRarity = 60;
+		mMaxRarity = 50;
 
 		mSelectedOptionList.Clear();
 
