@@ -232,10 +232,10 @@ public class CSG17_3 : UIManager2
             if (labelPrice != null)
             {
                 UILabel priceLabel = labelPrice.GetComponent<UILabel>();
-                // long.Parse throws when the label is empty or not a plain number, for example
-                // after InitLeftUI clears it or if it holds currency formatting. The uid is
-                // checked before the price is read, but the price itself is not validated.
-                price = long.Parse(priceLabel.text);
+                // Nothing is sent when the label is empty or not a plain number, for example
+                // after InitLeftUI clears it or if it holds currency formatting.
+                if (!long.TryParse(priceLabel.text, out price))
+                    return;
             }
 
             CSGameConnector.Instance.Request_Trade_Register(m_selectedItemUID, price, m_selectedTerm);
