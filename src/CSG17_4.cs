@@ -58,6 +58,7 @@ public class CSG17_4 : UIManager2 {
 		if (keyValue > 0)
 		{	
 			ItemComponent tItemComponent = TradeManager.Instance.FindTradeItem(keyValue);
+			if (tItemComponent == null) return string.Empty;
 			long nTID = tItemComponent.GetItemTID();
             long rarity = CSVDataParser.Instance.GetCSVIntData("Item", "ITEM_RARITY", nTID);
             long grade = CSItemBasicInfo.Instance.GetItemCurrGrade_TID(nTID);
@@ -94,6 +95,7 @@ public class CSG17_4 : UIManager2 {
 		if (keyValue > 0)
 		{
     		ItemComponent tItemComponent = TradeManager.Instance.FindTradeItem(keyValue);
+			if (tItemComponent == null) return string.Empty;
 			sResultString = CSItemBasicInfo.Instance.GetItemGradeBGNameTID(tItemComponent.GetItemTID());
 		}
 		return sResultString;
@@ -107,6 +109,7 @@ public class CSG17_4 : UIManager2 {
 		if (keyValue > 0)
 		{
     		ItemComponent tItemComponent = TradeManager.Instance.FindTradeItem(keyValue);
+			if (tItemComponent == null) return string.Empty;
 			sResultString = CSVDataParser.Instance.GetCSVData("Item", "ITEM_ICON", tItemComponent.GetItemTID());
 		}
 		return sResultString;
@@ -127,6 +130,7 @@ public class CSG17_4 : UIManager2 {
 			if(tGrid != null)
 			{	
     			ItemComponent tItemComponent = TradeManager.Instance.FindTradeItem(keyValue);
+    			if (tItemComponent == null) return string.Empty;
     			long nGrade = CSItemBasicInfo.Instance.GetItemCurrGrade_TID(tItemComponent.GetItemTID());
                 long nAwakeGrade = CSItemBasicInfo.Instance.GetItemAwakening_TID(tItemComponent.GetItemTID());
 
@@ -160,6 +164,7 @@ public class CSG17_4 : UIManager2 {
 			long nEach = 0;
 			
     		ItemComponent tItemComponent = TradeManager.Instance.FindTradeItem(keyValue);
+			if (tItemComponent == null) return string.Empty;
 			tItemComponent.GetData(SGDefine.EItemOption.EachItemOption, out nEach);
 
 			if (nEach > 0)
@@ -184,6 +189,7 @@ public class CSG17_4 : UIManager2 {
         if (keyValue > 0)
         {
             ItemComponent tItemComponent = TradeManager.Instance.FindTradeItem(keyValue);
+            if (tItemComponent == null) return string.Empty;
             long nTID = tItemComponent.GetItemTID();
 
             string sValue;
@@ -202,6 +208,7 @@ public class CSG17_4 : UIManager2 {
         if (keyValue > 0)
         {
             ItemComponent tItemComponent = TradeManager.Instance.FindTradeItem(keyValue);
+            if (tItemComponent == null) return string.Empty;
             long nTID = tItemComponent.GetItemTID();
 
             string sValue;
@@ -229,6 +236,7 @@ public class CSG17_4 : UIManager2 {
         if (keyValue > 0)
         {
             ItemComponent tItemComponent = TradeManager.Instance.FindTradeItem(keyValue);
+            if (tItemComponent == null) return string.Empty;
             long nTID = tItemComponent.GetItemTID();
 
             string sValue;
@@ -251,6 +259,7 @@ public class CSG17_4 : UIManager2 {
         if (keyValue > 0)
         {
             ItemComponent tItemComponent = TradeManager.Instance.FindTradeItem(keyValue);
+            if (tItemComponent == null) return string.Empty;
             long nTID = tItemComponent.GetItemTID();
 
             string sValue;
@@ -295,6 +304,7 @@ public class CSG17_4 : UIManager2 {
         if (keyValue > 0)
         {
             ItemComponent tItemComponent = TradeManager.Instance.FindTradeItem(keyValue);
+            if (tItemComponent == null) return string.Empty;
             long nTID = tItemComponent.GetItemTID();
             long rarity = CSVDataParser.Instance.GetCSVIntData("Item", "ITEM_RARITY", nTID);
             long grade = CSItemBasicInfo.Instance.GetItemCurrGrade_TID(nTID);
@@ -319,6 +329,7 @@ public class CSG17_4 : UIManager2 {
         if (keyValue > 0)
         {
             ItemComponent tItemComponent = TradeManager.Instance.FindTradeItem(keyValue);
+            if (tItemComponent == null) return string.Empty;
             long nTID = tItemComponent.GetItemTID();
             long rarity = CSVDataParser.Instance.GetCSVIntData("Item", "ITEM_RARITY", tItemComponent.GetItemTID());
 
