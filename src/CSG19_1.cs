@@ -593,9 +593,8 @@ public class CSG19_1 : UIManager2
                 {
                     //각성 여부는 얻는 곳에 따라 달라진다.  커맨더 리스트의 경우 AWAKE 를 지정 해줘하지만 여관데이터의 경우 수치가 들어가 있다.
                     long t_Grade = CSCMDBasicInfo.Instance.GetCMDCurGrade(t_UID);
-                    // The awakening lookup takes the grid row index, not the UID that the grade
-                    // lookup takes.
-                    long t_AwakeClass = CSCMDBasicInfo.Instance.GetCMDCurAwakening(a_KeyValue);
+                    // The awakening lookup takes the same UID that the grade lookup takes.
+                    long t_AwakeClass = CSCMDBasicInfo.Instance.GetCMDCurAwakening(t_UID);
                     // The cell width and the reposition flag go with the sprite size passed below,
                     // so that the grade icons line up in a tight row.
                     t_Grid.cellWidth = 16;
@@ -1167,9 +1166,8 @@ public class CSG19_1 : UIManager2
 
     /// <summary>
     /// Hires visitors one by one until the list empties, silver runs out or the commander roster is
-    /// full. Input is blocked for the whole run and unblocked on the exits that end with a full
-    /// roster or an empty list; the exit for lacking silver returns without unblocking input or
-    /// clearing IsAllHire.
+    /// full. Input is blocked for the whole run and unblocked on each exit; the exits for a full
+    /// roster and for lacking silver also clear IsAllHire.
     /// </summary>
     IEnumerator OnUpdateAllHireCoroutine()
     {
@@ -1236,6 +1234,8 @@ public class CSG19_1 : UIManager2
                     {
                         //메세지     실버가 부족합니다.     실버 이동 
                         MsgSystem2.Instance.OnMessage("SYS_LACK_SILVER", 0);
+                        TSingleton<CSUIManagerUtils>.Instance.PreventInput(false);
+                        TSingleton<CSUIManagerUtils>.Instance.IsAllHire = false;
                         yield break;
                     }
                 }
