@@ -489,7 +489,7 @@ public class CSG1_22 : UIManager2
 		string ret = string.Empty;
 
 		long nRank = 0;
-		if (mChaosRankList.Count > 0)
+		if (mChaosRankList != null && mChaosRankList.Count > 0)
 		{
 			for (int i = 0; i < mChaosRankList.Count; i++)
 			{
