@@ -635,9 +635,9 @@ public class CSG1_34 : CSHUDController
     private void OnClickRewardBtn(GameObject go)
     {
         UIContents contents = go.GetComponent<UIContents>();
-        // Keyname holds the row's display order (VarName). Type 0 selects the player-ranking
-        // reward table.
-        long rankOrder = contents.GetKeyname();
+        // The order is the player's rank in the full ranking list. Type 0 selects the
+        // player-ranking reward table.
+        long rankOrder = CSRankManager.Instance.GetChaosPlayerRankList().IndexOf(contents.GetKeyValue()) + 1;
         long rewardID = GetChaosRewardID(0, rankOrder);
 
         TSingleton<UIPrefabManager>.Instance.UIValOpen("g1_40", 0, rewardID);
