@@ -1614,13 +1614,18 @@ public class CSG20_1 : CSHUDController
 		
 		if(keyValue > 0)
 		{
-			// Player data slot 10141 is formatted with thousands separators. There is no null
-			// check on GetPlayerInfo here, unlike the portrait cells.
-			long nPlayCount = CSPlayer.Instance.GetPlayerInfo(keyValue).GetPlayerData(0, 10141);
+			// Player data slot 10141 is formatted with thousands separators. As in the portrait
+			// cells, a player whose info is not loaded leaves the cell empty.
+			LanvoTra.PlayerData.PlayerInfoManager iPlayerInstance = CSPlayer.Instance.GetPlayerInfo(keyValue);
 
-			str = string.Format("{0:N0}", nPlayCount);
-			str = SetLabelColor(keyValue, str);
-			SetLabelEffect(cgo, keyValue);
+			if(iPlayerInstance != null)
+			{
+				long nPlayCount = iPlayerInstance.GetPlayerData(0, 10141);
+
+				str = string.Format("{0:N0}", nPlayCount);
+				str = SetLabelColor(keyValue, str);
+				SetLabelEffect(cgo, keyValue);
+			}
 		}
 		
 		return str;
