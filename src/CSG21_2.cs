@@ -625,8 +625,8 @@ public class CSG21_2 : UIManager2
 		l_UserKeyInfos.Add(CSVDataParser.Instance.GetEnum_Compe_TaID(4));
 
 		// Only rival slots holding a positive id are kept, so the list can be shorter than five
-		// and a kept rival's position is not its slot number; grid keys and result lookups index
-		// into this packed list.
+		// and a kept rival's position is not its slot number; grid keys index into this packed
+		// list, and result lookups map a key back to its slot.
 		long l_Key = 0;
 		List<long> l_UserInfos = new List<long>();
 		for(int i=0; i<l_UserKeyInfos.Count; ++i)
@@ -643,9 +643,9 @@ public class CSG21_2 : UIManager2
 	RESULT_STATE DuelResultState(long a_Index)
 	{
 		RESULT_STATE l_state = RESULT_STATE.NONE;
-		// The grid key is passed as the result slot index, so each row reads the result stored
-		// under the same index as its position in the packed rival list.
-		long l_key = CSVDataParser.Instance.GetEnum_Compe_STTaID((int)a_Index);
+		// The grid key is a position in the packed rival list, so it is mapped back to the rival's
+		// original slot before the result stored for that slot is read.
+		long l_key = CSVDataParser.Instance.GetEnum_Compe_STTaID(GetResultSlot(a_Index));
 		// An unknown index yields no key, and the row is treated as not yet fought.
 		if(l_key != GlobalVar.ErrorValue)
 		{
@@ -662,6 +662,24 @@ public class CSG21_2 : UIManager2
 			}
 		}
 		return l_state;
+	}
+
+	int GetResultSlot(long a_Index)
+	{
+		int l_Count = 0;
+		for (int i = 0; i < 5; ++i)
+		{
+			long l_Key = CSPlayer.Instance.GetPlayerInfo(0).GetPlayerData(0, CSVDataParser.Instance.GetEnum_Compe_TaID(i));
+			if (l_Key > 0)
+			{
+				if (l_Count == a_Index)
+				{
+					return i;
+				}
+				++l_Count;
+			}
+		}
+		return (int)a_Index;
 	}
 
 	IEnumerator OnUpdateDuelRefreshTimeCoroutine(GameObject a_GO)
