@@ -118,6 +118,7 @@ public class CSG26_2 : UIManager2
         qnaUrl.Append(aid);
         qnaUrl.Append("&serverid=");
         qnaUrl.Append(cityid);
+        Application.OpenURL(qnaUrl.ToString());
     }
 
     //special control handler
