@@ -1436,7 +1436,7 @@ public class CSG27_1 : CSHUDController
             long cmdTID = CSVDataParser.Instance.GetCSVIntData("TroopsPosition", "TPOS_GENERAL_CMD", keyValue);
             if (cmdTID > 0)
             {
-                result = CSCMDBasicInfo.Instance.GetCMDName_BYTID(keyValue);
+                result = CSCMDBasicInfo.Instance.GetCMDName_BYTID(cmdTID);
             }
         }
         return result;
