@@ -131,7 +131,7 @@ public class CSG27_2 : UIManager2
             }
         }
 
-        return true;
+        return isOpen;
     }
     #endregion
 }
