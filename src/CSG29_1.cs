@@ -584,7 +584,7 @@ public class CSG29_1 : CSHUDController
 			GameObject GridChildGO = m_GridBuilder.GetChild_Par1(i);
 			if(GridChildGO != null && GridChildGO.activeSelf == true)
 			{
-				GridData.Add(GridData[i]);
+				tempList.Add(GridData[i]);
 			}
 		}
 		
