@@ -689,9 +689,10 @@ public class CSG29_4 : UIManager2
 
 				if (l_rewardReferTID > CSReadOnly.DEF_INIT_VALUE)
 				{
-					// The tooltip type always comes from column NUMBER_1, even when the
-					// second-slot icon was pressed; a_TID is still that icon's own reward TID.
-					switch(CSPlayer.Instance.GetPlayerNation().GetRewardType(l_rewardTID, CSEnum.SPECIAL_MISSION.COLUMN_NUMBER.NUMBER_1))
+					// The tooltip type comes from the column of the pressed icon; a_TID is that
+					// icon's own reward TID.
+					CSEnum.SPECIAL_MISSION.COLUMN_NUMBER l_column = (a_GO.name == "g29_4_2_1_1_1_1_0_3_1_Icon") ? CSEnum.SPECIAL_MISSION.COLUMN_NUMBER.NUMBER_2 : CSEnum.SPECIAL_MISSION.COLUMN_NUMBER.NUMBER_1;
+					switch(CSPlayer.Instance.GetPlayerNation().GetRewardType(l_rewardTID, l_column))
 					{
 						case CSEnum.SPECIAL_MISSION.REWARD_TYPE.COMMANDER:
 							TSingleton<UIPrefabManager>.Instance.UIValOpen("s4_4", 0, l_rewardReferTID, false);
