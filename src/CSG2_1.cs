@@ -14,11 +14,15 @@ public class CSG2_1 : CSHUDController {
 	}
 
 	protected override void OnDestroy() {
-        // Release runs first, then the free-war effect is destroyed with this window.
+        // Release runs first, then the free-war and server-move effects are destroyed with this window.
         Release();
 		if (m_EffectGO != null)
 		{
             DestroyImmediate(m_EffectGO);
+        }
+		if (m_ServerEffectGO != null)
+		{
+            DestroyImmediate(m_ServerEffectGO);
         }
     }
 
