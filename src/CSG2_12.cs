@@ -43,6 +43,7 @@ public class CSG2_12 : UIManager2
 		EventButtonAdder("g2_12_1_0_3_CloseBtn", "OnClickCloseBtn");
 		EventButtonAdder("g2_12_2_1_0_Sprite", "OnClickBannerBtn");
 		EventButtonAdder("g2_12_2_4_ConfirmBtn", "OnClickConfirmBtn");
+		EventButtonAdder("g2_12_2_3_CancelBtn", "OnClickCloseBtn");
 	}
 
 	public void Awake()
