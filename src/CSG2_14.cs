@@ -47,6 +47,19 @@ public class CSG2_14 : UIManager2
 	private void OnUpdateNotice(GameObject a_GO)
 	{
 		string txt = GetNotice();
+		if (string.IsNullOrEmpty(txt))
+		{
+			m_NoticeQueue.Dequeue();
+
+			if (m_NoticeQueue.Count > 0)
+			{
+				OnUpdateNotice(a_GO);
+			}
+			else
+			{
+				TSingleton<UIPrefabManager>.Instance.UIDelete(this.gameObject.name);
+			}
+		}
 		if (string.IsNullOrEmpty(txt) == false)
 		{
 			LeanTween.cancel(a_GO);
