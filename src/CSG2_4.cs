@@ -80,6 +80,7 @@ public class CSG2_4 : UIManager2
         if (a_QuestList != null && a_QuestList.Count > 0)
         {
             SetData(a_QuestList[0]);
+            OpenWindowUI();
         }
     }
     
