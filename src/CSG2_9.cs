@@ -154,11 +154,15 @@ public class CSG2_9 : UIManager2
 
 		string retString = string.Empty;
 
-		// Key values of 0 or below show an empty body. For a positive key the mail is not checked
-		// for null before its fields are read.
+		// Key values of 0 or below show an empty body. For a positive key a missing mail also
+		// shows an empty body.
 		if (keyValue > 0)
 		{
 			CSMailManager.MailBasic_INFO mailInfo = CSMailManager.Instance.GetMailBasicInfo(keyValue);
+			if (mailInfo == null)
+			{
+				return retString;
+			}
 			// For GM mails the stored contents are converted as a message key with four
 			// parameters; if that yields null, the raw contents are shown.
 			if (mailInfo.GMB_Type == (long)LanvoTra.MailType.MT_BASIC_GM)
