@@ -828,7 +828,7 @@ public class CSG33_2 : UIManager2 {
 	
 								for( int j = 0; j < _StageReplayList.Count; j++ )
 								{
-									if( TSingleton<CSUtilManager>.Instance.IsClearTroopsPosition( _ChapterReplayList[ i ] ) == true )
+									if( TSingleton<CSUtilManager>.Instance.IsClearTroopsPosition( _StageReplayList[ j ] ) == true )
 									{
 										long _StagePartType = CSVDataParser.Instance.GetCSVIntData( "Replay", "REPLAY_TYPE", _StageReplayList[ j ] );
 										if (_StagePartType == (long)REPLAY.PART_TYPE.STAGE_SINGLE)
