@@ -34,10 +34,8 @@ public class CSG38_1 : CSHUDController
 		base.SpecialControlHandler.Add("g38_1_2_5_MessageBtn", Onxxx_OnRegisterAlarm);
 		base.SpecialControlHandler.Add("g38_1_2_7_State", Onxxx_g38_1_2_7_State);
 		base.SpecialControlHandler.Add("g38_1_2_7_1_Date", Onxxx_g38_1_2_7_1_Date);
-		// This registration reuses the thumb handler, so the timer widget and the thumb both
-		// restart StartTimeProgLabelCoroutine; each restart stops the other's running instance by
-		// name.
-		base.SpecialControlHandler.Add("g38_1_2_7_2_Timer", Onxxx_g38_1_2_7_2_1_Thumb);
+		// The progress bar and its thumb label each run their own countdown coroutine.
+		base.SpecialControlHandler.Add("g38_1_2_7_2_Prog", Onxxx_g38_1_2_7_2_Prog);
 		base.SpecialControlHandler.Add("g38_1_2_7_2_1_Thumb", Onxxx_g38_1_2_7_2_1_Thumb);
 		base.SpecialControlHandler.Add("g38_1_2_8_1_Label", Onxxx_g38_1_2_8_1_Label);
 		base.SpecialControlHandler.Add("g38_1_3_1_1_1_0_Group", Onxxx_g38_1_3_1_1_1_0_Group);
