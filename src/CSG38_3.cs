@@ -98,13 +98,13 @@ public class CSG38_3 : CSHUDController
     {
         base.UpdateGridControls(a_GO, a_GridBuilder, a_KeyValue);
 
-        // Both grids share the single m_GridBuilder field. Whichever grid is updated first sets
-        // it, and later calls reuse that builder instead of the one passed in.
+        // m_GridBuilder keeps the seal-holder grid's builder for its row handlers. The ranking
+        // grid fills the builder passed in.
         if(a_GO.name.Equals("g38_3_3_1_Grid") ) //점령한길드
         {
             if (a_GridBuilder != null)
             {
-                if (m_GridBuilder == null)
+                if (m_GridBuilder != a_GridBuilder)
                 {
                     m_GridBuilder = a_GridBuilder;
                 }
@@ -136,12 +136,7 @@ public class CSG38_3 : CSHUDController
         {
             if (a_GridBuilder != null)
             {
-                if (m_GridBuilder == null)
-                {
-                    m_GridBuilder = a_GridBuilder;
-                }
-
-                m_GridBuilder.InitDataWithoutDelete(this);
+                a_GridBuilder.InitDataWithoutDelete(this);
 
                 long CT_TID = TSingleton<CSGuildBattleCastleManager>.Instance.SelectCastleTID;
                 LanvoTra.PlayerData.CSGuildBattleCastle data = TSingleton<CSGuildBattleCastleManager>.Instance.GetGuildBattleCastle(CT_TID);
@@ -166,14 +161,14 @@ public class CSG38_3 : CSHUDController
                     SD.KeyValue = rankList[i];
                     SD.VarName = i + 1;
 
-                    m_GridBuilder.AddData(i, SD);
+                    a_GridBuilder.AddData(i, SD);
                 }
 
-                m_GridBuilder.AddMakeTable(this, false);
+                a_GridBuilder.AddMakeTable(this, false);
 
                 // Moves the scroll view back to the top after a rebuild, so a shorter new list is
                 // not left scrolled out of view.
-                UIScrollView scrollview = m_GridBuilder.GetComponentInParent<UIScrollView>();
+                UIScrollView scrollview = a_GridBuilder.GetComponentInParent<UIScrollView>();
                 if (scrollview) { scrollview.ResetPosition(); }
             }
         }
