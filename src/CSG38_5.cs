@@ -196,10 +196,10 @@ public class CSG38_5 : UIManager2 {
 
         // 버튼 비활성화
         long uiPlayerID = CSPlayer.Instance.Get_GuildID_Me();
-        // The button is disabled when both guild IDs are equal, so two players returned as having
-        // no guild also count as the same guild and cannot attack each other.
+        // The button is disabled when both players belong to the same guild; players with no
+        // guild are not treated as sharing one.
         long otherPlayerID = CSPlayer.Instance.Get_GuildID(keyValue);
-        if (uiPlayerID == otherPlayerID)
+        if (uiPlayerID > 0 && uiPlayerID == otherPlayerID)
         {
             // The disabled state uses a different sprite name from the enabled one, so each branch
             // has to set both the interactable flag and its own look.
