@@ -1127,12 +1127,15 @@ public class CSG3_18 : UIManager2
             long selectCMDUID = m_SelectCMDUID;
 
             long beforeGrade = CSCMDBasicInfo.Instance.GetCMDCurGrade(selectCMDUID);
-            // This returns null when g3_1 is not active, and the Count checks below do not guard
-            // against that. Keep g3_1 open while this screen can refresh.
+            // This returns null when g3_1 is not active, in which case the condition fails.
             List<long> cmdList = GetMaterialCMDUIDList();
             long curGrade = CSCMDBasicInfo.Instance.GetCMDCurGrade(selectCMDUID);
             long maxGrade = CSCMDBasicInfo.Instance.GetCMDMaxGrade();
-            if (curGrade == (maxGrade - 1))
+            if (cmdList == null)
+            {
+                isCondition = false;
+            }
+            else if (curGrade == (maxGrade - 1))
             {
                 // Grade 5 is also the cap used for the number of material slots, so the last step
                 // needs the full five-slot row. Four materials would leave the button disabled.
