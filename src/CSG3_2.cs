@@ -878,7 +878,7 @@ public class CSG3_2 : UIManager2
 			Transform uIGameObject = this.GetUIGameObject(string.Format("g3_2_2_1_3_{0}_Item", i + 1));
 			if (uIGameObject != null)
 			{
-				this.OnUpdateCommanderUI_Check(uIGameObject.gameObject, false, true, true, 0L);
+				this.OnUpdateCommanderUI_Check(uIGameObject.gameObject, false, true, true, (long)(i + 1));
 			}
 		}
 	}
