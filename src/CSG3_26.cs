@@ -327,7 +327,7 @@ public class CSG3_26 : UIManager2
         // For the last row when it is not full: shift it right by half an item width per empty
         // column so it sits centred. For example, 5 items with 3 columns leaves 1 empty column, a
         // shift of width/2.
-        if ((mExpItemList.Count) % colLimit != 0 && i >= colLimit && i > ((mExpItemList.Count) - colLimit))
+        if ((mExpItemList.Count) % colLimit != 0 && i >= ((mExpItemList.Count) - ((mExpItemList.Count) % colLimit)))
         {
           int compensationValue = (mExpItemList.Count) % colLimit;
           compensationValue = colLimit - compensationValue;
