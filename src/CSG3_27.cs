@@ -704,7 +704,7 @@ public class CSG3_27 : UIManager2
 		resultType = ScriptNameType.None;
 		// The button starts disabled. It is enabled only when a different specialisation is chosen
 		// and either silver and material are enough, or the MOSChange row exists and gold covers
-		// its required amount.
+		// the required CMDAwaken gold amount.
 		TSingleton<CSUtilManager>.Instance.SetButtonState(cgo, CSReadOnly.DEF_NAME_UI_1569, false);
 
 		// 같은 Mos 가 아님
@@ -724,7 +724,7 @@ public class CSG3_27 : UIManager2
 					if (cmdMosChangeFlag > 0)
 					{
 						long curGold = CSPlayer.Instance.GetMyGold();
-						long requiredGold = CSVDataParser.Instance.GetIntData("MOSChange", "MOSC_REQ_GOLD", cmdMosChangeFlag);
+						long requiredGold = GetEnchantGold();
 
 						if (curGold < requiredGold)
 						{
@@ -800,8 +800,8 @@ public class CSG3_27 : UIManager2
 					long curGold = CSPlayer.Instance.GetMyGold();
 					long requiredGold = GetEnchantGold();
 
-					// The gold amount shown here comes from CMDAwaken, while the button state
-					// compares gold against MOSChange.
+					// The gold amount shown here comes from CMDAwaken, and the button state
+					// compares gold against the same amount.
 					if (curGold >= requiredGold)
 					{
 						stbText.Append(string.Format("{0:N0}", requiredGold));
