@@ -289,7 +289,7 @@ public class CSG3_30 : UIManager2
 				}
 			}
 
-            // No confirmation is shown when removal is free. In that case the click does nothing.
+            // No confirmation is shown when removal is free. In that case the items are unequipped directly.
             if (removePrice > 0)
             {
                 List<long> param = new List<long>();
@@ -299,6 +299,10 @@ public class CSG3_30 : UIManager2
                 param.Add(removePrice);
 
                 MsgSystem2.Instance.OnMessage("SYS_ITEM_UNEQUIP_ALL", 0, 0, null, null, param);
+            }
+            else
+            {
+                CancelAllItem();
             }
 		}
 	}
