@@ -146,11 +146,11 @@ public class CSG3_6 : UIManager2
             // empty, and the later rows are left unchanged.
             if (m_DescList.Count > 1)
             {
-                m_DescList[0] += "[-]";
-
                 string _color = m_DescList[0];
                 int _count = _color.IndexOf(']');
                 string _center = _color.Substring(0, _count + 1);
+
+                m_DescList[0] += "[-]";
 
                 for (int i = 1; i < m_DescList.Count; ++i)
                 {
@@ -268,11 +268,11 @@ public class CSG3_6 : UIManager2
             if (IsActiveSkill(m_SkillType))
             {
                 // Among active types, those below 4 and those from 4 to 5 use different labels.
-                if (KeyVar < 4)
+                if (m_SkillType < 4)
                 {
                     _name = CSUtils.GetLocalString("CSG3_6__1");
                 }
-                else if (KeyVar < 6)
+                else if (m_SkillType < 6)
                 {
                     _name = CSUtils.GetLocalString("CSG3_6__2");
                 }
