@@ -79,9 +79,9 @@ public class CSG41_1 : UIManager2
 				m_GridBuilder.AddMakeTable(this, false);
 			}
 			// 생성된 UITable을 가져와서 리포지션을 강제로 한번 해준다
-			UITable uiTable = m_GridBuilder.GetComponentInParent<UITable>();
+			UITable uiTable = m_GridBuilder != null ? m_GridBuilder.GetComponentInParent<UITable>() : null;
 			// This runs even when a_GridBuilder is null, so it uses the builder from an earlier
-			// fill; with none stored yet, m_GridBuilder is null at this point.
+			// fill; with none stored yet, there is no table to reposition.
 			if(uiTable)
 			{
 				// The rows are forced into place once after filling so the table layout matches
