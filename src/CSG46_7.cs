@@ -873,6 +873,10 @@ public class CSG46_7 : UIManager2
 		{
 			TSingleton<CSUtilManager>.Instance.SetButtonState(cgo, false);
 		}
+		else
+		{
+			TSingleton<CSUtilManager>.Instance.SetButtonState(cgo, true);
+		}
 
 		return result;
 	}
