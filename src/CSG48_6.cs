@@ -149,7 +149,7 @@ public class CSG48_6 : UIManager2
                                 if(mIsVertical)
                                 {
                                         // Example: caller height 40 and cell height 30 put the
-                                        // window 20 + 15 = 35 above, or 20 - 15 = 5 below the
+                                        // window 20 + 15 = 35 above, or 20 + 15 = 35 below the
                                         // caller's centre.
                                         int h = widget.height / 2;
                                         if(mIsAbove)
@@ -158,7 +158,7 @@ public class CSG48_6 : UIManager2
                                         }
                                         else
                                         {
-                                                pos.y -= (h - height);
+                                                pos.y -= (h + height);
                                         }
                                 }
                                 else
@@ -166,7 +166,7 @@ public class CSG48_6 : UIManager2
                                         int w = widget.width / 2;
                                         if(mIsLeft)
                                         {
-                                                pos.x -= (w - width);
+                                                pos.x -= (w + width);
                                         }
                                         else
                                         {
