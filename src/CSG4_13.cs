@@ -35,6 +35,8 @@ public class CSG4_13 : CSHUDController
 		// showing.
 		OnCloseContentsUI();
 
+		OnResetSelectItemAll();
+
 		if( m_ItemGrid != null )
 		{
 			m_ItemGrid.ClearItem(true);
@@ -42,7 +44,6 @@ public class CSG4_13 : CSHUDController
 		}
 
 		m_IsMultipleSelect		            = false;
-		OnResetSelectItemAll();
 
 		OnSetEquipItemState(false);
 
@@ -52,8 +53,8 @@ public class CSG4_13 : CSHUDController
 		m_SaveSortType                      = CSEnum.INVENTORY.SORT_TYPE.RARITY;
 		m_SaveReverse                       = false;
 
-		SetSortType(m_SortType);
-		SetSortReverse(m_Reverse);
+		SetSortTypeText(m_SortType);
+		SetSortReverseImage(m_Reverse);
 
 		//등록되어 있는 알람 제거
 		TSingleton<CSAlarmManager>.Instance.OnRemoveAlarms( name );
