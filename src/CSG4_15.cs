@@ -506,7 +506,7 @@ public class CSG4_15 : UIManager2
 		 && m_MaterialGridBuilder.GetSortData((int)keyValue, out outSortData2)
 		 && outSortData2.par1 > 0)
 		{
-			long itemRarity = CSItemBasicInfo.Instance.GetItemRarity(keyValue);
+			long itemRarity = CSItemBasicInfo.Instance.GetItemRarity_TID(outSortData2.par1);
 
 			imageName = CSItemBasicInfo.Instance.GetRarityBGString(itemRarity);
 		}
@@ -568,10 +568,9 @@ public class CSG4_15 : UIManager2
 			else if(outSortData2.par1 > 0) //æ∆¿Ã≈€
 			{
 				long currentAmount = 0;
-				// keyValue here is the grid position, which is passed as the material slot number.
-				// When silver sits in position 0, materials start at position 1. This only lines
-				// up with the slot numbers while no earlier slot is empty.
-				long requestAmount = GetEnchantItemAmount(m_ItemUID, keyValue);
+				// The material slot number is found from the cell's item TID, since grid positions
+				// need not match slot numbers.
+				long requestAmount = GetEnchantItemAmount(m_ItemUID, GetEnchantItemSlot(outSortData2.par1));
 
 				PlayerData.ItemComponent itemComponent = CSPlayer.Instance.myPlayerInfoManager.GetMyNation().GetItemByID(outSortData2.par1);
 				if(itemComponent != null)
@@ -754,6 +753,19 @@ public class CSG4_15 : UIManager2
 		}
 
 		return itemTID;
+	}
+
+	long GetEnchantItemSlot(long a_ItemTID)
+	{
+		for(int i = 1; i <= CSReadOnly.DEF_ITEM_MNG_COLUMN_COUNT; i++)
+		{
+			if(GetEnchantItemTID(m_ItemUID, i) == a_ItemTID)
+			{
+				return i;
+			}
+		}
+
+		return 0;
 	}
 
 	long GetEnchantItemAmount(long a_ItemUID, long a_ItemKEY)
