@@ -456,7 +456,7 @@ public class CSG4_3 : UIManager2
         LanvoTra.SortingData2 cData;
         if (m_MaterialGridBuilder != null && m_MaterialGridBuilder.GetSortData((int)keyValue, out cData) == true && cData.par1 > 0)
         {
-            strReturn = CSItemBasicInfo.Instance.GetItemGradeBGNameUID(keyValue);
+            strReturn = CSItemBasicInfo.Instance.GetItemGradeBGNameTID(cData.par1);
         }
 
         return strReturn;
@@ -508,7 +508,15 @@ public class CSG4_3 : UIManager2
             else if (cData.par1 > 0)
             {
                 long ownItemAmount = 0;
-                long reqItemAmount = GetEnchantItemAmount(m_ItemUID, keyValue);
+                long reqItemAmount = 0;
+                for (long column = 1; column <= CSReadOnly.DEF_ITEM_MNG_COLUMN_COUNT; ++column)
+                {
+                    if (GetEnchantItemTID(m_ItemUID, column) == cData.par1)
+                    {
+                        reqItemAmount = GetEnchantItemAmount(m_ItemUID, column);
+                        break;
+                    }
+                }
                 LanvoTra.PlayerData.ItemComponent item = CSPlayer.Instance.myPlayerInfoManager.GetMyNation().GetItemByID(cData.par1);
                 if (item != null)
                 {
