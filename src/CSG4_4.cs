@@ -496,7 +496,7 @@ public class CSG4_4 : UIManager2 {
 			// The rarity frame is drawn only for material slots. The silver slot, where par1 is 0,
 			// gets no frame.
 			if (sort.par1 > 0) {
-				result = CSItemBasicInfo.Instance.GetItemGradeBGNameUID(keyValue);
+				result = CSItemBasicInfo.Instance.GetItemGradeBGNameTID(sort.par1);
 			}
 		}
 		return result;
@@ -551,7 +551,7 @@ public class CSG4_4 : UIManager2 {
 				long bttValue = 0;
 				// A material the player does not own counts as 0 owned. It then shows red as
 				// "0/required".
-				long requestItemAmount = GetEnchantItemAmount(m_ItemUID, keyValue);
+				long requestItemAmount = GetEnchantItemAmountByTID(m_ItemUID, sort.par1);
 				LanvoTra.PlayerData.ItemComponent item = CSPlayer.Instance.myPlayerInfoManager.GetMyNation().GetItemByID(sort.par1);
 				if (item != null) {
 					bttValue = item.GetVarValue(ITEM_VAR_AMOUNT);
@@ -675,6 +675,14 @@ public class CSG4_4 : UIManager2 {
 			}
 		}
 		return tid;
+	}
+	private long GetEnchantItemAmountByTID(long a_ItemUID, long a_ItemTID) {
+		for (int i = 1, maxMatCount = (int)CSReadOnly.DEF_ITEM_MNG_COLUMN_COUNT; i <= maxMatCount; i++) {
+			if (GetEnchantItemTID(a_ItemUID, i) == a_ItemTID) {
+				return GetEnchantItemAmount(a_ItemUID, i);
+			}
+		}
+		return 0;
 	}
 	long GetEnchantItemAmount(long a_ItemUID, long a_ItemKEY) {
 		long amount = 0;
