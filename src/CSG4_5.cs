@@ -1014,9 +1014,7 @@ public class CSG4_5 : UIManager2
 		{
 			if (0 < tmpData.par1)
 			{
-				// This passes keyValue, the grid row index, where the other callers pass an item
-				// UID.
-				tmpResult = CSItemBasicInfo.Instance.GetItemGradeBGNameUID(keyValue);
+				tmpResult = CSItemBasicInfo.Instance.GetItemGradeBGNameTID(tmpData.par1);
 			}
 		}
 		return tmpResult;
@@ -1067,10 +1065,17 @@ public class CSG4_5 : UIManager2
 			{
 				// Material
 				long tmpHaveAmount = 0;
-				// keyValue here is the grid row index, not the material column number. When a
-				// silver row sits in front, row 1 holds column 1's TID but reads column 1's amount
-				// only by coincidence of numbering.
-				long tmpNeedAmount = GetEnchantItemAmount(m_ItemUID, keyValue);
+				// keyValue here is the grid row index, not the material column number, so the
+				// column is found by matching the row's TID.
+				long tmpNeedAmount = 0;
+				for (int i = 1; i <= (int)CSReadOnly.DEF_ITEM_MNG_COLUMN_COUNT; i++)
+				{
+					if (GetEnchantItemTID(m_ItemUID, i) == tmpData.par1)
+					{
+						tmpNeedAmount = GetEnchantItemAmount(m_ItemUID, i);
+						break;
+					}
+				}
 
 				LanvoTra.PlayerData.ItemComponent tmpMaterialItem = CSPlayer.Instance.myPlayerInfoManager.GetMyNation().GetItemByID(tmpData.par1);
 				if (tmpMaterialItem != null)
