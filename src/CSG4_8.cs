@@ -595,7 +595,7 @@ public class CSG4_8 : UIManager2
 			// 아이템 TID 정상인가
 			if (Temp_ItemTID > 0)
 			{
-				Temp_ItemImageName = CSItemBasicInfo.Instance.GetItemGradeBGNameUID(keyValue);
+				Temp_ItemImageName = CSItemBasicInfo.Instance.GetItemGradeBGNameTID(Temp_ItemTID);
 			}
 		}
 
