@@ -995,7 +995,7 @@ public class CSG8082_1 : UIManager2
 
 	/// <summary>
 	/// A formation is usable when the castle meets this row's own level requirement, its ID does
-	/// not end in 0, and the selected squad does not already hold the selected formation.
+	/// not end in 0, and the selected squad does not already hold this formation.
 	/// </summary>
 	private bool IsUsableFormation(long a_TID)
 	{
@@ -1012,7 +1012,7 @@ public class CSG8082_1 : UIManager2
 				long lValue;
 				kFormation.GetData(LanvoTra.PlayerData.TYPE_FORMATION_POS.STAR_EFFECT_ID, out lValue);
 
-				if (mFormationTID == lValue)
+				if (a_TID == lValue)
 				{
 					isAlreadyUsed = true;
 				}
