@@ -287,14 +287,14 @@ public class CSG9_4 : UIManager2
 			long iSkillTID = 0;
 			if (a_Type == CSCMDBasicInfo.SkillIndexDef.CMD_1)
 			{
-				// The item is used without a null check, so a stale KeyVar throws here.
+				// The item may be missing for a stale KeyVar, in which case the skill ID stays 0.
 				CSNikeShopItem item = CSPlayer.Instance.GetPlayerNation().GetNikeShopItem(KeyVar);
-				iSkillTID = item.GetVarValue((long)LanvoTra.DataCode.CMD_C4);
+				iSkillTID = item != null ? item.GetVarValue((long)LanvoTra.DataCode.CMD_C4) : 0;
 			}
 			else if (a_Type == CSCMDBasicInfo.SkillIndexDef.CMD_2)
 			{
 				CSNikeShopItem item = CSPlayer.Instance.GetPlayerNation().GetNikeShopItem(KeyVar);
-				iSkillTID = item.GetVarValue((long)LanvoTra.DataCode.CMD_C5);
+				iSkillTID = item != null ? item.GetVarValue((long)LanvoTra.DataCode.CMD_C5) : 0;
 			}
 			else
 			{
@@ -396,12 +396,12 @@ public class CSG9_4 : UIManager2
 			if (a_Type == CSCMDBasicInfo.SkillIndexDef.CMD_1)
 			{
 				CSNikeShopItem item = CSPlayer.Instance.GetPlayerNation().GetNikeShopItem(KeyVar);
-				iSkillTID = item.GetVarValue((long)LanvoTra.DataCode.CMD_C4);
+				iSkillTID = item != null ? item.GetVarValue((long)LanvoTra.DataCode.CMD_C4) : 0;
 			}
 			else if (a_Type == CSCMDBasicInfo.SkillIndexDef.CMD_2)
 			{
 				CSNikeShopItem item = CSPlayer.Instance.GetPlayerNation().GetNikeShopItem(KeyVar);
-				iSkillTID = item.GetVarValue((long)LanvoTra.DataCode.CMD_C5);
+				iSkillTID = item != null ? item.GetVarValue((long)LanvoTra.DataCode.CMD_C5) : 0;
 			}
 			else
 			{
@@ -520,12 +520,12 @@ public class CSG9_4 : UIManager2
         if (index == (long)CSCMDBasicInfo.SkillIndexDef.CMD_1)
 		{
 			CSNikeShopItem item = CSPlayer.Instance.GetPlayerNation().GetNikeShopItem(nikeKey);
-			iSkillTID = item.GetVarValue((long)LanvoTra.DataCode.CMD_C4);
+			iSkillTID = item != null ? item.GetVarValue((long)LanvoTra.DataCode.CMD_C4) : 0;
 		}
         else if (index == (long)CSCMDBasicInfo.SkillIndexDef.CMD_2)
 		{
 			CSNikeShopItem item = CSPlayer.Instance.GetPlayerNation().GetNikeShopItem(nikeKey);
-			iSkillTID = item.GetVarValue((long)LanvoTra.DataCode.CMD_C5);
+			iSkillTID = item != null ? item.GetVarValue((long)LanvoTra.DataCode.CMD_C5) : 0;
 		}
 		else
 		{
