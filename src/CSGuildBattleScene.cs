@@ -69,6 +69,7 @@ public class CSGuildBattleScene : BaseScene
 	public override void Exit()
 	{
 		base.Exit();
+		TSingleton<UIPrefabManager>.Instance.UIDelete("g38_3");
 		TSingleton<UIPrefabManager>.Instance.UIDelete("g38_12");
 		base.StopCoroutine("OnUpdateObjectCoroutine");
 		// Reset runs after the refresh coroutine stops, so no tick can touch sprite objects while
