@@ -89,20 +89,20 @@ public class CSMeshModelHexagon : CSMeshModel
                 new Vector3(0f, 1f, 0f),        // 5
 
                 // 2
-                new Vector3(1f, 0f, 0f),        // 6
-                new Vector3(1f, 0f, 1f),        // 7
-                new Vector3(-1f, 0f, 1f),       // 8
-                new Vector3(-1f, 0f, 0f),       // 9
-                new Vector3(-1f, 0f, -1f),      // 10
-                new Vector3(1f, 0f, -1f),       // 11
+                new Vector3(0f, 0f, 1f),        // 6
+                new Vector3(-CSHexInfo.HexHalfW, 0f, CSHexInfo.HexHalfH * 0.5f).normalized,        // 7
+                new Vector3(-CSHexInfo.HexHalfW, 0f, -CSHexInfo.HexHalfH * 0.5f).normalized,       // 8
+                new Vector3(0f, 0f, -1f),       // 9
+                new Vector3(CSHexInfo.HexHalfW, 0f, -CSHexInfo.HexHalfH * 0.5f).normalized,        // 10
+                new Vector3(CSHexInfo.HexHalfW, 0f, CSHexInfo.HexHalfH * 0.5f).normalized,         // 11
 
                 // 3
-                new Vector3(1f, 0f, 0f),        // 12
-                new Vector3(1f, 0f, 1f),        // 13
-                new Vector3(-1f, 0f, 1f),       // 14
-                new Vector3(-1f, 0f, 0f),       // 15
-                new Vector3(-1f, 0f, -1f),      // 16
-                new Vector3(1f, 0f, -1f),       // 17
+                new Vector3(0f, 0f, 1f),        // 12
+                new Vector3(-CSHexInfo.HexHalfW, 0f, CSHexInfo.HexHalfH * 0.5f).normalized,        // 13
+                new Vector3(-CSHexInfo.HexHalfW, 0f, -CSHexInfo.HexHalfH * 0.5f).normalized,       // 14
+                new Vector3(0f, 0f, -1f),       // 15
+                new Vector3(CSHexInfo.HexHalfW, 0f, -CSHexInfo.HexHalfH * 0.5f).normalized,        // 16
+                new Vector3(CSHexInfo.HexHalfW, 0f, CSHexInfo.HexHalfH * 0.5f).normalized,         // 17
 
                 // 4
                 new Vector3(0f, -1f, 0f),       // 18
