@@ -5,8 +5,7 @@ public static class CSNGUIExtension
  
     public static void Enable(this Component a_Component, bool a_IsActive)
     {
-        // The method calls itself with the same arguments, so it recurses until the stack
-        // overflows.
-        a_Component.Enable(a_IsActive);
+        // Sets the active state of the game object the component is attached to.
+        a_Component.gameObject.SetActive(a_IsActive);
     }
 }
