@@ -1029,8 +1029,8 @@ public partial class CSPlayer
 
 	/// <summary>
 	/// Builds a hero chat line: the first string, then a {CMD EID TID} link and the bracketed name,
-	/// a colour tag, and then the second string. If the hero is unknown, TID stays 0 but the name
-	/// is still looked up by EID.
+	/// a colour tag, and then the second string. If the hero is unknown, TID stays 0 and the name
+	/// is looked up with TID 0.
 	/// </summary>
 	public string MakeChatLogOfCMD(long EID, int par1, int par2)
 	{
@@ -1041,7 +1041,7 @@ public partial class CSPlayer
 			CMD_TID = cmd.GetCMD_TID();
 		}
 
-		string CMD_Name_Check = CSVDataParser.Instance.GetCSVData("Commander", "CMD_NAME_CLIENT", EID);
+		string CMD_Name_Check = CSVDataParser.Instance.GetCSVData("Commander", "CMD_NAME_CLIENT", CMD_TID);
 		string cmdname = " [" + GUIManager.GetStringFromStringTable(CMD_Name_Check) + "] ";
 		string MyString = StringManager.Instance.GetOriginStringFromStringTable(par1);
 		MyString = MyString + "{CMD " + EID.ToString() + " " + CMD_TID.ToString() + "}" + cmdname + " {C F05A1EFF}";
@@ -1062,7 +1062,7 @@ public partial class CSPlayer
 			CMD_TID = cmd.GetCMD_TID();
 		}
 
-		string CMD_Name_Check = CSVDataParser.Instance.GetCSVData("Commander", "CMD_NAME_CLIENT", EID);
+		string CMD_Name_Check = CSVDataParser.Instance.GetCSVData("Commander", "CMD_NAME_CLIENT", CMD_TID);
 		string cmdname = " [" + GUIManager.GetStringFromStringTable(CMD_Name_Check) + "] ";
 		string MyString = "{C C8FF64FF}" + StringManager.Instance.GetOriginStringFromStringTable(par1);
 		MyString = MyString + "{CMD " + EID.ToString() + " " + CMD_TID.ToString() + "}" + cmdname + " {C C8FF64FF}";
