@@ -1851,7 +1851,7 @@ public partial class CSPlayer
 					// Same conversion as above, milliseconds to seconds.
 					float fCurrentTime = time / 1000.0f;
 
-					CSBattleUIUpdator.Instance.UpdateHP( fCurrentTime, CmdID, MaxHP );
+					CSBattleUIUpdator.Instance.UpdateHP( fCurrentTime, CmdID, CurrentHp );
 
 					if ( CSUtils.IsDebug() )
 					{
