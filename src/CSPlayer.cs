@@ -1221,15 +1221,15 @@ public partial class CSPlayer
 
     # region 길드
     /// <summary>
-    /// Compares raw guild IDs. When neither side has a guild, or the other player is unknown and
-    /// reads as 0 while the player is guildless, both sides are 0 and the result is true.
+    /// Compares raw guild IDs. When the player is guildless (guild ID 0), the result is false,
+    /// even if the other player also reads as 0.
     /// </summary>
     public bool IsMyGuildMember(long userAID)
     {
         long key_Me = Get_GuildID_Me();
         long key_U = Get_GuildID(userAID);
 
-        if (key_Me == key_U)
+        if (key_Me != 0 && key_Me == key_U)
         {
             return true;
         }
