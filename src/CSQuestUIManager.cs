@@ -20,6 +20,7 @@ public class CSQuestUIManager : TSingleton<CSQuestUIManager>
 	private bool  m_IsExistPrev = false;
 	private int   m_PrevDepth = 0;
 	private int   m_PrevSortOrder = 0;
+	private bool  m_IsHighlighted = false;
 
 	protected override void Awake()
 	{
@@ -35,6 +36,9 @@ public class CSQuestUIManager : TSingleton<CSQuestUIManager>
 	/// </summary>
 	public void OpenHighlightUIOnQuest(GameObject a_OpenUIGO, string a_OpenUIControlName, GameObject a_TargetUIGO) 
 	{
+		if (m_IsHighlighted)
+			DestroyAttatchedPanel();
+		
 		// 제공된 오픈 UI
 		if (a_OpenUIGO != null)
 		{
@@ -54,6 +58,9 @@ public class CSQuestUIManager : TSingleton<CSQuestUIManager>
 		if (m_ControlGO != null)
 		{
 			UIPanel foundPanel = m_ControlGO.GetComponent<UIPanel>();
+			
+			m_LayerIndex = m_ControlGO.layer;
+			m_IsHighlighted = true;
 			
 			// Panel 이 없으면 붙인다.
 			if(foundPanel == null)
@@ -76,9 +83,7 @@ public class CSQuestUIManager : TSingleton<CSQuestUIManager>
 			
 				if (targetPanel != null)
 				{
-					// The layer is saved and changed only here, and restored only when this method
-					// added the panel.
-					m_LayerIndex = m_ControlGO.layer;
+					// The layer is changed only here; it is saved above and restored on every restore.
 					m_ControlGO.layer = a_TargetUIGO.layer;
 				
 					// One depth above the target panel draws the control over it at the same sort
@@ -124,12 +129,14 @@ public class CSQuestUIManager : TSingleton<CSQuestUIManager>
 				}
 				else
 				{
-					m_ControlGO.layer = m_LayerIndex;
 					// Removed at once rather than at frame end, so the effect panel update below
 					// no longer finds it.
 					DestroyImmediate(foundPanel);
 				}
 			}
+			
+			m_ControlGO.layer = m_LayerIndex;
+			m_IsHighlighted = false;
 			
 			// UIDragScrollView
 			UIDragScrollView foundDrag = m_ControlGO.GetComponentInChildren<UIDragScrollView>();
