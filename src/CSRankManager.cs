@@ -1212,8 +1212,8 @@ public class CSRankManager
     }
     public void ResetActivityRank(LanvoTra.ActionPointType type)
     {
-        System.Collections.Generic.Dictionary<long, ActivityRank_INFO> dic = GetActivityRankDic(LanvoTra.ActionPointType.AdventureAP);
-        dic.Clear();
+        System.Collections.Generic.Dictionary<long, ActivityRank_INFO> dic = GetActivityRankDic(type);
+        if (dic != null) dic.Clear();
     }
 
 
