@@ -39,8 +39,8 @@ public class CSReadOnly
     public static readonly string COLOR_HEX_GREEN_BRIGHT = "8BFF69FF";
     public static readonly string COLOR_HEX_GREEN_DARK = "60FF30FF";
     public static readonly string COLOR_HEX_GREEN_SPRING = "83F12BFF";
-    public static readonly string COLOR_HEX_GRAY_BRIGHT = "BE6211FF";
-    public static readonly string COLOR_HEX_GRAY_DARK = "503C20FF";
+    public static readonly string COLOR_HEX_GRAY_BRIGHT = "D8D0C0FF";
+    public static readonly string COLOR_HEX_GRAY_DARK = "7C6F54FF";
     public static readonly string COLOR_HEX_YELLOW_BRIGHT = "FFDB80FF";
     public static readonly string COLOR_HEX_YELLOW_SUMMER = "EFF12BFF";
     public static readonly string COLOR_HEX_YELLOW_DARK = "FFB700FF";
@@ -71,9 +71,9 @@ public class CSReadOnly
     public static readonly UnityEngine.Color COLOR_RGBA_DEFAULT = new UnityEngine.Color(1f, 1f, 1f, 1f);
     public static readonly UnityEngine.Color COLOR_RGBA_WHITE = new UnityEngine.Color(1f, 1f, 1f, 1f);
     public static readonly UnityEngine.Color COLOR_RGBA_BLACK = new UnityEngine.Color(0f, 0f, 0f, 1f);
-    public static readonly UnityEngine.Color COLOR_RGBA_ALPHA_FULL = new UnityEngine.Color(1f, 1f, 1f, 0f);
+    public static readonly UnityEngine.Color COLOR_RGBA_ALPHA_FULL = new UnityEngine.Color(1f, 1f, 1f, 1f);
     public static readonly UnityEngine.Color COLOR_RGBA_ALPHA_HALF = new UnityEngine.Color(1f, 1f, 1f, 0.5f);
-    public static readonly UnityEngine.Color COLOR_RGBA_ALPHA_NONE = new UnityEngine.Color(1f, 1f, 1f, 1f);
+    public static readonly UnityEngine.Color COLOR_RGBA_ALPHA_NONE = new UnityEngine.Color(1f, 1f, 1f, 0f);
     /// <summary>
     /// These are the float forms of the matching COLOR_HEX_BROWN entries. BE6211 gives 190, 98 and
     /// 17, which divide by 255 to about 0.745, 0.384 and 0.066. If you change one form, change the
