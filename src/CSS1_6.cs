@@ -61,8 +61,8 @@ public class CSS1_6 : UIManager2
         byte[] packet_data = new byte[LanvoTra.VarParser.PACKETSIZE_64];
         COutputBuffer buf = new COutputBuffer(packet_data);
         buf.WriteVariant64(mRequestAID);
-        // The second value is the only difference from the accept packet; without it the server
-        // receives the bare id.
+        // The accept packet sends the bare id under CS_PARTY_INVITE_CONFIRM; the refusal adds this
+        // second value and goes out under CS_PARTY_INVITE_RESPONSE.
         buf.WriteVariant64(1);
         // Only the first buf.Length() bytes are sent, so the rest of the 64-byte buffer is not
         // part of the packet.
