@@ -7,6 +7,9 @@ using UnityEngine;
 /// </summary>
 public class CSS4_3 : UIManager2
 {
+    // Shop item key the shop-based skill slots were filled from.
+    private long m_NikeShopKey = 0;
+
     protected override void OnDestroy()
     {
         // The skill detail window g3_6 is opened by this card, so it is deleted here too and is
@@ -273,18 +276,19 @@ public class CSS4_3 : UIManager2
 
         if (a_KeyValue > 0)
         {
+            m_NikeShopKey = a_KeyName;
             long skillTid = 0;
             // The CMD_1 and CMD_2 skills come from the shop item found by a_KeyName, not from the
-            // commander data. The item's result is used without a null check.
+            // commander data. A missing item leaves the skill ID at 0.
             if (a_Type == CSCMDBasicInfo.SkillIndexDef.CMD_1)
             {
                 LanvoTra.PlayerData.CSNikeShopItem nikeShop = CSPlayer.Instance.GetPlayerNation().GetNikeShopItem(a_KeyName);
-                skillTid = nikeShop.GetVarValue(1617);
+                skillTid = nikeShop != null ? nikeShop.GetVarValue(1617) : 0;
             }
             else if (a_Type == CSCMDBasicInfo.SkillIndexDef.CMD_2)
             {
                 LanvoTra.PlayerData.CSNikeShopItem nikeShop = CSPlayer.Instance.GetPlayerNation().GetNikeShopItem(a_KeyName);
-                skillTid = nikeShop.GetVarValue(1618);
+                skillTid = nikeShop != null ? nikeShop.GetVarValue(1618) : 0;
             }
             else
             {
@@ -378,12 +382,12 @@ public class CSS4_3 : UIManager2
             if (a_Type == CSCMDBasicInfo.SkillIndexDef.CMD_1)
             {
                 LanvoTra.PlayerData.CSNikeShopItem nikeShop = CSPlayer.Instance.GetPlayerNation().GetNikeShopItem(a_KeyName);
-                skillTid = nikeShop.GetVarValue(1617);
+                skillTid = nikeShop != null ? nikeShop.GetVarValue(1617) : 0;
             }
             else if (a_Type == CSCMDBasicInfo.SkillIndexDef.CMD_2)
             {
                 LanvoTra.PlayerData.CSNikeShopItem nikeShop = CSPlayer.Instance.GetPlayerNation().GetNikeShopItem(a_KeyName);
-                skillTid = nikeShop.GetVarValue(1618);
+                skillTid = nikeShop != null ? nikeShop.GetVarValue(1618) : 0;
             }
             else
             {
@@ -420,28 +424,36 @@ public class CSS4_3 : UIManager2
     #region EVENT ACTIONS
     protected void InitEventHandler()
     {
-        // The numbers 1 to 6 are passed back as the index to OnPressSkillIcon, one for each slot
-        // from the passive slot to the last skill slot.
-        TSingleton<CSTooltipManager>.Instance.OnAddEventUI((int)1, this.gameObject.name, "s4_3_1_2_2_1_0_BG", "OnPressSkillIcon", string.Empty);
-        TSingleton<CSTooltipManager>.Instance.OnAddEventUI((int)2, this.gameObject.name, "s4_3_1_2_2_2_0_BG", "OnPressSkillIcon", string.Empty);
-        TSingleton<CSTooltipManager>.Instance.OnAddEventUI((int)3, this.gameObject.name, "s4_3_1_2_2_3_0_BG", "OnPressSkillIcon", string.Empty);
-        TSingleton<CSTooltipManager>.Instance.OnAddEventUI((int)4, this.gameObject.name, "s4_3_1_2_2_4_0_BG", "OnPressSkillIcon", string.Empty);
-        TSingleton<CSTooltipManager>.Instance.OnAddEventUI((int)5, this.gameObject.name, "s4_3_1_2_2_5_0_BG", "OnPressSkillIcon", string.Empty);
-        TSingleton<CSTooltipManager>.Instance.OnAddEventUI((int)6, this.gameObject.name, "s4_3_1_2_2_6_0_BG", "OnPressSkillIcon", string.Empty);
+        // Each slot passes back the skill index of the skill its icon shows, from the passive slot
+        // to the last skill slot, as the index to OnPressSkillIcon.
+        TSingleton<CSTooltipManager>.Instance.OnAddEventUI((long)CSCMDBasicInfo.SkillIndexDef.SP, this.gameObject.name, "s4_3_1_2_2_1_0_BG", "OnPressSkillIcon", string.Empty);
+        TSingleton<CSTooltipManager>.Instance.OnAddEventUI((long)CSCMDBasicInfo.SkillIndexDef.CMD_1, this.gameObject.name, "s4_3_1_2_2_2_0_BG", "OnPressSkillIcon", string.Empty);
+        TSingleton<CSTooltipManager>.Instance.OnAddEventUI((long)CSCMDBasicInfo.SkillIndexDef.CMD_2, this.gameObject.name, "s4_3_1_2_2_3_0_BG", "OnPressSkillIcon", string.Empty);
+        TSingleton<CSTooltipManager>.Instance.OnAddEventUI((long)CSCMDBasicInfo.SkillIndexDef.MOS_BS, this.gameObject.name, "s4_3_1_2_2_4_0_BG", "OnPressSkillIcon", string.Empty);
+        TSingleton<CSTooltipManager>.Instance.OnAddEventUI((long)CSCMDBasicInfo.SkillIndexDef.MOS_1, this.gameObject.name, "s4_3_1_2_2_5_0_BG", "OnPressSkillIcon", string.Empty);
+        TSingleton<CSTooltipManager>.Instance.OnAddEventUI((long)CSCMDBasicInfo.SkillIndexDef.MOS_2, this.gameObject.name, "s4_3_1_2_2_6_0_BG", "OnPressSkillIcon", string.Empty);
     }
 
     private void OnPressSkillIcon(GameObject go, long index)
     {
         UIContents contents = go.GetComponent<UIContents>();
-        // The skill is looked up by index through GetSkillTID for every slot, including the two
-        // shop-based slots whose icons are read from the shop item.
-        long skillTid = CSCMDBasicInfo.Instance.GetSkillTID(contents.GetKeyValue(), index);
+        // The two shop-based slots read their skill from the shop item, as their icons do, and the
+        // other slots look it up by index through GetSkillTID.
+        long skillTid = 0;
+        if (index == (long)CSCMDBasicInfo.SkillIndexDef.CMD_1 || index == (long)CSCMDBasicInfo.SkillIndexDef.CMD_2)
+        {
+            LanvoTra.PlayerData.CSNikeShopItem nikeShop = CSPlayer.Instance.GetPlayerNation().GetNikeShopItem(m_NikeShopKey);
+            skillTid = nikeShop != null ? nikeShop.GetVarValue(index == (long)CSCMDBasicInfo.SkillIndexDef.CMD_1 ? 1617 : 1618) : 0;
+        }
+        else
+        {
+            skillTid = CSCMDBasicInfo.Instance.GetSkillTID(contents.GetKeyValue(), index);
+        }
         if (skillTid > 0)
         {
             string iconName = string.Empty;
-            // Index 6 is treated as the passive skill here, while slot 1 is the one registered on
-            // the passive slot's background.
-            if (index == 6)
+            // The passive slot reads the passive table, as its icon does.
+            if (index == (long)CSCMDBasicInfo.SkillIndexDef.SP)
             {
                 iconName = CSVDataParser.Instance.GetCSVData("Skill_Passive", "PSK_ICON", skillTid);
             }
