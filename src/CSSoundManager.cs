@@ -156,29 +156,29 @@ public class CSSoundManager : TSingleton<CSSoundManager>
 	}
 	
 	/// <summary>
-	/// OnUpdateMuteVoice compares with the interface flag, so it must run after OnUpdateMuteUI has
-	/// already stored the new value; in this order voices are not re-muted here.
+	/// OnUpdateMuteVoice compares with the interface flag, so it must run before OnUpdateMuteUI
+	/// stores the new value.
 	/// </summary>
 	public void OnUpdateMuteAll(bool a_IsMute)
 	{
 		OnUpdateMuteBG(a_IsMute);
+		OnUpdateMuteVoice(a_IsMute);
 		OnUpdateMuteUI(a_IsMute);
 		OnUpdateMuteEffect(a_IsMute);
 		OnUpdateMuteUIGroup(a_IsMute);
-		OnUpdateMuteVoice(a_IsMute);
 	}
 	
 	/// <summary>
-	/// Same order dependency as mute: OnUpdateVolumeUI stores the new value first, so
-	/// OnUpdateVolumeVoice sees no change and skips its loop.
+	/// Same order dependency as mute: OnUpdateVolumeVoice runs before OnUpdateVolumeUI stores
+	/// the new value.
 	/// </summary>
 	public void OnUpdateVolumeAll(float a_Volume)
 	{
 		OnUpdateVolumeBG(a_Volume);
+		OnUpdateVolumeVoice(a_Volume);
 		OnUpdateVolumeUI(a_Volume);
 		OnUpdateVolumeEffect(a_Volume);
 		OnUpdateVolumeUIGroup(a_Volume);
-		OnUpdateVolumeVoice(a_Volume);
 	}
 	
 	/// <summary>
@@ -200,6 +200,24 @@ public class CSSoundManager : TSingleton<CSSoundManager>
 	public void OnUpdateCancel()
 	{
 		OnInitialize();
+
+		foreach(string Key in m_DicSoundBGM.Keys)
+		{
+			OnSetDataSoundBG(Key);
+		}
+
+		foreach(string Key in m_DicSoundUI.Keys)
+		{
+			OnSetDataSoundUI(Key);
+		}
+
+		foreach(string Key in m_DicSoundVoice.Keys)
+		{
+			OnSetDataSoundVoice(Key);
+		}
+
+		CSSoundController.Instance.OnUpdateMuteEffect(m_IsMuteEffect);
+		CSSoundController.Instance.OnUpdateEffectVolume(m_VolumeEffect);
 	}
 	
 	//==========================================================================
@@ -318,6 +336,7 @@ public class CSSoundManager : TSingleton<CSSoundManager>
 					{
 						m_PrevBGM = a_Name;
 						SoundSource.Play();
+						LeanTween.cancel(this.gameObject);
 
 						// Playback is repeated 0.1 seconds later, tied to this object so
 						// LeanTween.cancel on it can drop the call.
@@ -417,6 +436,10 @@ public class CSSoundManager : TSingleton<CSSoundManager>
 				// Clears the previous name so the next OnPlaySoundBG starts the track instead of
 				// treating it as already playing.
 				m_PrevBGM = string.Empty;
+				if(m_CurrBGM == a_Name)
+				{
+					m_CurrBGM = string.Empty;
+				}
 				SoundSource.Stop();
 			}
 		}
@@ -563,6 +586,10 @@ public class CSSoundManager : TSingleton<CSSoundManager>
 		foreach(string k in keyList)
 		{
 			m_DicSoundBGM.Remove( k );
+			if(m_PrevBGM == k)
+			{
+				m_PrevBGM = string.Empty;
+			}
 		}
 	}
 	//==========================================================================
@@ -695,7 +722,7 @@ public class CSSoundManager : TSingleton<CSSoundManager>
 	}
 	
 	/// <summary>
-	/// Destroys the sound but keeps the map entry, unlike the background and voice versions.
+	/// Destroys the sound and removes its map entry, like the background and voice versions.
 	/// </summary>
 	public void OnDestroySoundUI(string a_Name)
 	{
@@ -705,6 +732,8 @@ public class CSSoundManager : TSingleton<CSSoundManager>
 			{
 				m_DicSoundUI[a_Name].DestroySound();
 			}
+			
+			m_DicSoundUI.Remove(a_Name);
 		}
 	}
 	
