@@ -5,6 +5,7 @@ public class CSSoundSource : ISound
 {
     protected GameObject     m_SoundGO    = null;
     protected AudioSource    m_Audio      = null;
+    private AudioClip        m_ClipCopy   = null;
 
 
     //! Play().
@@ -190,7 +191,12 @@ public class CSSoundSource : ISound
                         m_Audio.loop = a_IsLoop;
                         m_Audio.clip = a_Copy;
                         m_Audio.playOnAwake = false;
+                        m_ClipCopy = a_Copy;
                     }
+                }
+                if ( m_ClipCopy != a_Copy )
+                {
+                    Object.Destroy(a_Copy);
                 }
             }
         }        
@@ -217,6 +223,11 @@ public class CSSoundSource : ISound
         {
             Object.DestroyImmediate(m_SoundGO);
             m_SoundGO = null;
+        }
+        if ( m_ClipCopy != null )
+        {
+            Object.DestroyImmediate(m_ClipCopy);
+            m_ClipCopy = null;
         }
     }   // DestroySound().
 
