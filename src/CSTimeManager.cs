@@ -539,6 +539,8 @@ public class CSTimeManager : TSingleton<CSTimeManager>
     {
         DateTime time = CSUtils.GetConvertedDateTimeFromLong(a_Time);
         TimeSpan timeSpan = GetCurSyncTime() - time;
+        if (timeSpan.Days > 0)
+            return timeSpan.Days.ToString() + CSUtils.GetLocalString("CSTimeManager__2") + GetArrTimeSTR(timeSpan, 1);
         return GetArrTimeSTR(timeSpan);
     }
 
