@@ -334,7 +334,7 @@ public class CSUIManagerUtils : TSingleton<CSUIManagerUtils>
         }
 
         //로비
-        GameObject go = TSingleton<UIPrefabManager>.Instance.GetUIControlObject("g2_1", "g46_4_0_7_Buff");
+        GameObject go = TSingleton<UIPrefabManager>.Instance.GetUIControlObject("g2_1", "g2_1_1_9_Buff");
 
         if (go != null)
         {
@@ -540,6 +540,10 @@ public class CSUIManagerUtils : TSingleton<CSUIManagerUtils>
         }
 
         LanvoTra.PlayerData.QuestIng questIng = nation.GetQuestIng(a_questTID);
+        if (questIng == null)
+        {
+            return MissionRepeatType.Type_NONE;
+        }
         questIng.GetData(806, out repeatCheckValue);
         questIng.GetData(806, out repeatCheckDate);
 
@@ -759,7 +763,7 @@ public class CSUIManagerUtils : TSingleton<CSUIManagerUtils>
             case MoneyType.ITEM_JEWERY_COIN:
                 break;
             case MoneyType.ORDER:
-                CSPlayer.Instance.GetMyOrder();
+                amount = CSPlayer.Instance.GetMyOrder();
                 break;
             case MoneyType.ITEM_JEWERY_COIN_OLD:
                 break;
@@ -769,7 +773,7 @@ public class CSUIManagerUtils : TSingleton<CSUIManagerUtils>
                 amount = CSPlayer.Instance.GetMyCashPoint();
                 break;
             case MoneyType.MTM_ORDER:
-                CSPlayer.Instance.GetMyManToManOrder();
+                amount = CSPlayer.Instance.GetMyManToManOrder();
                 break;
         }
 
