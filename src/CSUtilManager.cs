@@ -345,7 +345,7 @@ public class CSUtilManager : TSingleton<CSUtilManager>
 				// as a single character.
 				nLastIndex = strOrigin.IndexOf(a_EndedSTR) + 1;
 
-				if (strOrigin.Length == nLastIndex)
+				if (strOrigin.Length == nLastIndex || nLastIndex == 0)
 				{
 					strChange = strOrigin;
 				} // if (strOrigin.Length == nLastIndex)
