@@ -42,7 +42,7 @@ public class CSVDataAdaptor : MonoBehaviour
 	{
 		for(int i = 0 ; i < textAssetList.Count ; i ++ )
 		{
-			if(textAssetList[i].name.Equals(txtName))
+			if(textAssetList[i] != null && textAssetList[i].name.Equals(txtName))
 			{
 				textAssetList[i] = null;
 				textAssetList[i] = txtAsset ;
