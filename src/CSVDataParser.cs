@@ -216,6 +216,7 @@ public class CSVDataParser
 	private void Init_SubCSVData()
 	{
 		Init_EnumArray();
+		Init_DicEnumAEBuffField();
 		CSVDataSearch.Instance.Init();
 	}
 
