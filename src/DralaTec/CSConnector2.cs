@@ -214,6 +214,15 @@ namespace DralaTec
 			if (CSUtils.IsDebug() == true)
 				Debug.Log("Using Asychronous Socket");
 
+			lock (m_sendLock)
+			{
+				int staleLength = m_sendQueue.GetLength();
+				if (staleLength > 0)
+				{
+					m_sendQueue.Remove(staleLength);
+				}
+			}
+
 			try
 			{
 				m_socket = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp);
@@ -303,7 +312,12 @@ namespace DralaTec
 				if (CSUtils.IsDebug() == true)
 					Debug.Log("_ConnectCallback Exception :" + ex);
 				m_connectException = ex;
-				m_socket.Shutdown(SocketShutdown.Both);
+				try
+				{
+					m_socket.Shutdown(SocketShutdown.Both);
+				}
+				catch (SocketException)
+				{}
 				m_socket.Close();
 			}
 
@@ -695,13 +709,13 @@ namespace DralaTec
 		public void SendCommandWithVariableUnicodeString(VariableStringPacket_Parameter Param, string str, VarOwnerType OwnerType, long OwnerID)
 		{
 			int packetLength;
-			byte[] packetBuf = new byte[VarParser.PACKETSIZE_256]; // 256
-			Array.Clear(packetBuf, 0, VarParser.PACKETSIZE_256);
+			byte[] packetBuf = new byte[VarParser.MAX_PACKETSIZE];
+			Array.Clear(packetBuf, 0, VarParser.MAX_PACKETSIZE);
 
 			byte[] strBytes = new byte[VarParser.PACKETSIZE_256];
 			Array.Clear(strBytes, 0, VarParser.PACKETSIZE_256);
 			// strBytes is replaced by the encoder output, so the cleared 256-byte array is not the
-			// one sent. packetBuf, though, is only PACKETSIZE_256 bytes long.
+			// one sent. packetBuf is MAX_PACKETSIZE bytes long.
 			strBytes = UnicodeEncoding.Unicode.GetBytes(str);
 
 			int strLength = strBytes.Length;
