@@ -94,7 +94,7 @@ namespace LanvoTra{
 			string[] splitX = x.ToString().Split(','); 
 			string[] splitY = y.ToString().Split(','); 
 
-			if(SortColumn >= splitX.Length)
+			if(SortColumn >= splitX.Length || SortColumn >= splitY.Length)
 				return 0;
 
 			if(splitX[SortColumn]==null || splitY[SortColumn]==null)
@@ -723,7 +723,7 @@ namespace LanvoTra{
 			string str = MakeString(stringData, xxxpar, KeyVarName, KeyValue, out resultType);
 
 			// 선 처리된 스트링 값이 CMG를 포함하고 있을 경우, 한번 더 재귀호출을 해준다
-			if(IsRecursive && str.Contains("@"))
+			if(IsRecursive && str != null && str.Contains("@"))
 			{
 				// The second pass expands any '@' left in the first result, using the window's
 				// key. The first result is already a string, so resetting the shared builders does
