@@ -98,7 +98,7 @@ namespace LanvoTra.PlayerData
             foreach (DunTeam team in m_teamDic.Values)
             {
                 // TO_ID가 상대방이 아니면
-                DunTroopsObject dunCar = team.GetDunTroopObject(DungeonManager.Instance.PlayerTOID);
+                DunTroopsObject dunCar = team.GetDunTroopObject(TO_ID);
                 if (dunCar == null)
                 {
                     if (CSUtils.IsDebug()) Debug.Log("GetOtherDunTeamByTO_ID AID: " + TO_ID);
