@@ -76,6 +76,8 @@ namespace LanvoTra.PlayerData
 		public long GetDefaultDungeonOID()
 		{
 			Dungeon tDungeon  = GetDefaultDungeon();
+			if(tDungeon == null)
+				return 0;
 			
 			return tDungeon.GetDunOID();
 		}
@@ -524,7 +526,9 @@ namespace LanvoTra.PlayerData
 		public List<long> GetKeyListByGWarRank( DungeonTeamType dunTeamType )
 		{
 			Dungeon dungeon = GetDefaultDungeon();
-			DunTeam team = dungeon.GetDunTeam(dunTeamType);
+			DunTeam team = dungeon != null ? dungeon.GetDunTeam(dunTeamType) : null;
+			if(team == null)
+				return new List<long>();
 			
 			StructSort StrangeAgo = new StructSort();
 			
