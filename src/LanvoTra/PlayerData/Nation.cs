@@ -1056,8 +1056,8 @@ namespace LanvoTra.PlayerData
             if (fp != null)
             {
                 long beginCount = (long)Protocol.Const.INDEX;
-                // This range covers twice DEF_SQUAD_FORMATION_COUNT_MAX slots from INDEX.
-                long endedCount = CSReadOnly.DEF_SQUAD_FORMATION_COUNT_MAX + CSReadOnly.DEF_SQUAD_FORMATION_COUNT_MAX;
+                // This range covers the main slots from INDEX up to DEF_SQUAD_FORMATION_COUNT_MAX.
+                long endedCount = CSReadOnly.DEF_SQUAD_FORMATION_COUNT_MAX;
 
                 long TroopsType = 0;
                 if (a_TroopsTID > 0)
