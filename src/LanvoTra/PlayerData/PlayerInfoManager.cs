@@ -501,7 +501,7 @@ namespace LanvoTra.PlayerData
             {
             }
             // 진 데이터일때
-            if (IsVarRange(PlayerDataRange.FormationDR, varName))
+            if (IsVarRange(PlayerDataRange.FormationDR, varName) && null != GetMyNation())
             {
                 // Formations, buildings, commands, champ history and quests are searched only in
                 // the player's nation, ID 1.
@@ -536,7 +536,7 @@ namespace LanvoTra.PlayerData
             }
 
             // 건물
-            if (IsVarRange(PlayerDataRange.BuildingDR, varName))
+            if (IsVarRange(PlayerDataRange.BuildingDR, varName) && null != GetMyNation())
             {
                 UserBuilding userBuilding = GetMyNation().GetUserBuilding(keyvalue);
 
@@ -549,7 +549,7 @@ namespace LanvoTra.PlayerData
             }
 
             // 유저 명령
-            if (IsVarRange(PlayerDataRange.UserCommandDR, varName))
+            if (IsVarRange(PlayerDataRange.UserCommandDR, varName) && null != GetMyNation())
             {
                 UserCommand userCommand = GetMyNation().GetUserCommand(keyvalue);
 
@@ -587,7 +587,7 @@ namespace LanvoTra.PlayerData
             }
 
             // 우승
-            if (IsVarRange(PlayerDataRange.UserChampHistory, varName))
+            if (IsVarRange(PlayerDataRange.UserChampHistory, varName) && null != GetMyNation())
             {
                 ChampHistory chH = GetMyNation().GetChampHistory(keyvalue);
 
@@ -601,7 +601,7 @@ namespace LanvoTra.PlayerData
             }
 
             // 퀘스트
-            if (IsVarRange(PlayerDataRange.UserQuestIng, varName))
+            if (IsVarRange(PlayerDataRange.UserQuestIng, varName) && null != GetMyNation())
             {
                 QuestIng questIng = GetMyNation().GetQuestIng(keyvalue);
 
