@@ -54,6 +54,6 @@ public class MoviePlayer : MonoBehaviour
 
         Debug.Log("Video playback completed.");
 
-        TSingleton<CS2DAssetManager>.Instance.DestroyGO(gameObject.name); 
+        TSingleton<CS2DAssetManager>.Instance.DestroyClone("Internal/Movie/MoviePlayer", gameObject.name); 
     }
 }
