@@ -33,6 +33,9 @@ public class MsgSystem2 : MonoBehaviour
 	
 	MsgSystemQueue2 msgQueue = new MsgSystemQueue2();
 	
+	// True while a message is shown directly, without an entry in msgQueue.
+	bool _isDirectShow = false;
+	
 	/// <summary>
 	/// Every popup button handler has this signature. keyName and keyValue are the values stored
 	/// with the popup when it was shown, not values read from the button.
@@ -326,12 +329,14 @@ public class MsgSystem2 : MonoBehaviour
 	
 	void ShowMsgSystem( string MSG_ID, MoneyType a_MoneyType, List<long> contentsxxx )
 	{
+		_isDirectShow = true;
 		ShowMsgSystem( MSG_ID, 0 ,0, null, contentsxxx, null, 10011L ); // 갯수 얻기 공용
+		_isDirectShow = false;
 	}
 	
 	/// <summary>
 	/// Sends a message to the output named by its MESGS_TYPE. Only SYS waits for a button; the
-	/// other branches dequeue and move on at once.
+	/// other branches dequeue a queued entry and move on at once.
 	/// </summary>
 	void ShowMsgSystem( string MSG_ID, long KeyVar, long KeyValue , List<long> titlexxx ,List<long> contentsxxx, List<long> controlxxx, long a_SoundTID = 0 )
 	{
@@ -362,16 +367,22 @@ public class MsgSystem2 : MonoBehaviour
 			TSingleton<CSTextQueue>.Instance.AddQueue( cntsOrg, Vector3.zero, Color.white, 4.0f, 0, 170, (int)textfont, a_SoundTID );
 			TSingleton<CSTextQueue>.Instance.PlayQueue();
 			CSChatManager.Instance.OnUpdateChat( CSEnum.CHAT.OUTPUT_TYPE.SYSTEM, cntsOrg, LanvoTra.AccountUserGrade.nomal, false, true );
-			msgQueue.DeQueue();
-			ProcessMessageQueue();
+			if( !_isDirectShow )
+			{
+				msgQueue.DeQueue();
+				ProcessMessageQueue();
+			}
 		}
 		else
 		{
 			if( CSUtils.IsDebug() ) Debug.LogError("MSG_ID:" + MSG_ID + ", MsgType Error : " + msgType );
 			// An unknown type is logged and dropped, so one bad row does not block the messages
 			// behind it.
-			msgQueue.DeQueue();
-			ProcessMessageQueue();
+			if( !_isDirectShow )
+			{
+				msgQueue.DeQueue();
+				ProcessMessageQueue();
+			}
 		}
 	}
 	
