@@ -173,8 +173,8 @@ using System.Collections.Generic;
         {
             if (name.Contains("_"))
             {
-                int nIndex = name.IndexOf('_', 0);
-                name = name.Substring(0, nIndex);
+                int nIndex = name.LastIndexOf('_');
+                name = name.Substring(nIndex + 1);
             }
 
             string[] strs = name.Split('x');
@@ -195,8 +195,8 @@ using System.Collections.Generic;
         {
             if (name.Contains("_"))
             {
-                int nIndex = name.IndexOf('_', 0);
-                name = name.Substring(0, nIndex);
+                int nIndex = name.LastIndexOf('_');
+                name = name.Substring(nIndex + 1);
             }
 
             string[] strs = name.Split('x');
@@ -671,10 +671,10 @@ using System.Collections.Generic;
 
             for (int i = childOn; i < templateChildList.Count; i++)
             {
-                if (templateChildList[i] != null)
+                if (templateChildList.TryGetValue(i, out GO) && GO != null)
                 {
-                    if (templateChildList[i].activeSelf)
-                        templateChildList[i].SetActive(false);
+                    if (GO.activeSelf)
+                        GO.SetActive(false);
                 }
             }
         }
@@ -696,6 +696,8 @@ using System.Collections.Generic;
         private IEnumerator OnCreateGridItemControl(UIManager2 a_UIManager, bool a_IsFirstSelect)
         {
             TSingleton<CSUIManagerUtils>.Instance.PreventInput(true);
+            try
+            {
 
             int index_End_Early = templateChildKeyList.Count - 1;
 
@@ -763,19 +765,22 @@ using System.Collections.Generic;
             int listCount = templateChildList.Count;
             for (int i = index_On; i < listCount; i++)
             {
-                if (templateChildList[i] != null)
+                if (templateChildList.TryGetValue(i, out GO) && GO != null)
                 {
-                    if (templateChildList[i].activeSelf)
+                    if (GO.activeSelf)
                     {
-                        templateChildList[i].SetActive(false);
+                        GO.SetActive(false);
                     }
                 }
             }
 
             OnActiveScrollView(true);
-
-            TSingleton<CSLoadingEffect>.Instance.LoadingViewEnd();
-            TSingleton<CSUIManagerUtils>.Instance.PreventInput(false);
+            }
+            finally
+            {
+                TSingleton<CSLoadingEffect>.Instance.LoadingViewEnd();
+                TSingleton<CSUIManagerUtils>.Instance.PreventInput(false);
+            }
         }
         /// <summary>
         /// 키값으로만 찾는다. 
@@ -958,14 +963,16 @@ using System.Collections.Generic;
         public void DestroyGridItem(long keyValue, GameObject a_GO, UIManager2 a_UIManager)
         {
             int row = 0, col = 0;
+            long index = -1;
 
             if (m_SortData.GetDataByKeyValue(out row, out col, keyValue))
             {
                 m_SortData.ResetData(row, col);
+                index = PointToIndex(row, col);
             }
 
-            templateChildKeyList.Remove(keyValue);
-            templateChildList.Remove(keyValue);
+            templateChildKeyList.Remove(index);
+            templateChildList.Remove(index);
             DestoryChild(a_GO, a_UIManager);
         }
 
@@ -1093,9 +1100,9 @@ using System.Collections.Generic;
 		public int GetChildCount()
 		{
             int count = 0;
-            for (int i = 0; i < templateChildList.Count; ++i)
+            foreach (GameObject child in templateChildList.Values)
             {
-                if(templateChildList[i].activeSelf)
+                if(child.activeSelf)
                     count++;
             }
             return count;
