@@ -15,6 +15,7 @@ public class OnCreatePlaySound : MonoBehaviour {
 			
 			AudioSource source = CSSoundController.Instance.AddAudioSource(this.gameObject);
 			source.clip = clip;
+			source.Play();
             
             // A one-shot source is removed after its clip's length, so repeated spawns don't pile
             // up AudioSource components.
