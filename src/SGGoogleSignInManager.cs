@@ -68,7 +68,7 @@ public class SGGoogleSignInManager : TSingleton<SGGoogleSignInManager>
         PrintLog("Calling SignIn");
 
         GoogleSignIn.DefaultInstance.SignIn().ContinueWith(
-          OnAuthenticationFinished);
+          OnAuthenticationFinished, TaskScheduler.FromCurrentSynchronizationContext());
     }
 
     public void OnSignOut()
@@ -131,8 +131,7 @@ public class SGGoogleSignInManager : TSingleton<SGGoogleSignInManager>
         {
             PrintLog("Welcome: " + task.Result.DisplayName + "!");
             PrintLog("ID Token received");
-            // Only the normal and silent paths request an ID token; the games path turns
-            // RequestIdToken off before signing in.
+            // The normal, silent and games paths all request an ID token before signing in.
             CSLoginConnector.Instance.RequestTokenLogin(LanvoTra.TokenPlatform.GOOGLE, task.Result.IdToken , string.Empty);
         }
     }
@@ -144,18 +143,18 @@ public class SGGoogleSignInManager : TSingleton<SGGoogleSignInManager>
         PrintLog("Calling SignIn Silently");
 
         GoogleSignIn.DefaultInstance.SignInSilently()
-              .ContinueWith(OnAuthenticationFinished);
+              .ContinueWith(OnAuthenticationFinished, TaskScheduler.FromCurrentSynchronizationContext());
     }
 
     public void OnGamesSignIn()
     {
         GoogleSignIn.Configuration.UseGameSignIn = true;
-        GoogleSignIn.Configuration.RequestIdToken = false;
+        GoogleSignIn.Configuration.RequestIdToken = true;
 
         PrintLog("Calling Games SignIn");
 
         GoogleSignIn.DefaultInstance.SignIn().ContinueWith(
-          OnAuthenticationFinished);
+          OnAuthenticationFinished, TaskScheduler.FromCurrentSynchronizationContext());
     }
 
     /// <summary>

@@ -5,6 +5,7 @@ using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
 using System.Reflection;
+using System.Threading;
 using UnityEngine.SceneManagement;
 
 namespace UnityEngine.StandIn
@@ -18,6 +19,7 @@ namespace UnityEngine.StandIn
 		static Stopwatch s_Clock;
 		static double s_Last;
 		static bool s_QuitSent;
+		static readonly MainThreadContext s_Context = new MainThreadContext();
 
 		internal static double Clock => (s_Clock ??= Stopwatch.StartNew()).Elapsed.TotalSeconds;
 
@@ -32,10 +34,12 @@ namespace UnityEngine.StandIn
 			double now = Clock;
 			Time.Advance(FixedStep ?? (Time.frameCount == 0 ? 0.02f : (float)(now - s_Last)));
 			s_Last = now;
+			if (SynchronizationContext.Current != s_Context) SynchronizationContext.SetSynchronizationContext(s_Context);
 			SceneManager.Tick();
 			for (int pass = 0; pass < 10 && World.Each(b => !b.m_Started, b => { b.m_Started = true; World.Message(b, "Start"); }); pass++) { }
 			World.Each(b => b.m_Started, b => World.Message(b, "FixedUpdate"));
 			World.Each(b => b.m_Started, b => World.Message(b, "Update"));
+			s_Context.Run();
 			Coroutines.Tick();
 			Invokes.Tick();
 			World.Each(b => b.m_Started, b => World.Message(b, "LateUpdate"));
@@ -72,6 +76,26 @@ namespace UnityEngine.StandIn
 			Resources.Reset();
 			QuitRequested = s_QuitSent = false;
 			s_Last = Clock;
+		}
+	}
+
+	// The main thread's SynchronizationContext, as the player has: work posted to it (a task continued on the main
+	// thread) runs in the next frame, after Update.
+	sealed class MainThreadContext : SynchronizationContext
+	{
+		readonly Queue<KeyValuePair<SendOrPostCallback, object>> m_Posted = new Queue<KeyValuePair<SendOrPostCallback, object>>();
+
+		public override void Post(SendOrPostCallback d, object state) { lock (m_Posted) m_Posted.Enqueue(new KeyValuePair<SendOrPostCallback, object>(d, state)); }
+
+		internal void Run()
+		{
+			KeyValuePair<SendOrPostCallback, object>[] due;
+			lock (m_Posted) { due = m_Posted.ToArray(); m_Posted.Clear(); }
+			foreach (var p in due)
+			{
+				try { p.Key(p.Value); }
+				catch (Exception e) { Debug.LogException(e); }
+			}
 		}
 	}
 

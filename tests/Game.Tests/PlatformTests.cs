@@ -33,11 +33,12 @@ namespace Game.Tests
 			PlayerPrefsInfo.Instance.SetUserLoginType(UserLoginType.GOOGLE);
 			TSingleton<SGGoogleSignInManager>.Instance.Init();
 
-			// The login screen's Google button.
+			// The login screen's Google button, tapped on the player's thread after a frame (its result comes in a frame).
+			w.Until(() => false, 1);
 			TSingleton<SGGoogleManager>.Instance.Connection();
 
 			// The failure path resets the saved login type; a token login would have kept GOOGLE.
-			Assert.True(SpinWait.SpinUntil(() => PlayerPrefsInfo.Instance.GetUserLoginType() == UserLoginType.NONE, 5000));
+			Assert.True(w.Until(() => PlayerPrefsInfo.Instance.GetUserLoginType() == UserLoginType.NONE));
 			PlayerPrefsInfo.Instance.SetUserLoginType(saved);
 		}
 
