@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Globalization;
 
 /// <summary>
 /// Loads animation rows keyed by Index, linking a character, an effect and a sound.
@@ -23,9 +24,9 @@ public class CSAnimationTableData : CSVParser
 		this.tempmapdata.Path = inputData[num++];
 		this.tempmapdata.FileName = inputData[num++];
 		this.tempmapdata.EffectIndex = int.Parse(inputData[num++]);
-		this.tempmapdata.EffectDelayIndex = float.Parse(inputData[num++]);
+		this.tempmapdata.EffectDelayIndex = float.Parse(inputData[num++], CultureInfo.InvariantCulture);
 		this.tempmapdata.SoundIndex = int.Parse(inputData[num++]);
-		this.tempmapdata.SoundDelayTime = float.Parse(inputData[num++]);
+		this.tempmapdata.SoundDelayTime = float.Parse(inputData[num++], CultureInfo.InvariantCulture);
 		this._animation_Table.Add(this.tempmapdata.Index, this.tempmapdata);
 	}
 
