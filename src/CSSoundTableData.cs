@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Globalization;
 
 /// <summary>
 /// Loads sound definitions keyed by Index.
@@ -24,7 +25,7 @@ public class CSSoundTableData : CSVParser
 		this.tempmapdata.FileName = inputData[num++];
 		int num2 = int.Parse(inputData[num++]);
 		this.tempmapdata.Loop = ((num2 > 0) ? true : false);
-		this.tempmapdata.Volume = float.Parse(inputData[num++]);
+		this.tempmapdata.Volume = float.Parse(inputData[num++], CultureInfo.InvariantCulture);
 		this._sound_Table.Add(this.tempmapdata.Index, this.tempmapdata);
 	}
 
