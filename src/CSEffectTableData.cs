@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Globalization;
 
 /// <summary>
 /// Loads effect definitions keyed by Index.
@@ -21,13 +22,13 @@ public class CSEffectTableData : CSVParser
 		this.tempmapdata.Index = int.Parse(inputData[num++]);
 		this.tempmapdata.Path = inputData[num++];
 		this.tempmapdata.FileName = inputData[num++];
-		this.tempmapdata.DelayTime = float.Parse(inputData[num++]);
+		this.tempmapdata.DelayTime = float.Parse(inputData[num++], CultureInfo.InvariantCulture);
 		int num2 = int.Parse(inputData[num++]);
 		this.tempmapdata.Loop = ((num2 > 0) ? true : false);
 		int num3 = int.Parse(inputData[num++]);
 		this.tempmapdata.IsAttach = ((num3 > 0) ? true : false);
 		this.tempmapdata.NodeIndex = int.Parse(inputData[num++]);
-		this.tempmapdata.CreateDistance = float.Parse(inputData[num++]);
+		this.tempmapdata.CreateDistance = float.Parse(inputData[num++], CultureInfo.InvariantCulture);
 		this._effect_Table.Add(this.tempmapdata.Index, this.tempmapdata);
 	}
 
