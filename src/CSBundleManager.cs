@@ -418,7 +418,7 @@ public class CSBundleManager : TSingleton<CSBundleManager>
                         string BundleSize = (xmlVersionReader.ChildNodes[i] as XmlElement).GetAttribute("Size");
 
                         int iVersionNum = int.Parse(VersionNumber);
-                        float fBundleSize = float.Parse(BundleSize);
+                        float fBundleSize = float.Parse(BundleSize, System.Globalization.CultureInfo.InvariantCulture);
 
                         // 번들이 로드될 위치
                         string strLoadBundlePath = strClientBundleDataURL + bundleFileName;
