@@ -146,6 +146,10 @@ public class CSC7_8 : UIManager2
 			
 			yield return new WaitForSeconds(tmp_Delay);
 
+			if(m_EffectGO != null)
+			{
+				GameObject.DestroyImmediate(m_EffectGO);
+			}
 			m_EffectGO = TSingleton<CSEffectManager>.Instance.OnPlay(tmp_strFileName, Vector3.zero, transform);
 			if(m_EffectGO != null)
 			{
