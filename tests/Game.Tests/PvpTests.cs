@@ -124,6 +124,13 @@ namespace Game.Tests
 			Assert.True(w.Until(() => GameWorld.IsOpen(GameWorld.Popup)), "SYS_DUNGEON_NOT_TODAY");
 			w.Click("9999_2_1_5_Btn");
 			w.Click("g27_1_2_0_0_" + today + "_Daily");
+			// The first troop shows its commander (TPOS_GENERAL_CMD 6, Fenn); of the modes only the first (the nations'
+			// NAT_MODE_CLASS 0) is open, the others are masked.
+			Assert.True(w.Until(() => GameWorld.Label("g27_1_2_1_1_2_0_2_Level") == "Fenn"), "commander " + GameWorld.Label("g27_1_2_1_1_2_0_2_Level"));
+			w.Click("g27_1_2_1_0_3_0_BG");
+			Assert.True(w.Until(() => GameWorld.IsOpen("g27_2")), "modes");
+			Assert.Equal(new[] { false, true, true }, new[] { "0", "1", "2" }.Select(m => GameObject.Find("g27_2_1_1_" + m + "_1_Mask") != null));
+			w.Click("g27_2_0_BG");
 			w.Click("g27_1_2_1_1_3_1_StartBtn");
 			Fight("g6_12", "g6_13", "_4_1_Lobby");
 			Assert.Equal(1, CSPlayer.Instance.myPlayerInfoManager.GetNation(10000 + today).GetVarValue((long)AccountEnums.NationEnums.eVarID.DDUN_ENTER_TODAY));
