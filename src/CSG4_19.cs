@@ -464,7 +464,7 @@ public class CSG4_19 : UIManager2
             if (TID > 0            
                 )
             {
-                result = CSItemBasicInfo.Instance.GetItemGradeBGNameUID(keyValue);
+                result = CSItemBasicInfo.Instance.GetItemGradeBGNameTID(TID);
             }
         }
 
