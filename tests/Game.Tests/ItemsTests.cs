@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using LanvoTra.PlayerData;
 using UnityEngine;
 using Xunit;
@@ -93,6 +94,21 @@ namespace Game.Tests
 			Assert.True(w.Answered());
 			Assert.Equal(0, CSItemBasicInfo.Instance.GetItemCurEnchantLV(11));
 			w.Click("9999_1_1_4_Btn");
+		}
+
+		[Fact]
+		public void J09_ReinforceShowsTheMaterialsRarityFrame()
+		{
+			// Item 11 (row 6) needs item 10 (Item.ITEM_GRADE 3): its cell, behind the silver cell, has item 10's frame.
+			Bag();
+			Tap(11);
+			w.Click("g4_2_1_3_1_ReinforceBtn");
+			Assert.True(w.Until(() => GameWorld.IsOpen("g4_3")), "reinforce");
+			string frame = CSItemBasicInfo.Instance.GetItemGradeBGNameTID(10);
+			Assert.NotEmpty(frame);
+			Assert.True(w.Until(() => GameObject.Find("g4_3_1_2_6_2_Grid")?.GetComponentsInChildren<UISprite>()
+				.Any(s => s.name == "g4_3_1_2_6_2_1_1_BG_Rarity" && s.spriteName == frame) == true), "material frame");
+			w.Click("g4_3_1_3_2_CancelBtn");
 		}
 
 		// Jewels (Item.ITEM_TYPE 110-170, ItemManagement row tid * 10) from the bag's jewel tabs: 60001 upgraded to 60002
