@@ -20,6 +20,7 @@ public class CSG28_2 : UIManager2
 	/// so both passes must skip and visit exactly the same cards.
 	/// </summary>
 	private Queue<GameObject>	m_EffectQueue		= new Queue<GameObject>();
+	private HashSet<GameObject>	m_RevealingItem		= new HashSet<GameObject>();
 
 	// Basic Function
 	protected override void OnDestroy()
@@ -901,7 +902,7 @@ public class CSG28_2 : UIManager2
 	}
 	IEnumerator OnCoroutineSummonActTarget(GameObject a_GO)
 	{
-		if(a_GO != null)
+		if(a_GO != null && m_RevealingItem.Add(a_GO))
 		{
 			// 오픈 횟수 증가
 			m_OpenItemCount++;
@@ -924,6 +925,7 @@ public class CSG28_2 : UIManager2
 
 			// 선택 오픈
 			OnOpenSelectItem(a_GO);
+			m_RevealingItem.Remove(a_GO);
 
 			// 하단UI 변경 처리
 			OnUpdateBottomUI();
