@@ -78,7 +78,7 @@ namespace CSEnum
 		// Commander.CMD_REQ_MATERIAL. g3_30 enables reinforce/evolve/awaken for MATERIAL_GOLD, the ETC commanders g3_1 lists as targets;
 		// g10_5 lists TRAINING (its squad members, as g3_1's squad mode lists ETC) and FORMATION.
 		public enum MATERIAL_TYPE { ETC, REINFORCE, EVOLUTION, SYNTHESIS, AWAKENING, FORMATION = 6, MATERIAL_GOLD = ETC, TRAINING = ETC }
-		// UIToggle.group of the formation screen's toggles: CSG10_5.7 names the squad's slots 2 and the commander list 4.
+		// UIToggle.group of the formation screen's toggles: CSG10_5.Formation names the squad's slots 2 and the commander list 4.
 		public enum TOGGLE_GROUP { FORMATION_LEFT = 2, FORMATION_RIGHT = 3, CHAMPION = 4 }
 	}
 

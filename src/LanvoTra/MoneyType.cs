@@ -1,7 +1,7 @@
 namespace LanvoTra
 {
 	// "Money_Par_" + value names each type; 10-130 as in GetMoneyDesc and CSPlayer.GetMoneyByType, 80 for dropped
-	// items (CSG10_5.7), 20, 50 and 200 as the result screens read them (CSG6_2, CSG6_12, CSG10_17).
+	// items (CSG10_5.Formation), 20, 50 and 200 as the result screens read them (CSG6_2, CSG6_12, CSG10_17).
 	public enum MoneyType
 	{
 		SILVER_ONLY = 10,
