@@ -1,5 +1,4 @@
 using UnityEngine;
-using SpecialControlHandler = UIManager2;
 using System.Collections.Generic;
 using DralaTec;
 using LanvoTra;
@@ -303,13 +302,13 @@ public class CSG9_1 : UIManager2
 
 	#region UI7
 	#region g9_1 Special Binding
-	string Onxxx_g9_1_1_1_TimeName(GameObject cgo, long KeyVar, long keyValue, out SpecialControlHandler.ScriptNameType resultType,List<long> xxxPar)
+	string Onxxx_g9_1_1_1_TimeName(GameObject cgo, long KeyVar, long keyValue, out ScriptNameType resultType,List<long> xxxPar)
 	{
 		resultType = ScriptNameType.StringName;
 		return CSUtils.GetLocalString("CSG9_1__1");
 	}
 
-	string Onxxx_g9_1_1_2_TimeValue(GameObject cgo, long KeyVar, long keyValue, out SpecialControlHandler.ScriptNameType resultType,List<long> xxxPar)
+	string Onxxx_g9_1_1_2_TimeValue(GameObject cgo, long KeyVar, long keyValue, out ScriptNameType resultType,List<long> xxxPar)
 	{
 		resultType = ScriptNameType.StringName;
 
@@ -340,19 +339,19 @@ public class CSG9_1 : UIManager2
 		return null;
 	}
 
-	string Onxxx_g9_1_3_6_Desc(GameObject cgo, long KeyVar, long keyValue, out SpecialControlHandler.ScriptNameType resultType,List<long> xxxPar)
+	string Onxxx_g9_1_3_6_Desc(GameObject cgo, long KeyVar, long keyValue, out ScriptNameType resultType,List<long> xxxPar)
 	{
 		resultType = ScriptNameType.StringName;
 		return CSUtils.GetLocalString("CSG9_1__2");
 	}
 
-	string Onxxx_g9_1_3_7_Desc(GameObject cgo, long KeyVar, long keyValue, out SpecialControlHandler.ScriptNameType resultType,List<long> xxxPar)
+	string Onxxx_g9_1_3_7_Desc(GameObject cgo, long KeyVar, long keyValue, out ScriptNameType resultType,List<long> xxxPar)
 	{
 		resultType = ScriptNameType.StringName;
 		return CSUtils.GetLocalString("CSG9_1__10");
 	}
 
-	string Onxxx_g9_1_2_0_1_Title(GameObject cgo, long KeyVar, long keyValue, out SpecialControlHandler.ScriptNameType resultType,List<long> xxxPar)
+	string Onxxx_g9_1_2_0_1_Title(GameObject cgo, long KeyVar, long keyValue, out ScriptNameType resultType,List<long> xxxPar)
 	{
 		resultType = ScriptNameType.StringName;
 		return CSUtils.GetLocalString("CSG9_1__3");
@@ -364,7 +363,7 @@ public class CSG9_1 : UIManager2
 	/// Commanders, currency and unopened slots all share the same default frame. Only items get a
 	/// grade-based background.
 	/// </summary>
-	string Onxxx_g9_1_2_1_1_1_0_BG(GameObject cgo, long KeyVar, long keyValue, out SpecialControlHandler.ScriptNameType resultType,List<long> xxxPar)
+	string Onxxx_g9_1_2_1_1_1_0_BG(GameObject cgo, long KeyVar, long keyValue, out ScriptNameType resultType,List<long> xxxPar)
 	{
 		resultType = ScriptNameType.ImageName;
 		string str = string.Empty;
@@ -401,7 +400,7 @@ public class CSG9_1 : UIManager2
 		return str;
 	}
 
-	string Onxxx_g9_1_2_1_1_1_1_Icon(GameObject cgo, long KeyVar, long keyValue, out SpecialControlHandler.ScriptNameType resultType,List<long> xxxPar)
+	string Onxxx_g9_1_2_1_1_1_1_Icon(GameObject cgo, long KeyVar, long keyValue, out ScriptNameType resultType,List<long> xxxPar)
 	{
 		resultType = ScriptNameType.ImageName;
 		string str = string.Empty;
@@ -440,7 +439,7 @@ public class CSG9_1 : UIManager2
 		return str;
 	}
 
-	string Onxxx_g9_1_2_1_1_1_2_Discount(GameObject cgo, long KeyVar, long keyValue, out SpecialControlHandler.ScriptNameType resultType,List<long> xxxPar)
+	string Onxxx_g9_1_2_1_1_1_2_Discount(GameObject cgo, long KeyVar, long keyValue, out ScriptNameType resultType,List<long> xxxPar)
 	{
 		resultType = ScriptNameType.ImageName;
 		if (keyValue > 0)
@@ -461,7 +460,7 @@ public class CSG9_1 : UIManager2
 	/// Disables the buy button for slots past the frontier and for items whose GetBuyPossible is 1.
 	/// The frontier slot itself stays enabled, so it can be clicked to unlock.
 	/// </summary>
-	string Onxxx_g9_1_2_1_1_2_Price(GameObject cgo, long KeyVar, long keyValue, out SpecialControlHandler.ScriptNameType resultType,List<long> xxxPar)
+	string Onxxx_g9_1_2_1_1_2_Price(GameObject cgo, long KeyVar, long keyValue, out ScriptNameType resultType,List<long> xxxPar)
 	{
 		resultType = ScriptNameType.None;
 		string str = string.Empty;
@@ -501,7 +500,7 @@ public class CSG9_1 : UIManager2
 	/// Open slots show the product's payment currency. Among unopened slots, only the frontier slot
 	/// shows an unlock currency. Later slots stay blank.
 	/// </summary>
-	string Onxxx_g9_1_2_1_1_2_1_Icon(GameObject cgo, long KeyVar, long keyValue, out SpecialControlHandler.ScriptNameType resultType,List<long> xxxPar)
+	string Onxxx_g9_1_2_1_1_2_1_Icon(GameObject cgo, long KeyVar, long keyValue, out ScriptNameType resultType,List<long> xxxPar)
 	{
 		resultType = ScriptNameType.ImageName;
 		string str = string.Empty;
@@ -533,7 +532,7 @@ public class CSG9_1 : UIManager2
 	/// The price turns red when the player's balance of the matching currency is below the price.
 	/// This applies both to products and to the frontier slot's unlock cost.
 	/// </summary>
-	string Onxxx_g9_1_2_1_1_2_2_Label(GameObject cgo, long KeyVar, long keyValue, out SpecialControlHandler.ScriptNameType resultType,List<long> xxxPar)
+	string Onxxx_g9_1_2_1_1_2_2_Label(GameObject cgo, long KeyVar, long keyValue, out ScriptNameType resultType,List<long> xxxPar)
 	{
 		resultType = ScriptNameType.StringName;
 		string str = string.Empty;
@@ -590,7 +589,7 @@ public class CSG9_1 : UIManager2
 		return str;
 	}
 
-	string Onxxx_g9_1_2_1_1_0_LockBG(GameObject cgo, long KeyVar, long keyValue, out SpecialControlHandler.ScriptNameType resultType,List<long> xxxPar)
+	string Onxxx_g9_1_2_1_1_0_LockBG(GameObject cgo, long KeyVar, long keyValue, out ScriptNameType resultType,List<long> xxxPar)
 	{
 		resultType = ScriptNameType.None;
 		if (keyValue > 0)
@@ -614,7 +613,7 @@ public class CSG9_1 : UIManager2
 	/// The lock icon shows one sprite for the unlockable frontier slot and another for slots
 	/// further out. It is hidden for slots that hold an item.
 	/// </summary>
-	string Onxxx_g9_1_2_1_1_0_LockIcon(GameObject cgo, long KeyVar, long keyValue, out SpecialControlHandler.ScriptNameType resultType,List<long> xxxPar)
+	string Onxxx_g9_1_2_1_1_0_LockIcon(GameObject cgo, long KeyVar, long keyValue, out ScriptNameType resultType,List<long> xxxPar)
 	{
 		resultType = ScriptNameType.ImageName;
 		string str = string.Empty;
@@ -649,7 +648,7 @@ public class CSG9_1 : UIManager2
 		return str;
 	}
 
-	string Onxxx_g9_1_2_1_1_3_Name(GameObject cgo, long KeyVar, long keyValue, out SpecialControlHandler.ScriptNameType resultType,List<long> xxxPar)
+	string Onxxx_g9_1_2_1_1_3_Name(GameObject cgo, long KeyVar, long keyValue, out ScriptNameType resultType,List<long> xxxPar)
 	{
 		resultType = ScriptNameType.StringName;
 		string str = string.Empty;
@@ -685,7 +684,7 @@ public class CSG9_1 : UIManager2
 		return str;
 	}
 
-	string Onxxx_g9_1_2_1_1_4_LVorVL(GameObject cgo, long KeyVar, long keyValue, out SpecialControlHandler.ScriptNameType resultType,List<long> xxxPar)
+	string Onxxx_g9_1_2_1_1_4_LVorVL(GameObject cgo, long KeyVar, long keyValue, out ScriptNameType resultType,List<long> xxxPar)
 	{
 		resultType = ScriptNameType.StringName;
 		string str = string.Empty;
@@ -715,7 +714,7 @@ public class CSG9_1 : UIManager2
 		return str;
 	}
 
-	string Onxxx_g9_1_2_1_1_6_Grade(GameObject cgo, long KeyVar, long keyValue, out SpecialControlHandler.ScriptNameType resultType,List<long> xxxPar)
+	string Onxxx_g9_1_2_1_1_6_Grade(GameObject cgo, long KeyVar, long keyValue, out ScriptNameType resultType,List<long> xxxPar)
 	{
 		resultType = ScriptNameType.None;
 		if (keyValue > 0)
@@ -763,7 +762,7 @@ public class CSG9_1 : UIManager2
 	}
 
 
-	string Onxxx_g9_1_2_1_1_7_Mos(GameObject cgo, long KeyVar, long keyValue, out SpecialControlHandler.ScriptNameType resultType,List<long> xxxPar)
+	string Onxxx_g9_1_2_1_1_7_Mos(GameObject cgo, long KeyVar, long keyValue, out ScriptNameType resultType,List<long> xxxPar)
 	{
 		resultType = ScriptNameType.ImageName;
 		string str = string.Empty;
@@ -794,7 +793,7 @@ public class CSG9_1 : UIManager2
 		return str;
 	}
 
-	string Onxxx_g9_1_2_1_1_8_Mask(GameObject cgo, long KeyVar, long keyValue, out SpecialControlHandler.ScriptNameType resultType,List<long> xxxPar)
+	string Onxxx_g9_1_2_1_1_8_Mask(GameObject cgo, long KeyVar, long keyValue, out ScriptNameType resultType,List<long> xxxPar)
 	{
 		resultType = ScriptNameType.None;
 		if (keyValue > 0)
@@ -834,7 +833,7 @@ public class CSG9_1 : UIManager2
 		return string.Empty;
 	}
 
-	string Onxxx_g9_1_2_1_1_9_Select(GameObject cgo, long KeyVar, long keyValue, out SpecialControlHandler.ScriptNameType resultType,List<long> xxxPar)
+	string Onxxx_g9_1_2_1_1_9_Select(GameObject cgo, long KeyVar, long keyValue, out ScriptNameType resultType,List<long> xxxPar)
 	{
 		resultType = ScriptNameType.None;
 		if (keyValue > 0)
@@ -865,7 +864,7 @@ public class CSG9_1 : UIManager2
 		return string.Empty;
 	}
 
-	string Onxxx_g9_1_2_1_1_9_0_Label(GameObject cgo, long KeyVar, long keyValue, out SpecialControlHandler.ScriptNameType resultType,List<long> xxxPar)
+	string Onxxx_g9_1_2_1_1_9_0_Label(GameObject cgo, long KeyVar, long keyValue, out ScriptNameType resultType,List<long> xxxPar)
 	{
 		resultType = ScriptNameType.StringName;
 		string str = string.Empty;
@@ -886,7 +885,7 @@ public class CSG9_1 : UIManager2
 		return str;
 	}
 
-	string Onxxx_g9_1_2_1_1_9_1_Icon(GameObject cgo, long KeyVar, long keyValue, out SpecialControlHandler.ScriptNameType resultType,List<long> xxxPar)
+	string Onxxx_g9_1_2_1_1_9_1_Icon(GameObject cgo, long KeyVar, long keyValue, out ScriptNameType resultType,List<long> xxxPar)
 	{
 		resultType = ScriptNameType.ImageName;
 		string str = string.Empty;
@@ -912,7 +911,7 @@ public class CSG9_1 : UIManager2
 	/// Quantity is shown only for materials and currency. Equipment and commanders leave it blank,
 	/// because a zero amount gives an empty string.
 	/// </summary>
-	string Onxxx_g9_1_2_1_1_10_Label(GameObject cgo, long KeyVar, long keyValue, out SpecialControlHandler.ScriptNameType resultType,List<long> xxxPar)
+	string Onxxx_g9_1_2_1_1_10_Label(GameObject cgo, long KeyVar, long keyValue, out ScriptNameType resultType,List<long> xxxPar)
 	{
 		resultType = ScriptNameType.StringName;
 
@@ -954,7 +953,7 @@ public class CSG9_1 : UIManager2
 		return string.Empty;
 	}
 
-	string Onxxx_g9_1_2_1_1_10_1_Label(GameObject cgo, long KeyVar, long keyValue, out SpecialControlHandler.ScriptNameType resultType,List<long> xxxPar)
+	string Onxxx_g9_1_2_1_1_10_1_Label(GameObject cgo, long KeyVar, long keyValue, out ScriptNameType resultType,List<long> xxxPar)
 	{
 		resultType = ScriptNameType.StringName;
 
@@ -996,7 +995,7 @@ public class CSG9_1 : UIManager2
 	/// The hint shows only on the frontier slot and the slots past it. Opened slots below the
 	/// frontier get an empty string.
 	/// </summary>
-	string Onxxx_g9_1_2_1_1_11_Label(GameObject cgo, long KeyVar, long keyValue, out SpecialControlHandler.ScriptNameType resultType,List<long> xxxPar)
+	string Onxxx_g9_1_2_1_1_11_Label(GameObject cgo, long KeyVar, long keyValue, out ScriptNameType resultType,List<long> xxxPar)
 	{
 		resultType = ScriptNameType.StringName;
 		string str = string.Empty;
@@ -1018,7 +1017,7 @@ public class CSG9_1 : UIManager2
 		return str;
 	}
 
-	string Onxxx_g9_1_3_1_1_Label(GameObject cgo, long KeyVar, long keyValue, out SpecialControlHandler.ScriptNameType resultType,List<long> xxxPar)
+	string Onxxx_g9_1_3_1_1_Label(GameObject cgo, long KeyVar, long keyValue, out ScriptNameType resultType,List<long> xxxPar)
 	{
 		resultType = ScriptNameType.StringName;
 		long DEF_NIKESHOP_ADD_PRICE = 30;
@@ -1040,13 +1039,13 @@ public class CSG9_1 : UIManager2
 		return CSUtils.Instance.GetString_Currency(DEF_NIKESHOP_ADD_PRICE);
 	}
 
-	string Onxxx_g9_1_3_1_2_Label(GameObject cgo, long KeyVar, long keyValue, out SpecialControlHandler.ScriptNameType resultType,List<long> xxxPar)
+	string Onxxx_g9_1_3_1_2_Label(GameObject cgo, long KeyVar, long keyValue, out ScriptNameType resultType,List<long> xxxPar)
 	{
 		resultType = ScriptNameType.StringName;
 		return CSUtils.GetLocalString("CSG9_1__8");
 	}
 
-	string Onxxx_g9_1_3_2_1_Label(GameObject cgo, long KeyVar, long keyValue, out SpecialControlHandler.ScriptNameType resultType,List<long> xxxPar)
+	string Onxxx_g9_1_3_2_1_Label(GameObject cgo, long KeyVar, long keyValue, out ScriptNameType resultType,List<long> xxxPar)
 	{
 		resultType = ScriptNameType.StringName;
 		long DEF_NIKESHOP_REFRESH_PRICE = 50;
@@ -1068,7 +1067,7 @@ public class CSG9_1 : UIManager2
 		return CSUtils.Instance.GetString_Currency(DEF_NIKESHOP_REFRESH_PRICE);
 	}
 	
-	string Onxxx_g9_1_3_2_2_Label(GameObject cgo, long KeyVar, long keyValue, out SpecialControlHandler.ScriptNameType resultType,List<long> xxxPar)
+	string Onxxx_g9_1_3_2_2_Label(GameObject cgo, long KeyVar, long keyValue, out ScriptNameType resultType,List<long> xxxPar)
 	{
 		resultType = ScriptNameType.StringName;
 		return CSUtils.GetLocalString("CSG9_1__9");

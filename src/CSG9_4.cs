@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using IDandPath = UIManager2;
 using UnityEngine;
 using LanvoTra;
 using LanvoTra.PlayerData;
@@ -72,13 +71,13 @@ public class CSG9_4 : UIManager2
 	#endregion
 
 	#region SpecialControl 
-	private string Onxxx_g9_4_1_1_1_Title(GameObject cgo, long KeyVar, long keyValue, out IDandPath.ScriptNameType resultType, List<long> xxxPar)
+	private string Onxxx_g9_4_1_1_1_Title(GameObject cgo, long KeyVar, long keyValue, out ScriptNameType resultType, List<long> xxxPar)
 	{
 		resultType = ScriptNameType.StringName;
 		return CSUtils.GetLocalString("CSG9_4__1");
 	}
 
-	private string Onxxx_g9_4_1_2_1_1_0_BG(GameObject cgo, long KeyVar, long keyValue, out IDandPath.ScriptNameType resultType, List<long> xxxPar)
+	private string Onxxx_g9_4_1_2_1_1_0_BG(GameObject cgo, long KeyVar, long keyValue, out ScriptNameType resultType, List<long> xxxPar)
 	{
 		resultType = ScriptNameType.ImageName;
 		string rSTR = string.Empty;
@@ -102,7 +101,7 @@ public class CSG9_4 : UIManager2
 		return rSTR;
 	}
 
-	private string Onxxx_g9_4_1_2_1_1_1_Icon(GameObject cgo, long KeyVar, long keyValue, out IDandPath.ScriptNameType resultType, List<long> xxxPar)
+	private string Onxxx_g9_4_1_2_1_1_1_Icon(GameObject cgo, long KeyVar, long keyValue, out ScriptNameType resultType, List<long> xxxPar)
 	{
 		resultType = ScriptNameType.ImageName;
 
@@ -114,7 +113,7 @@ public class CSG9_4 : UIManager2
 		return string.Empty;
 	}
 
-	private string Onxxx_g9_4_1_2_1_1_2_Grade(GameObject cgo, long KeyVar, long keyValue, out IDandPath.ScriptNameType resultType, List<long> xxxPar)
+	private string Onxxx_g9_4_1_2_1_1_2_Grade(GameObject cgo, long KeyVar, long keyValue, out ScriptNameType resultType, List<long> xxxPar)
 	{
 		resultType = ScriptNameType.None;
 
@@ -142,7 +141,7 @@ public class CSG9_4 : UIManager2
 		return string.Empty;
 	}
 
-	private string Onxxx_g9_4_1_2_1_1_3_Name(GameObject cgo, long KeyVar, long keyValue, out IDandPath.ScriptNameType resultType, List<long> xxxPar)
+	private string Onxxx_g9_4_1_2_1_1_3_Name(GameObject cgo, long KeyVar, long keyValue, out ScriptNameType resultType, List<long> xxxPar)
 	{
 		resultType = ScriptNameType.StringName;
 
@@ -154,7 +153,7 @@ public class CSG9_4 : UIManager2
 		return string.Empty;
 	}
 
-	private string Onxxx_g9_4_1_2_1_1_4_Mos(GameObject cgo, long KeyVar, long keyValue, out IDandPath.ScriptNameType resultType, List<long> xxxPar)
+	private string Onxxx_g9_4_1_2_1_1_4_Mos(GameObject cgo, long KeyVar, long keyValue, out ScriptNameType resultType, List<long> xxxPar)
 	{
 		resultType = ScriptNameType.ImageName;
 
@@ -169,13 +168,13 @@ public class CSG9_4 : UIManager2
 		return null;
 	}
 
-	private string Onxxx_g9_4_1_2_2_2_1_1_Name(GameObject cgo, long KeyVar, long keyValue, out IDandPath.ScriptNameType resultType, List<long> xxxPar)
+	private string Onxxx_g9_4_1_2_2_2_1_1_Name(GameObject cgo, long KeyVar, long keyValue, out ScriptNameType resultType, List<long> xxxPar)
 	{
 		resultType = ScriptNameType.StringName;
 		return CSUtils.GetLocalString("CSG9_4__2");
 	}
 
-	private string Onxxx_g9_4_1_2_2_2_1_2_Value(GameObject cgo, long KeyVar, long keyValue, out IDandPath.ScriptNameType resultType, List<long> xxxPar)
+	private string Onxxx_g9_4_1_2_2_2_1_2_Value(GameObject cgo, long KeyVar, long keyValue, out ScriptNameType resultType, List<long> xxxPar)
 	{
 		resultType = ScriptNameType.StringName;
 
@@ -187,13 +186,13 @@ public class CSG9_4 : UIManager2
 		return string.Empty;
 	}
 
-	private string Onxxx_g9_4_1_2_2_2_2_1_Name(GameObject cgo, long KeyVar, long keyValue, out IDandPath.ScriptNameType resultType, List<long> xxxPar)
+	private string Onxxx_g9_4_1_2_2_2_2_1_Name(GameObject cgo, long KeyVar, long keyValue, out ScriptNameType resultType, List<long> xxxPar)
 	{
 		resultType = ScriptNameType.StringName;
 		return CSUtils.GetLocalString("CSG9_4__3");
 	}
 
-	private string Onxxx_g9_4_1_2_2_2_2_2_Value(GameObject cgo, long KeyVar, long keyValue, out IDandPath.ScriptNameType resultType, List<long> xxxPar)
+	private string Onxxx_g9_4_1_2_2_2_2_2_Value(GameObject cgo, long KeyVar, long keyValue, out ScriptNameType resultType, List<long> xxxPar)
 	{
 		resultType = ScriptNameType.StringName;
 
@@ -205,13 +204,13 @@ public class CSG9_4 : UIManager2
 		return string.Empty;
 	}
 
-	private string Onxxx_g9_4_1_2_2_2_3_1_Name(GameObject cgo, long KeyVar, long keyValue, out IDandPath.ScriptNameType resultType, List<long> xxxPar)
+	private string Onxxx_g9_4_1_2_2_2_3_1_Name(GameObject cgo, long KeyVar, long keyValue, out ScriptNameType resultType, List<long> xxxPar)
 	{
 		resultType = ScriptNameType.StringName;
 		return CSUtils.GetLocalString("CSG9_4__4");
 	}
 
-	private string Onxxx_g9_4_1_2_2_2_3_2_Value(GameObject cgo, long KeyVar, long keyValue, out IDandPath.ScriptNameType resultType, List<long> xxxPar)
+	private string Onxxx_g9_4_1_2_2_2_3_2_Value(GameObject cgo, long KeyVar, long keyValue, out ScriptNameType resultType, List<long> xxxPar)
 	{
 		resultType = ScriptNameType.StringName;
 
@@ -223,7 +222,7 @@ public class CSG9_4 : UIManager2
 		return string.Empty;
 	}
 
-	private string Onxxx_g9_4_1_2_2_1_0_BG(GameObject cgo, long KeyVar, long keyValue, out IDandPath.ScriptNameType resultType, List<long> xxxPar)
+	private string Onxxx_g9_4_1_2_2_1_0_BG(GameObject cgo, long KeyVar, long keyValue, out ScriptNameType resultType, List<long> xxxPar)
 	{
 		resultType = ScriptNameType.ImageName;
 		string rSTR = string.Empty;
@@ -242,32 +241,32 @@ public class CSG9_4 : UIManager2
 		return rSTR;
 	}
 
-	private string Onxxx_g9_4_1_2_2_1_1_Icon(GameObject cgo, long KeyVar, long keyValue, out IDandPath.ScriptNameType resultType, List<long> xxxPar)
+	private string Onxxx_g9_4_1_2_2_1_1_Icon(GameObject cgo, long KeyVar, long keyValue, out ScriptNameType resultType, List<long> xxxPar)
 	{
 		return Onxxx_g9_4_1_2_2_Group_Icon(cgo, CSCMDBasicInfo.SkillIndexDef.SP, KeyVar, keyValue, out resultType, xxxPar);
 	}
 
-	private string Onxxx_g9_4_1_2_2_2_1_Icon(GameObject cgo, long KeyVar, long keyValue, out IDandPath.ScriptNameType resultType, List<long> xxxPar)
+	private string Onxxx_g9_4_1_2_2_2_1_Icon(GameObject cgo, long KeyVar, long keyValue, out ScriptNameType resultType, List<long> xxxPar)
 	{
 		return Onxxx_g9_4_1_2_2_Group_Icon(cgo, CSCMDBasicInfo.SkillIndexDef.CMD_1, KeyVar, keyValue, out resultType, xxxPar);
 	}
 
-	private string Onxxx_g9_4_1_2_2_3_1_Icon(GameObject cgo, long KeyVar, long keyValue, out IDandPath.ScriptNameType resultType, List<long> xxxPar)
+	private string Onxxx_g9_4_1_2_2_3_1_Icon(GameObject cgo, long KeyVar, long keyValue, out ScriptNameType resultType, List<long> xxxPar)
 	{
 		return Onxxx_g9_4_1_2_2_Group_Icon(cgo, CSCMDBasicInfo.SkillIndexDef.CMD_2, KeyVar, keyValue, out resultType, xxxPar);
 	}
 
-    private string Onxxx_g9_4_1_2_2_4_1_Icon(GameObject cgo, long KeyVar, long keyValue, out IDandPath.ScriptNameType resultType, List<long> xxxPar)
+    private string Onxxx_g9_4_1_2_2_4_1_Icon(GameObject cgo, long KeyVar, long keyValue, out ScriptNameType resultType, List<long> xxxPar)
 	{
         return Onxxx_g9_4_1_2_2_Group_Icon(cgo, CSCMDBasicInfo.SkillIndexDef.MOS_BS, KeyVar, keyValue, out resultType, xxxPar);
 	}
 
-    private string Onxxx_g9_4_1_2_2_5_1_Icon(GameObject cgo, long KeyVar, long keyValue, out IDandPath.ScriptNameType resultType, List<long> xxxPar)
+    private string Onxxx_g9_4_1_2_2_5_1_Icon(GameObject cgo, long KeyVar, long keyValue, out ScriptNameType resultType, List<long> xxxPar)
 	{
         return Onxxx_g9_4_1_2_2_Group_Icon(cgo, CSCMDBasicInfo.SkillIndexDef.MOS_1, KeyVar, keyValue, out resultType, xxxPar);
 	}
 
-    private string Onxxx_g9_4_1_2_2_6_1_Icon(GameObject cgo, long KeyVar, long keyValue, out IDandPath.ScriptNameType resultType, List<long> xxxPar)
+    private string Onxxx_g9_4_1_2_2_6_1_Icon(GameObject cgo, long KeyVar, long keyValue, out ScriptNameType resultType, List<long> xxxPar)
 	{
         return Onxxx_g9_4_1_2_2_Group_Icon(cgo, CSCMDBasicInfo.SkillIndexDef.MOS_2, KeyVar, keyValue, out resultType, xxxPar);
 	}
@@ -277,7 +276,7 @@ public class CSG9_4 : UIManager2
 	/// offers of the same commander; all other slots come from the commander template. SP icons use
 	/// the passive table and the rest use the active table.
 	/// </summary>
-	private string Onxxx_g9_4_1_2_2_Group_Icon(GameObject cgo, CSCMDBasicInfo.SkillIndexDef a_Type, long KeyVar, long keyValue, out IDandPath.ScriptNameType resultType, List<long> xxxPar)
+	private string Onxxx_g9_4_1_2_2_Group_Icon(GameObject cgo, CSCMDBasicInfo.SkillIndexDef a_Type, long KeyVar, long keyValue, out ScriptNameType resultType, List<long> xxxPar)
 	{
 		resultType = ScriptNameType.ImageName;
 		string skillIcon = string.Empty;
@@ -321,7 +320,7 @@ public class CSG9_4 : UIManager2
 	/// When an SP skill name exists the label is hidden, because the name control shows it. When
 	/// there is no name, the fallback local string is returned and the label stays visible.
 	/// </summary>
-	private string Onxxx_g9_4_1_2_2_1_3_Label(GameObject cgo, long KeyVar, long keyValue, out IDandPath.ScriptNameType resultType, List<long> xxxPar)
+	private string Onxxx_g9_4_1_2_2_1_3_Label(GameObject cgo, long KeyVar, long keyValue, out ScriptNameType resultType, List<long> xxxPar)
 	{
 		resultType = ScriptNameType.StringName;
 		string rSTR = string.Empty;
@@ -351,32 +350,32 @@ public class CSG9_4 : UIManager2
 	}
 
 
-	private string Onxxx_g9_4_1_2_2_1_2_Name(GameObject cgo, long KeyVar, long keyValue, out IDandPath.ScriptNameType resultType, List<long> xxxPar)
+	private string Onxxx_g9_4_1_2_2_1_2_Name(GameObject cgo, long KeyVar, long keyValue, out ScriptNameType resultType, List<long> xxxPar)
 	{
 		return Onxxx_g9_4_1_2_2_Group_Name(cgo, CSCMDBasicInfo.SkillIndexDef.SP, KeyVar, keyValue, out resultType, xxxPar);
 	}
 
-	private string Onxxx_g9_4_1_2_2_2_2_Name(GameObject cgo, long KeyVar, long keyValue, out IDandPath.ScriptNameType resultType, List<long> xxxPar)
+	private string Onxxx_g9_4_1_2_2_2_2_Name(GameObject cgo, long KeyVar, long keyValue, out ScriptNameType resultType, List<long> xxxPar)
 	{
 		return Onxxx_g9_4_1_2_2_Group_Name(cgo, CSCMDBasicInfo.SkillIndexDef.CMD_1, KeyVar, keyValue, out resultType, xxxPar);
 	}
 
-	private string Onxxx_g9_4_1_2_2_3_2_Name(GameObject cgo, long KeyVar, long keyValue, out IDandPath.ScriptNameType resultType, List<long> xxxPar)
+	private string Onxxx_g9_4_1_2_2_3_2_Name(GameObject cgo, long KeyVar, long keyValue, out ScriptNameType resultType, List<long> xxxPar)
 	{
 		return Onxxx_g9_4_1_2_2_Group_Name(cgo, CSCMDBasicInfo.SkillIndexDef.CMD_2, KeyVar, keyValue, out resultType, xxxPar);
 	}
 
-	private string Onxxx_g9_4_1_2_2_4_2_Name(GameObject cgo, long KeyVar, long keyValue, out IDandPath.ScriptNameType resultType, List<long> xxxPar)
+	private string Onxxx_g9_4_1_2_2_4_2_Name(GameObject cgo, long KeyVar, long keyValue, out ScriptNameType resultType, List<long> xxxPar)
 	{
 		return Onxxx_g9_4_1_2_2_Group_Name(cgo, CSCMDBasicInfo.SkillIndexDef.MOS_BS, KeyVar, keyValue, out resultType, xxxPar);
 	}
 
-	private string Onxxx_g9_4_1_2_2_5_2_Name(GameObject cgo, long KeyVar, long keyValue, out IDandPath.ScriptNameType resultType, List<long> xxxPar)
+	private string Onxxx_g9_4_1_2_2_5_2_Name(GameObject cgo, long KeyVar, long keyValue, out ScriptNameType resultType, List<long> xxxPar)
 	{
 		return Onxxx_g9_4_1_2_2_Group_Name(cgo, CSCMDBasicInfo.SkillIndexDef.MOS_1, KeyVar, keyValue, out resultType, xxxPar);
 	}
 
-	private string Onxxx_g9_4_1_2_2_6_2_Name(GameObject cgo, long KeyVar, long keyValue, out IDandPath.ScriptNameType resultType, List<long> xxxPar)
+	private string Onxxx_g9_4_1_2_2_6_2_Name(GameObject cgo, long KeyVar, long keyValue, out ScriptNameType resultType, List<long> xxxPar)
 	{
 		return Onxxx_g9_4_1_2_2_Group_Name(cgo, CSCMDBasicInfo.SkillIndexDef.MOS_2, KeyVar, keyValue, out resultType, xxxPar);
 	}
@@ -385,7 +384,7 @@ public class CSG9_4 : UIManager2
 	/// Uses the same per-slot source rules as the icon group, so an icon and its name always come
 	/// from the same skill ID.
 	/// </summary>
-	private string Onxxx_g9_4_1_2_2_Group_Name(GameObject cgo, CSCMDBasicInfo.SkillIndexDef a_Type, long KeyVar, long keyValue, out IDandPath.ScriptNameType resultType, List<long> xxxPar)
+	private string Onxxx_g9_4_1_2_2_Group_Name(GameObject cgo, CSCMDBasicInfo.SkillIndexDef a_Type, long KeyVar, long keyValue, out ScriptNameType resultType, List<long> xxxPar)
 	{
 		resultType = ScriptNameType.StringName;
 		string rSTR = string.Empty;
@@ -424,25 +423,25 @@ public class CSG9_4 : UIManager2
 		return rSTR;
 	}
 
-	private string Onxxx_g9_4_1_2_2_7_Name(GameObject cgo, long KeyVar, long keyValue, out IDandPath.ScriptNameType resultType, List<long> xxxPar)
+	private string Onxxx_g9_4_1_2_2_7_Name(GameObject cgo, long KeyVar, long keyValue, out ScriptNameType resultType, List<long> xxxPar)
 	{
 		resultType = ScriptNameType.StringName;
 		return CSUtils.GetLocalString("CSG9_4__6");
 	}
 
-	private string Onxxx_g9_4_1_2_2_8_Name(GameObject cgo, long KeyVar, long keyValue, out IDandPath.ScriptNameType resultType, List<long> xxxPar)
+	private string Onxxx_g9_4_1_2_2_8_Name(GameObject cgo, long KeyVar, long keyValue, out ScriptNameType resultType, List<long> xxxPar)
 	{
 		resultType = ScriptNameType.StringName;
 		return CSUtils.GetLocalString("CSG9_4__7");
 	}
 
-	private string Onxxx_g9_4_1_2_3_1_Name(GameObject cgo, long KeyVar, long keyValue, out IDandPath.ScriptNameType resultType, List<long> xxxPar)
+	private string Onxxx_g9_4_1_2_3_1_Name(GameObject cgo, long KeyVar, long keyValue, out ScriptNameType resultType, List<long> xxxPar)
 	{
 		resultType = ScriptNameType.StringName;
 		return CSUtils.GetLocalString("CSG9_4__8");
 	}
 
-	private string Onxxx_g9_4_1_2_3_2_1_Value(GameObject cgo, long KeyVar, long keyValue, out IDandPath.ScriptNameType resultType, List<long> xxxPar)
+	private string Onxxx_g9_4_1_2_3_2_1_Value(GameObject cgo, long KeyVar, long keyValue, out ScriptNameType resultType, List<long> xxxPar)
 	{
 		resultType = ScriptNameType.StringName;
 		// The price stays 0 when the item is missing, so 0 is shown formatted as currency.
@@ -476,7 +475,7 @@ public class CSG9_4 : UIManager2
 		return CSUtils.Instance.GetString_Currency(price);
 	}
 
-	private string Onxxx_g9_4_1_2_3_2_2_Icon(GameObject cgo, long KeyVar, long keyValue, out IDandPath.ScriptNameType resultType, List<long> xxxPar)
+	private string Onxxx_g9_4_1_2_3_2_2_Icon(GameObject cgo, long KeyVar, long keyValue, out ScriptNameType resultType, List<long> xxxPar)
 	{
 		resultType = ScriptNameType.ImageName;
 
