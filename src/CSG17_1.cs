@@ -726,7 +726,6 @@ public class CSG17_1 : UIManager2
 			long enhance;
 			item.GetData((int)ItemComponent.INDEX_ITEM.S_ENHANCE, out enhance);
 
-			// issue #22809
 			bool remodled = IsRemodeled(item);
 			// Items with a remodel lock count above zero get a red "(改)" prefix in the buy list.
 			// The own-listings name cell does not add it.
@@ -917,7 +916,7 @@ public class CSG17_1 : UIManager2
 			}
 			else if (state == (int)Trade.TRADE_STATE.EXPIRED)
 			{
-				// 판매 종료 3900201 // issue 16272
+				// 판매 종료 3900201
 				label = LanvoTra.StringManager.Instance.GetString_KR(3900201);
 			}
 			else if (state == (int)Trade.TRADE_STATE.SELL)
