@@ -625,12 +625,12 @@ public class CSG17_3 : UIManager2
         LanvoTra.PlayerData.ItemComponent itemData = CSPlayer.Instance.GetItemByUID(itemUID);
 
         long itemTID;
-        itemData.GetData(3, out itemTID);
+        itemData.GetData((int)LanvoTra.PlayerData.ItemComponent.INDEX_ITEM.ORIGINALID, out itemTID);
 
         long itemGrade = CSVDataParser.Instance.GetCSVIntData("Item", "ITEM_GRADE", itemTID);
 
         long itemLV;
-        itemData.GetData(6, out itemLV);
+        itemData.GetData((int)LanvoTra.PlayerData.ItemComponent.INDEX_ITEM.S_ENHANCE, out itemLV);
 
         // registerFee is computed here but the fee below never uses it; only the grade and the
         // duration decide the result.
@@ -682,12 +682,12 @@ public class CSG17_3 : UIManager2
         LanvoTra.PlayerData.ItemComponent itemData = CSPlayer.Instance.GetItemByUID(itemUID);
 
         long itemTID;
-        itemData.GetData(3, out itemTID);
+        itemData.GetData((int)LanvoTra.PlayerData.ItemComponent.INDEX_ITEM.ORIGINALID, out itemTID);
 
         long itemGrade = CSVDataParser.Instance.GetCSVIntData("Item", "ITEM_GRADE", itemTID);
 
         long itemLV;
-        itemData.GetData(6, out itemLV);
+        itemData.GetData((int)LanvoTra.PlayerData.ItemComponent.INDEX_ITEM.S_ENHANCE, out itemLV);
 
         long registerFee = CSItemBasicInfo.Instance.GetACCReqSilverOnStrengthenItem(itemLV, (LanvoTra.PlayerData.ItemComponent.ItemGradeGlobalInfo)itemGrade);
 

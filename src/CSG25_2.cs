@@ -149,7 +149,7 @@ public class CSG25_2 : UIManager2
                     long itemTID;
                     // Data index 3 is read as the item's template ID, which both the frame and
                     // icon lookups key on.
-                    itemComponent.GetData(3, out itemTID);
+                    itemComponent.GetData((int)ItemComponent.INDEX_ITEM.ORIGINALID, out itemTID);
                     result = CSItemBasicInfo.Instance.GetItemGradeBGNameTID(itemTID);
                 }
             }
@@ -174,7 +174,7 @@ public class CSG25_2 : UIManager2
                 if (itemComponent != null)
                 {
                     long itemTID;
-                    itemComponent.GetData(3, out itemTID);
+                    itemComponent.GetData((int)ItemComponent.INDEX_ITEM.ORIGINALID, out itemTID);
                     result = CSVDataParser.Instance.GetCSVData("Item", "ITEM_ICON", itemTID);
                 }
             }

@@ -218,7 +218,7 @@ public class CSG25_3 : UIManager2
                 long enchantLV = 0;
                 // Data index 6 is read as the enchant level, which also scales the stat values
                 // shown below.
-                item.GetData(6, out enchantLV);
+                item.GetData((int)LanvoTra.PlayerData.ItemComponent.INDEX_ITEM.S_ENHANCE, out enchantLV);
                 if (enchantLV > 0)
                 {
                     var itemTID = item.GetItemTID();
@@ -285,7 +285,7 @@ public class CSG25_3 : UIManager2
                 string statText2 = string.Empty;
 
                 long enchantLV = 0;
-                item.GetData(6, out enchantLV);
+                item.GetData((int)LanvoTra.PlayerData.ItemComponent.INDEX_ITEM.S_ENHANCE, out enchantLV);
                 // Values include the enchant level, so they track the "+N" badge.
                 CSItemBasicInfo.Instance.GetItemBaseAbilityValueByTID(itemTID, enchantLV, out statText1, out statText2);
                 result = statText1;
@@ -338,7 +338,7 @@ public class CSG25_3 : UIManager2
                 string statText2 = string.Empty;
 
                 long enchantLV = 0;
-                item.GetData(6, out enchantLV);
+                item.GetData((int)LanvoTra.PlayerData.ItemComponent.INDEX_ITEM.S_ENHANCE, out enchantLV);
                 CSItemBasicInfo.Instance.GetItemBaseAbilityValueByTID(itemTID, enchantLV, out statText1, out statText2);
                 result = statText2;
             }
@@ -402,7 +402,7 @@ public class CSG25_3 : UIManager2
             if (item != null)
             {
                 long enchantLV = 0;
-                item.GetData(6, out enchantLV);
+                item.GetData((int)LanvoTra.PlayerData.ItemComponent.INDEX_ITEM.S_ENHANCE, out enchantLV);
 
                 for (int i = 1; i <= 4; i++)
                 {

@@ -36,8 +36,7 @@ public class CSInputCamera : MonoBehaviour
 	/// </summary>
 	public bool IsUpdateMove(Vector3 a_StartPos, ref Vector3 a_EndedPos)
 	{
-		bool isFind;
-		IsLineCollistionDetection(a_StartPos, ref a_EndedPos, out isFind);
+		IsLineCollistionDetection(a_StartPos, ref a_EndedPos, out _);
 		return a_EndedPos != a_StartPos;
 	}
 

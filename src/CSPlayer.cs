@@ -826,11 +826,11 @@ public partial class CSPlayer
     /// <returns></returns>
 
 
-    public long GetOffenseSquadTID(long a_SquadGID = 10)
+    public long GetOffenseSquadTID(long a_SquadGID = (long)SquadData.SQUAD_TYPE.ATTACK)
     {
         return GetPlayerNation().GetCurrentSquadTID(a_SquadGID);
     }
-    public long GetDefenseSquadTID(long a_SquadGID = 20)
+    public long GetDefenseSquadTID(long a_SquadGID = (long)CSEnum.SQUAD_USAGE.DEFENSE)
     {
         long squadTID = 0;
         // The defense formation is looked up at squad ID a_SquadGID + 1 and its TID read from var

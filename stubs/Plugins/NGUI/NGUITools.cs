@@ -7,7 +7,7 @@ public static class NGUITools
 	// A copy of prefab under parent (an empty GameObject when prefab is null), taking the parent's layer.
 	public static GameObject AddChild(GameObject parent, GameObject prefab)
 	{
-		GameObject go = prefab != null ? (GameObject)Object.Instantiate(prefab) : new GameObject();
+		GameObject go = prefab != null ? Object.Instantiate(prefab) : new GameObject();
 		if (prefab != null) go.name = prefab.name;
 		if (parent != null)
 		{

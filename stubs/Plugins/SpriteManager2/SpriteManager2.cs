@@ -98,7 +98,7 @@ public class SpriteManager : MonoBehaviour
 	// makes a copy of the prefab at the manager and draws its sprite through this manager
 	public SpriteRoot CreateSprite(GameObject prefab)
 	{
-		GameObject go = (GameObject)Instantiate(prefab, transform.position, transform.rotation);
+		GameObject go = Instantiate(prefab, transform.position, transform.rotation);
 		SpriteRoot s = go.GetComponent<SpriteRoot>();
 		if (s == null) { Destroy(go); return null; }
 		s.managed = true;

@@ -130,7 +130,7 @@ public class UIReuseGrid : MonoBehaviour
 
 	UIReuseScrollViewCell CreateCell()
 	{
-		GameObject go = mCreate != null ? mCreate() : (GameObject)Instantiate(m_ScrollViewPrefab);
+		GameObject go = mCreate != null ? mCreate() : Instantiate(m_ScrollViewPrefab);
 		go.name = m_ScrollViewPrefab != null ? m_ScrollViewPrefab.name : go.name;
 		Vector3 scale = go.transform.localScale;
 		go.transform.SetParent(transform, false);
