@@ -248,14 +248,13 @@ namespace LanvoTra{
 		}
 
 		/// <summary>
-		/// Unparsable text gives 0. Parsing follows the current culture, so the decimal separator
-		/// in the table must match it.
+		/// Unparsable text gives 0. The tables' dotted decimals are read the same in every culture.
 		/// </summary>
 		public static float GetFloat(string str)
 		{
 			try
 			{
-				return (float)System.Convert.ToDouble(str);
+				return (float)System.Convert.ToDouble(str, System.Globalization.CultureInfo.InvariantCulture);
 			}
 			catch
 			{
@@ -267,7 +266,7 @@ namespace LanvoTra{
 		{
 			try
 			{
-				return System.Convert.ToDouble(str);
+				return System.Convert.ToDouble(str, System.Globalization.CultureInfo.InvariantCulture);
 			}
 			catch
 			{
