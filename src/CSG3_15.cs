@@ -104,9 +104,9 @@ public class CSG3_15 : UIManager2
 			a_GridBuilder.InitDataWithoutDelete(this);
 			for (int j = 0; j < this.m_ViewOptionList.Count; j++)
 			{
-				SortingData2 sortingData2 = new SortingData2();
-				sortingData2.KeyValue = (long)j;
-				a_GridBuilder.AddData(j, sortingData2);
+				SortingData2 sortingData = new SortingData2();
+				sortingData.KeyValue = (long)j;
+				a_GridBuilder.AddData(j, sortingData);
 			}
 			a_GridBuilder.AddMakeTable(this, false);
 		}
@@ -153,17 +153,17 @@ public class CSG3_15 : UIManager2
 	/// </summary>
 	private void OnClick_g3_15_2_3_1_Btn(GameObject a_GO)
 	{
-		long num = 0L;
+		long selectUID = 0L;
 		UIManager2 uIManager = TSingleton<UIPrefabManager>.Instance.GetUIManager("g3_7");
 		if (uIManager != null)
 		{
-			num = ((CSG3_7)uIManager).SelectUID;
-			if (num > 0L)
+			selectUID = ((CSG3_7)uIManager).SelectUID;
+			if (selectUID > 0L)
 			{
-				PlayerData.Commander commander = CSPlayer.Instance.GetCommander(num);
+				PlayerData.Commander commander = CSPlayer.Instance.GetCommander(selectUID);
 				if (commander != null)
 				{
-					TSingleton<CSGamePacket>.Instance.OnReq_PCCOMMAND_CG_EQUIPITEM_BIN_VAR3(num, this.m_ItemUID, this.m_SelectedItemSlot);
+					TSingleton<CSGamePacket>.Instance.OnReq_PCCOMMAND_CG_EQUIPITEM_BIN_VAR3(selectUID, this.m_ItemUID, this.m_SelectedItemSlot);
 				}
 			}
 		}
@@ -254,17 +254,17 @@ public class CSG3_15 : UIManager2
 	private string Onxxx_g3_15_2_1_3_Name(GameObject a_GO, long a_KeyName, long a_KeyValue, out ScriptNameType a_ResultType, List<long> a_Par)
 	{
 		a_ResultType = ScriptNameType.StringName;
-		string text = string.Empty;
+		string itemName = string.Empty;
 		if (a_KeyValue > 0L)
 		{
-			text = CSItemBasicInfo.Instance.GetItemName(a_KeyValue);
+			itemName = CSItemBasicInfo.Instance.GetItemName(a_KeyValue);
 			long itemCurEnchantLV = CSItemBasicInfo.Instance.GetItemCurEnchantLV(a_KeyValue);
 			if (itemCurEnchantLV > 0L)
 			{
-				text = text + " +" + itemCurEnchantLV.ToString();
+				itemName = itemName + " +" + itemCurEnchantLV.ToString();
 			}
 		}
-		return text;
+		return itemName;
 	}
 
 	/// <summary>
@@ -289,19 +289,19 @@ public class CSG3_15 : UIManager2
 	private string Onxxx_g3_15_2_1_6_1_1_Name(GameObject a_GO, long a_KeyName, long a_KeyValue, out ScriptNameType a_ResultType, List<long> a_Par)
 	{
 		a_ResultType = ScriptNameType.StringName;
-		string text = string.Empty;
+		string firstName = string.Empty;
 		if (a_KeyValue > 0L)
 		{
 			// Base abilities have two slots; this row shows the first, the _6_2_ rows show the
 			// second.
 			string secondName;
-			CSItemBasicInfo.Instance.GetItemBaseAbilityName(a_KeyValue, out text, out secondName);
-			if (!string.IsNullOrEmpty(text))
+			CSItemBasicInfo.Instance.GetItemBaseAbilityName(a_KeyValue, out firstName, out secondName);
+			if (!string.IsNullOrEmpty(firstName))
 			{
-				text += " :";
+				firstName += " :";
 			}
 		}
-		return text;
+		return firstName;
 	}
 
 	private string Onxxx_g3_15_2_1_6_1_2_Value(GameObject a_GO, long a_KeyName, long a_KeyValue, out ScriptNameType a_ResultType, List<long> a_Par)
@@ -320,104 +320,104 @@ public class CSG3_15 : UIManager2
 	private string Onxxx_g3_15_2_1_6_2_1_Name(GameObject a_GO, long a_KeyName, long a_KeyValue, out ScriptNameType a_ResultType, List<long> a_Par)
 	{
 		a_ResultType = ScriptNameType.StringName;
-		string text = string.Empty;
+		string secondName = string.Empty;
 		if (a_KeyValue > 0L)
 		{
 			string firstName;
-			CSItemBasicInfo.Instance.GetItemBaseAbilityName(a_KeyValue, out firstName, out text);
-			if (!string.IsNullOrEmpty(text))
+			CSItemBasicInfo.Instance.GetItemBaseAbilityName(a_KeyValue, out firstName, out secondName);
+			if (!string.IsNullOrEmpty(secondName))
 			{
-				text += " :";
+				secondName += " :";
 			}
 		}
-		return text;
+		return secondName;
 	}
 
 	private string Onxxx_g3_15_2_1_6_2_2_Value(GameObject a_GO, long a_KeyName, long a_KeyValue, out ScriptNameType a_ResultType, List<long> a_Par)
 	{
 		a_ResultType = ScriptNameType.StringName;
-		string a_Value = string.Empty;
+		string secondValue = string.Empty;
 		if (a_KeyValue > 0L)
 		{
 			string firstValue;
 			long itemCurEnchantLV = CSItemBasicInfo.Instance.GetItemCurEnchantLV(a_KeyValue);
-			CSItemBasicInfo.Instance.GetItemBaseAbilityValue(a_KeyValue, itemCurEnchantLV, out firstValue, out a_Value);
+			CSItemBasicInfo.Instance.GetItemBaseAbilityValue(a_KeyValue, itemCurEnchantLV, out firstValue, out secondValue);
 		}
-		return a_Value;
+		return secondValue;
 	}
 
 	private string Onxxx_g3_15_2_1_6_0_0_0_Name(GameObject a_GO, long a_KeyName, long a_KeyValue, out ScriptNameType a_ResultType, List<long> a_Par)
 	{
 		a_ResultType = ScriptNameType.StringName;
-		string text = string.Empty;
+		string label = string.Empty;
 		// The key is an index into m_ViewMainStatList, not an item UID, so it is bounds-checked
 		// here.
 		if (this.m_ViewMainStatList != null && (long)this.m_ViewMainStatList.Count > a_KeyValue)
 		{
-			string text2 = this.m_ViewMainStatList[(int)a_KeyValue];
-			text = CSReadOnly.LBL_COLOR_HEX_ABILITY;
-			text += CSItemBasicInfo.Instance.GetItemAbilityVariableName(text2);
-			if (!string.IsNullOrEmpty(text))
+			string statName = this.m_ViewMainStatList[(int)a_KeyValue];
+			label = CSReadOnly.LBL_COLOR_HEX_ABILITY;
+			label += CSItemBasicInfo.Instance.GetItemAbilityVariableName(statName);
+			if (!string.IsNullOrEmpty(label))
 			{
-				text += " :";
+				label += " :";
 			}
-			text += CSReadOnly.LBL_COLOR_HEX_QUIT;
+			label += CSReadOnly.LBL_COLOR_HEX_QUIT;
 		}
-		return text;
+		return label;
 	}
 
 	private string Onxxx_g3_15_2_1_6_0_0_1_Value(GameObject a_GO, long a_KeyName, long a_KeyValue, out ScriptNameType a_ResultType, List<long> a_Par)
 	{
 		a_ResultType = ScriptNameType.StringName;
 		StringBuilder stringBuilder = new StringBuilder();
-		string text = string.Empty;
+		string valueText = string.Empty;
 		if (this.m_ViewMainStatList != null && (long)this.m_ViewMainStatList.Count > a_KeyValue)
 		{
 			if (this.m_ViewType == CSG3_15.ViewType.Normal)
 			{
-				string text2 = this.m_ViewMainStatList[(int)a_KeyValue];
+				string statName = this.m_ViewMainStatList[(int)a_KeyValue];
 				long itemTID = CSItemBasicInfo.Instance.GetItemTID(this.m_ItemUID);
 				long itemCurEnchantLV = CSItemBasicInfo.Instance.GetItemCurEnchantLV(this.m_ItemUID);
-				float num = CSItemBasicInfo.Instance.GetItemAbilityResultValue(itemTID, itemCurEnchantLV, text2);
-				float num2 = 0f;
+				float statValue = CSItemBasicInfo.Instance.GetItemAbilityResultValue(itemTID, itemCurEnchantLV, statName);
+				float bonusTotal = 0f;
 				// Adds bonus amounts from options that share this main stat's name, so the row
 				// shows the combined total. Entries are "name/slot"; a missing slot part leaves
 				// slot 0.
 				for (int i = 0; i < this.m_DupOptionList.Count; i++)
 				{
-					string text3 = this.m_DupOptionList[i];
-					int num3 = 0;
-					string text4 = "/";
-					string[] array = text3.Split(new char[]
+					string optionName = this.m_DupOptionList[i];
+					int slot = 0;
+					string separator = "/";
+					string[] parts = optionName.Split(new char[]
 					{
-						text4[0]
+						separator[0]
 					});
-					if (array != null)
+					if (parts != null)
 					{
-						if (array.Length > 0)
+						if (parts.Length > 0)
 						{
-							text3 = array[0];
+							optionName = parts[0];
 						}
-						if (array.Length > 1)
+						if (parts.Length > 1)
 						{
-							num3 = int.Parse(array[1]);
+							slot = int.Parse(parts[1]);
 						}
 					}
-					if (!(text2 != text3))
+					if (!(statName != optionName))
 					{
 						PlayerData.ItemComponent itemByUID = CSPlayer.Instance.GetItemByUID(this.m_ItemUID);
 						if (itemByUID != null)
 						{
-							if (CSItemBasicInfo.Instance.IsItemPlusEffect(itemByUID, num3))
+							if (CSItemBasicInfo.Instance.IsItemPlusEffect(itemByUID, slot))
 							{
-								long num4;
-								itemByUID.GetData(6L, out num4);
-								float itemPlusEffectAmount = CSItemBasicInfo.Instance.GetItemPlusEffectAmount(itemByUID, num4, num3);
+								long enhanceLV;
+								itemByUID.GetData((int)PlayerData.ItemComponent.INDEX_ITEM.S_ENHANCE, out enhanceLV);
+								float itemPlusEffectAmount = CSItemBasicInfo.Instance.GetItemPlusEffectAmount(itemByUID, enhanceLV, slot);
 								if (itemPlusEffectAmount > 0f)
 								{
-									string itemPlusEffectVariableName = CSItemBasicInfo.Instance.GetItemPlusEffectVariableName(itemByUID, num3);
+									string itemPlusEffectVariableName = CSItemBasicInfo.Instance.GetItemPlusEffectVariableName(itemByUID, slot);
 									itemPlusEffectAmount = CSItemBasicInfo.Instance.GetItemAbilityValue(itemPlusEffectVariableName, itemPlusEffectAmount);
-									num2 += itemPlusEffectAmount;
+									bonusTotal += itemPlusEffectAmount;
 								}
 							}
 						}
@@ -425,82 +425,82 @@ public class CSG3_15 : UIManager2
 				}
 				// The bonus total is cut to a whole number before it is added, so 2.7 adds 2; the
 				// base value keeps its fraction.
-				num += (float)((long)num2);
+				statValue += (float)((long)bonusTotal);
 				// Zero or negative totals leave the value label empty.
-				if (num > 0f)
+				if (statValue > 0f)
 				{
-					if (CSItemBasicInfo.Instance.IsItemAbilityVariablePercent(text2))
+					if (CSItemBasicInfo.Instance.IsItemAbilityVariablePercent(statName))
 					{
-						text += num;
-						text += "%";
+						valueText += statValue;
+						valueText += "%";
 					}
 					else
 					{
-						text += num;
+						valueText += statValue;
 					}
-					if (!string.IsNullOrEmpty(text))
+					if (!string.IsNullOrEmpty(valueText))
 					{
 						stringBuilder.Append(CSReadOnly.LBL_COLOR_HEX_ABILITY);
-						stringBuilder.Append(text);
+						stringBuilder.Append(valueText);
 						stringBuilder.Append(CSReadOnly.LBL_COLOR_HEX_QUIT);
-						text = string.Empty;
+						valueText = string.Empty;
 					}
 				}
 			}
 			else if (this.m_ViewType == CSG3_15.ViewType.Compare)
 			{
-				string text5 = this.m_ViewMainStatList[(int)a_KeyValue];
+				string statName = this.m_ViewMainStatList[(int)a_KeyValue];
 				// First column is this item's value; the bracketed part is the difference from
 				// m_DicEffect.
-				if (this.m_DicItemStat.ContainsKey(text5))
+				if (this.m_DicItemStat.ContainsKey(statName))
 				{
-					float num5 = this.m_DicItemStat[text5];
-					float num6 = num5;
-					if (CSItemBasicInfo.Instance.IsItemAbilityVariablePercent(text5))
+					float itemStat = this.m_DicItemStat[statName];
+					float num6 = itemStat;
+					if (CSItemBasicInfo.Instance.IsItemAbilityVariablePercent(statName))
 					{
-						text = num6.ToString("#,0.0");
-						text += "%";
+						valueText = num6.ToString("#,0.0");
+						valueText += "%";
 					}
 					else
 					{
-						text += num5;
+						valueText += itemStat;
 					}
-					stringBuilder.Append(text);
-					text = string.Empty;
+					stringBuilder.Append(valueText);
+					valueText = string.Empty;
 				}
-				if (this.m_DicEffect.ContainsKey(text5))
+				if (this.m_DicEffect.ContainsKey(statName))
 				{
 					stringBuilder.Append(" ");
-					float num7 = this.m_DicEffect[text5];
-					if (num7 != 0f)
+					float difference = this.m_DicEffect[statName];
+					if (difference != 0f)
 					{
-						if (CSItemBasicInfo.Instance.IsItemAbilityVariablePercent(text5))
+						if (CSItemBasicInfo.Instance.IsItemAbilityVariablePercent(statName))
 						{
-							text = string.Format("{0:F1}", num7);
+							valueText = string.Format("{0:F1}", difference);
 						}
 						else
 						{
 							// Non-percent differences are cut toward zero, so -2.6 shows as -2 and
 							// 0.4 shows as 0 in green with "+".
-							text = ((long)num7).ToString();
+							valueText = ((long)difference).ToString();
 						}
 					}
-					if (num7 > 0f)
+					if (difference > 0f)
 					{
 						stringBuilder.Append(CSReadOnly.LBL_COLOR_HEX_BASE_GREEN);
 						stringBuilder.Append("+");
-						stringBuilder.Append(text);
+						stringBuilder.Append(valueText);
 					}
-					else if (num7 < 0f)
+					else if (difference < 0f)
 					{
 						stringBuilder.Append(CSReadOnly.LBL_COLOR_HEX_BASE_RED);
-						stringBuilder.Append(text);
+						stringBuilder.Append(valueText);
 					}
 					else
 					{
 						stringBuilder.Append(CSReadOnly.LBL_COLOR_HEX_DEFAULT);
 					}
-					if (num7 != 0f && CSItemBasicInfo.Instance.IsItemAbilityVariablePercent(text5))
+					if (difference != 0f && CSItemBasicInfo.Instance.IsItemAbilityVariablePercent(statName))
 					{
 						stringBuilder.Append("%");
 					}
@@ -508,7 +508,7 @@ public class CSG3_15 : UIManager2
 					// Each difference key is removed once shown, so a stat name shared by two rows
 					// shows the difference on the first row drawn only, and a later redraw without
 					// UpdateList shows none.
-					this.m_DicEffect.Remove(text5);
+					this.m_DicEffect.Remove(statName);
 				}
 			}
 		}
@@ -525,22 +525,22 @@ public class CSG3_15 : UIManager2
 		a_ResultType = ScriptNameType.None;
 		// Falls back to this item's own base stat names when the view list is empty, so the
 		// spacing still follows the item before UpdateList has run.
-		List<string> list = this.m_ViewMainStatList;
-		if (list != null)
+		List<string> statNameList = this.m_ViewMainStatList;
+		if (statNameList != null)
 		{
-			if (list.Count <= 0)
+			if (statNameList.Count <= 0)
 			{
-				list = this.GetMainStatNameList(this.m_ItemUID);
+				statNameList = this.GetMainStatNameList(this.m_ItemUID);
 			}
 		}
 		else
 		{
-			list = this.GetMainStatNameList(this.m_ItemUID);
+			statNameList = this.GetMainStatNameList(this.m_ItemUID);
 		}
-		if (list.Count > 0)
+		if (statNameList.Count > 0)
 		{
 			Vector3 localPosition = a_GO.transform.localPosition;
-			localPosition.y = -44 - 14 * list.Count;
+			localPosition.y = -44 - 14 * statNameList.Count;
 			a_GO.transform.localPosition = localPosition;
 		}
 		return null;
@@ -549,122 +549,122 @@ public class CSG3_15 : UIManager2
 	private string Onxxx_g3_15_2_1_6_1_0_0_Name(GameObject a_GO, long a_KeyName, long a_KeyValue, out ScriptNameType a_ResultType, List<long> a_Par)
 	{
 		a_ResultType = ScriptNameType.StringName;
-		string text = string.Empty;
+		string label = string.Empty;
 		if (this.m_ViewOptionList != null && (long)this.m_ViewOptionList.Count > a_KeyValue)
 		{
-			string text2 = this.m_ViewOptionList[(int)a_KeyValue];
-			string text3 = "/";
-			string[] array = text2.Split(new char[]
+			string optionName = this.m_ViewOptionList[(int)a_KeyValue];
+			string separator = "/";
+			string[] parts = optionName.Split(new char[]
 			{
-				text3[0]
+				separator[0]
 			});
-			if (array != null && array.Length > 0)
+			if (parts != null && parts.Length > 0)
 			{
-				text2 = array[0];
-				text = CSItemBasicInfo.Instance.GetItemAbilityVariableName(text2);
-				if (!string.IsNullOrEmpty(text))
+				optionName = parts[0];
+				label = CSItemBasicInfo.Instance.GetItemAbilityVariableName(optionName);
+				if (!string.IsNullOrEmpty(label))
 				{
-					text += " :";
+					label += " :";
 				}
 			}
 		}
-		return text;
+		return label;
 	}
 
 	private string Onxxx_g3_15_2_1_6_1_0_1_Value(GameObject a_GO, long a_KeyName, long a_KeyValue, out ScriptNameType a_ResultType, List<long> a_Par)
 	{
 		a_ResultType = ScriptNameType.StringName;
 		StringBuilder stringBuilder = new StringBuilder();
-		string text = string.Empty;
+		string valueText = string.Empty;
 		if (this.m_ViewOptionList != null && (long)this.m_ViewOptionList.Count > a_KeyValue)
 		{
 			if (this.m_ViewType == CSG3_15.ViewType.Normal)
 			{
-				string text2 = this.m_ViewOptionList[(int)a_KeyValue];
-				int num = 0;
-				string text3 = "/";
-				string[] array = text2.Split(new char[]
+				string optionName = this.m_ViewOptionList[(int)a_KeyValue];
+				int slot = 0;
+				string separator = "/";
+				string[] parts = optionName.Split(new char[]
 				{
-					text3[0]
+					separator[0]
 				});
-				if (array != null)
+				if (parts != null)
 				{
-					if (array.Length > 0)
+					if (parts.Length > 0)
 					{
-						text2 = array[0];
+						optionName = parts[0];
 					}
-					if (array.Length > 1)
+					if (parts.Length > 1)
 					{
-						num = int.Parse(array[1]);
+						slot = int.Parse(parts[1]);
 					}
 				}
 				PlayerData.ItemComponent itemByUID = CSPlayer.Instance.GetItemByUID(this.m_ItemUID);
 				// Slot 0 comes from an entry with no "/slot" part; whether it counts as a bonus is
 				// left to IsItemPlusEffect.
-				if (itemByUID != null && CSItemBasicInfo.Instance.IsItemPlusEffect(itemByUID, num))
+				if (itemByUID != null && CSItemBasicInfo.Instance.IsItemPlusEffect(itemByUID, slot))
 				{
-					long num2;
-					itemByUID.GetData(6L, out num2);
-					float itemPlusEffectAmount = CSItemBasicInfo.Instance.GetItemPlusEffectAmount(itemByUID, num2, num);
+					long enhanceLV;
+					itemByUID.GetData((int)PlayerData.ItemComponent.INDEX_ITEM.S_ENHANCE, out enhanceLV);
+					float itemPlusEffectAmount = CSItemBasicInfo.Instance.GetItemPlusEffectAmount(itemByUID, enhanceLV, slot);
 					if (itemPlusEffectAmount > 0f)
 					{
-						string itemPlusEffectVariableName = CSItemBasicInfo.Instance.GetItemPlusEffectVariableName(itemByUID, num);
+						string itemPlusEffectVariableName = CSItemBasicInfo.Instance.GetItemPlusEffectVariableName(itemByUID, slot);
 						itemPlusEffectAmount = CSItemBasicInfo.Instance.GetItemAbilityValue(itemPlusEffectVariableName, itemPlusEffectAmount);
-						text = itemPlusEffectAmount.ToString("#,0.0");
+						valueText = itemPlusEffectAmount.ToString("#,0.0");
 						if (CSItemBasicInfo.Instance.IsItemAbilityVariablePercent(itemPlusEffectVariableName))
 						{
-							text += "%";
+							valueText += "%";
 						}
-						stringBuilder.Append(text);
-						text = string.Empty;
+						stringBuilder.Append(valueText);
+						valueText = string.Empty;
 					}
 				}
 			}
 			else if (this.m_ViewType == CSG3_15.ViewType.Compare)
 			{
-				string text4 = this.m_ViewOptionList[(int)a_KeyValue];
-				if (this.m_DicItemStat.ContainsKey(text4))
+				string optionName = this.m_ViewOptionList[(int)a_KeyValue];
+				if (this.m_DicItemStat.ContainsKey(optionName))
 				{
-					float a_Value = this.m_DicItemStat[text4];
-					text = CSItemBasicInfo.Instance.GetItemAbilityValue(text4, a_Value).ToString("#,0.0");
-					if (CSItemBasicInfo.Instance.IsItemAbilityVariablePercent(text4))
+					float itemStat = this.m_DicItemStat[optionName];
+					valueText = CSItemBasicInfo.Instance.GetItemAbilityValue(optionName, itemStat).ToString("#,0.0");
+					if (CSItemBasicInfo.Instance.IsItemAbilityVariablePercent(optionName))
 					{
-						text += "%";
+						valueText += "%";
 					}
-					stringBuilder.Append(text);
-					text = string.Empty;
+					stringBuilder.Append(valueText);
+					valueText = string.Empty;
 				}
-				if (this.m_DicEffect.ContainsKey(text4))
+				if (this.m_DicEffect.ContainsKey(optionName))
 				{
 					stringBuilder.Append(" ");
 					// Options are run through GetItemAbilityValue before display, unlike main stat
 					// differences, and always shown with one decimal.
-					float itemAbilityValue = CSItemBasicInfo.Instance.GetItemAbilityValue(text4, this.m_DicEffect[text4]);
+					float itemAbilityValue = CSItemBasicInfo.Instance.GetItemAbilityValue(optionName, this.m_DicEffect[optionName]);
 					if (itemAbilityValue != 0f)
 					{
-						text = string.Format("{0:F1}", itemAbilityValue);
+						valueText = string.Format("{0:F1}", itemAbilityValue);
 					}
 					if (itemAbilityValue > 0f)
 					{
 						stringBuilder.Append(CSReadOnly.LBL_COLOR_HEX_BASE_GREEN);
 						stringBuilder.Append("+");
-						stringBuilder.Append(text);
+						stringBuilder.Append(valueText);
 					}
 					else if (itemAbilityValue < 0f)
 					{
 						stringBuilder.Append(CSReadOnly.LBL_COLOR_HEX_BASE_RED);
-						stringBuilder.Append(text);
+						stringBuilder.Append(valueText);
 					}
 					else
 					{
 						stringBuilder.Append(CSReadOnly.LBL_COLOR_HEX_DEFAULT);
 					}
-					if (itemAbilityValue != 0f && CSItemBasicInfo.Instance.IsItemAbilityVariablePercent(text4))
+					if (itemAbilityValue != 0f && CSItemBasicInfo.Instance.IsItemAbilityVariablePercent(optionName))
 					{
 						stringBuilder.Append("%");
 					}
 					stringBuilder.Append(CSReadOnly.LBL_COLOR_HEX_QUIT);
-					this.m_DicEffect.Remove(text4);
+					this.m_DicEffect.Remove(optionName);
 				}
 			}
 		}
@@ -748,9 +748,9 @@ public class CSG3_15 : UIManager2
 			{
 				if (CSItemBasicInfo.Instance.IsItemPlusEffect(itemByUID, a_Index))
 				{
-					long num;
-					itemByUID.GetData(6L, out num);
-					float itemPlusEffectAmount = CSItemBasicInfo.Instance.GetItemPlusEffectAmount(itemByUID, num, a_Index);
+					long enhanceLV;
+					itemByUID.GetData((int)PlayerData.ItemComponent.INDEX_ITEM.S_ENHANCE, out enhanceLV);
+					float itemPlusEffectAmount = CSItemBasicInfo.Instance.GetItemPlusEffectAmount(itemByUID, enhanceLV, a_Index);
 					// A bonus amount of zero or less leaves the row blank.
 					if (itemPlusEffectAmount > 0f)
 					{
@@ -799,10 +799,10 @@ public class CSG3_15 : UIManager2
 		this.m_MainStatList.Clear();
 		this.m_OptionList.Clear();
 		this.m_DicItemStat.Clear();
-		CSG3_14 cSG3_ = (CSG3_14)TSingleton<UIPrefabManager>.Instance.GetUIManager("g3_14");
-		if (cSG3_ != null)
+		CSG3_14 compareUI = (CSG3_14)TSingleton<UIPrefabManager>.Instance.GetUIManager("g3_14");
+		if (compareUI != null)
 		{
-			long itemUID = cSG3_.ItemUID;
+			long itemUID = compareUI.ItemUID;
 			if (itemUID > 0L)
 			{
 				PlayerData.ItemComponent itemByUID = CSPlayer.Instance.GetItemByUID(itemUID);
@@ -830,63 +830,63 @@ public class CSG3_15 : UIManager2
 		if (itemComponent != null)
 		{
 			long itemUID = itemComponent.GetItemUID();
-			string text;
-			string text2;
-			CSItemBasicInfo.Instance.GetItemBaseAbilityVariableNameUID(itemUID, out text, out text2);
-			float num;
-			float num2;
+			string firstStat;
+			string secondStat;
+			CSItemBasicInfo.Instance.GetItemBaseAbilityVariableNameUID(itemUID, out firstStat, out secondStat);
+			float firstValue;
+			float secondValue;
 			long itemCurEnchantLV = CSItemBasicInfo.Instance.GetItemCurEnchantLV(itemUID);
-			CSItemBasicInfo.Instance.GetItemBaseAbilityValue(itemUID, itemCurEnchantLV, out num, out num2);
+			CSItemBasicInfo.Instance.GetItemBaseAbilityValue(itemUID, itemCurEnchantLV, out firstValue, out secondValue);
 			// Equal names in both base slots or options are summed into one entry.
-			if (!string.IsNullOrEmpty(text))
+			if (!string.IsNullOrEmpty(firstStat))
 			{
-				if (this.m_DicEffect.ContainsKey(text))
+				if (this.m_DicEffect.ContainsKey(firstStat))
 				{
-					float num3 = this.m_DicEffect[text];
-					num += num3;
-					this.m_DicEffect[text] = num;
+					float storedValue = this.m_DicEffect[firstStat];
+					firstValue += storedValue;
+					this.m_DicEffect[firstStat] = firstValue;
 				}
 				else
 				{
-					this.m_DicEffect.Add(text, num);
+					this.m_DicEffect.Add(firstStat, firstValue);
 				}
-				if (!this.m_MainStatList.Contains(text))
+				if (!this.m_MainStatList.Contains(firstStat))
 				{
-					this.m_MainStatList.Add(text);
+					this.m_MainStatList.Add(firstStat);
 				}
 			}
-			if (!string.IsNullOrEmpty(text2))
+			if (!string.IsNullOrEmpty(secondStat))
 			{
-				if (this.m_DicEffect.ContainsKey(text2))
+				if (this.m_DicEffect.ContainsKey(secondStat))
 				{
-					float num4 = this.m_DicEffect[text2];
-					num2 += num4;
-					this.m_DicEffect[text2] = num2;
+					float storedValue = this.m_DicEffect[secondStat];
+					secondValue += storedValue;
+					this.m_DicEffect[secondStat] = secondValue;
 				}
 				else
 				{
-					this.m_DicEffect.Add(text2, num2);
+					this.m_DicEffect.Add(secondStat, secondValue);
 				}
-				if (!this.m_MainStatList.Contains(text2))
+				if (!this.m_MainStatList.Contains(secondStat))
 				{
-					this.m_MainStatList.Add(text2);
+					this.m_MainStatList.Add(secondStat);
 				}
 			}
 			for (int i = 1; i <= 4; i++)
 			{
 				string itemPlusEffectVariableName = CSItemBasicInfo.Instance.GetItemPlusEffectVariableName(itemComponent, i);
-				float num5 = CSItemBasicInfo.Instance.GetItemPlusEffectAmount(itemComponent, itemCurEnchantLV, i);
+				float effectAmount = CSItemBasicInfo.Instance.GetItemPlusEffectAmount(itemComponent, itemCurEnchantLV, i);
 				if (!string.IsNullOrEmpty(itemPlusEffectVariableName))
 				{
 					if (this.m_DicEffect.ContainsKey(itemPlusEffectVariableName))
 					{
-						float num6 = this.m_DicEffect[itemPlusEffectVariableName];
-						num5 += num6;
-						this.m_DicEffect[itemPlusEffectVariableName] = num5;
+						float storedValue = this.m_DicEffect[itemPlusEffectVariableName];
+						effectAmount += storedValue;
+						this.m_DicEffect[itemPlusEffectVariableName] = effectAmount;
 					}
 					else
 					{
-						this.m_DicEffect.Add(itemPlusEffectVariableName, num5);
+						this.m_DicEffect.Add(itemPlusEffectVariableName, effectAmount);
 					}
 					if (!this.m_MainStatList.Contains(itemPlusEffectVariableName) && !this.m_OptionList.Contains(itemPlusEffectVariableName))
 					{
@@ -903,133 +903,133 @@ public class CSG3_15 : UIManager2
 		if (itemComponent != null)
 		{
 			long itemUID = itemComponent.GetItemUID();
-			string text;
-			string text2;
-			CSItemBasicInfo.Instance.GetItemBaseAbilityVariableNameUID(itemUID, out text, out text2);
-			float num;
-			float num2;
+			string firstStat;
+			string secondStat;
+			CSItemBasicInfo.Instance.GetItemBaseAbilityVariableNameUID(itemUID, out firstStat, out secondStat);
+			float firstValue;
+			float secondValue;
 			long itemCurEnchantLV = CSItemBasicInfo.Instance.GetItemCurEnchantLV(itemUID);
-			CSItemBasicInfo.Instance.GetItemBaseAbilityValue(itemUID, itemCurEnchantLV, out num, out num2);
+			CSItemBasicInfo.Instance.GetItemBaseAbilityValue(itemUID, itemCurEnchantLV, out firstValue, out secondValue);
 			// Snapshot of keys written by the g3_14 item alone, taken before this item adds its
 			// keys; the sign flip and option handling below depend on this split.
-			List<string> list = new List<string>();
+			List<string> comparedKeys = new List<string>();
 			Dictionary<string, float>.KeyCollection.Enumerator enumerator = this.m_DicEffect.Keys.GetEnumerator();
 			while (enumerator.MoveNext())
 			{
 				string current = enumerator.Current;
-				list.Add(current);
+				comparedKeys.Add(current);
 			}
-			if (!string.IsNullOrEmpty(text))
+			if (!string.IsNullOrEmpty(firstStat))
 			{
-				if (this.m_DicEffect.ContainsKey(text))
+				if (this.m_DicEffect.ContainsKey(firstStat))
 				{
-					float num3 = 0f;
+					float difference = 0f;
 					// Equal values store exactly 0 rather than a float remainder, so the label
 					// renders in the default colour with no number.
-					if (this.m_DicEffect[text] != num)
+					if (this.m_DicEffect[firstStat] != firstValue)
 					{
-						num3 = this.m_DicEffect[text] - num;
+						difference = this.m_DicEffect[firstStat] - firstValue;
 					}
-					this.m_DicEffect[text] = num3;
+					this.m_DicEffect[firstStat] = difference;
 				}
 				else
 				{
-					this.m_DicEffect.Add(text, num);
+					this.m_DicEffect.Add(firstStat, firstValue);
 				}
 				// m_DicItemStat holds this item's own values for the first column in compare view;
 				// it is cleared in MakeEquipEffectDic and only this method writes it, so the
 				// subtracting branch runs only when both base slots name the same stat.
-				if (this.m_DicItemStat.ContainsKey(text))
+				if (this.m_DicItemStat.ContainsKey(firstStat))
 				{
-					float num4 = 0f;
-					if (this.m_DicItemStat[text] != num)
+					float difference = 0f;
+					if (this.m_DicItemStat[firstStat] != firstValue)
 					{
-						num4 = this.m_DicItemStat[text] - num;
+						difference = this.m_DicItemStat[firstStat] - firstValue;
 					}
-					this.m_DicItemStat[text] = num4;
+					this.m_DicItemStat[firstStat] = difference;
 				}
 				else
 				{
-					this.m_DicItemStat.Add(text, num);
+					this.m_DicItemStat.Add(firstStat, firstValue);
 				}
-				if (!this.m_MainStatList.Contains(text))
+				if (!this.m_MainStatList.Contains(firstStat))
 				{
-					this.m_MainStatList.Add(text);
+					this.m_MainStatList.Add(firstStat);
 				}
 			}
-			if (!string.IsNullOrEmpty(text2))
+			if (!string.IsNullOrEmpty(secondStat))
 			{
-				if (this.m_DicEffect.ContainsKey(text2))
+				if (this.m_DicEffect.ContainsKey(secondStat))
 				{
-					float num5 = 0f;
-					if (this.m_DicEffect[text2] != num2)
+					float difference = 0f;
+					if (this.m_DicEffect[secondStat] != secondValue)
 					{
-						num5 = this.m_DicEffect[text2] - num2;
+						difference = this.m_DicEffect[secondStat] - secondValue;
 					}
-					this.m_DicEffect[text2] = num5;
+					this.m_DicEffect[secondStat] = difference;
 				}
 				else
 				{
-					this.m_DicEffect.Add(text2, num2);
+					this.m_DicEffect.Add(secondStat, secondValue);
 				}
-				if (this.m_DicItemStat.ContainsKey(text2))
+				if (this.m_DicItemStat.ContainsKey(secondStat))
 				{
-					float num6 = 0f;
-					if (this.m_DicItemStat[text2] != num2)
+					float difference = 0f;
+					if (this.m_DicItemStat[secondStat] != secondValue)
 					{
-						num6 = this.m_DicItemStat[text2] - num2;
+						difference = this.m_DicItemStat[secondStat] - secondValue;
 					}
-					this.m_DicItemStat[text2] = num6;
+					this.m_DicItemStat[secondStat] = difference;
 				}
 				else
 				{
-					this.m_DicItemStat.Add(text2, num2);
+					this.m_DicItemStat.Add(secondStat, secondValue);
 				}
-				if (!this.m_MainStatList.Contains(text2))
+				if (!this.m_MainStatList.Contains(secondStat))
 				{
-					this.m_MainStatList.Add(text2);
+					this.m_MainStatList.Add(secondStat);
 				}
 			}
 			for (int i = 1; i <= 4; i++)
 			{
 				string itemPlusEffectVariableName = CSItemBasicInfo.Instance.GetItemPlusEffectVariableName(itemComponent, i);
-				float num7 = CSItemBasicInfo.Instance.GetItemPlusEffectAmount(itemComponent, itemCurEnchantLV, i);
+				float effectAmount = CSItemBasicInfo.Instance.GetItemPlusEffectAmount(itemComponent, itemCurEnchantLV, i);
 				if (!string.IsNullOrEmpty(itemPlusEffectVariableName))
 				{
 					if (this.m_DicEffect.ContainsKey(itemPlusEffectVariableName))
 					{
-						float num8 = 0f;
+						float mergedValue = 0f;
 						// Key came from the g3_14 item, so subtract now and let the final sign
 						// flip turn it into a difference; otherwise the key was added earlier in
 						// this same call by this item's own base stats or options, and amounts are
 						// summed instead.
-						if (list.Contains(itemPlusEffectVariableName))
+						if (comparedKeys.Contains(itemPlusEffectVariableName))
 						{
-							num8 = this.m_DicEffect[itemPlusEffectVariableName] - num7;
+							mergedValue = this.m_DicEffect[itemPlusEffectVariableName] - effectAmount;
 						}
 						else if (this.m_DicEffect[itemPlusEffectVariableName] != 0f)
 						{
-							num8 = this.m_DicEffect[itemPlusEffectVariableName] + num7;
+							mergedValue = this.m_DicEffect[itemPlusEffectVariableName] + effectAmount;
 						}
 						else
 						{
-							num8 = num7;
+							mergedValue = effectAmount;
 						}
-						this.m_DicEffect[itemPlusEffectVariableName] = num8;
+						this.m_DicEffect[itemPlusEffectVariableName] = mergedValue;
 					}
 					else
 					{
-						this.m_DicEffect.Add(itemPlusEffectVariableName, num7);
+						this.m_DicEffect.Add(itemPlusEffectVariableName, effectAmount);
 					}
 					if (this.m_DicItemStat.ContainsKey(itemPlusEffectVariableName))
 					{
-						float num9 = this.m_DicItemStat[itemPlusEffectVariableName];
-						num9 += num7;
-						this.m_DicItemStat[itemPlusEffectVariableName] = num9;
+						float itemStat = this.m_DicItemStat[itemPlusEffectVariableName];
+						itemStat += effectAmount;
+						this.m_DicItemStat[itemPlusEffectVariableName] = itemStat;
 					}
 					else
 					{
-						this.m_DicItemStat.Add(itemPlusEffectVariableName, num7);
+						this.m_DicItemStat.Add(itemPlusEffectVariableName, effectAmount);
 					}
 					if (!this.m_MainStatList.Contains(itemPlusEffectVariableName) && !this.m_OptionList.Contains(itemPlusEffectVariableName))
 					{
@@ -1041,11 +1041,11 @@ public class CSG3_15 : UIManager2
 			// (old - new), so negating yields (new - old). Keys added by this item alone were
 			// never subtracted and stay positive. Example: old attack 120, new 150: 120 - 150 =
 			// -30, negated to +30, shown in green as "+30".
-			for (int j = 0; j < list.Count; j++)
+			for (int j = 0; j < comparedKeys.Count; j++)
 			{
-				if (this.m_DicEffect.ContainsKey(list[j]))
+				if (this.m_DicEffect.ContainsKey(comparedKeys[j]))
 				{
-					this.m_DicEffect[list[j]] = -this.m_DicEffect[list[j]];
+					this.m_DicEffect[comparedKeys[j]] = -this.m_DicEffect[comparedKeys[j]];
 				}
 			}
 		}
@@ -1053,19 +1053,19 @@ public class CSG3_15 : UIManager2
 
 	private List<string> GetMainStatNameList(long itemUID)
 	{
-		List<string> list = new List<string>();
-		string item;
-		string item2;
-		CSItemBasicInfo.Instance.GetItemBaseAbilityVariableNameUID(itemUID, out item, out item2);
-		if (!string.IsNullOrEmpty(item))
+		List<string> result = new List<string>();
+		string firstStat;
+		string secondStat;
+		CSItemBasicInfo.Instance.GetItemBaseAbilityVariableNameUID(itemUID, out firstStat, out secondStat);
+		if (!string.IsNullOrEmpty(firstStat))
 		{
-			list.Add(item);
+			result.Add(firstStat);
 		}
-		if (!string.IsNullOrEmpty(item2))
+		if (!string.IsNullOrEmpty(secondStat))
 		{
-			list.Add(item2);
+			result.Add(secondStat);
 		}
-		return list;
+		return result;
 	}
 
 	/// <summary>
@@ -1073,24 +1073,24 @@ public class CSG3_15 : UIManager2
 	/// </summary>
 	private List<string> GetMainStatNameExceptList(long itemUID)
 	{
-		List<string> list = new List<string>();
+		List<string> result = new List<string>();
 		List<string> mainStatNameList = this.GetMainStatNameList(itemUID);
-		list = new List<string>(this.m_MainStatList);
+		result = new List<string>(this.m_MainStatList);
 		for (int i = 0; i < mainStatNameList.Count; i++)
 		{
-			list.Remove(mainStatNameList[i]);
+			result.Remove(mainStatNameList[i]);
 		}
-		return list;
+		return result;
 	}
 
 	private List<string> GetMainStatNameFullList(long itemUID)
 	{
-		List<string> list = new List<string>();
+		List<string> result = new List<string>();
 		List<string> mainStatNameList = this.GetMainStatNameList(itemUID);
 		List<string> mainStatNameExceptList = this.GetMainStatNameExceptList(itemUID);
-		list.AddRange(mainStatNameList);
-		list.AddRange(mainStatNameExceptList);
-		return list;
+		result.AddRange(mainStatNameList);
+		result.AddRange(mainStatNameExceptList);
+		return result;
 	}
 
 	/// <summary>
@@ -1100,23 +1100,23 @@ public class CSG3_15 : UIManager2
 	/// </summary>
 	private List<string> GetEffectNameList(long itemUID)
 	{
-		List<string> list = new List<string>();
+		List<string> result = new List<string>();
 		PlayerData.ItemComponent itemByUID = CSPlayer.Instance.GetItemByUID(itemUID);
 		if (itemByUID != null)
 		{
 			long itemCurEnchantLV = CSItemBasicInfo.Instance.GetItemCurEnchantLV(itemUID);
 			for (int i = 1; i <= 4; i++)
 			{
-				string text = CSItemBasicInfo.Instance.GetItemPlusEffectVariableName(itemByUID, i);
-				float num = CSItemBasicInfo.Instance.GetItemPlusEffectAmount(itemByUID, itemCurEnchantLV, i);
-				if (!string.IsNullOrEmpty(text))
+				string effectName = CSItemBasicInfo.Instance.GetItemPlusEffectVariableName(itemByUID, i);
+				float effectAmount = CSItemBasicInfo.Instance.GetItemPlusEffectAmount(itemByUID, itemCurEnchantLV, i);
+				if (!string.IsNullOrEmpty(effectName))
 				{
-					text = text + "/" + i;
-					list.Add(text);
+					effectName = effectName + "/" + i;
+					result.Add(effectName);
 				}
 			}
 		}
-		return list;
+		return result;
 	}
 
 	/// <summary>
@@ -1125,35 +1125,35 @@ public class CSG3_15 : UIManager2
 	/// </summary>
 	private List<string> GetEffectNameExceptList(long itemUID)
 	{
-		List<string> list = new List<string>();
+		List<string> result = new List<string>();
 		List<string> effectNameList = this.GetEffectNameList(itemUID);
-		list = new List<string>(this.m_OptionList);
-		string text = "/";
+		result = new List<string>(this.m_OptionList);
+		string separator = "/";
 		for (int i = 0; i < effectNameList.Count; i++)
 		{
-			string[] array = effectNameList[i].Split(new char[]
+			string[] parts = effectNameList[i].Split(new char[]
 			{
-				text[0]
+				separator[0]
 			});
-			if (array != null)
+			if (parts != null)
 			{
-				if (array.Length > 0)
+				if (parts.Length > 0)
 				{
-					list.Remove(array[0]);
+					result.Remove(parts[0]);
 				}
 			}
 		}
-		return list;
+		return result;
 	}
 
 	private List<string> GetEffectNameFullList(long itemUID)
 	{
-		List<string> list = new List<string>();
+		List<string> result = new List<string>();
 		List<string> effectNameList = this.GetEffectNameList(itemUID);
 		List<string> effectNameExceptList = this.GetEffectNameExceptList(itemUID);
-		list.AddRange(effectNameList);
-		list.AddRange(effectNameExceptList);
-		return list;
+		result.AddRange(effectNameList);
+		result.AddRange(effectNameExceptList);
+		return result;
 	}
 
 	/// <summary>
@@ -1162,28 +1162,28 @@ public class CSG3_15 : UIManager2
 	/// </summary>
 	private List<string> GetEffectNameDupRemoveList(long itemUID)
 	{
-		List<string> list = new List<string>();
+		List<string> result = new List<string>();
 		List<string> effectNameFullList = this.GetEffectNameFullList(itemUID);
 		List<string> mainStatNameFullList = this.GetMainStatNameFullList(itemUID);
-		string text = "/";
+		string separator = "/";
 		for (int i = 0; i < effectNameFullList.Count; i++)
 		{
-			string[] array = effectNameFullList[i].Split(new char[]
+			string[] parts = effectNameFullList[i].Split(new char[]
 			{
-				text[0]
+				separator[0]
 			});
-			if (array != null)
+			if (parts != null)
 			{
-				if (array.Length > 0)
+				if (parts.Length > 0)
 				{
-					if (!mainStatNameFullList.Contains(array[0]))
+					if (!mainStatNameFullList.Contains(parts[0]))
 					{
-						list.Add(effectNameFullList[i]);
+						result.Add(effectNameFullList[i]);
 					}
 				}
 			}
 		}
-		return list;
+		return result;
 	}
 
 	/// <summary>
@@ -1192,17 +1192,17 @@ public class CSG3_15 : UIManager2
 	/// </summary>
 	private List<string> GetEffectNameDupList(long itemUID)
 	{
-		List<string> list = new List<string>();
+		List<string> result = new List<string>();
 		List<string> effectNameFullList = this.GetEffectNameFullList(itemUID);
 		List<string> effectNameDupRemoveList = this.GetEffectNameDupRemoveList(itemUID);
 		for (int i = 0; i < effectNameFullList.Count; i++)
 		{
 			if (!effectNameDupRemoveList.Contains(effectNameFullList[i]))
 			{
-				list.Add(effectNameFullList[i]);
+				result.Add(effectNameFullList[i]);
 			}
 		}
-		return list;
+		return result;
 	}
 
 	/// <summary>
@@ -1234,10 +1234,10 @@ public class CSG3_15 : UIManager2
 		TSingleton<UIPrefabManager>.Instance.SendMsg("uimainroot", "g3_15", UIMessage.UI_UPDATE_IN_CHILDRENS, this.m_SelectedItemSlot, this.m_ItemUID, "g3_15_2_1_6_1_Options");
 		TSingleton<UIPrefabManager>.Instance.UpdateGrid("g3_15", "g3_15_2_1_6_0_Abilities", 0L);
 		TSingleton<UIPrefabManager>.Instance.UpdateGrid("g3_15", "g3_15_2_1_6_1_Options", 0L);
-		GameObject gameObject = this.GetGameObject("g3_15_2_1_6_ScrollView");
-		if (gameObject != null)
+		GameObject scrollViewGO = this.GetGameObject("g3_15_2_1_6_ScrollView");
+		if (scrollViewGO != null)
 		{
-			UIScrollView component = gameObject.GetComponent<UIScrollView>();
+			UIScrollView component = scrollViewGO.GetComponent<UIScrollView>();
 			if (component)
 			{
 				component.ResetPosition();
