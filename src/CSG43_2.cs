@@ -254,23 +254,23 @@ public class CSG43_2 : UIManager2
 		// Does nothing if the window object is not found.
 		if( uiWindow == null ) return;
 		
-		Vector3 windoePos = Vector3.zero;
+		Vector3 windowPos = Vector3.zero;
 		
 		// 위치 셋팅
 		if (type == 1)
 		{
-			windoePos = new Vector3(-100f, -110f, 0f);
+			windowPos = new Vector3(-100f, -110f, 0f);
 		}
 		else if (type == 2)
 		{
-			windoePos = new Vector3(45f, -110f, 0f);
+			windowPos = new Vector3(45f, -110f, 0f);
 		}
 		else if (type == 3)
 		{
-			windoePos = new Vector3(190f, -110f, 0f);
+			windowPos = new Vector3(190f, -110f, 0f);
 		}
 		
 		// 위치 설정
-		uiWindow.localPosition = windoePos;
+		uiWindow.localPosition = windowPos;
 	}
 }
