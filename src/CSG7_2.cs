@@ -103,11 +103,11 @@ public class CSG7_2 : UIManager2
             {
                 a_GridBuilder.ClearAndDestroy(this);
                 // The grid lists the player's own side in origin order. Entries with no matching
-                // commander in CSPlayer are skipped and counted in num, so the centring below uses
+                // commander in CSPlayer are skipped and counted in skippedCount, so the centring below uses
                 // only the cards actually shown.
                 var list_BattleObect_Origin = CSBattleObjectMgr.Instance.m_Battledata.GetList_BattleObect_Origin(
                     SGTarget.HIMSELF);
-                long num = 0L;
+                long skippedCount = 0L;
                 for (var i = 0; i < list_BattleObect_Origin.Count; i++)
                 {
                     if (CSPlayer.Instance.GetCommander(list_BattleObect_Origin[i]) != null)
@@ -118,21 +118,21 @@ public class CSG7_2 : UIManager2
                     }
                     else
                     {
-                        num += 1L;
+                        skippedCount += 1L;
                     }
                 }
 
                 a_GridBuilder.ReMakeTable(this);
-                var num2 = 0f;
+                var offsetX = 0f;
                 // This centres the row on the parent. With 4 entries, 1 skipped and _OneWidth 100,
                 // the offset is (4-1-1)*100/2 = 100 and the grid moves left by 100. With one card
                 // or fewer it stays at x 0.
-                if (list_BattleObect_Origin.Count - 1 - num > 0L)
+                if (list_BattleObect_Origin.Count - 1 - skippedCount > 0L)
                 {
-                    num2 = (list_BattleObect_Origin.Count - 1 - num) * a_GridBuilder._OneWidth / 2f;
+                    offsetX = (list_BattleObect_Origin.Count - 1 - skippedCount) * a_GridBuilder._OneWidth / 2f;
                 }
 
-                a_GO.transform.localPosition = new Vector3(-num2, a_GO.transform.localPosition.y,
+                a_GO.transform.localPosition = new Vector3(-offsetX, a_GO.transform.localPosition.y,
                     a_GO.transform.localPosition.z);
                 // EXP animation runs for 3s per card. Cards whose commander was skipped have no
                 // child, and OnUpdateEXP passes over them.
@@ -147,27 +147,27 @@ public class CSG7_2 : UIManager2
                 // Reward keys are 1 silver, 2 item, 3 player EXP. Only the kinds with a positive
                 // amount get a cell, in that fixed order. The Icon, Amount and Rarity handlers
                 // switch on the same keys.
-                var list = new List<long>();
+                var rewardKeys = new List<long>();
                 if (CSBattleObjectMgr.Instance.m_battleResultInfo.silver > 0L)
                 {
-                    list.Add(1L);
+                    rewardKeys.Add(1L);
                 }
 
                 if (CSBattleObjectMgr.Instance.m_battleResultInfo.getItem > 0L)
                 {
-                    list.Add(2L);
+                    rewardKeys.Add(2L);
                 }
 
                 if (CSBattleObjectMgr.Instance.m_battleResultInfo.playerExp > 0L)
                 {
-                    list.Add(3L);
+                    rewardKeys.Add(3L);
                 }
 
-                for (var j = 0; j < list.Count; j++)
+                for (var j = 0; j < rewardKeys.Count; j++)
                 {
-                    var sortingData2 = new LanvoTra.SortingData2();
-                    sortingData2.KeyValue = list[j];
-                    a_GridBuilder.AddData(j, sortingData2);
+                    var sortingData = new LanvoTra.SortingData2();
+                    sortingData.KeyValue = rewardKeys[j];
+                    a_GridBuilder.AddData(j, sortingData);
                 }
 
                 a_GridBuilder.ReMakeTable(this);
@@ -424,14 +424,14 @@ public class CSG7_2 : UIManager2
             var uIProgressBar = cgo.GetComponent<UIProgressBar>();
             if (uIProgressBar != null)
             {
-                var oldValue = CSBattleObjectMgr.Instance.m_Battledata.GetOldValue(keyValue,
+                var oldExp = CSBattleObjectMgr.Instance.m_Battledata.GetOldValue(keyValue,
                     ENUMLIST.TEMP_COMMANDER_EXP);
-                var oldValue2 = CSBattleObjectMgr.Instance.m_Battledata.GetOldValue(keyValue,
+                var oldRequiredExp = CSBattleObjectMgr.Instance.m_Battledata.GetOldValue(keyValue,
                     ENUMLIST.TEMP_COMMANDER_ENEXP);
                 // Initial bar fill is the pre-battle EXP over the pre-battle requirement. A zero
                 // requirement gives Infinity or NaN in float division, not an exception.
-                var num = (float)(long)oldValue / (float)(long)oldValue2;
-                uIProgressBar.value = num;
+                var fill = (float)(long)oldExp / (float)(long)oldRequiredExp;
+                uIProgressBar.value = fill;
             }
         }
 
@@ -445,11 +445,11 @@ public class CSG7_2 : UIManager2
         var str = string.Empty;
         if (keyValue > 0L)
         {
-            var oldValue = (long)CSBattleObjectMgr.Instance.m_Battledata.GetOldValue(keyValue,
+            var oldExp = (long)CSBattleObjectMgr.Instance.m_Battledata.GetOldValue(keyValue,
                 ENUMLIST.TEMP_COMMANDER_EXP);
-            var oldValue2 = (long)CSBattleObjectMgr.Instance.m_Battledata.GetOldValue(keyValue,
+            var oldRequiredExp = (long)CSBattleObjectMgr.Instance.m_Battledata.GetOldValue(keyValue,
                 ENUMLIST.TEMP_COMMANDER_ENEXP);
-            str = string.Format("{0:N0} / {1:N0}", oldValue, oldValue2);
+            str = string.Format("{0:N0} / {1:N0}", oldExp, oldRequiredExp);
         }
 
         return str;
@@ -479,12 +479,12 @@ public class CSG7_2 : UIManager2
             var commander = CSPlayer.Instance.GetCommander(keyValue);
             if (commander != null)
             {
-                long num;
+                long enchantLevel;
                 // Data 109 is shown as "+N" only when it is positive. Zero leaves the label empty.
-                commander.GetData(109L, out num);
-                if (num > 0L)
+                commander.GetData(109L, out enchantLevel);
+                if (enchantLevel > 0L)
                 {
-                    str = "+" + num;
+                    str = "+" + enchantLevel;
                 }
             }
         }
@@ -549,18 +549,18 @@ public class CSG7_2 : UIManager2
     /// </summary>
     private long GetItemCount()
     {
-        long num = 0;
+        long itemCount = 0;
         if (CSBattleObjectMgr.Instance.m_battleResultInfo.silver > 0L)
         {
-            num += 1L;
+            itemCount += 1L;
         }
 
         if (CSBattleObjectMgr.Instance.m_battleResultInfo.getItem > 0L)
         {
-            num += 1L;
+            itemCount += 1L;
         }
 
-        return num;
+        return itemCount;
     }
 
     /// <summary>
@@ -685,36 +685,36 @@ public class CSG7_2 : UIManager2
     /// </summary>
     private float UIOpenTween()
     {
-        float num = 0;
-        var time = 0.3f;
-        var time2 = 0.3f;
-        var time3 = 0.3f;
-        var uIGameObject = GetUIGameObject("g7_2_1_TopUI");
-        var uIGameObject2 = GetUIGameObject("g7_2_2_CenterUI");
-        var uIGameObject3 = GetUIGameObject("g7_2_3_BottomUI");
-        LeanTween.scale(uIGameObject.gameObject, Vector3.one, time);
-        num += time;
-        LeanTween.scale(uIGameObject2.gameObject, Vector3.one, time2).setDelay(num);
-        num += time2;
+        float delay = 0;
+        var topTime = 0.3f;
+        var centerTime = 0.3f;
+        var bottomTime = 0.3f;
+        var topUI = GetUIGameObject("g7_2_1_TopUI");
+        var centerUI = GetUIGameObject("g7_2_2_CenterUI");
+        var bottomUI = GetUIGameObject("g7_2_3_BottomUI");
+        LeanTween.scale(topUI.gameObject, Vector3.one, topTime);
+        delay += topTime;
+        LeanTween.scale(centerUI.gameObject, Vector3.one, centerTime).setDelay(delay);
+        delay += centerTime;
         var battleDetailType = CSBattleObjectMgr.Instance.m_battleResultInfo.battleDetailType;
         if (battleDetailType == BattleDetailType.BDT_DUNGEON)
         {
-            var uIGameObject4 = GetUIGameObject("g7_2_4_Buttons");
-            if (uIGameObject4 != null)
+            var buttonsUI = GetUIGameObject("g7_2_4_Buttons");
+            if (buttonsUI != null)
             {
-                uIGameObject4.gameObject.SetActive(false);
+                buttonsUI.gameObject.SetActive(false);
             }
 
-            LeanTween.delayedCall(num + 1f, delegate
+            LeanTween.delayedCall(delay + 1f, delegate
             {
                 TSingleton<CSSceneManager>.Instance.ChangeScene(eGameScene.DUNGEON);
             });
-            return num;
+            return delay;
         }
 
-        LeanTween.scale(uIGameObject3.gameObject, Vector3.one, time3).setDelay(num);
-        num += time3;
-        return num;
+        LeanTween.scale(bottomUI.gameObject, Vector3.one, bottomTime).setDelay(delay);
+        delay += bottomTime;
+        return delay;
     }
 
     /// <summary>
@@ -725,11 +725,11 @@ public class CSG7_2 : UIManager2
         var commander = CSPlayer.Instance.GetCommander(a_ID);
         if (commander != null)
         {
-            long num;
-            commander.GetData(114L, out num);
-            if (num != 0L)
+            long gradeCount;
+            commander.GetData(114L, out gradeCount);
+            if (gradeCount != 0L)
             {
-                return num;
+                return gradeCount;
             }
         }
 
@@ -738,8 +738,8 @@ public class CSG7_2 : UIManager2
 
     public void SetButtonIsEnable(bool enable)
     {
-        var uIGameObject = GetUIGameObject("g7_2_4_Buttons");
-        var componentsInChildren = uIGameObject.GetComponentsInChildren<UIButton>();
+        var buttonsUI = GetUIGameObject("g7_2_4_Buttons");
+        var componentsInChildren = buttonsUI.GetComponentsInChildren<UIButton>();
         if (componentsInChildren != null)
         {
             for (var i = 0; i < componentsInChildren.Length; i++)
