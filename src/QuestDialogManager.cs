@@ -141,74 +141,74 @@ public class QuestDialogManager : TSingleton<QuestDialogManager>
 	/// </summary>
 	public void Init_Scenario()
 	{
-		LanvoTra.CSVStream cSVTable = CSVDataParser.Instance.GetCSVTable("Scenario");
-		if (cSVTable != null)
+		LanvoTra.CSVStream scenarioTable = CSVDataParser.Instance.GetCSVTable("Scenario");
+		if (scenarioTable != null)
 		{
-			List<string> keyList = cSVTable.GetKeyList();
+			List<string> keyList = scenarioTable.GetKeyList();
 			int i = 0;
 			for (int count = keyList.Count; i < count; i++)
 			{
 				string key = keyList[i];
-				long @int = LanvoTra.CSVStream.GetInt(key);
-				long intData = cSVTable.GetIntData(key, "SCENARIO_START_CONDITION");
-				long intData2 = CSVDataParser.Instance.GetIntData("QuestStart", "QUEST_START_TYPE_1", intData);
-				if (intData2 == 1408 || intData2 == 1409)
+				long questID = LanvoTra.CSVStream.GetInt(key);
+				long startCondition = scenarioTable.GetIntData(key, "SCENARIO_START_CONDITION");
+				long startType = CSVDataParser.Instance.GetIntData("QuestStart", "QUEST_START_TYPE_1", startCondition);
+				if (startType == 1408 || startType == 1409)
 				{
-					if (m_ClientQuestStartConList.ContainsKey(intData2))
+					if (m_ClientQuestStartConList.ContainsKey(startType))
 					{
-						List<long> list = m_ClientQuestStartConList[intData2];
-						list.Add(@int);
+						List<long> questIDs = m_ClientQuestStartConList[startType];
+						questIDs.Add(questID);
 					}
 					else
 					{
-						List<long> list = new List<long>();
-						list.Add(@int);
-						m_ClientQuestStartConList[intData2] = list;
+						List<long> questIDs = new List<long>();
+						questIDs.Add(questID);
+						m_ClientQuestStartConList[startType] = questIDs;
 					}
 				}
-				long intData3 = cSVTable.GetIntData(key, "SCENARIO_START_MESSAGE_TRIGGER");
-				long intData4 = cSVTable.GetIntData(key, "SCENARIO_START_MESSAGE");
-				if (intData3 > 0 && intData4 > 0)
+				long startTrigger = scenarioTable.GetIntData(key, "SCENARIO_START_MESSAGE_TRIGGER");
+				long startMessage = scenarioTable.GetIntData(key, "SCENARIO_START_MESSAGE");
+				if (startTrigger > 0 && startMessage > 0)
 				{
-					if (m_TriggerList.ContainsKey(intData3))
+					if (m_TriggerList.ContainsKey(startTrigger))
 					{
-						List<long> list = m_TriggerList[intData3];
-						list.Add(@int);
+						List<long> questIDs = m_TriggerList[startTrigger];
+						questIDs.Add(questID);
 					}
 					else
 					{
-						List<long> list = new List<long>();
-						list.Add(@int);
-						m_TriggerList[intData3] = list;
+						List<long> questIDs = new List<long>();
+						questIDs.Add(questID);
+						m_TriggerList[startTrigger] = questIDs;
 					}
 				}
-				long intData5 = cSVTable.GetIntData(key, "SCENARIO_END_MESSAGE_TRIGGER");
-				long intData6 = cSVTable.GetIntData(key, "SCENARIO_END_MESSAGE");
+				long endTrigger = scenarioTable.GetIntData(key, "SCENARIO_END_MESSAGE_TRIGGER");
+				long endMessage = scenarioTable.GetIntData(key, "SCENARIO_END_MESSAGE");
 				// Rows without an end trigger or end message skip only the finish map; the earlier
 				// maps are already filled.
-				if (intData5 <= 0 || intData6 <= 0)
+				if (endTrigger <= 0 || endMessage <= 0)
 				{
 					continue;
 				}
-				if (@int == 108L && CSUtils.IsDebug())
+				if (questID == 108L && CSUtils.IsDebug())
 				{
 					UnityEngine.Debug.Log("108 quest");
 				}
-				if (m_FinishTriggerList.ContainsKey(intData5))
+				if (m_FinishTriggerList.ContainsKey(endTrigger))
 				{
-					List<long> list = m_FinishTriggerList[intData5];
-					list.Add(@int);
+					List<long> questIDs = m_FinishTriggerList[endTrigger];
+					questIDs.Add(questID);
 				}
 				else
 				{
-					List<long> list = new List<long>();
-					list.Add(@int);
-					m_FinishTriggerList[intData5] = list;
+					List<long> questIDs = new List<long>();
+					questIDs.Add(questID);
+					m_FinishTriggerList[endTrigger] = questIDs;
 				}
 			}
 			keyList = null;
 		}
-		cSVTable = null;
+		scenarioTable = null;
 	}
 
 	private List<long> GetRelativeQuestIngList(long a_eventID)
@@ -265,18 +265,18 @@ public class QuestDialogManager : TSingleton<QuestDialogManager>
 			int i = 0;
 			for (int count = a_ingList.Count; i < count; i++)
 			{
-				long num = a_ingList[i];
-				if (num == 104 && CSUtils.IsDebug())
+				long questID = a_ingList[i];
+				if (questID == 104 && CSUtils.IsDebug())
 				{
 					UnityEngine.Debug.LogError(" 104 리뷰 퀘스트");
 				}
-				LanvoTra.PlayerData.QuestIng questIng = CSPlayer.Instance.myPlayerInfoManager.GetMyNation().GetQuestIng(num);
+				LanvoTra.PlayerData.QuestIng questIng = CSPlayer.Instance.myPlayerInfoManager.GetMyNation().GetQuestIng(questID);
 				if (questIng == null)
 				{
 					continue;
 				}
-				long data;
-				questIng.GetData(807L, out data);
+				long questState;
+				questIng.GetData(807L, out questState);
 				long data2;
 				questIng.GetData(812L, out data2);
 				// Event 1506 ignores flag 812; for other events a non-tutorial quest with flag 812
@@ -284,16 +284,16 @@ public class QuestDialogManager : TSingleton<QuestDialogManager>
 				if (a_eventID == 1506)
 				{
 				}
-				else if (!IsTutorialQuest(num) && data2 == 1)
+				else if (!IsTutorialQuest(questID) && data2 == 1)
 				{
 					continue;
 				}
 				if (a_eventID == 1502)
 				{
-					long num2 = CSPlayer.Instance.GetPlayerInfo(0L).GetPlayerData(0L, PlayerDataType.PDT_USING_TROOPPOSIDX);
-					long num3 = 0L;
-					num3 = ((!a_isIng) ? CSVDataParser.Instance.GetIntData("Scenario", "SCENARIO_END_MESSAGE_TPOSID", num) : CSVDataParser.Instance.GetIntData("Scenario", "SCENARIO_START_MESSAGE_TPOSID", num));
-					if (num3 != num2)
+					long usingTroopPosIdx = CSPlayer.Instance.GetPlayerInfo(0L).GetPlayerData(0L, PlayerDataType.PDT_USING_TROOPPOSIDX);
+					long messageTPosID = 0L;
+					messageTPosID = ((!a_isIng) ? CSVDataParser.Instance.GetIntData("Scenario", "SCENARIO_END_MESSAGE_TPOSID", questID) : CSVDataParser.Instance.GetIntData("Scenario", "SCENARIO_START_MESSAGE_TPOSID", questID));
+					if (messageTPosID != usingTroopPosIdx)
 					{
 						continue;
 					}
@@ -302,12 +302,12 @@ public class QuestDialogManager : TSingleton<QuestDialogManager>
 				// table matches any par1.
 				if (a_eventID == 1511)
 				{
-					long num4 = a_par1;
-					long num5 = 0L;
+					long eventTPosID = a_par1;
+					long messageTPosID = 0L;
 					if (a_isIng)
 					{
-						num5 = CSVDataParser.Instance.GetIntData("Scenario", "SCENARIO_START_MESSAGE_TPOSID", num);
-						if (num5 > 0 && num5 != num4)
+						messageTPosID = CSVDataParser.Instance.GetIntData("Scenario", "SCENARIO_START_MESSAGE_TPOSID", questID);
+						if (messageTPosID > 0 && messageTPosID != eventTPosID)
 						{
 							continue;
 						}
@@ -319,12 +319,12 @@ public class QuestDialogManager : TSingleton<QuestDialogManager>
 				}
 				if (a_eventID == 1508)
 				{
-					long num6 = a_par1;
-					long num7 = 0L;
+					long eventTPosID = a_par1;
+					long messageTPosID = 0L;
 					if (a_isIng)
 					{
-						num7 = CSVDataParser.Instance.GetIntData("Scenario", "SCENARIO_START_MESSAGE_TPOSID", num);
-						if (num7 > 0 && num7 != num6)
+						messageTPosID = CSVDataParser.Instance.GetIntData("Scenario", "SCENARIO_START_MESSAGE_TPOSID", questID);
+						if (messageTPosID > 0 && messageTPosID != eventTPosID)
 						{
 							continue;
 						}
@@ -336,10 +336,10 @@ public class QuestDialogManager : TSingleton<QuestDialogManager>
 				}
 				if (a_eventID == 1503 || a_eventID == 1504)
 				{
-					long num8 = CSPlayer.Instance.GetPlayerInfo(0L).GetPlayerData(0L, PlayerDataType.PDT_USING_TROOPPOSIDX);
-					long num9 = 0L;
-					num9 = ((!a_isIng) ? CSVDataParser.Instance.GetIntData("Scenario", "SCENARIO_END_MESSAGE_TPOSID", num) : CSVDataParser.Instance.GetIntData("Scenario", "SCENARIO_START_MESSAGE_TPOSID", num));
-					if (num9 != num8)
+					long usingTroopPosIdx = CSPlayer.Instance.GetPlayerInfo(0L).GetPlayerData(0L, PlayerDataType.PDT_USING_TROOPPOSIDX);
+					long messageTPosID = 0L;
+					messageTPosID = ((!a_isIng) ? CSVDataParser.Instance.GetIntData("Scenario", "SCENARIO_END_MESSAGE_TPOSID", questID) : CSVDataParser.Instance.GetIntData("Scenario", "SCENARIO_START_MESSAGE_TPOSID", questID));
+					if (messageTPosID != usingTroopPosIdx)
 					{
 						continue;
 					}
@@ -348,8 +348,8 @@ public class QuestDialogManager : TSingleton<QuestDialogManager>
 				{
 					if (!string.IsNullOrEmpty(a_controlName))
 					{
-						string stringData = CSVDataParser.Instance.GetStringData("Scenario", "SCENARIO_START_MESSAGE_CONTROL", num);
-						if (!stringData.Equals(a_controlName))
+						string controlName = CSVDataParser.Instance.GetStringData("Scenario", "SCENARIO_START_MESSAGE_CONTROL", questID);
+						if (!controlName.Equals(a_controlName))
 						{
 							continue;
 						}
@@ -361,8 +361,8 @@ public class QuestDialogManager : TSingleton<QuestDialogManager>
 				}
 				if (a_eventID == 1513)
 				{
-					long intData = CSVDataParser.Instance.GetIntData("Scenario", "SCENARIO_START_MESSAGE_BLDID", num);
-					if (intData != a_par1)
+					long buildingID = CSVDataParser.Instance.GetIntData("Scenario", "SCENARIO_START_MESSAGE_BLDID", questID);
+					if (buildingID != a_par1)
 					{
 						continue;
 					}
@@ -373,34 +373,34 @@ public class QuestDialogManager : TSingleton<QuestDialogManager>
 					// whose ID equals par1.
 					if (a_par1 != _CheckAllQuest)
 					{
-						if (num != a_par1)
+						if (questID != a_par1)
 						{
 							continue;
 						}
 					}
-					else if (num == 106)
+					else if (questID == 106)
 					{
 						continue;
 					}
 				}
 				if (a_isIng)
 				{
-					if (data == 1)
+					if (questState == 1)
 					{
-						long intData2 = CSVDataParser.Instance.GetIntData("Scenario", "SCENARIO_START_MESSAGE", num);
-						double doubleData = CSVDataParser.Instance.GetDoubleData("Scenario", "SCENARIO_START_MESSAGE_DELAY", num);
-						if (EnqueMsg(intData2, doubleData, a_eventID, num, a_par1))
+						long startMessage = CSVDataParser.Instance.GetIntData("Scenario", "SCENARIO_START_MESSAGE", questID);
+						double startDelay = CSVDataParser.Instance.GetDoubleData("Scenario", "SCENARIO_START_MESSAGE_DELAY", questID);
+						if (EnqueMsg(startMessage, startDelay, a_eventID, questID, a_par1))
 						{
 							CheckQuestDialogSystemQueue();
 							return true;
 						}
 					}
 				}
-				else if (data == 2 || data == 5)
+				else if (questState == 2 || questState == 5)
 				{
-					long intData3 = CSVDataParser.Instance.GetIntData("Scenario", "SCENARIO_END_MESSAGE", num);
-					double doubleData2 = CSVDataParser.Instance.GetDoubleData("Scenario", "SCENARIO_END_MESSAGE_DELAY", num);
-					if (EnqueMsg(intData3, doubleData2, a_eventID, num, a_par1))
+					long endMessage = CSVDataParser.Instance.GetIntData("Scenario", "SCENARIO_END_MESSAGE", questID);
+					double endDelay = CSVDataParser.Instance.GetDoubleData("Scenario", "SCENARIO_END_MESSAGE_DELAY", questID);
+					if (EnqueMsg(endMessage, endDelay, a_eventID, questID, a_par1))
 					{
 						CheckQuestDialogSystemQueue();
 						return true;
@@ -425,10 +425,10 @@ public class QuestDialogManager : TSingleton<QuestDialogManager>
 		{
 			UnityEngine.Debug.Log("TurnOnQuestMessageDirect ID:" + a_questMsgID + " questID: " + a_questID);
 		}
-		long intData = CSVDataParser.Instance.GetIntData("QuestMessage", "QUEST_MSG_TYPE", a_questMsgID);
+		long msgType = CSVDataParser.Instance.GetIntData("QuestMessage", "QUEST_MSG_TYPE", a_questMsgID);
 		// A message with type 0 is not shown; the flag is cleared and the next message is pulled
 		// so the queue does not stall.
-		if (intData == 0)
+		if (msgType == 0)
 		{
 			SetIsShowingDialog(false);
 			CheckQuestDialogSystemQueue();
@@ -452,9 +452,9 @@ public class QuestDialogManager : TSingleton<QuestDialogManager>
 	{
 		bool a_isIng = true;
 		List<long> relativeQuestIngList = GetRelativeQuestIngList(a_eventID);
-		bool num = CheckingQuestEvent(relativeQuestIngList, a_isIng, a_eventID, a_par1, a_controlName);
+		bool startQueued = CheckingQuestEvent(relativeQuestIngList, a_isIng, a_eventID, a_par1, a_controlName);
 		List<long> relativeQuestFinishedList = GetRelativeQuestFinishedList(a_eventID);
-		return num || CheckingQuestEvent(relativeQuestFinishedList, !a_isIng, a_eventID, a_par1, a_controlName);
+		return startQueued || CheckingQuestEvent(relativeQuestFinishedList, !a_isIng, a_eventID, a_par1, a_controlName);
 	}
 
 	public void AddRewardListInfo(RewardListInfo a_rewardListInfo, long index)
@@ -480,10 +480,10 @@ public class QuestDialogManager : TSingleton<QuestDialogManager>
 		RewardListInfo rewardListInfo = GetRewardListInfo(a_index);
 		if (rewardListInfo != null && !TSingleton<UIPrefabManager>.Instance.IsUIManger("g14_2"))
 		{
-			CSG14_2 cSG14_ = (CSG14_2)TSingleton<UIPrefabManager>.Instance.UIOpen("g14_2", false);
-			if (cSG14_ != null)
+			CSG14_2 rewardWindow = (CSG14_2)TSingleton<UIPrefabManager>.Instance.UIOpen("g14_2", false);
+			if (rewardWindow != null)
 			{
-				cSG14_.OnOpenUI(rewardListInfo);
+				rewardWindow.OnOpenUI(rewardListInfo);
 			}
 		}
 	}
@@ -542,7 +542,7 @@ public class QuestDialogManager : TSingleton<QuestDialogManager>
 	{
 		if (!IsHavingAlreadyOnQueueMsg(a_questMsgID))
 		{
-			DialogInfo item = new DialogInfo
+			DialogInfo dialogInfo = new DialogInfo
 			{
 				m_questMsgID = a_questMsgID,
 				m_DelayTime = a_DelayTime,
@@ -550,7 +550,7 @@ public class QuestDialogManager : TSingleton<QuestDialogManager>
 				m_questID = a_questID,
 				m_par1 = a_par1
 			};
-			m_DialogMessageQueue.Enqueue(item);
+			m_DialogMessageQueue.Enqueue(dialogInfo);
 			AddQueueMSGID(a_questMsgID);
 			if (CSUtils.IsDebug())
 			{
@@ -643,8 +643,8 @@ public class QuestDialogManager : TSingleton<QuestDialogManager>
 				}
 				if (dialogInfo != null)
 				{
-					long num = 4001L;
-					if (dialogInfo.m_questMsgID == num && CSPlayer.Instance.IsFreeWarJoin())
+					long freeWarMsgID = 4001L;
+					if (dialogInfo.m_questMsgID == freeWarMsgID && CSPlayer.Instance.IsFreeWarJoin())
 					{
 						TSingleton<CSGamePacket>.Instance.OnReq_PCCOMMAND_CG_REQUEST_JOIN_FREEWAR_PAR1(0L);
 					}
@@ -678,32 +678,32 @@ public class QuestDialogManager : TSingleton<QuestDialogManager>
 	{
 		if (m_ClientQuestStartConList.ContainsKey(a_StartCondition_EventID))
 		{
-			List<long> list = m_ClientQuestStartConList[a_StartCondition_EventID];
+			List<long> questIDs = m_ClientQuestStartConList[a_StartCondition_EventID];
 			int i = 0;
-			for (int count = list.Count; i < count; i++)
+			for (int count = questIDs.Count; i < count; i++)
 			{
-				long num = list[i];
-				LanvoTra.PlayerData.QuestIng questIng = CSPlayer.Instance.myPlayerInfoManager.GetMyNation().GetQuestIng(num);
+				long questID = questIDs[i];
+				LanvoTra.PlayerData.QuestIng questIng = CSPlayer.Instance.myPlayerInfoManager.GetMyNation().GetQuestIng(questID);
 				if (questIng != null)
 				{
 					continue;
 				}
-				long intData = CSVDataParser.Instance.GetIntData("Scenario", "SCENARIO_START_CONDITION", num);
+				long startCondition = CSVDataParser.Instance.GetIntData("Scenario", "SCENARIO_START_CONDITION", questID);
 				if (a_StartCondition_EventID == 1408)
 				{
-					string stringData = CSVDataParser.Instance.GetStringData("QuestStart", "QUEST_START_CONTROL_NAME", intData);
-					if (a_strPar1 == stringData)
+					string controlName = CSVDataParser.Instance.GetStringData("QuestStart", "QUEST_START_CONTROL_NAME", startCondition);
+					if (a_strPar1 == controlName)
 					{
-						RequestQuestStart(num);
+						RequestQuestStart(questID);
 						return true;
 					}
 				}
 				else if (a_StartCondition_EventID == 1409)
 				{
-					long intData2 = CSVDataParser.Instance.GetIntData("QuestStart", "QUEST_START_BLD_ID", intData);
-					if (a_par1 == intData2)
+					long buildingID = CSVDataParser.Instance.GetIntData("QuestStart", "QUEST_START_BLD_ID", startCondition);
+					if (a_par1 == buildingID)
 					{
-						RequestQuestStart(num);
+						RequestQuestStart(questID);
 						return true;
 					}
 				}
@@ -714,10 +714,10 @@ public class QuestDialogManager : TSingleton<QuestDialogManager>
 
 	private void RequestQuestStart(long a_questID)
 	{
-		byte[] array = new byte[VarParser.PACKETSIZE_64];
-		DralaTec.COutputBuffer cOutputBuffer = new DralaTec.COutputBuffer(array);
+		byte[] packetData = new byte[VarParser.PACKETSIZE_64];
+		DralaTec.COutputBuffer cOutputBuffer = new DralaTec.COutputBuffer(packetData);
 		cOutputBuffer.WriteVariant64(a_questID);
-		CSGameConnector.Instance.SendSerialPacket(PacketCommandID.PCCOMMAND_RG_REQUEST_QUEST_START, cOutputBuffer.Length(), array);
+		CSGameConnector.Instance.SendSerialPacket(PacketCommandID.PCCOMMAND_RG_REQUEST_QUEST_START, cOutputBuffer.Length(), packetData);
 	}
 
 	/// <summary>
