@@ -318,17 +318,17 @@ namespace LanvoTra.PlayerData
 		/// </summary>
 		public string GetPath_TempGuildFlag(long flagShape)
 		{
-			string text = "GUILD_";
+			string flagPath = "GUILD_";
 			if (flagShape > 0L)
 			{
-				text = CSVDataParser.Instance.GetCSVData("GuildFlag", "GFG_IMG_PATH", flagShape);
-				int slashIndex = text.LastIndexOf('/');
+				flagPath = CSVDataParser.Instance.GetCSVData("GuildFlag", "GFG_IMG_PATH", flagShape);
+				int slashIndex = flagPath.LastIndexOf('/');
 				if (slashIndex >= 0)
 				{
-					text = text.Substring(slashIndex + 1);
+					flagPath = flagPath.Substring(slashIndex + 1);
 				}
 			}
-			return text;
+			return flagPath;
 		}
 
 		/// <summary>
@@ -341,8 +341,8 @@ namespace LanvoTra.PlayerData
 			Guild guild = this.Find_Guild(guildID);
 			if (guild != null)
 			{
-				long varValue = guild.GetVarValue(18027L);
-				DateTime recentUntil = CSUtils.GetConvertedDateTimeFromLong((long)varValue).AddDays((double)CSReadOnly.TIME_DAY_RECENTLY_GUILD);
+				long createTime = guild.GetVarValue(18027L);
+				DateTime recentUntil = CSUtils.GetConvertedDateTimeFromLong((long)createTime).AddDays((double)CSReadOnly.TIME_DAY_RECENTLY_GUILD);
 				TimeSpan timeSpan = DateTime.Now.Subtract(recentUntil);
 				if (timeSpan.CompareTo(TimeSpan.Zero) <= 0)
 				{
@@ -361,20 +361,20 @@ namespace LanvoTra.PlayerData
 			Guild guild = this.Find_Guild(guildID);
 			if (guild != null)
 			{
-				long varValue = guild.GetVarValue(18025L);
-				if (varValue < 10L)
+				long activePoint = guild.GetVarValue(18025L);
+				if (activePoint < 10L)
 				{
 					return CSUtils.GetLocalString("GuildManager__5");
 				}
-				if (varValue >= 10L && varValue < 30L)
+				if (activePoint >= 10L && activePoint < 30L)
 				{
 					return CSUtils.GetLocalString("GuildManager__1");
 				}
-				if (varValue >= 30L && varValue < 30L)
+				if (activePoint >= 30L && activePoint < 30L)
 				{
 					return CSUtils.GetLocalString("GuildManager__2");
 				}
-				if (varValue >= 30L && varValue < 50L)
+				if (activePoint >= 30L && activePoint < 50L)
 				{
 					return CSUtils.GetLocalString("GuildManager__3");
 				}
@@ -509,7 +509,7 @@ namespace LanvoTra.PlayerData
 
 		public List<long> GetListUsableGuildSkill()
 		{
-			List<long> list = new List<long>();
+			List<long> usableSkills = new List<long>();
 			long guildID = CSPlayer.Instance.Get_GuildID_Me();
 			Guild guild = GuildManager.Instance.Find_Guild(guildID);
 			if (guild != null)
@@ -519,11 +519,11 @@ namespace LanvoTra.PlayerData
 				{
 					if (this.IsUsableGuildSkill(buildingList[i]))
 					{
-						list.Add(buildingList[i]);
+						usableSkills.Add(buildingList[i]);
 					}
 				}
 			}
-			return list;
+			return usableSkills;
 		}
 
 		/// <summary>
@@ -650,24 +650,24 @@ namespace LanvoTra.PlayerData
 		/// </summary>
 		public List<long> GetGWarRankList()
 		{
-			List<long> list = new List<long>();
+			List<long> rankList = new List<long>();
 			long num;
 			GlobalInfo.Instance.GetData(12010L, out num);
 			if (num == 1L)
 			{
-				return list;
+				return rankList;
 			}
 			StructSort structSort = new StructSort();
-			foreach (long num2 in this.m_GuildH.Keys)
+			foreach (long guildID in this.m_GuildH.Keys)
 			{
-				Guild guild = this.m_GuildH[num2];
+				Guild guild = this.m_GuildH[guildID];
 				if (guild.GetMemberCount() > 0L)
 				{
-					long varValue = guild.GetVarValue(18021L);
-					if (varValue > 0L && varValue < 4L)
+					long league = guild.GetVarValue(18021L);
+					if (league > 0L && league < 4L)
 					{
-						long varValue2 = guild.GetVarValue(18022L);
-						structSort.AddData(num2, varValue, varValue2, 0L);
+						long guildRank = guild.GetVarValue(18022L);
+						structSort.AddData(guildID, league, guildRank, 0L);
 					}
 				}
 			}
@@ -676,10 +676,10 @@ namespace LanvoTra.PlayerData
 			{
 				LongSortingData longSortingData = default(LongSortingData);
 				structSort.GetData(i, ref longSortingData);
-				list.Add(longSortingData.KeyValue);
+				rankList.Add(longSortingData.KeyValue);
 			}
 			structSort.Reset();
-			return list;
+			return rankList;
 		}
 
 		/// <summary>
@@ -690,16 +690,16 @@ namespace LanvoTra.PlayerData
 		{
 			long result = 0L;
 			StructSort structSort = new StructSort();
-			foreach (long num in this.m_GuildH.Keys)
+			foreach (long guildID in this.m_GuildH.Keys)
 			{
-				Guild guild = this.m_GuildH[num];
+				Guild guild = this.m_GuildH[guildID];
 				if (guild.GetMemberCount() > 0L)
 				{
-					long varValue = guild.GetVarValue(18021L);
-					if (varValue == 1L)
+					long league = guild.GetVarValue(18021L);
+					if (league == 1L)
 					{
-						long varValue2 = guild.GetVarValue(18022L);
-						structSort.AddData(num, varValue2, 0L, 0L);
+						long guildRank = guild.GetVarValue(18022L);
+						structSort.AddData(guildID, guildRank, 0L, 0L);
 					}
 				}
 			}
@@ -817,28 +817,28 @@ namespace LanvoTra.PlayerData
 		/// </summary>
 		public string GetStrGWarLeagueByLeagueNum(long leagueNo)
 		{
-			string text = string.Empty;
+			string leagueName = string.Empty;
 			if (leagueNo >= 1L && leagueNo <= 3L)
 			{
 				switch (leagueNo - 1L)
 				{
 				case 0L:
-					text = CSUtils.GetLocalString("GuildManager__9");
+					leagueName = CSUtils.GetLocalString("GuildManager__9");
 					break;
 				case 1L:
-					text = CSUtils.GetLocalString("GuildManager__10");
+					leagueName = CSUtils.GetLocalString("GuildManager__10");
 					break;
 				case 2L:
-					text = CSUtils.GetLocalString("GuildManager__11");
+					leagueName = CSUtils.GetLocalString("GuildManager__11");
 					break;
 				}
 			}
 			else
 			{
-				text = CSUtils.GetLocalString("GuildManager__12");
+				leagueName = CSUtils.GetLocalString("GuildManager__12");
 			}
-			text += CSUtils.GetLocalString("GuildManager__13");
-			return text;
+			leagueName += CSUtils.GetLocalString("GuildManager__13");
+			return leagueName;
 		}
 
 		/// <summary>
@@ -849,9 +849,9 @@ namespace LanvoTra.PlayerData
 			Guild guild = this.Find_Guild(guildID);
 			if (guild != null)
 			{
-				long varValue;
-				guild.GetData(18021L, out varValue);
-				return this.GetStrGWarLeagueByLeagueNum(varValue);
+				long league;
+				guild.GetData(18021L, out league);
+				return this.GetStrGWarLeagueByLeagueNum(league);
 			}
 			return null;
 		}
@@ -859,10 +859,10 @@ namespace LanvoTra.PlayerData
 		public void Request_MyGuildInfo()
 		{
 			long aid = CSPlayer.Instance.GetMyAID();
-			byte[] array = new byte[VarParser.PACKETSIZE_64];
-			COutputBuffer coutputBuffer = new COutputBuffer(array);
+			byte[] packetData = new byte[VarParser.PACKETSIZE_64];
+			COutputBuffer coutputBuffer = new COutputBuffer(packetData);
 			coutputBuffer.WriteVariant64(aid);
-			CSGameConnector.Instance.SendSerialPacket(PacketCommandID.kR_RequestMyGuildInfo, coutputBuffer.Length(), array);
+			CSGameConnector.Instance.SendSerialPacket(PacketCommandID.kR_RequestMyGuildInfo, coutputBuffer.Length(), packetData);
 		}
 
 		/// <summary>
@@ -871,9 +871,9 @@ namespace LanvoTra.PlayerData
 		public void Request_GuildList_Recommand()
 		{
 			this.ResetList_Guild_Recommand();
-			byte[] array = new byte[VarParser.PACKETSIZE_64];
-			COutputBuffer coutputBuffer = new COutputBuffer(array);
-			CSGameConnector.Instance.SendSerialPacket(PacketCommandID.kR_RequestGuildList_Recommand, coutputBuffer.Length(), array);
+			byte[] packetData = new byte[VarParser.PACKETSIZE_64];
+			COutputBuffer coutputBuffer = new COutputBuffer(packetData);
+			CSGameConnector.Instance.SendSerialPacket(PacketCommandID.kR_RequestGuildList_Recommand, coutputBuffer.Length(), packetData);
 		}
 
 		/// <summary>
@@ -881,27 +881,27 @@ namespace LanvoTra.PlayerData
 		/// </summary>
 		public void Request_GuildList()
 		{
-			byte[] array = new byte[VarParser.PACKETSIZE_64];
-			COutputBuffer coutputBuffer = new COutputBuffer(array);
+			byte[] packetData = new byte[VarParser.PACKETSIZE_64];
+			COutputBuffer coutputBuffer = new COutputBuffer(packetData);
 			coutputBuffer.WriteVariant64(this.CurGuildPage);
-			CSGameConnector.Instance.SendSerialPacket(PacketCommandID.kR_RequestGuildList, coutputBuffer.Length(), array);
+			CSGameConnector.Instance.SendSerialPacket(PacketCommandID.kR_RequestGuildList, coutputBuffer.Length(), packetData);
 		}
 
 		public void Request_Guild_Detail(long guildID)
 		{
-			byte[] array = new byte[VarParser.PACKETSIZE_64];
-			COutputBuffer coutputBuffer = new COutputBuffer(array);
+			byte[] packetData = new byte[VarParser.PACKETSIZE_64];
+			COutputBuffer coutputBuffer = new COutputBuffer(packetData);
 			coutputBuffer.WriteVariant64(guildID);
-			CSGameConnector.Instance.SendSerialPacket(PacketCommandID.kR_GuildDetail, coutputBuffer.Length(), array);
+			CSGameConnector.Instance.SendSerialPacket(PacketCommandID.kR_GuildDetail, coutputBuffer.Length(), packetData);
 			TSingleton<CSUIManagerUtils>.Instance.ResetGuildRequestDelayed();
 		}
 
 		public void Request_Search_Guild(string guildName)
 		{
-			byte[] array = new byte[VarParser.PACKETSIZE_64];
-			COutputBuffer coutputBuffer = new COutputBuffer(array);
+			byte[] packetData = new byte[VarParser.PACKETSIZE_64];
+			COutputBuffer coutputBuffer = new COutputBuffer(packetData);
 			coutputBuffer.WriteUnicodeString(guildName);
-			CSGameConnector.Instance.SendSerialPacket(PacketCommandID.kR_RequestFind_Guild, coutputBuffer.Length(), array);
+			CSGameConnector.Instance.SendSerialPacket(PacketCommandID.kR_RequestFind_Guild, coutputBuffer.Length(), packetData);
 		}
 
 		/// <summary>
@@ -910,23 +910,23 @@ namespace LanvoTra.PlayerData
 		/// </summary>
 		public void Reqeust_MakeGuid(long flagInfo_01, long flagInfo_02, long flagInfo_03, string guildName, string introduction)
 		{
-			byte[] array = new byte[VarParser.PACKETSIZE_1024];
-			COutputBuffer coutputBuffer = new COutputBuffer(array);
+			byte[] packetData = new byte[VarParser.PACKETSIZE_1024];
+			COutputBuffer coutputBuffer = new COutputBuffer(packetData);
 			coutputBuffer.WriteVariant64(flagInfo_01);
 			coutputBuffer.WriteVariant64(flagInfo_02);
 			coutputBuffer.WriteVariant64(flagInfo_03);
 			coutputBuffer.WriteUnicodeString(guildName.Replace("\n", string.Empty));
 			coutputBuffer.WriteUnicodeString(introduction.Replace("\n", string.Empty));
-			CSGameConnector.Instance.SendSerialPacket(PacketCommandID.kR_MakeGuild, coutputBuffer.Length(), array);
+			CSGameConnector.Instance.SendSerialPacket(PacketCommandID.kR_MakeGuild, coutputBuffer.Length(), packetData);
 		}
 
 		public void Request_ChangeFlag(long flagID, long shapeID)
 		{
-			byte[] array = new byte[VarParser.PACKETSIZE_1024];
-			COutputBuffer coutputBuffer = new COutputBuffer(array);
+			byte[] packetData = new byte[VarParser.PACKETSIZE_1024];
+			COutputBuffer coutputBuffer = new COutputBuffer(packetData);
 			coutputBuffer.WriteVariant64(flagID);
 			coutputBuffer.WriteVariant64(shapeID);
-			CSGameConnector.Instance.SendSerialPacket(PacketCommandID.kR_ChangeMarkForGuild, coutputBuffer.Length(), array);
+			CSGameConnector.Instance.SendSerialPacket(PacketCommandID.kR_ChangeMarkForGuild, coutputBuffer.Length(), packetData);
 		}
 
 		/// <summary>
@@ -935,18 +935,18 @@ namespace LanvoTra.PlayerData
 		public void Reqeust_Guild_Apply(long guildID)
 		{
 			TSingleton<CSUIManagerUtils>.Instance.PreventInput(true);
-			byte[] array = new byte[VarParser.PACKETSIZE_64];
-			COutputBuffer coutputBuffer = new COutputBuffer(array);
+			byte[] packetData = new byte[VarParser.PACKETSIZE_64];
+			COutputBuffer coutputBuffer = new COutputBuffer(packetData);
 			coutputBuffer.WriteVariant64(guildID);
-			CSGameConnector.Instance.SendSerialPacket(PacketCommandID.kR_ApplyForGuild, coutputBuffer.Length(), array);
+			CSGameConnector.Instance.SendSerialPacket(PacketCommandID.kR_ApplyForGuild, coutputBuffer.Length(), packetData);
 		}
 
 		public void Reqeust_Guild_Reject(long aID)
 		{
-			byte[] array = new byte[VarParser.PACKETSIZE_64];
-			COutputBuffer coutputBuffer = new COutputBuffer(array);
+			byte[] packetData = new byte[VarParser.PACKETSIZE_64];
+			COutputBuffer coutputBuffer = new COutputBuffer(packetData);
 			coutputBuffer.WriteVariant64(aID);
-			CSGameConnector.Instance.SendSerialPacket(PacketCommandID.kR_Rejection, coutputBuffer.Length(), array);
+			CSGameConnector.Instance.SendSerialPacket(PacketCommandID.kR_Rejection, coutputBuffer.Length(), packetData);
 		}
 
 		/// <summary>
@@ -955,53 +955,53 @@ namespace LanvoTra.PlayerData
 		public void Reqeust_Guild_WithDraw()
 		{
 			TSingleton<CSUIManagerUtils>.Instance.PreventInput(true);
-			byte[] array = new byte[VarParser.PACKETSIZE_64];
-			COutputBuffer coutputBuffer = new COutputBuffer(array);
-			CSGameConnector.Instance.SendSerialPacket(PacketCommandID.kR_Withdraw, coutputBuffer.Length(), array);
+			byte[] packetData = new byte[VarParser.PACKETSIZE_64];
+			COutputBuffer coutputBuffer = new COutputBuffer(packetData);
+			CSGameConnector.Instance.SendSerialPacket(PacketCommandID.kR_Withdraw, coutputBuffer.Length(), packetData);
 		}
 
 		public void Reqeust_Guild_Disband(long guildID)
 		{
-			byte[] array = new byte[VarParser.PACKETSIZE_64];
-			COutputBuffer coutputBuffer = new COutputBuffer(array);
+			byte[] packetData = new byte[VarParser.PACKETSIZE_64];
+			COutputBuffer coutputBuffer = new COutputBuffer(packetData);
 			coutputBuffer.WriteVariant64(guildID);
-			CSGameConnector.Instance.SendSerialPacket(PacketCommandID.kR_RequestGuildDismantlement, coutputBuffer.Length(), array);
+			CSGameConnector.Instance.SendSerialPacket(PacketCommandID.kR_RequestGuildDismantlement, coutputBuffer.Length(), packetData);
 		}
 
 		public void Request_Guild_MemDuty(long aID, long reqDuty)
 		{
-			byte[] array = new byte[VarParser.PACKETSIZE_64];
-			COutputBuffer coutputBuffer = new COutputBuffer(array);
+			byte[] packetData = new byte[VarParser.PACKETSIZE_64];
+			COutputBuffer coutputBuffer = new COutputBuffer(packetData);
 			coutputBuffer.WriteVariant64(aID);
 			coutputBuffer.WriteVariant64(reqDuty);
-			CSGameConnector.Instance.SendSerialPacket(PacketCommandID.kR_RequestMemDutyChange, coutputBuffer.Length(), array);
+			CSGameConnector.Instance.SendSerialPacket(PacketCommandID.kR_RequestMemDutyChange, coutputBuffer.Length(), packetData);
 		}
 
 		public void Request_Guild_Notice(long guildID, string notice)
 		{
-			byte[] array = new byte[VarParser.PACKETSIZE_1024];
-			COutputBuffer coutputBuffer = new COutputBuffer(array);
+			byte[] packetData = new byte[VarParser.PACKETSIZE_1024];
+			COutputBuffer coutputBuffer = new COutputBuffer(packetData);
 			coutputBuffer.WriteVariant64(guildID);
 			coutputBuffer.WriteUnicodeString(notice.Replace("\n", string.Empty));
-			CSGameConnector.Instance.SendSerialPacket(PacketCommandID.kR_RequestGuildNotice, coutputBuffer.Length(), array);
+			CSGameConnector.Instance.SendSerialPacket(PacketCommandID.kR_RequestGuildNotice, coutputBuffer.Length(), packetData);
 		}
 
 		public void Request_Guild_Intro(long guildID, string intro)
 		{
-			byte[] array = new byte[VarParser.PACKETSIZE_1024];
-			COutputBuffer coutputBuffer = new COutputBuffer(array);
+			byte[] packetData = new byte[VarParser.PACKETSIZE_1024];
+			COutputBuffer coutputBuffer = new COutputBuffer(packetData);
 			coutputBuffer.WriteVariant64(guildID);
 			coutputBuffer.WriteUnicodeString(intro.Replace("\n", string.Empty));
-			CSGameConnector.Instance.SendSerialPacket(PacketCommandID.kR_RequestGuildIntroduction, coutputBuffer.Length(), array);
+			CSGameConnector.Instance.SendSerialPacket(PacketCommandID.kR_RequestGuildIntroduction, coutputBuffer.Length(), packetData);
 		}
 
 		public void Request_Guild_JoinState(long guildID, long state)
 		{
-			byte[] array = new byte[VarParser.PACKETSIZE_64];
-			COutputBuffer coutputBuffer = new COutputBuffer(array);
+			byte[] packetData = new byte[VarParser.PACKETSIZE_64];
+			COutputBuffer coutputBuffer = new COutputBuffer(packetData);
 			coutputBuffer.WriteVariant64(guildID);
 			coutputBuffer.WriteVariant64(state);
-			CSGameConnector.Instance.SendSerialPacket(PacketCommandID.kR_GuildJoinCondition, coutputBuffer.Length(), array);
+			CSGameConnector.Instance.SendSerialPacket(PacketCommandID.kR_GuildJoinCondition, coutputBuffer.Length(), packetData);
 		}
 
 		/// <summary>
@@ -1041,41 +1041,41 @@ namespace LanvoTra.PlayerData
 
 		public void Request_Guild_Delegate_GuildMaster(long usrAID)
 		{
-			byte[] array = new byte[VarParser.PACKETSIZE_64];
-			COutputBuffer coutputBuffer = new COutputBuffer(array);
+			byte[] packetData = new byte[VarParser.PACKETSIZE_64];
+			COutputBuffer coutputBuffer = new COutputBuffer(packetData);
 			coutputBuffer.WriteVariant64(usrAID);
-			CSGameConnector.Instance.SendSerialPacket(PacketCommandID.kR_RequestGuildLeaderDelegation, coutputBuffer.Length(), array);
+			CSGameConnector.Instance.SendSerialPacket(PacketCommandID.kR_RequestGuildLeaderDelegation, coutputBuffer.Length(), packetData);
 		}
 
 		public void Request_Guild_Banned(long usrAID)
 		{
-			byte[] array = new byte[VarParser.PACKETSIZE_64];
-			COutputBuffer coutputBuffer = new COutputBuffer(array);
+			byte[] packetData = new byte[VarParser.PACKETSIZE_64];
+			COutputBuffer coutputBuffer = new COutputBuffer(packetData);
 			coutputBuffer.WriteVariant64(usrAID);
-			CSGameConnector.Instance.SendSerialPacket(PacketCommandID.kR_RequestGuildBanning, coutputBuffer.Length(), array);
+			CSGameConnector.Instance.SendSerialPacket(PacketCommandID.kR_RequestGuildBanning, coutputBuffer.Length(), packetData);
 		}
 
 		public void Request_Donate_Silver(long Silver)
 		{
-			byte[] array = new byte[VarParser.PACKETSIZE_64];
-			COutputBuffer coutputBuffer = new COutputBuffer(array);
+			byte[] packetData = new byte[VarParser.PACKETSIZE_64];
+			COutputBuffer coutputBuffer = new COutputBuffer(packetData);
 			coutputBuffer.WriteVariant64(Silver);
-			CSGameConnector.Instance.SendSerialPacket(PacketCommandID.kR_GuildDonate, coutputBuffer.Length(), array);
+			CSGameConnector.Instance.SendSerialPacket(PacketCommandID.kR_GuildDonate, coutputBuffer.Length(), packetData);
 		}
 
 		public void Request_Attendance()
 		{
-			byte[] array = new byte[VarParser.PACKETSIZE_64];
-			COutputBuffer coutputBuffer = new COutputBuffer(array);
-			CSGameConnector.Instance.SendSerialPacket(PacketCommandID.kR_GuildAttendance, coutputBuffer.Length(), array);
+			byte[] packetData = new byte[VarParser.PACKETSIZE_64];
+			COutputBuffer coutputBuffer = new COutputBuffer(packetData);
+			CSGameConnector.Instance.SendSerialPacket(PacketCommandID.kR_GuildAttendance, coutputBuffer.Length(), packetData);
 		}
 
 		public void Request_GuildChaos(long guildID)
 		{
-			byte[] array = new byte[VarParser.PACKETSIZE_64];
-			COutputBuffer coutputBuffer = new COutputBuffer(array);
+			byte[] packetData = new byte[VarParser.PACKETSIZE_64];
+			COutputBuffer coutputBuffer = new COutputBuffer(packetData);
 			coutputBuffer.WriteVariant64(guildID);
-			CSGameConnector.Instance.SendSerialPacket(PacketCommandID.kR_RequestGuildDestruction, coutputBuffer.Length(), array);
+			CSGameConnector.Instance.SendSerialPacket(PacketCommandID.kR_RequestGuildDestruction, coutputBuffer.Length(), packetData);
 		}
 
 		/// <summary>
@@ -1087,11 +1087,11 @@ namespace LanvoTra.PlayerData
 			long attackCount = CSPlayer.Instance.GetPlayerInfo(0L).GetPlayerData(0L, 10117L);
 			if (attackCount > 0L || forceOption == 1L)
 			{
-				byte[] array = new byte[VarParser.PACKETSIZE_64];
-				COutputBuffer coutputBuffer = new COutputBuffer(array);
+				byte[] packetData = new byte[VarParser.PACKETSIZE_64];
+				COutputBuffer coutputBuffer = new COutputBuffer(packetData);
 				coutputBuffer.WriteVariant64(userAID);
 				coutputBuffer.WriteVariant64(forceOption);
-				CSGameConnector.Instance.SendSerialPacket(PacketCommandID.kR_RequestAttackGuildCorps, coutputBuffer.Length(), array);
+				CSGameConnector.Instance.SendSerialPacket(PacketCommandID.kR_RequestAttackGuildCorps, coutputBuffer.Length(), packetData);
 			}
 			else
 			{
@@ -1105,18 +1105,18 @@ namespace LanvoTra.PlayerData
 
 		public void Request_PopularPoint(long userAID)
 		{
-			byte[] array = new byte[VarParser.PACKETSIZE_64];
-			COutputBuffer coutputBuffer = new COutputBuffer(array);
+			byte[] packetData = new byte[VarParser.PACKETSIZE_64];
+			COutputBuffer coutputBuffer = new COutputBuffer(packetData);
 			coutputBuffer.WriteVariant64(userAID);
-			CSGameConnector.Instance.SendSerialPacket(PacketCommandID.kR_RequestGuildCorpsPopularity, coutputBuffer.Length(), array);
+			CSGameConnector.Instance.SendSerialPacket(PacketCommandID.kR_RequestGuildCorpsPopularity, coutputBuffer.Length(), packetData);
 		}
 
 		public void Request_LeaveGuildAgit(GuildAgitExitOption Option)
 		{
-			byte[] array = new byte[VarParser.PACKETSIZE_64];
-			COutputBuffer coutputBuffer = new COutputBuffer(array);
+			byte[] packetData = new byte[VarParser.PACKETSIZE_64];
+			COutputBuffer coutputBuffer = new COutputBuffer(packetData);
 			coutputBuffer.WriteVariant64((long)Option);
-			CSGameConnector.Instance.SendSerialPacket(PacketCommandID.kR_GuildAgit_Exit, coutputBuffer.Length(), array);
+			CSGameConnector.Instance.SendSerialPacket(PacketCommandID.kR_GuildAgit_Exit, coutputBuffer.Length(), packetData);
 		}
 
 		/// <summary>
@@ -1500,9 +1500,9 @@ namespace LanvoTra.PlayerData
 		public void Request_CreateGuildAgit()
 		{
 			long aid = CSPlayer.Instance.GetMyAID();
-			byte[] array = new byte[VarParser.PACKETSIZE_64];
-			COutputBuffer coutputBuffer = new COutputBuffer(array);
-			CSGameConnector.Instance.SendSerialPacket(PacketCommandID.kR_GuildAgit_Create, coutputBuffer.Length(), array);
+			byte[] packetData = new byte[VarParser.PACKETSIZE_64];
+			COutputBuffer coutputBuffer = new COutputBuffer(packetData);
+			CSGameConnector.Instance.SendSerialPacket(PacketCommandID.kR_GuildAgit_Create, coutputBuffer.Length(), packetData);
 		}
 
 		/// <summary>
@@ -1520,11 +1520,11 @@ namespace LanvoTra.PlayerData
 			}
 			LeanTween.delayedCall(delayTime, new Action(delegate()
 			{
-				byte[] array = new byte[VarParser.PACKETSIZE_64];
-				COutputBuffer coutputBuffer = new COutputBuffer(array);
+				byte[] packetData = new byte[VarParser.PACKETSIZE_64];
+				COutputBuffer coutputBuffer = new COutputBuffer(packetData);
 				coutputBuffer.WriteVariant64(guildID);
 				coutputBuffer.WriteVariant64(type);
-				CSGameConnector.Instance.SendSerialPacket(PacketCommandID.kR_GuildAgit_Enter, coutputBuffer.Length(), array);
+				CSGameConnector.Instance.SendSerialPacket(PacketCommandID.kR_GuildAgit_Enter, coutputBuffer.Length(), packetData);
 			}));
 		}
 
@@ -1555,10 +1555,10 @@ namespace LanvoTra.PlayerData
 
 		public void RequestPrivateDunStart(long DungeonID)
 		{
-			byte[] array = new byte[VarParser.PACKETSIZE_64];
-			COutputBuffer coutputBuffer = new COutputBuffer(array);
+			byte[] packetData = new byte[VarParser.PACKETSIZE_64];
+			COutputBuffer coutputBuffer = new COutputBuffer(packetData);
 			coutputBuffer.WriteVariant64(DungeonID);
-			CSGameConnector.Instance.SendSerialPacket(PacketCommandID.KR_STARTREQUESTRAIDDUN, coutputBuffer.Length(), array);
+			CSGameConnector.Instance.SendSerialPacket(PacketCommandID.KR_STARTREQUESTRAIDDUN, coutputBuffer.Length(), packetData);
 		}
 
 		public long PDunLimitTime
@@ -1624,9 +1624,9 @@ namespace LanvoTra.PlayerData
 
 		public void ReqGuildLevelUp()
 		{
-			byte[] array = new byte[VarParser.PACKETSIZE_64];
-			COutputBuffer coutputBuffer = new COutputBuffer(array);
-			CSGameConnector.Instance.SendSerialPacket(PacketCommandID.KR_GUILDROOM_LEVELUP, coutputBuffer.Length(), array);
+			byte[] packetData = new byte[VarParser.PACKETSIZE_64];
+			COutputBuffer coutputBuffer = new COutputBuffer(packetData);
+			CSGameConnector.Instance.SendSerialPacket(PacketCommandID.KR_GUILDROOM_LEVELUP, coutputBuffer.Length(), packetData);
 		}
 
 		/// <summary>
@@ -1634,20 +1634,20 @@ namespace LanvoTra.PlayerData
 		/// </summary>
 		public void ReqGuildBuilingLevelUp(long BuildingID)
 		{
-			long varValue = BuildingID + 1L;
-			byte[] array = new byte[VarParser.PACKETSIZE_64];
-			COutputBuffer coutputBuffer = new COutputBuffer(array);
+			long nextValue = BuildingID + 1L;
+			byte[] packetData = new byte[VarParser.PACKETSIZE_64];
+			COutputBuffer coutputBuffer = new COutputBuffer(packetData);
 			coutputBuffer.WriteVariant64(BuildingID);
-			coutputBuffer.WriteVariant64(varValue);
-			CSGameConnector.Instance.SendSerialPacket(PacketCommandID.KR_GUILDBUILDING_LEVELUP, coutputBuffer.Length(), array);
+			coutputBuffer.WriteVariant64(nextValue);
+			CSGameConnector.Instance.SendSerialPacket(PacketCommandID.KR_GUILDBUILDING_LEVELUP, coutputBuffer.Length(), packetData);
 		}
 
 		public void ActUseGuildSkill(long BuildingID)
 		{
-			byte[] array = new byte[VarParser.PACKETSIZE_64];
-			COutputBuffer coutputBuffer = new COutputBuffer(array);
+			byte[] packetData = new byte[VarParser.PACKETSIZE_64];
+			COutputBuffer coutputBuffer = new COutputBuffer(packetData);
 			coutputBuffer.WriteVariant64(BuildingID);
-			CSGameConnector.Instance.SendSerialPacket(PacketCommandID.KR_GUILDBUILDING_USE, coutputBuffer.Length(), array);
+			CSGameConnector.Instance.SendSerialPacket(PacketCommandID.KR_GUILDBUILDING_USE, coutputBuffer.Length(), packetData);
 		}
 
 		/// <summary>
@@ -1659,10 +1659,10 @@ namespace LanvoTra.PlayerData
 			Guild myGuild = GuildManager.Instance.GetMyGuild();
 			if (myGuild != null)
 			{
-				byte[] array = new byte[VarParser.PACKETSIZE_1024];
-				COutputBuffer coutputBuffer = new COutputBuffer(array);
+				byte[] packetData = new byte[VarParser.PACKETSIZE_1024];
+				COutputBuffer coutputBuffer = new COutputBuffer(packetData);
 				coutputBuffer.WriteUnicodeString(a_message);
-				CSGameConnector.Instance.SendSerialPacket(PacketCommandID.KR_GUILD_WRITEBOARD, coutputBuffer.Length(), array);
+				CSGameConnector.Instance.SendSerialPacket(PacketCommandID.KR_GUILD_WRITEBOARD, coutputBuffer.Length(), packetData);
 			}
 		}
 
@@ -1684,10 +1684,10 @@ namespace LanvoTra.PlayerData
 			Guild myGuild = GuildManager.Instance.GetMyGuild();
 			if (myGuild != null)
 			{
-				byte[] array = new byte[VarParser.PACKETSIZE_1024];
-				COutputBuffer coutputBuffer = new COutputBuffer(array);
+				byte[] packetData = new byte[VarParser.PACKETSIZE_1024];
+				COutputBuffer coutputBuffer = new COutputBuffer(packetData);
 				coutputBuffer.WriteVariant64(a_no);
-				CSGameConnector.Instance.SendSerialPacket(PacketCommandID.KR_GUILD_WRITEBOARD_DELETE, coutputBuffer.Length(), array);
+				CSGameConnector.Instance.SendSerialPacket(PacketCommandID.KR_GUILD_WRITEBOARD_DELETE, coutputBuffer.Length(), packetData);
 			}
 		}
 
