@@ -155,43 +155,43 @@ public class SpritePositionInfoMgr : TSingleton<SpritePositionInfoMgr>
 	public SpritePositionInfoMgr.SpritePositionInfo GetSpritePositionInfo(long longindex, CSBattleObjectMgr.PositionType positionType)
 	{
 		// An index of 9 or more is logged and replaced by 0, the commander slot.
-		int num = (int)longindex;
-		if (num >= SpritePositionInfoMgr.MOSBattleObjectCount)
+		int index = (int)longindex;
+		if (index >= SpritePositionInfoMgr.MOSBattleObjectCount)
 		{
 			if (CSUtils.IsDebug())
 			{
-				Debug.Log("CriticalError Index Error " + num);
+				Debug.Log("CriticalError Index Error " + index);
 			}
-			num = 0;
+			index = 0;
 		}
 		SpritePositionInfo spritePositionInfo = null;
 		// RightBuf_3 reads the LeftEnemy list and LeftBuf_2 reads the RightMyTeam list, matching
 		// how Init builds them.
 		if (positionType == CSBattleObjectMgr.PositionType.Left_1)
 		{
-			if (m_LeftSpritePositionMgr.Count > num)
+			if (m_LeftSpritePositionMgr.Count > index)
 			{
-				spritePositionInfo = m_LeftSpritePositionMgr[num];
+				spritePositionInfo = m_LeftSpritePositionMgr[index];
 			}
 		}
 		else if (positionType == CSBattleObjectMgr.PositionType.Right_4)
 		{
-			if (m_RightSpritePositionMgr.Count > num)
+			if (m_RightSpritePositionMgr.Count > index)
 			{
-				spritePositionInfo = m_RightSpritePositionMgr[num];
+				spritePositionInfo = m_RightSpritePositionMgr[index];
 			}
 		}
 		else if (positionType == CSBattleObjectMgr.PositionType.RightBuf_3)
 		{
-			if (m_LeftEnemySpritePositionMgr.Count > num)
+			if (m_LeftEnemySpritePositionMgr.Count > index)
 			{
-				spritePositionInfo = m_LeftEnemySpritePositionMgr[num];
+				spritePositionInfo = m_LeftEnemySpritePositionMgr[index];
 			}
 		}
 		else if (positionType == CSBattleObjectMgr.PositionType.LeftBuf_2 && 
-			m_RightMyTeamSpritePositionMgr.Count > num)
+			m_RightMyTeamSpritePositionMgr.Count > index)
 		{
-			spritePositionInfo = m_RightMyTeamSpritePositionMgr[num];
+			spritePositionInfo = m_RightMyTeamSpritePositionMgr[index];
 		}
 		// Null when Init has not run or the side has no list; the error is logged and null is
 		// still returned.
@@ -231,34 +231,34 @@ public class SpritePositionInfoMgr : TSingleton<SpritePositionInfoMgr>
 		damageEffectPos[1] = MainScreenController.Instance.ResoultionPos(new Vector3(94f, 40f, 4f));
 		damageEffectPos[2] = MainScreenController.Instance.ResoultionPos(new Vector3(741f, 40f, 4f));
 		damageEffectPos[3] = MainScreenController.Instance.ResoultionPos(new Vector3(829f, 40f, 4f));
-		float num = 0.0f;
-		float num2 = 0.0f;
+		float offsetX = 0.0f;
+		float offsetY = 0.0f;
 		// Offsets of the eight troop units. Only indices 0 to 7 are filled.
-		var array = new SpritePositionInfo[10]; 
-		array[0] = new SpritePositionInfo(-44f + num, -30f + num2, 6f, 0.7f);
-		array[1] = new SpritePositionInfo(-72f + num, -30f + num2, 6f, 0.7f);
-		array[2] = new SpritePositionInfo(-34f + num, -14f + num2, 4f, 0.65f);
-		array[3] = new SpritePositionInfo(-62f + num, -14f + num2, 4f, 0.65f);
-		array[4] = new SpritePositionInfo(-24f + num, 2f + num2, 2f, 0.6f);
-		array[5] = new SpritePositionInfo(-52f + num, 2f + num2, 2f, 0.6f);
-		array[6] = new SpritePositionInfo(-96f + num, -20f + num2, 5f, 0.7f);
-		array[7] = new SpritePositionInfo(-84f + num, -8f + num2, 3f, 0.65f);
-		float num3 = 97f;
-		float num4 = -1f;
-		float num5 = 1f;
+		var troopOffsets = new SpritePositionInfo[10]; 
+		troopOffsets[0] = new SpritePositionInfo(-44f + offsetX, -30f + offsetY, 6f, 0.7f);
+		troopOffsets[1] = new SpritePositionInfo(-72f + offsetX, -30f + offsetY, 6f, 0.7f);
+		troopOffsets[2] = new SpritePositionInfo(-34f + offsetX, -14f + offsetY, 4f, 0.65f);
+		troopOffsets[3] = new SpritePositionInfo(-62f + offsetX, -14f + offsetY, 4f, 0.65f);
+		troopOffsets[4] = new SpritePositionInfo(-24f + offsetX, 2f + offsetY, 2f, 0.6f);
+		troopOffsets[5] = new SpritePositionInfo(-52f + offsetX, 2f + offsetY, 2f, 0.6f);
+		troopOffsets[6] = new SpritePositionInfo(-96f + offsetX, -20f + offsetY, 5f, 0.7f);
+		troopOffsets[7] = new SpritePositionInfo(-84f + offsetX, -8f + offsetY, 3f, 0.65f);
+		float bufferShiftX = 97f;
+		float mirrorXSign = -1f;
+		float mirrorZSign = 1f;
 		// For the 3D character option, offsets are shrunk to world units and the mirrored sides
 		// flip z instead of x.
 		if (GlobalVar.BattleCharacterOption != 1)
 		{
-			num3 /= ScaleFor3DHimeCharacter;
-			num4 = 1f;
-			num5 = -1f;
+			bufferShiftX /= ScaleFor3DHimeCharacter;
+			mirrorXSign = 1f;
+			mirrorZSign = -1f;
 			posY_Cmd = -6f;
 			for (int i = 0; i < 8; i++)
 			{
 				// Example: x -44 becomes -2.2, y -30 becomes -30 / 20 + 1 = -0.5, and z 6 becomes
 				// (10 - 6) / 20 = 0.2.
-				array[i] = new SpritePositionInfo(array[i].MosPos.x / ScaleFor3DHimeCharacter, array[i].MosPos.y / ScaleFor3DHimeCharacter + 1f, (10f - array[i].MosPos.z) / ScaleFor3DHimeCharacter, array[i].M_scale);
+				troopOffsets[i] = new SpritePositionInfo(troopOffsets[i].MosPos.x / ScaleFor3DHimeCharacter, troopOffsets[i].MosPos.y / ScaleFor3DHimeCharacter + 1f, (10f - troopOffsets[i].MosPos.z) / ScaleFor3DHimeCharacter, troopOffsets[i].M_scale);
 			}
 		}
 		// Commanders are added first so index 0 of every list is the commander and indices 1 to 8
@@ -269,16 +269,16 @@ public class SpritePositionInfoMgr : TSingleton<SpritePositionInfoMgr>
 		m_LeftEnemySpritePositionMgr.Add(new SpritePositionInfo(CMD4_Xpos, posY_Cmd, -1f, 1f));
 		for (int j = 0; j < 8; j++)
 		{
-			m_LeftSpritePositionMgr.Add(array[j]);
-			// Uses the same offsets shifted by num3, which is 97, or 97 / 20 = 4.85 in 3D.
-			m_RightMyTeamSpritePositionMgr.Add(new SpritePositionInfo(num3 + array[j].MosPos.x, array[j].MosPos.y, array[j].MosPos.z, array[j].M_scale));
+			m_LeftSpritePositionMgr.Add(troopOffsets[j]);
+			// Uses the same offsets shifted by bufferShiftX, which is 97, or 97 / 20 = 4.85 in 3D.
+			m_RightMyTeamSpritePositionMgr.Add(new SpritePositionInfo(bufferShiftX + troopOffsets[j].MosPos.x, troopOffsets[j].MosPos.y, troopOffsets[j].MosPos.z, troopOffsets[j].M_scale));
 		}
 		for (int k = 0; k < 8; k++)
 		{
 			// Mirrored sides: with option 1, x -44 becomes 44, and the buffer side gives -(97 -
 			// 44) = -53.
-			m_RightSpritePositionMgr.Add(new SpritePositionInfo(num4 * array[k].MosPos.x, array[k].MosPos.y, num5 * array[k].MosPos.z, array[k].M_scale));
-			m_LeftEnemySpritePositionMgr.Add(new SpritePositionInfo(num4 * (num3 + array[k].MosPos.x), array[k].MosPos.y, num5 * array[k].MosPos.z, array[k].M_scale));
+			m_RightSpritePositionMgr.Add(new SpritePositionInfo(mirrorXSign * troopOffsets[k].MosPos.x, troopOffsets[k].MosPos.y, mirrorZSign * troopOffsets[k].MosPos.z, troopOffsets[k].M_scale));
+			m_LeftEnemySpritePositionMgr.Add(new SpritePositionInfo(mirrorXSign * (bufferShiftX + troopOffsets[k].MosPos.x), troopOffsets[k].MosPos.y, mirrorZSign * troopOffsets[k].MosPos.z, troopOffsets[k].M_scale));
 		}
 	}
 }
