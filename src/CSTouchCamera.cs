@@ -136,12 +136,12 @@ public class CSTouchCamera : MonoBehaviour
 	{
 		Vector2 lhs = pos2 - pos1;
 		Vector2 rhs = new Vector2(1f, 0f);
-		float num = Vector2.Angle(lhs, rhs);
+		float angle = Vector2.Angle(lhs, rhs);
 		if (Vector3.Cross(lhs, rhs).z > 0f)
 		{
-			num = 360f - num;
+			angle = 360f - angle;
 		}
-		return num;
+		return angle;
 	}
 
 	private void Awake()
@@ -293,18 +293,18 @@ public class CSTouchCamera : MonoBehaviour
 		// Scaling by zoom over HEIGHT_MAX makes the allowed distance larger when zoomed in; at
 		// half of HEIGHT_MAX a raw distance of 300 counts as 150.
 		this.Ratio = this.GetRatioCameraType() / this.HEIGHT_MAX;
-		float num = Vector3.Distance(this.CenterPos, base.gameObject.transform.position) * this.Ratio;
-		if (this.ActiveCameraBounce && num > 150f)
+		float scaledDistance = Vector3.Distance(this.CenterPos, base.gameObject.transform.position) * this.Ratio;
+		if (this.ActiveCameraBounce && scaledDistance > 150f)
 		{
 			// Cancels running tweens on this object, including a zoom bounce, before starting the
 			// move.
 			LeanTween.cancel(base.gameObject);
 			this.BackActiveCameraBounce = false;
-			Vector3 vector = this.CenterPos - base.gameObject.transform.position;
-			vector.Normalize();
+			Vector3 toCenter = this.CenterPos - base.gameObject.transform.position;
+			toCenter.Normalize();
 			this.Ratio = this.GetRatioCameraType() / this.HEIGHT_MAX;
-			float num2 = num - 150f;
-			Vector3 to = base.gameObject.transform.position + vector * (num2 + 20f) * this.Ratio;
+			float overshoot = scaledDistance - 150f;
+			Vector3 to = base.gameObject.transform.position + toCenter * (overshoot + 20f) * this.Ratio;
 			LeanTween.move(base.gameObject, to, 0.1f).setEase(LeanTweenType.easeInOutQuad).setOnComplete(delegate
 			{
 				this.BackActiveCameraBounce = true;
@@ -413,14 +413,14 @@ public class CSTouchCamera : MonoBehaviour
 					}
 					else if (touches[0].phase == TouchPhase.Moved && touches[1].phase == TouchPhase.Moved)
 					{
-						Vector2 vector = new Vector2((float)this._camera.pixelWidth, (float)this._camera.pixelHeight);
-						Vector2[] array = new Vector2[]
+						Vector2 screenSize = new Vector2((float)this._camera.pixelWidth, (float)this._camera.pixelHeight);
+						Vector2[] touchPositions = new Vector2[]
 						{
 							touches[0].position,
 							touches[1].position
 						};
-						Vector2 vector2 = array[0] - array[1];
-						float magnitude = vector2.magnitude;
+						Vector2 touchVector = touchPositions[0] - touchPositions[1];
+						float magnitude = touchVector.magnitude;
 						if (!this._camera.orthographic)
 						{
 							// Fingers moving apart shrink the zoom value by the ratio of old to
@@ -443,15 +443,15 @@ public class CSTouchCamera : MonoBehaviour
 								this.BoundCamera();
 							}
 						}
-						this.oldTouchPositions[0] = new Vector2?(array[0]);
-						this.oldTouchPositions[1] = new Vector2?(array[1]);
-						this.oldTouchVector = vector2;
+						this.oldTouchPositions[0] = new Vector2?(touchPositions[0]);
+						this.oldTouchPositions[1] = new Vector2?(touchPositions[1]);
+						this.oldTouchVector = touchVector;
 						this.oldTouchDistance = magnitude;
-						Touch touch = Input.GetTouch(0);
-						Touch touch2 = Input.GetTouch(1);
-						this.turnAngle = this.Angle(touch.position, touch2.position);
-						float num = this.Angle(touch.position - touch.deltaPosition, touch2.position - touch2.deltaPosition);
-						this.turnAngleDelta = Mathf.DeltaAngle(num, this.turnAngle);
+						Touch firstTouch = Input.GetTouch(0);
+						Touch secondTouch = Input.GetTouch(1);
+						this.turnAngle = this.Angle(firstTouch.position, secondTouch.position);
+						float previousAngle = this.Angle(firstTouch.position - firstTouch.deltaPosition, secondTouch.position - secondTouch.deltaPosition);
+						this.turnAngleDelta = Mathf.DeltaAngle(previousAngle, this.turnAngle);
 						// Twists up to 0.25 degrees per frame are ignored as jitter; larger ones
 						// are amplified by about 1.57.
 						if (Mathf.Abs(this.turnAngleDelta) > this.minTurnAngle)
@@ -470,24 +470,24 @@ public class CSTouchCamera : MonoBehaviour
 							{
 								// The pivot is a point 195 units ahead along the view direction,
 								// so the camera orbits around what it looks at.
-								Vector3 vector3 = this._camera.transform.position + this._camera.transform.forward.normalized * 195f;
-								this.currentDirection = this._camera.transform.position - vector3;
+								Vector3 pivot = this._camera.transform.position + this._camera.transform.forward.normalized * 195f;
+								this.currentDirection = this._camera.transform.position - pivot;
 								this.currentDirection.y = 0f;
 								// Signed horizontal angle between the current heading and the
 								// reference direction, negative on one side.
-								float num2 = Vector3.Angle(this.standardDirection, this.currentDirection) * ((Vector3.Cross(this.standardDirection, this.currentDirection).y <= 0f) ? -1f : 1f);
-								float num3 = Mathf.Clamp(num2 + eulerAngles.z, -1f * this.LimitAngle, this.LimitAngle);
+								float headingAngle = Vector3.Angle(this.standardDirection, this.currentDirection) * ((Vector3.Cross(this.standardDirection, this.currentDirection).y <= 0f) ? -1f : 1f);
+								float clampedAngle = Mathf.Clamp(headingAngle + eulerAngles.z, -1f * this.LimitAngle, this.LimitAngle);
 								// At the limit the clamped remainder is applied at once; inside
 								// the range the step is scaled by frame time and 90 to smooth it.
-								if (num3 == -1.0 * (double)this.LimitAngle || num3 == this.LimitAngle)
+								if (clampedAngle == -1.0 * (double)this.LimitAngle || clampedAngle == this.LimitAngle)
 								{
-									eulerAngles.z = num3 - num2;
-									this._transform.RotateAround(vector3, Vector3.up, eulerAngles.z);
+									eulerAngles.z = clampedAngle - headingAngle;
+									this._transform.RotateAround(pivot, Vector3.up, eulerAngles.z);
 								}
 								else
 								{
-									eulerAngles.z = num3 - num2;
-									this._transform.RotateAround(vector3, Vector3.up, eulerAngles.z * Time.smoothDeltaTime * 90f);
+									eulerAngles.z = clampedAngle - headingAngle;
+									this._transform.RotateAround(pivot, Vector3.up, eulerAngles.z * Time.smoothDeltaTime * 90f);
 								}
 							}
 						}
