@@ -76,8 +76,8 @@ public partial class CSPlayer
 			}
 			if (TSingleton<UIPrefabManager>.Instance.IsUIManger("g27_1"))
 			{
-				CSG27_1 cSG27_ = (CSG27_1)TSingleton<UIPrefabManager>.Instance.GetUIManager("g27_1");
-				if (cSG27_ != null)
+				CSG27_1 uiManager = (CSG27_1)TSingleton<UIPrefabManager>.Instance.GetUIManager("g27_1");
+				if (uiManager != null)
 				{
 				}
 			}
@@ -128,8 +128,8 @@ public partial class CSPlayer
 		case 111L:
 		{
 			long newJoinState = HeaderPartPacket.Param.par1;
-			long num8 = HeaderPartPacket.Param.par2;
-			LanvoTra.PlayerData.GuildManager.Instance.OnReceiveGWarState((LanvoTra.GWAR_STATE)newJoinState, num8, strLength, strContents);
+			long remainTime = HeaderPartPacket.Param.par2;
+			LanvoTra.PlayerData.GuildManager.Instance.OnReceiveGWarState((LanvoTra.GWAR_STATE)newJoinState, remainTime, strLength, strContents);
 			break;
 		}
 		case 119L:
@@ -177,8 +177,8 @@ public partial class CSPlayer
 	private void OnGameServerListArrived(int length, byte[] inputBuf, bool serverUrl)
 	{
 		LanvoTra.CSGlobalGameServerInfo.Instance.ResetGameServerList();
-		bool flag = false;
-		int num = 0;
+		bool quickLoginServerListed = false;
+		int offset = 0;
 		if (CSUtils.IsDebug())
 		{
 			UnityEngine.Debug.Log(" ServerList Arrived   length: " + length);
@@ -186,80 +186,80 @@ public partial class CSPlayer
 		int end = Math.Min(length, inputBuf.Length);
 		// Each record is ServerID (4), name byte length (4), UTF-16 name, then an address, then a
 		// 33-byte tail. A record cut short stops the loop and keeps the servers already added.
-		while (end > num)
+		while (end > offset)
 		{
 			// Only the two leading 4-byte fields are checked here. The name length is read from
 			// the stream and is checked on its own below.
-			if (!HasBytes(end, num, 8))
+			if (!HasBytes(end, offset, 8))
 			{
 				break;
 			}
 			LanvoTra.CSGlobalGameServerInfo.GameServerData gameServerData = new LanvoTra.CSGlobalGameServerInfo.GameServerData();
-			gameServerData.ServerID = BitConverter.ToInt32(inputBuf, num);
-			num += 4;
-			int num2 = BitConverter.ToInt32(inputBuf, num);
-			num += 4;
+			gameServerData.ServerID = BitConverter.ToInt32(inputBuf, offset);
+			offset += 4;
+			int stringLength = BitConverter.ToInt32(inputBuf, offset);
+			offset += 4;
 			// HasBytes rejects a negative length. So a corrupt or truncated name length ends
 			// parsing instead of throwing from GetString.
-			if (!HasBytes(end, num, num2))
+			if (!HasBytes(end, offset, stringLength))
 			{
 				break;
 			}
-			gameServerData.ServerName = Encoding.Unicode.GetString(inputBuf, num, num2);
-			num += num2;
+			gameServerData.ServerName = Encoding.Unicode.GetString(inputBuf, offset, stringLength);
+			offset += stringLength;
 			if (!serverUrl)
 			{
-				if (!HasBytes(end, num, 8))
+				if (!HasBytes(end, offset, 8))
 				{
 					break;
 				}
 				gameServerData.useURL = false;
 				// The address arrives as 8 bytes but only its low 32 bits are kept.
 				// ConnectGameServer later turns this int into an IPAddress.
-				gameServerData.ServerIP = (int)BitConverter.ToInt64(inputBuf, num);
-				num += 8;
+				gameServerData.ServerIP = (int)BitConverter.ToInt64(inputBuf, offset);
+				offset += 8;
 			}
 			else
 			{
-				if (!HasBytes(end, num, 4))
+				if (!HasBytes(end, offset, 4))
 				{
 					break;
 				}
 				gameServerData.useURL = true;
-				num2 = BitConverter.ToInt32(inputBuf, num);
-				num += 4;
-				if (!HasBytes(end, num, num2))
+				stringLength = BitConverter.ToInt32(inputBuf, offset);
+				offset += 4;
+				if (!HasBytes(end, offset, stringLength))
 				{
 					break;
 				}
-				gameServerData.ServerURL = Encoding.ASCII.GetString(inputBuf, num, num2);
-				num += num2;
+				gameServerData.ServerURL = Encoding.ASCII.GetString(inputBuf, offset, stringLength);
+				offset += stringLength;
 			}
 			// Only 25 of the 33 tail bytes are checked: port, user count, flag, level, last-play
 			// byte and ServerFlag2. The final ServerType read can therefore run past the end by up
 			// to 4 bytes.
-			if (!HasBytes(end, num, 25))
+			if (!HasBytes(end, offset, 25))
 			{
 				break;
 			}
-			gameServerData.ServerPort = BitConverter.ToInt32(inputBuf, num);
-			num += 4;
-			gameServerData.ServerUserCount = BitConverter.ToInt32(inputBuf, num);
-			num += 4;
+			gameServerData.ServerPort = BitConverter.ToInt32(inputBuf, offset);
+			offset += 4;
+			gameServerData.ServerUserCount = BitConverter.ToInt32(inputBuf, offset);
+			offset += 4;
 			if (CSUtils.IsDebug())
 			{
 				UnityEngine.Debug.Log("ServerID " + gameServerData.ServerID + " ServerUserCount " + gameServerData.ServerUserCount);
 			}
-			gameServerData.ServerFlag = BitConverter.ToInt32(inputBuf, num);
-			num += 4;
-			gameServerData.playerLv = BitConverter.ToInt32(inputBuf, num);
-			num += 4;
-			gameServerData.isLastPlayServer = inputBuf[num];
-			num++;
-			gameServerData.ServerFlag2 = BitConverter.ToInt32(inputBuf, num);
-			num += 4;
-			gameServerData.ServerType = (LanvoTra.ServerRoleType)BitConverter.ToInt32(inputBuf, num);
-			num += 4;
+			gameServerData.ServerFlag = BitConverter.ToInt32(inputBuf, offset);
+			offset += 4;
+			gameServerData.playerLv = BitConverter.ToInt32(inputBuf, offset);
+			offset += 4;
+			gameServerData.isLastPlayServer = inputBuf[offset];
+			offset++;
+			gameServerData.ServerFlag2 = BitConverter.ToInt32(inputBuf, offset);
+			offset += 4;
+			gameServerData.ServerType = (LanvoTra.ServerRoleType)BitConverter.ToInt32(inputBuf, offset);
+			offset += 4;
 			if (CSUtils.IsDebug())
 			{
 				UnityEngine.Debug.LogError("ServerFlag1 : " + gameServerData.ServerFlag + " , ServerFlag2 : " + gameServerData.ServerFlag2);
@@ -272,23 +272,23 @@ public partial class CSPlayer
 			// server actually appears in this list.
 			if (GlobalConfig.Instance.QuickLoginServerID > 0 && GlobalConfig.Instance.QuickLoginServerID == gameServerData.ServerID)
 			{
-				flag = true;
+				quickLoginServerListed = true;
 			}
 			LanvoTra.CSGlobalGameServerInfo.Instance.AddGameServerData(gameServerData);
 		}
 		long quickLoginServerID = GlobalConfig.Instance.QuickLoginServerID;
 		// Quick login runs once, after the whole list is stored. This is needed because the
 		// connect call looks the server up from that list.
-		if (quickLoginServerID > 0 && flag)
+		if (quickLoginServerID > 0 && quickLoginServerListed)
 		{
-			LanvoTra.CSGlobalGameServerInfo.GameServerData gameServerData2 = LanvoTra.CSGlobalGameServerInfo.Instance.GetGameServerData(quickLoginServerID);
+			LanvoTra.CSGlobalGameServerInfo.GameServerData quickLoginServerData = LanvoTra.CSGlobalGameServerInfo.Instance.GetGameServerData(quickLoginServerID);
 			// A GM connects regardless of flag. Anyone else gets a server-check message when
 			// ServerFlag is 2.
 			if (Instance.IsGM())
 			{
 				Instance.ConnectGameServer(quickLoginServerID);
 			}
-			else if (gameServerData2.ServerFlag == 2)
+			else if (quickLoginServerData.ServerFlag == 2)
 			{
 				MsgSystem2.Instance.OnMessage("SYS_CONNECTFAIL_SERVER_CHECK", 0L, 0L, null, null, null);
 			}
@@ -314,7 +314,7 @@ public partial class CSPlayer
 		{
 		case 22L:
 		{
-			CSDungeonChannelMgr.DunChannelInfo status2 = new CSDungeonChannelMgr.DunChannelInfo
+			CSDungeonChannelMgr.DunChannelInfo channelInfo = new CSDungeonChannelMgr.DunChannelInfo
 			{
 				channelID = HeaderPartPacket.Param.par1,
 				LeaderAID = HeaderPartPacket.Param.par2,
@@ -323,15 +323,15 @@ public partial class CSPlayer
 			};
 			if (CSUtils.IsDebug())
 			{
-				UnityEngine.Debug.Log("channelInfo.dungeonID = HeaderPartPacket.Param.par4= " + status2.dungeonID);
+				UnityEngine.Debug.Log("channelInfo.dungeonID = HeaderPartPacket.Param.par4= " + channelInfo.dungeonID);
 			}
 			// The channel name fills the whole string payload. The ID, leader, password and
 			// dungeon come from the header.
-			status2.channelName = Encoding.Unicode.GetString(strContents, 0, strLength);
-			CSDungeonChannelMgr.Instance.AddChannelInfo_Dun(status2);
+			channelInfo.channelName = Encoding.Unicode.GetString(strContents, 0, strLength);
+			CSDungeonChannelMgr.Instance.AddChannelInfo_Dun(channelInfo);
 			if (CSUtils.IsDebug())
 			{
-				UnityEngine.Debug.Log("On ChannelItem : " + status2.channelID + " length : " + status2.channelName + " " + status2.password);
+				UnityEngine.Debug.Log("On ChannelItem : " + channelInfo.channelID + " length : " + channelInfo.channelName + " " + channelInfo.password);
 			}
 			break;
 		}
@@ -341,34 +341,34 @@ public partial class CSPlayer
 			{
 				UnityEngine.Debug.Log("Delete Channel from server");
 			}
-			CSDungeonChannelMgr.DunChannelInfo status = new CSDungeonChannelMgr.DunChannelInfo
+			CSDungeonChannelMgr.DunChannelInfo channelInfo = new CSDungeonChannelMgr.DunChannelInfo
 			{
 				channelID = HeaderPartPacket.Param.par1,
 				LeaderAID = HeaderPartPacket.Param.par2,
 				channelName = Encoding.Unicode.GetString(strContents, 0, strLength)
 			};
-			CSDungeonChannelMgr.Instance.DeleteChannelInfo_Dun(status);
+			CSDungeonChannelMgr.Instance.DeleteChannelInfo_Dun(channelInfo);
 			break;
 		}
 		case 21L:
 		{
-			long par = HeaderPartPacket.Param.par1;
-			long par2 = HeaderPartPacket.Param.par2;
+			long channelID = HeaderPartPacket.Param.par1;
+			long senderAID = HeaderPartPacket.Param.par2;
 			long par3 = HeaderPartPacket.Param.par3;
 			long par4 = HeaderPartPacket.Param.par4;
 			long par5 = HeaderPartPacket.Param.par5;
 			string ChatText = Encoding.Unicode.GetString(strContents, 0, strLength);
-			string name = CSUsersInfo.Instance.GetPlayerName(par2);
+			string name = CSUsersInfo.Instance.GetPlayerName(senderAID);
 			// par2 is the sender, par1 is the channel, and the remaining parameters are zero.
-			CSChatManager.Instance.OnReceiveChat(par2, par, 0L, 0L, 0L, 0L, 0L, ChatText, name);
+			CSChatManager.Instance.OnReceiveChat(senderAID, channelID, 0L, 0L, 0L, 0L, 0L, ChatText, name);
 			break;
 		}
 		case 40L:
 		{
 			string noticeStr = Encoding.Unicode.GetString(strContents, 0, strLength);
-			long num9 = HeaderPartPacket.Param.par1;
+			long playerAID = HeaderPartPacket.Param.par1;
 			// A notice for a player with no loaded info is dropped.
-			LanvoTra.PlayerData.PlayerInfoManager playerInfo = GetPlayerInfo(num9);
+			LanvoTra.PlayerData.PlayerInfoManager playerInfo = GetPlayerInfo(playerAID);
 			if (playerInfo != null)
 			{
 				playerInfo.NoticeStr = noticeStr;
@@ -411,8 +411,8 @@ public partial class CSPlayer
 		case 185L:
 		{
 			CSRaidInfo.Instance.ParseRaidGuildRankList(strLength, strContents);
-			bool flag = TSingleton<UIPrefabManager>.Instance.IsUIManger("g1_17");
-			if (flag)
+			bool guildUIOpen = TSingleton<UIPrefabManager>.Instance.IsUIManger("g1_17");
+			if (guildUIOpen)
 			{
 				TSingleton<UIPrefabManager>.Instance.UpdateGrid("g1_17", "g1_17_2_2_1_0_0_Grid", 0L);
 			}
@@ -430,50 +430,50 @@ public partial class CSPlayer
 		case 193L:
 		{
 			CSRaidInfo.Instance.ParseRaidFirstDPPerSonalOrderList(strLength, strContents);
-			CSG20_1 cSG20_ = (CSG20_1)TSingleton<UIPrefabManager>.Instance.GetUIManager("g20_1");
-			if (cSG20_ != null)
+			CSG20_1 uiManager = (CSG20_1)TSingleton<UIPrefabManager>.Instance.GetUIManager("g20_1");
+			if (uiManager != null)
 			{
-				cSG20_.RefreshGrid();
+				uiManager.RefreshGrid();
 			}
 			break;
 		}
 		case 156L:
 		{
-			int num = 0;
+			int offset = 0;
 			// Each character record is srvID, AID, level (4 bytes each), then a 2-byte name length
 			// and a UTF-16 name. That makes 14 fixed bytes before the name.
 			int end = Math.Min(strLength, strContents.Length);
-			while (num < end)
+			while (offset < end)
 			{
-				if (!HasBytes(end, num, 14))
+				if (!HasBytes(end, offset, 14))
 				{
 					break;
 				}
-				int num2 = BitConverter.ToInt32(strContents, num);
-				num += 4;
-				int num3 = BitConverter.ToInt32(strContents, num);
-				num += 4;
-				int num4 = BitConverter.ToInt32(strContents, num);
-				num += 4;
-				short num5 = BitConverter.ToInt16(strContents, num);
-				num += 2;
+				int serverID = BitConverter.ToInt32(strContents, offset);
+				offset += 4;
+				int aid = BitConverter.ToInt32(strContents, offset);
+				offset += 4;
+				int level = BitConverter.ToInt32(strContents, offset);
+				offset += 4;
+				short nameByteLength = BitConverter.ToInt16(strContents, offset);
+				offset += 2;
 				// A negative or oversized name length stops parsing. Characters added before that
 				// point are kept.
-				if (!HasBytes(end, num, num5))
+				if (!HasBytes(end, offset, nameByteLength))
 				{
 					break;
 				}
-				string @string = Encoding.Unicode.GetString(strContents, num, num5);
-				num += num5;
+				string characterName = Encoding.Unicode.GetString(strContents, offset, nameByteLength);
+				offset += nameByteLength;
 				if (CSUtils.IsDebug())
 				{
-					UnityEngine.Debug.Log("srvID:" + num2 + " AID:" + num3 + " level:" + num4 + " name:" + @string);
+					UnityEngine.Debug.Log("srvID:" + serverID + " AID:" + aid + " level:" + level + " name:" + characterName);
 				}
 				LanvoTra.CSGlobalGameServerInfo.UserCharacterData userCharacterData = new LanvoTra.CSGlobalGameServerInfo.UserCharacterData();
-				userCharacterData.ServerID = num2;
-				userCharacterData.AID = num3;
-				userCharacterData.Level = num4;
-				userCharacterData.Name = @string;
+				userCharacterData.ServerID = serverID;
+				userCharacterData.AID = aid;
+				userCharacterData.Level = level;
+				userCharacterData.Name = characterName;
 				LanvoTra.CSGlobalGameServerInfo.Instance.AddUserCharacterData(userCharacterData);
 			}
 			// An empty character list disconnects from the game server. A non-empty one is only
@@ -484,10 +484,10 @@ public partial class CSPlayer
 				for (int i = 0; i < userCharacterList.Count; i++)
 				{
 					long index = userCharacterList[i];
-					LanvoTra.CSGlobalGameServerInfo.UserCharacterData userCharacterData2 = LanvoTra.CSGlobalGameServerInfo.Instance.GetUserCharacterData(index);
+					LanvoTra.CSGlobalGameServerInfo.UserCharacterData listedCharacterData = LanvoTra.CSGlobalGameServerInfo.Instance.GetUserCharacterData(index);
 					if (CSUtils.IsDebug())
 					{
-						UnityEngine.Debug.LogError(userCharacterData2.Name + "  " + userCharacterData2.AID + " " + userCharacterData2.Level + "  " + userCharacterData2.ServerID);
+						UnityEngine.Debug.LogError(listedCharacterData.Name + "  " + listedCharacterData.AID + " " + listedCharacterData.Level + "  " + listedCharacterData.ServerID);
 					}
 				}
 			}
@@ -517,12 +517,12 @@ public partial class CSPlayer
 		}
 		case 218L:
 		{
-			float num3 = 0f;
-			num3 = Mathf.Max(0f, num3);
+			float delay = 0f;
+			delay = Mathf.Max(0f, delay);
 			// The delay is always 0, so the result is applied on a later LeanTween tick and not
 			// inside the packet handler. The lambda captures strContents, so that buffer must not
 			// be reused before the call runs.
-			LeanTween.delayedCall(num3, (Action)delegate
+			LeanTween.delayedCall(delay, (Action)delegate
 			{
 				CSBattleObjectMgr.Instance.GetBattleController().OnArrivedAttackResult_NEW(strLength, strContents);
 				CSBattleUIUpdator.Instance.OnEndedTimer();
@@ -545,13 +545,13 @@ public partial class CSPlayer
 				UnityEngine.Debug.Log("PCCOMMAND_GC_POPULARPOINT_GUILDORDER_BIN");
 			}
 			CSRankManager.Instance.OnReciveChaosGuildRankList(strLength, strContents);
-			CSG20_1 cSG20_3 = (CSG20_1)TSingleton<UIPrefabManager>.Instance.GetUIManager("g20_1");
-			if (cSG20_3 != null)
+			CSG20_1 uiManager = (CSG20_1)TSingleton<UIPrefabManager>.Instance.GetUIManager("g20_1");
+			if (uiManager != null)
 			{
-				cSG20_3.RefreshGrid();
+				uiManager.RefreshGrid();
 			}
-			bool flag = TSingleton<UIPrefabManager>.Instance.IsUIManger("g1_17");
-			if (flag)
+			bool guildUIOpen = TSingleton<UIPrefabManager>.Instance.IsUIManger("g1_17");
+			if (guildUIOpen)
 			{
 				TSingleton<UIPrefabManager>.Instance.UpdateGrid("g1_17", "g1_17_2_2_1_0_0_Grid", 0L);
 			}
@@ -564,10 +564,10 @@ public partial class CSPlayer
 				UnityEngine.Debug.Log("PCCOMMAND_GC_COMPETE_ORDER_BIN");
 			}
 			CSRankManager.Instance.OnArrivedPVPRank(strLength, strContents);
-			CSG20_1 cSG20_ = (CSG20_1)TSingleton<UIPrefabManager>.Instance.GetUIManager("g20_1");
-			if (cSG20_ != null)
+			CSG20_1 uiManager = (CSG20_1)TSingleton<UIPrefabManager>.Instance.GetUIManager("g20_1");
+			if (uiManager != null)
 			{
-				cSG20_.RefreshGrid();
+				uiManager.RefreshGrid();
 			}
 			break;
 		}
@@ -582,29 +582,29 @@ public partial class CSPlayer
 
 	private void OnTestPacket(int length, byte[] buffer)
 	{
-		int num = 0;
+		int offset = 0;
 		if (CSUtils.IsDebug())
 		{
 			UnityEngine.Debug.Log("TestPacket  Arrived");
 		}
-		// Each pass reads one record starting at offset num. The loop ends only once length
+		// Each pass reads one record starting at the current offset. The loop ends only once length
 		// reaches 0 or below, so it relies on every record using at least one byte.
 		while (length > 0)
 		{
-			DralaTec.CInputBuffer cInputBuffer = new DralaTec.CInputBuffer(buffer, num);
-			int num2 = cInputBuffer.ReadVarint32();
-			long num3 = cInputBuffer.ReadVarint64();
+			DralaTec.CInputBuffer cInputBuffer = new DralaTec.CInputBuffer(buffer, offset);
+			int intValue = cInputBuffer.ReadVarint32();
+			long longValue = cInputBuffer.ReadVarint64();
 			string asciiText = cInputBuffer.ReadAsciiString();
-			string text = cInputBuffer.ReadUnicodeString();
-			num += cInputBuffer.Length();
+			string unicodeText = cInputBuffer.ReadUnicodeString();
+			offset += cInputBuffer.Length();
 			length -= cInputBuffer.Length();
 			if (CSUtils.IsDebug())
 			{
-				UnityEngine.Debug.Log("a:" + num2 + "   b:" + num3);
+				UnityEngine.Debug.Log("a:" + intValue + "   b:" + longValue);
 			}
 			if (CSUtils.IsDebug())
 			{
-				UnityEngine.Debug.Log("ascii:" + asciiText + "   unicodeStr:" + text);
+				UnityEngine.Debug.Log("ascii:" + asciiText + "   unicodeStr:" + unicodeText);
 			}
 		}
 	}
@@ -618,12 +618,12 @@ public partial class CSPlayer
 	{
 		// The target toggles between the shared server and the origin. While on the shared server
 		// this returns the origin; otherwise it returns the shared ID.
-		long num = LanvoTra.CSGlobalGameServerInfo.Instance.GetShareGameServerID();
-		if (GlobalConfig.Instance.CurGameServerID == num)
+		long shareServerID = LanvoTra.CSGlobalGameServerInfo.Instance.GetShareGameServerID();
+		if (GlobalConfig.Instance.CurGameServerID == shareServerID)
 		{
 			return GlobalConfig.Instance.OriginGameServerID;
 		}
-		return num;
+		return shareServerID;
 	}
 
 	public void ReqChangeGameServer()
@@ -631,25 +631,25 @@ public partial class CSPlayer
 		// The state is set before sending so that any reply is handled as a server change.
 		GlobalConfig.Instance.ReqChangeServerState = true;
 		long targetServerID = GetTargetServerID();
-		byte[] array = new byte[LanvoTra.VarParser.PACKETSIZE_64];
-		DralaTec.COutputBuffer cOutputBuffer = new DralaTec.COutputBuffer(array);
+		byte[] buffer = new byte[LanvoTra.VarParser.PACKETSIZE_64];
+		DralaTec.COutputBuffer cOutputBuffer = new DralaTec.COutputBuffer(buffer);
 		cOutputBuffer.WriteVariant64(targetServerID);
-		CSGameConnector.Instance.SendSerialPacket(LanvoTra.PacketCommandID.PCCOMMAND_CG_GAMESERVER_CHANGE_REQ, cOutputBuffer.Length(), array);
+		CSGameConnector.Instance.SendSerialPacket(LanvoTra.PacketCommandID.PCCOMMAND_CG_GAMESERVER_CHANGE_REQ, cOutputBuffer.Length(), buffer);
 	}
 
 	public bool ConnectGameServer(long SvrID)
 	{
 		LanvoTra.CSGlobalGameServerInfo.GameServerData gameServerData = LanvoTra.CSGlobalGameServerInfo.Instance.GetGameServerData(SvrID);
 		long serverPort = gameServerData.ServerPort;
-		string text;
+		string address;
 		if (gameServerData.useURL)
 		{
-			text = gameServerData.ServerURL;
+			address = gameServerData.ServerURL;
 		}
 		else
 		{
 			IPAddress iPAddress = new IPAddress(gameServerData.ServerIP);
-			text = iPAddress.ToString();
+			address = iPAddress.ToString();
 		}
 		// A server with ServerFlag 4 is refused for anyone who is not a GM. The address is
 		// resolved first, but no connection is made.
@@ -662,12 +662,12 @@ public partial class CSPlayer
 		// is the one used.
 		if (GlobalConfig.IsWebPlayer())
 		{
-			bool flag = true;
+			bool policyFailed = true;
 			if (!gameServerData.useURL)
 			{
-				if (Security.PrefetchSocketPolicy(text, 20005, 5000))
+				if (Security.PrefetchSocketPolicy(address, 20005, 5000))
 				{
-					flag = false;
+					policyFailed = false;
 				}
 			}
 			else
@@ -675,7 +675,7 @@ public partial class CSPlayer
 				IPAddress[] hostAddresses;
 				try
 				{
-					hostAddresses = Dns.GetHostAddresses(text);
+					hostAddresses = Dns.GetHostAddresses(address);
 				}
 				catch (Exception ex)
 				{
@@ -685,18 +685,18 @@ public partial class CSPlayer
 					}
 					return false;
 				}
-				foreach (IPAddress iPAddress2 in hostAddresses)
+				foreach (IPAddress hostAddress in hostAddresses)
 				{
-					string text2 = iPAddress2.ToString();
-					if (Security.PrefetchSocketPolicy(text2, 20005, 5000))
+					string hostAddressText = hostAddress.ToString();
+					if (Security.PrefetchSocketPolicy(hostAddressText, 20005, 5000))
 					{
-						flag = false;
-						text = text2;
+						policyFailed = false;
+						address = hostAddressText;
 						break;
 					}
 				}
 			}
-			if (flag)
+			if (policyFailed)
 			{
 				MsgSystem2.Instance.OnMessage("SYS_CONNECTFAIL_ERROR_TEMPORARY", 999L, 0L, null, null, null);
 				return false;
@@ -708,7 +708,7 @@ public partial class CSPlayer
 			{
 				// The name is resolved only to detect failure early. The connect call below still
 				// receives the host name.
-				Dns.GetHostAddresses(text);
+				Dns.GetHostAddresses(address);
 			}
 			catch (Exception ex2)
 			{
@@ -720,13 +720,13 @@ public partial class CSPlayer
 			}
 			// Any host containing "localhost" is replaced with the loopback literal before
 			// connecting.
-			if (text.Contains("localhost"))
+			if (address.Contains("localhost"))
 			{
-				text = "127.0.0.1";
+				address = "127.0.0.1";
 			}
 		}
 		Exception e = null;
-		if (CSGameConnector.Instance.Connect(text, (int)serverPort, out e))
+		if (CSGameConnector.Instance.Connect(address, (int)serverPort, out e))
 		{
 			if (CSUtils.IsDebug())
 			{
@@ -741,16 +741,16 @@ public partial class CSPlayer
 				GlobalConfig.Instance.OriginGameServerID = SvrID;
 			}
 			CSGameConnector.Instance.RequestLoginToGameServer(GlobalConfig.Instance.OriginGameServerID);
-			LanvoTra.CSGlobalGameServerInfo.GameServerData gameServerData2 = LanvoTra.CSGlobalGameServerInfo.Instance.GetGameServerData(SvrID);
-			if (gameServerData2 != null)
+			LanvoTra.CSGlobalGameServerInfo.GameServerData connectedServerData = LanvoTra.CSGlobalGameServerInfo.Instance.GetGameServerData(SvrID);
+			if (connectedServerData != null)
 			{
-				GlobalConfig.Instance.CurGameServerName = gameServerData2.ServerName;
+				GlobalConfig.Instance.CurGameServerName = connectedServerData.ServerName;
 			}
 			return true;
 		}
 		if (CSUtils.IsDebug())
 		{
-			UnityEngine.Debug.Log(text + " Game Server Connect FAIL");
+			UnityEngine.Debug.Log(address + " Game Server Connect FAIL");
 		}
 		MsgSystem2.Instance.OnMessage("SYS_CONNECTFAIL_SERVER_NORESPOND", 0L, 0L, null, null, null);
 		return false;
