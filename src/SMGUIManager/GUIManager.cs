@@ -95,33 +95,33 @@ namespace SMGUIManager
 			{
 				return;
 			}
-			string text = bitTextField.Text;
+			string inputText = bitTextField.Text;
 			// Any space rejects the name with message 3900041. For example, "ab cd" and "ab " both
 			// split into two parts.
-			string[] array = text.Split(new char[]
+			string[] nameParts = inputText.Split(new char[]
 			{
 				' '
 			});
-			if (array.Length >= 2)
+			if (nameParts.Length >= 2)
 			{
-				string text2 = GUIManager.GetStringFromStringTable(3900041.ToString());
-				bitLabel.Text = text2;
+				string spaceErrorText = GUIManager.GetStringFromStringTable(3900041.ToString());
+				bitLabel.Text = spaceErrorText;
 				source.Enabled = true;
 				return;
 			}
-			text = array[0];
+			inputText = nameParts[0];
 			// Empty input returns quietly and leaves the field and the button as they are.
-			if (text.Length < 1)
+			if (inputText.Length < 1)
 			{
 				return;
 			}
-			string name = text;
+			string name = inputText;
 			// The field is cleared before the ban check, so a banned name has to be typed again.
 			bitTextField.Text = string.Empty;
 			if (CSBanString.Instance.IsContainingBanName(name))
 			{
-				string text3 = GUIManager.GetStringFromStringTable(3900040.ToString());
-				bitLabel.Text = text3;
+				string banErrorText = GUIManager.GetStringFromStringTable(3900040.ToString());
+				bitLabel.Text = banErrorText;
 				source.Enabled = true;
 			}
 			else
@@ -149,29 +149,29 @@ namespace SMGUIManager
 			}
 			BitTextField bitTextField = (BitTextField)this.GetControlByType(rootGameObject, typeof(BitTextField), "5153_TXF_NameInput");
 			BitLabel bitLabel = (BitLabel)this.GetControlByType(rootGameObject, typeof(BitLabel), "5153_LBL_Warning");
-			string text = bitTextField.Text;
-			string[] array = text.Split(new char[]
+			string inputText = bitTextField.Text;
+			string[] nameParts = inputText.Split(new char[]
 			{
 				' '
 			});
-			if (array.Length >= 2)
+			if (nameParts.Length >= 2)
 			{
-				string text2 = GUIManager.GetStringFromStringTable(3900041.ToString());
-				bitLabel.Text = text2;
+				string spaceErrorText = GUIManager.GetStringFromStringTable(3900041.ToString());
+				bitLabel.Text = spaceErrorText;
 				source.Enabled = true;
 				return;
 			}
-			text = array[0];
-			if (text.Length < 1)
+			inputText = nameParts[0];
+			if (inputText.Length < 1)
 			{
 				return;
 			}
-			string name = text;
+			string name = inputText;
 			bitTextField.Text = string.Empty;
 			if (CSBanString.Instance.IsContainingBanName(name))
 			{
-				string text3 = GUIManager.GetStringFromStringTable(3900040.ToString());
-				bitLabel.Text = text3;
+				string banErrorText = GUIManager.GetStringFromStringTable(3900040.ToString());
+				bitLabel.Text = banErrorText;
 				source.Enabled = true;
 			}
 			else
@@ -275,8 +275,8 @@ namespace SMGUIManager
 		/// </summary>
 		public BitWindow AddGUIObjectWithFullPath(string guiPath, long keyVar, long keyVarValue)
 		{
-			GameObject gameObject = Resources.Load<GameObject>(guiPath);
-			if (gameObject == null)
+			GameObject prefab = Resources.Load<GameObject>(guiPath);
+			if (prefab == null)
 			{
 				if (CSUtils.IsDebug())
 				{
@@ -284,8 +284,8 @@ namespace SMGUIManager
 				}
 				return null;
 			}
-			GameObject gameObject2 = (GameObject)UnityEngine.Object.Instantiate(gameObject);
-			if (gameObject2 == null)
+			GameObject guiObject = (GameObject)UnityEngine.Object.Instantiate(prefab);
+			if (guiObject == null)
 			{
 				if (CSUtils.IsDebug())
 				{
@@ -293,7 +293,7 @@ namespace SMGUIManager
 				}
 				return null;
 			}
-			return this.AddGUIObject(guiPath, gameObject2, keyVar, keyVarValue);
+			return this.AddGUIObject(guiPath, guiObject, keyVar, keyVarValue);
 		}
 		public BitWindow AddGUIObject(string GUIName, GameObject go, long var, long KeyValue)
 		{
@@ -473,12 +473,12 @@ namespace SMGUIManager
 			{
 				return false;
 			}
-			GameObject gameObject = this.FindGUIObject(GUIName);
-			if (gameObject == null)
+			GameObject guiObject = this.FindGUIObject(GUIName);
+			if (guiObject == null)
 			{
 				return false;
 			}
-			return this.DeleteGUIObject(gameObject, itime);
+			return this.DeleteGUIObject(guiObject, itime);
 		}
         public BitWindow GetWindow(GameObject go)
         {
@@ -519,10 +519,10 @@ namespace SMGUIManager
 		}
 		public BitWindow GetWindow(string GUIName)
 		{
-			GameObject gameObject = this.FindGUIObject(GUIName);
-			if (gameObject != null)
+			GameObject guiObject = this.FindGUIObject(GUIName);
+			if (guiObject != null)
 			{
-				BitWindow window = this.GetWindow(gameObject);
+				BitWindow window = this.GetWindow(guiObject);
 				return window;
 			}
 			return null;
@@ -556,19 +556,19 @@ namespace SMGUIManager
 			}
 			return result;
 		}
-		public void SetBtnEnable(string prefabName, string btnName, bool flag)
+		public void SetBtnEnable(string prefabName, string btnName, bool isEnabled)
 		{
 			GameObject go = this.FindGUIObject(prefabName);
-			this.SetBtnEnable(go, btnName, flag);
+			this.SetBtnEnable(go, btnName, isEnabled);
 		}
-		public void SetBtnEnable(GameObject go, string btnName, bool flag)
+		public void SetBtnEnable(GameObject go, string btnName, bool isEnabled)
 		{
 			if (go != null)
 			{
 				BitButton bitButton = (BitButton)this.GetControlByType(go, typeof(BitButton), btnName);
 				if (bitButton != null)
 				{
-					bitButton.Enabled = flag;
+					bitButton.Enabled = isEnabled;
 				}
 			}
 		}
