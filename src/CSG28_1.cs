@@ -32,15 +32,15 @@ public class CSG28_1 : CSHUDController
 	{
 		// Screens that show balances or alarms are refreshed on leaving, because purchases here
 		// may have changed those values.
-		UIManager2 uIManager = TSingleton<UIPrefabManager>.Instance.GetUIManager("g29_1");
-		if (uIManager != null)
+		UIManager2 g29Manager = TSingleton<UIPrefabManager>.Instance.GetUIManager("g29_1");
+		if (g29Manager != null)
 		{
-			(uIManager as CSG29_1).OnUpdateUI();
+			(g29Manager as CSG29_1).OnUpdateUI();
 		}
-		UIManager2 uIManager2 = TSingleton<UIPrefabManager>.Instance.GetUIManager("g9_1");
-		if (uIManager2 != null)
+		UIManager2 g9Manager = TSingleton<UIPrefabManager>.Instance.GetUIManager("g9_1");
+		if (g9Manager != null)
 		{
-			(uIManager2 as CSG9_1).OnResetUI();
+			(g9Manager as CSG9_1).OnResetUI();
 		}
 		if (TSingleton<UIPrefabManager>.Instance.IsUIActivate("g46_9"))
 		{
@@ -172,9 +172,9 @@ public class CSG28_1 : CSHUDController
 			{
 				for (int j = 0; j < billingSortList.Count; j++)
 				{
-					SortingData2 sortingData2 = new SortingData2();
-					sortingData2.KeyValue = billingSortList[j];
-					a_GridBuilder.AddData(j, sortingData2);
+					SortingData2 sortingData = new SortingData2();
+					sortingData.KeyValue = billingSortList[j];
+					a_GridBuilder.AddData(j, sortingData);
 				}
 				// If the sort list were null the grid would be left empty. GetBillingSortList
 				// always returns a list, so for an empty shop type the table is built with no
@@ -190,14 +190,14 @@ public class CSG28_1 : CSHUDController
 			}
 			a_GridBuilder.InitDataWithoutDelete(this);
 			this.m_GridBuilder = a_GridBuilder;
-			List<long> billingSortList2 = this.GetBillingSortList((long)this.m_ShopType);
-			if (billingSortList2 != null)
+			List<long> billingSortList = this.GetBillingSortList((long)this.m_ShopType);
+			if (billingSortList != null)
 			{
-				for (int k = 0; k < billingSortList2.Count; k++)
+				for (int k = 0; k < billingSortList.Count; k++)
 				{
-					SortingData2 sortingData3 = new SortingData2();
-					sortingData3.KeyValue = billingSortList2[k];
-					a_GridBuilder.AddData(k, sortingData3);
+					SortingData2 sortingData = new SortingData2();
+					sortingData.KeyValue = billingSortList[k];
+					a_GridBuilder.AddData(k, sortingData);
 				}
 				a_GridBuilder.AddMakeTable(this, true);
 			}
@@ -210,14 +210,14 @@ public class CSG28_1 : CSHUDController
 			}
 			a_GridBuilder.InitDataWithoutDelete(this);
 			this.m_GridBuilder = a_GridBuilder;
-			List<long> billingSortList3 = this.GetBillingSortList((long)this.m_ShopType);
-			if (billingSortList3 != null)
+			List<long> billingSortList = this.GetBillingSortList((long)this.m_ShopType);
+			if (billingSortList != null)
 			{
-				for (int l = 0; l < billingSortList3.Count; l++)
+				for (int l = 0; l < billingSortList.Count; l++)
 				{
-					SortingData2 sortingData4 = new SortingData2();
-					sortingData4.KeyValue = billingSortList3[l];
-					a_GridBuilder.AddData(l, sortingData4);
+					SortingData2 sortingData = new SortingData2();
+					sortingData.KeyValue = billingSortList[l];
+					a_GridBuilder.AddData(l, sortingData);
 				}
 				a_GridBuilder.AddMakeTable(this, true);
 			}
@@ -235,9 +235,9 @@ public class CSG28_1 : CSHUDController
 			{
 				for (int m = 0; m < listCurrPage.Count; m++)
 				{
-					SortingData2 sortingData5 = new SortingData2();
-					sortingData5.KeyValue = listCurrPage[m];
-					a_GridBuilder.AddData(m, sortingData5);
+					SortingData2 sortingData = new SortingData2();
+					sortingData.KeyValue = listCurrPage[m];
+					a_GridBuilder.AddData(m, sortingData);
 				}
 				a_GridBuilder.AddMakeTable(this, true);
 			}
@@ -256,8 +256,8 @@ public class CSG28_1 : CSHUDController
 		base.ToggleEventHandlerOnlyGrid(a_Param, a_GO);
 		if (a_GO != null)
 		{
-			UIToggle componentInChildren = a_GO.GetComponentInChildren<UIToggle>();
-			if (componentInChildren != null && componentInChildren.value)
+			UIToggle toggle = a_GO.GetComponentInChildren<UIToggle>();
+			if (toggle != null && toggle.value)
 			{
 				long keyValue = a_GO.GetComponent<UIContents>().GetKeyValue();
 				if (keyValue > 0L)
@@ -269,10 +269,10 @@ public class CSG28_1 : CSHUDController
 					this.RefreshGrid();
 					if (this.m_GridBuilder != null)
 					{
-						UIScrollView componentInParent = this.m_GridBuilder.GetComponentInParent<UIScrollView>();
-						if (componentInParent != null)
+						UIScrollView scrollView = this.m_GridBuilder.GetComponentInParent<UIScrollView>();
+						if (scrollView != null)
 						{
-							componentInParent.ResetPosition();
+							scrollView.ResetPosition();
 						}
 					}
 				}
@@ -282,8 +282,8 @@ public class CSG28_1 : CSHUDController
 
 	private void OnClick_PrevPageBtn()
 	{
-		bool flag = this.MovePrevPage();
-		if (flag)
+		bool moved = this.MovePrevPage();
+		if (moved)
 		{
 			this.RefreshPage();
 		}
@@ -291,8 +291,8 @@ public class CSG28_1 : CSHUDController
 
 	private void OnClick_NextPageBtn()
 	{
-		bool flag = this.MoveNextPage();
-		if (flag)
+		bool moved = this.MoveNextPage();
+		if (moved)
 		{
 			this.RefreshPage();
 		}
@@ -505,19 +505,19 @@ public class CSG28_1 : CSHUDController
 		string text = string.Empty;
 		if (a_KeyValue > 0L)
 		{
-			bool flag = this.IsUpdatedTab(a_KeyValue);
-			TweenScale component = a_GO.GetComponent<TweenScale>();
-			UISprite component2 = a_GO.GetComponent<UISprite>();
-			if (flag)
+			bool isUpdated = this.IsUpdatedTab(a_KeyValue);
+			TweenScale tweenScale = a_GO.GetComponent<TweenScale>();
+			UISprite sprite = a_GO.GetComponent<UISprite>();
+			if (isUpdated)
 			{
-				component2.enabled = true;
-				component.enabled = true;
+				sprite.enabled = true;
+				tweenScale.enabled = true;
 			}
 			else
 			{
-				component2.enabled = false;
-				component.enabled = false;
-				component.transform.localScale = component.from;
+				sprite.enabled = false;
+				tweenScale.enabled = false;
+				tweenScale.transform.localScale = tweenScale.from;
 			}
 		}
 		return "Common_1026";
@@ -530,34 +530,34 @@ public class CSG28_1 : CSHUDController
 	private string Onxxx_g28_1_2_1_0_1_0_0_1_Name(GameObject cgo, long KeyVar, long keyValue, out ScriptNameType resultType, List<long> xxxPar)
 	{
 		resultType = ScriptNameType.StringName;
-		string text = string.Empty;
+		string productName = string.Empty;
 		if (this.m_GridBuilder != null && keyValue > 0L)
 		{
-			text = CSVDataParser.Instance.GetKoreanName("Billing", "BILL_PRODUCT_NAME", keyValue);
+			productName = CSVDataParser.Instance.GetKoreanName("Billing", "BILL_PRODUCT_NAME", keyValue);
 			Color color = Color.white;
-			string text2 = string.Empty;
+			string colorHex = string.Empty;
 			if (this.m_ShopType == BillingShopType.GUILD)
 			{
-				text2 = "#32F5F3FF";
+				colorHex = "#32F5F3FF";
 			}
 			else
 			{
-				text2 = "#3AE80CFF";
+				colorHex = "#3AE80CFF";
 			}
-			ColorUtility.TryParseHtmlString(text2, out color);
-			UILabel component = cgo.GetComponent<UILabel>();
-			if (component)
+			ColorUtility.TryParseHtmlString(colorHex, out color);
+			UILabel label = cgo.GetComponent<UILabel>();
+			if (label)
 			{
-				component.color = color;
+				label.color = color;
 			}
 		}
-		return text;
+		return productName;
 	}
 
 	private string Onxxx_g28_1_2_1_0_1_0_0_2_Sprite(GameObject cgo, long KeyVar, long keyValue, out ScriptNameType resultType, List<long> xxxPar)
 	{
 		resultType = ScriptNameType.ImageName;
-		string text = string.Empty;
+		string iconName = string.Empty;
 		if (this.m_GridBuilder != null && keyValue > 0L)
 		{
 			// Package tiles get no tooltip. Tooltip events are removed before they are added again
@@ -568,55 +568,55 @@ public class CSG28_1 : CSHUDController
 				TSingleton<CSTooltipManager>.Instance.OnAddEvent(keyValue, cgo, "OnPressSelectUI", CSEnum.INPUT.EVENT_TYPE.PRESS, this);
 				TSingleton<CSTooltipManager>.Instance.OnAddEvent(keyValue, cgo, "OnReleaseSelectUI", CSEnum.INPUT.EVENT_TYPE.RELEASE, this);
 			}
-			text = CSVDataParser.Instance.GetCSVData("Billing", "BILL_ICON_IMG", keyValue);
+			iconName = CSVDataParser.Instance.GetCSVData("Billing", "BILL_ICON_IMG", keyValue);
 			if (this.m_ShopType == BillingShopType.PACKAGE)
 			{
 				// Package icons use a localized large-image name built from the base icon name.
-				text = "LOCALIZE_" + text + "_B";
+				iconName = "LOCALIZE_" + iconName + "_B";
 			}
 		}
-		return text;
+		return iconName;
 	}
 
 	private string Onxxx_g28_1_2_1_0_1_0_0_3_Desc(GameObject cgo, long KeyVar, long keyValue, out ScriptNameType resultType, List<long> xxxPar)
 	{
 		resultType = ScriptNameType.StringName;
-		string text = string.Empty;
+		string descText = string.Empty;
 		if (this.m_GridBuilder != null && keyValue > 0L)
 		{
-			long cSVIntData = CSVDataParser.Instance.GetCSVIntData("Billing", "BILL_MAX_COUNT", keyValue);
+			long maxCount = CSVDataParser.Instance.GetCSVIntData("Billing", "BILL_MAX_COUNT", keyValue);
 			long purchasableCount = CSPlayer.Instance.GetPurchasableCount(keyValue);
 			// A BILL_MAX_COUNT of 500 or more counts as unlimited, so no limit text is shown.
-			if (cSVIntData < 500L)
+			if (maxCount < 500L)
 			{
 				// A purchasable count of 0 or less shows the product description. Reaching the max
 				// shows the sold-out text. Otherwise the remaining count over the max is shown:
 				// max 5 with 2 used gives "3/5".
 				if (purchasableCount <= 0L)
 				{
-					text = CSVDataParser.Instance.GetKoreanName("Billing", "BILL_PRODUCT_DESC", keyValue);
-					if (CSVDataParser.Instance.IsEmptyData(text))
+					descText = CSVDataParser.Instance.GetKoreanName("Billing", "BILL_PRODUCT_DESC", keyValue);
+					if (CSVDataParser.Instance.IsEmptyData(descText))
 					{
-						text = string.Empty;
+						descText = string.Empty;
 					}
 				}
-				else if (purchasableCount >= cSVIntData)
+				else if (purchasableCount >= maxCount)
 				{
-					text = CSUtils.GetLocalString("CSG28_1__7");
+					descText = CSUtils.GetLocalString("CSG28_1__7");
 				}
 				else
 				{
-					text = string.Format("{0}/{1}", cSVIntData - purchasableCount, cSVIntData);
+					descText = string.Format("{0}/{1}", maxCount - purchasableCount, maxCount);
 				}
 			}
 		}
-		return text;
+		return descText;
 	}
 
 	private string Onxxx_g28_1_2_1_0_1_0_0_4_1_Value(GameObject cgo, long KeyVar, long keyValue, out ScriptNameType resultType, List<long> xxxPar)
 	{
 		resultType = ScriptNameType.StringName;
-		string text = string.Empty;
+		string priceText = string.Empty;
 		if (this.m_GridBuilder != null && keyValue > 0L)
 		{
 			long priceOnBilling = CSPlayer.Instance.GetPriceOnBilling(keyValue);
@@ -624,51 +624,51 @@ public class CSG28_1 : CSHUDController
 			// the player holds fewer of the required item than the price.
 			if (this.m_ShopType == BillingShopType.EVENT)
 			{
-				long cSVIntData = CSVDataParser.Instance.GetCSVIntData("Billing", "BILL_REQ_CURRENT", keyValue);
-				long itemAmountTID = CSItemBasicInfo.Instance.GetItemAmountTID(cSVIntData);
-				text = priceOnBilling.ToString();
+				long reqItemTID = CSVDataParser.Instance.GetCSVIntData("Billing", "BILL_REQ_CURRENT", keyValue);
+				long itemAmountTID = CSItemBasicInfo.Instance.GetItemAmountTID(reqItemTID);
+				priceText = priceOnBilling.ToString();
 				if (itemAmountTID < priceOnBilling)
 				{
 					// The closing colour tag restores the label colour after the red price.
-					text = "[FF0000]" + priceOnBilling + CSReadOnly.LBL_COLOR_HEX_QUIT;
+					priceText = "[FF0000]" + priceOnBilling + CSReadOnly.LBL_COLOR_HEX_QUIT;
 				}
 			}
 			else if (priceOnBilling > 0L)
 			{
-				text = string.Format("{0:N0}", priceOnBilling);
+				priceText = string.Format("{0:N0}", priceOnBilling);
 			}
 		}
-		return text;
+		return priceText;
 	}
 
 	private string Onxxx_g28_1_2_1_0_1_2_0_5_1_Label(GameObject cgo, long KeyVar, long keyValue, out ScriptNameType resultType, List<long> xxxPar)
 	{
 		resultType = ScriptNameType.StringName;
-		string text = string.Empty;
+		string priceText = string.Empty;
 		if (this.m_GridBuilder != null && keyValue > 0L)
 		{
 			long priceOnBilling = CSPlayer.Instance.GetPriceOnBilling(keyValue);
-			long cSVIntData = CSVDataParser.Instance.GetCSVIntData("Billing", "BILL_REQ_TYPE", keyValue);
-			long cSVIntData2 = CSVDataParser.Instance.GetCSVIntData("Billing", "BILL_REQ_CURRENT", keyValue);
-			long num = 0L;
+			long reqType = CSVDataParser.Instance.GetCSVIntData("Billing", "BILL_REQ_TYPE", keyValue);
+			long reqCurrent = CSVDataParser.Instance.GetCSVIntData("Billing", "BILL_REQ_CURRENT", keyValue);
+			long heldAmount = 0L;
 			// A BILL_REQ_TYPE of 2 means the cost is paid in an item and 3 means it is paid in
 			// money. Any other type leaves the held amount at 0, so a positive price is shown in
 			// red.
-			if (cSVIntData == 2L)
+			if (reqType == 2L)
 			{
-				num = CSItemBasicInfo.Instance.GetItemAmountTID(cSVIntData2);
+				heldAmount = CSItemBasicInfo.Instance.GetItemAmountTID(reqCurrent);
 			}
-			else if (cSVIntData == 3L)
+			else if (reqType == 3L)
 			{
-				num = TSingleton<CSUIManagerUtils>.Instance.GetMoneyAmount((MoneyType)cSVIntData2);
+				heldAmount = TSingleton<CSUIManagerUtils>.Instance.GetMoneyAmount((MoneyType)reqCurrent);
 			}
-			text = priceOnBilling.ToString();
-			if (num < priceOnBilling)
+			priceText = priceOnBilling.ToString();
+			if (heldAmount < priceOnBilling)
 			{
-				text = "[FF0000]" + priceOnBilling + CSReadOnly.LBL_COLOR_HEX_QUIT;
+				priceText = "[FF0000]" + priceOnBilling + CSReadOnly.LBL_COLOR_HEX_QUIT;
 			}
 		}
-		return text;
+		return priceText;
 	}
 
 	private string Onxxx_g28_1_2_1_0_1_2_0_5_Btn(GameObject cgo, long KeyVar, long keyValue, out ScriptNameType resultType, List<long> xxxPar)
@@ -676,11 +676,11 @@ public class CSG28_1 : CSHUDController
 		resultType = ScriptNameType.None;
 		if (this.m_GridBuilder != null && keyValue > 0L)
 		{
-			long cSVIntData = CSVDataParser.Instance.GetCSVIntData("Billing", "BILL_MAX_COUNT", keyValue);
+			long maxCount = CSVDataParser.Instance.GetCSVIntData("Billing", "BILL_MAX_COUNT", keyValue);
 			long purchasableCount = CSPlayer.Instance.GetPurchasableCount(keyValue);
 			// Used up means the player has reached the limit. The button is then disabled, and it
 			// is also disabled when the held amount is below the price.
-			if (purchasableCount > 0L && purchasableCount >= cSVIntData)
+			if (purchasableCount > 0L && purchasableCount >= maxCount)
 			{
 				TSingleton<CSUtilManager>.Instance.SetButtonState(cgo, "Market_1009", false);
 			}
@@ -689,18 +689,18 @@ public class CSG28_1 : CSHUDController
 				TSingleton<CSUtilManager>.Instance.SetButtonState(cgo, "Market_1009", true);
 			}
 			long priceOnBilling = CSPlayer.Instance.GetPriceOnBilling(keyValue);
-			long cSVIntData2 = CSVDataParser.Instance.GetCSVIntData("Billing", "BILL_REQ_TYPE", keyValue);
-			long cSVIntData3 = CSVDataParser.Instance.GetCSVIntData("Billing", "BILL_REQ_CURRENT", keyValue);
-			long num = 0L;
-			if (cSVIntData2 == 2L)
+			long reqType = CSVDataParser.Instance.GetCSVIntData("Billing", "BILL_REQ_TYPE", keyValue);
+			long reqCurrent = CSVDataParser.Instance.GetCSVIntData("Billing", "BILL_REQ_CURRENT", keyValue);
+			long heldAmount = 0L;
+			if (reqType == 2L)
 			{
-				num = CSItemBasicInfo.Instance.GetItemAmountTID(cSVIntData3);
+				heldAmount = CSItemBasicInfo.Instance.GetItemAmountTID(reqCurrent);
 			}
-			else if (cSVIntData2 == 3L)
+			else if (reqType == 3L)
 			{
-				num = TSingleton<CSUIManagerUtils>.Instance.GetMoneyAmount((MoneyType)cSVIntData3);
+				heldAmount = TSingleton<CSUIManagerUtils>.Instance.GetMoneyAmount((MoneyType)reqCurrent);
 			}
-			if (num < priceOnBilling)
+			if (heldAmount < priceOnBilling)
 			{
 				TSingleton<CSUtilManager>.Instance.SetButtonState(cgo, "Market_1009", false);
 			}
@@ -711,59 +711,59 @@ public class CSG28_1 : CSHUDController
 	private string Onxxx_g28_1_2_1_0_1_2_0_9_1_Label(GameObject cgo, long KeyVar, long keyValue, out ScriptNameType resultType, List<long> xxxPar)
 	{
 		resultType = ScriptNameType.StringName;
-		string text = string.Empty;
+		string heldAmountText = string.Empty;
 		if (this.m_GridBuilder != null && keyValue > 0L)
 		{
-			long num = 0L;
-			long cSVIntData = CSVDataParser.Instance.GetCSVIntData("Billing", "BILL_REQ_TYPE", keyValue);
-			long cSVIntData2 = CSVDataParser.Instance.GetCSVIntData("Billing", "BILL_REQ_CURRENT", keyValue);
-			if (cSVIntData == 2L)
+			long heldAmount = 0L;
+			long reqType = CSVDataParser.Instance.GetCSVIntData("Billing", "BILL_REQ_TYPE", keyValue);
+			long reqCurrent = CSVDataParser.Instance.GetCSVIntData("Billing", "BILL_REQ_CURRENT", keyValue);
+			if (reqType == 2L)
 			{
-				num = CSItemBasicInfo.Instance.GetItemAmountTID(cSVIntData2);
+				heldAmount = CSItemBasicInfo.Instance.GetItemAmountTID(reqCurrent);
 			}
-			else if (cSVIntData == 3L)
+			else if (reqType == 3L)
 			{
-				num = TSingleton<CSUIManagerUtils>.Instance.GetMoneyAmount((MoneyType)cSVIntData2);
+				heldAmount = TSingleton<CSUIManagerUtils>.Instance.GetMoneyAmount((MoneyType)reqCurrent);
 			}
-			text = num.ToString();
+			heldAmountText = heldAmount.ToString();
 		}
-		return text;
+		return heldAmountText;
 	}
 
 	private string Onxxx_g28_1_2_1_0_1_0_0_4_2_Icon(GameObject cgo, long KeyVar, long keyValue, out ScriptNameType resultType, List<long> xxxPar)
 	{
 		resultType = ScriptNameType.ImageName;
-		string text = string.Empty;
+		string iconName = string.Empty;
 		if (this.m_GridBuilder != null && keyValue > 0L)
 		{
-			long cSVIntData = CSVDataParser.Instance.GetCSVIntData("Billing", "BILL_REQ_TYPE", keyValue);
-			long cSVIntData2 = CSVDataParser.Instance.GetCSVIntData("Billing", "BILL_REQ_CURRENT", keyValue);
-			if (cSVIntData == 2L)
+			long reqType = CSVDataParser.Instance.GetCSVIntData("Billing", "BILL_REQ_TYPE", keyValue);
+			long reqCurrent = CSVDataParser.Instance.GetCSVIntData("Billing", "BILL_REQ_CURRENT", keyValue);
+			if (reqType == 2L)
 			{
-				text = CSItemBasicInfo.Instance.GetItemIconName_TID(cSVIntData2);
+				iconName = CSItemBasicInfo.Instance.GetItemIconName_TID(reqCurrent);
 			}
-			else if (cSVIntData == 3L)
+			else if (reqType == 3L)
 			{
-				text = TSingleton<CSUIManagerUtils>.Instance.GetMoneyIconString((MoneyType)cSVIntData2);
+				iconName = TSingleton<CSUIManagerUtils>.Instance.GetMoneyIconString((MoneyType)reqCurrent);
 			}
 		}
-		return text;
+		return iconName;
 	}
 
 	private string Onxxx_g28_1_2_1_0_1_0_0_4_3_Unit(GameObject cgo, long KeyVar, long keyValue, out ScriptNameType resultType, List<long> xxxPar)
 	{
 		resultType = ScriptNameType.StringName;
-		string text = string.Empty;
+		string unitText = string.Empty;
 		if (this.m_GridBuilder != null && keyValue > 0L)
 		{
-			long cSVIntData = CSVDataParser.Instance.GetCSVIntData("Billing", "BILL_REQ_CURRENT", keyValue);
+			long reqCurrent = CSVDataParser.Instance.GetCSVIntData("Billing", "BILL_REQ_CURRENT", keyValue);
 			// The currency unit text is shown only for products whose BILL_REQ_CURRENT is 90.
-			if (cSVIntData == 90L)
+			if (reqCurrent == 90L)
 			{
-				text = CSVDataParser.Instance.GetKoreanName("Billing", "BILL_CASH_NATION", keyValue);
+				unitText = CSVDataParser.Instance.GetKoreanName("Billing", "BILL_CASH_NATION", keyValue);
 			}
 		}
-		return text;
+		return unitText;
 	}
 
 	private string Onxxx_g28_1_2_1_0_1_0_0_5_Btn(GameObject cgo, long KeyVar, long keyValue, out ScriptNameType resultType, List<long> xxxPar)
@@ -771,10 +771,10 @@ public class CSG28_1 : CSHUDController
 		resultType = ScriptNameType.None;
 		if (this.m_GridBuilder != null && keyValue > 0L)
 		{
-			long cSVIntData = CSVDataParser.Instance.GetCSVIntData("Billing", "BILL_MAX_COUNT", keyValue);
+			long maxCount = CSVDataParser.Instance.GetCSVIntData("Billing", "BILL_MAX_COUNT", keyValue);
 			long purchasableCount = CSPlayer.Instance.GetPurchasableCount(keyValue);
 			// A purchasable count of 0 or less never counts as sold out, even when the max is 0.
-			if (purchasableCount > 0L && purchasableCount >= cSVIntData)
+			if (purchasableCount > 0L && purchasableCount >= maxCount)
 			{
 				TSingleton<CSUtilManager>.Instance.SetButtonState(cgo, "Market_1009", false);
 			}
@@ -785,8 +785,8 @@ public class CSG28_1 : CSHUDController
 			if (this.m_ShopType == BillingShopType.EVENT)
 			{
 				long priceOnBilling = CSPlayer.Instance.GetPriceOnBilling(keyValue);
-				long cSVIntData2 = CSVDataParser.Instance.GetCSVIntData("Billing", "BILL_REQ_CURRENT", keyValue);
-				long itemAmountTID = CSItemBasicInfo.Instance.GetItemAmountTID(cSVIntData2);
+				long reqItemTID = CSVDataParser.Instance.GetCSVIntData("Billing", "BILL_REQ_CURRENT", keyValue);
+				long itemAmountTID = CSItemBasicInfo.Instance.GetItemAmountTID(reqItemTID);
 				if (itemAmountTID < priceOnBilling)
 				{
 					TSingleton<CSUtilManager>.Instance.SetButtonState(cgo, "Market_1009", false);
@@ -799,62 +799,62 @@ public class CSG28_1 : CSHUDController
 	private string Onxxx_g28_1_2_1_0_1_0_0_6_Complete(GameObject cgo, long KeyVar, long keyValue, out ScriptNameType resultType, List<long> xxxPar)
 	{
 		resultType = ScriptNameType.ImageName;
-		string text = string.Empty;
+		string completeImage = string.Empty;
 		if (this.m_GridBuilder != null && keyValue > 0L)
 		{
-			long cSVIntData = CSVDataParser.Instance.GetCSVIntData("Billing", "BILL_MAX_COUNT", keyValue);
+			long maxCount = CSVDataParser.Instance.GetCSVIntData("Billing", "BILL_MAX_COUNT", keyValue);
 			long purchasableCount = CSPlayer.Instance.GetPurchasableCount(keyValue);
-			if (purchasableCount > 0L && purchasableCount >= cSVIntData)
+			if (purchasableCount > 0L && purchasableCount >= maxCount)
 			{
-				text = "LOCALIZE_UI_1021";
+				completeImage = "LOCALIZE_UI_1021";
 			}
 		}
-		return text;
+		return completeImage;
 	}
 
 	private string Onxxx_g28_1_2_1_0_1_0_0_7_FreeLabel(GameObject cgo, long KeyVar, long keyValue, out ScriptNameType resultType, List<long> xxxPar)
 	{
 		resultType = ScriptNameType.StringName;
-		string text = string.Empty;
+		string freeText = string.Empty;
 		if (this.m_GridBuilder != null && keyValue > 0L)
 		{
 			long priceOnBilling = CSPlayer.Instance.GetPriceOnBilling(keyValue);
 			// A price of 0 or less shows the free label.
 			if (priceOnBilling <= 0L)
 			{
-				text = CSUtils.GetLocalString("CSG28_1__8");
+				freeText = CSUtils.GetLocalString("CSG28_1__8");
 			}
 		}
-		return text;
+		return freeText;
 	}
 
 	private string Onxxx_g28_1_2_1_0_1_0_0_8_ResetDesc(GameObject cgo, long KeyVar, long keyValue, out ScriptNameType resultType, List<long> xxxPar)
 	{
 		resultType = ScriptNameType.StringName;
-		string text = string.Empty;
+		string resetText = string.Empty;
 		if (this.m_GridBuilder != null && keyValue > 0L)
 		{
-			long cSVIntData = CSVDataParser.Instance.GetCSVIntData("Billing", "BILL_PRICE_ACCVAL", keyValue);
+			long priceAccVal = CSVDataParser.Instance.GetCSVIntData("Billing", "BILL_PRICE_ACCVAL", keyValue);
 			// Reset text appears only when BILL_PRICE_ACCVAL is positive. Restrict types 1, 2 and
 			// 4 each have their own text, and any other type shows nothing.
-			if (cSVIntData > 0L)
+			if (priceAccVal > 0L)
 			{
-				long cSVIntData2 = CSVDataParser.Instance.GetCSVIntData("Billing", "BILL_RESTRICT_TYPE", keyValue);
-				if (cSVIntData2 == 1L)
+				long restrictType = CSVDataParser.Instance.GetCSVIntData("Billing", "BILL_RESTRICT_TYPE", keyValue);
+				if (restrictType == 1L)
 				{
-					text = CSUtils.GetLocalString("CSG28_1__26");
+					resetText = CSUtils.GetLocalString("CSG28_1__26");
 				}
-				else if (cSVIntData2 == 2L)
+				else if (restrictType == 2L)
 				{
-					text = CSUtils.GetLocalString("CSG28_1__28");
+					resetText = CSUtils.GetLocalString("CSG28_1__28");
 				}
-				else if (cSVIntData2 == 4L)
+				else if (restrictType == 4L)
 				{
-					text = CSUtils.GetLocalString("CSG28_1__27");
+					resetText = CSUtils.GetLocalString("CSG28_1__27");
 				}
 			}
 		}
-		return text;
+		return resetText;
 	}
 
 	private string Onxxx_g28_1_2_1_0_1_1_0_4_Desc(GameObject cgo, long KeyVar, long keyValue, out ScriptNameType resultType, List<long> xxxPar)
@@ -871,29 +871,29 @@ public class CSG28_1 : CSHUDController
 	private string Onxxx_g28_1_2_1_0_1_1_0_5_Limit(GameObject cgo, long KeyVar, long keyValue, out ScriptNameType resultType, List<long> xxxPar)
 	{
 		resultType = ScriptNameType.StringName;
-		string text = string.Empty;
+		string limitText = string.Empty;
 		if (keyValue > 0L)
 		{
-			long cSVIntData = CSVDataParser.Instance.GetCSVIntData("Billing", "BILL_MAX_COUNT", keyValue);
+			long maxCount = CSVDataParser.Instance.GetCSVIntData("Billing", "BILL_MAX_COUNT", keyValue);
 			long purchasableCount = CSPlayer.Instance.GetPurchasableCount(keyValue);
 			if (purchasableCount <= 0L)
 			{
-				text = CSVDataParser.Instance.GetKoreanName("Billing", "BILL_PRODUCT_DESC", keyValue);
-				if (CSVDataParser.Instance.IsEmptyData(text))
+				limitText = CSVDataParser.Instance.GetKoreanName("Billing", "BILL_PRODUCT_DESC", keyValue);
+				if (CSVDataParser.Instance.IsEmptyData(limitText))
 				{
-					text = string.Empty;
+					limitText = string.Empty;
 				}
 			}
-			else if (purchasableCount >= cSVIntData)
+			else if (purchasableCount >= maxCount)
 			{
-				text = CSUtils.GetLocalString("CSG28_1__7");
+				limitText = CSUtils.GetLocalString("CSG28_1__7");
 			}
 			else
 			{
-				text = string.Format("{0}/{1}", cSVIntData - purchasableCount, cSVIntData);
+				limitText = string.Format("{0}/{1}", maxCount - purchasableCount, maxCount);
 			}
 		}
-		return text;
+		return limitText;
 	}
 
 	private string Onxxx_g28_1_2_1_0_1_1_0_6_Btn(GameObject cgo, long KeyVar, long keyValue, out ScriptNameType resultType, List<long> xxxPar)
@@ -901,9 +901,9 @@ public class CSG28_1 : CSHUDController
 		resultType = ScriptNameType.None;
 		if (this.m_GridBuilder != null && keyValue > 0L)
 		{
-			long cSVIntData = CSVDataParser.Instance.GetCSVIntData("Billing", "BILL_MAX_COUNT", keyValue);
+			long maxCount = CSVDataParser.Instance.GetCSVIntData("Billing", "BILL_MAX_COUNT", keyValue);
 			long purchasableCount = CSPlayer.Instance.GetPurchasableCount(keyValue);
-			if (purchasableCount > 0L && purchasableCount >= cSVIntData)
+			if (purchasableCount > 0L && purchasableCount >= maxCount)
 			{
 				TSingleton<CSUtilManager>.Instance.SetButtonState(cgo, false);
 			}
@@ -977,11 +977,11 @@ public class CSG28_1 : CSHUDController
 	{
 		resultType = ScriptNameType.StringName;
 		string result = string.Empty;
-		long num = 0L;
+		long itemAmount = 0L;
 		if (keyValue == 3L)
 		{
-			num = CSItemBasicInfo.Instance.GetItemAmountTID(71026L);
-			result = string.Format("{0:N0}", num);
+			itemAmount = CSItemBasicInfo.Instance.GetItemAmountTID(71026L);
+			result = string.Format("{0:N0}", itemAmount);
 		}
 		return result;
 	}
@@ -1028,21 +1028,21 @@ public class CSG28_1 : CSHUDController
 	private string Onxxx_g28_1_1_1_Title(GameObject cgo, long KeyVar, long keyValue, out ScriptNameType resultType, List<long> xxxPar)
 	{
 		resultType = ScriptNameType.StringName;
-		string text = string.Empty;
+		string title = string.Empty;
 		if (this.m_ShopListType == ShopListType.GUILD)
 		{
-			text = CSUtils.GetLocalString("CSG28_1__18");
+			title = CSUtils.GetLocalString("CSG28_1__18");
 		}
 		else if (this.m_ShopListType == ShopListType.SPECIAL)
 		{
-			text = CSUtils.GetLocalString("CSG28_1__24");
+			title = CSUtils.GetLocalString("CSG28_1__24");
 		}
 		else
 		{
-			text = CSUtils.GetLocalString("CSG28_1__14");
+			title = CSUtils.GetLocalString("CSG28_1__14");
 		}
-		base.SetTitle(text);
-		return text;
+		base.SetTitle(title);
+		return title;
 	}
 
 	private string Onxxx_g28_1_1_2_0_0_2_Label(GameObject cgo, long KeyVar, long keyValue, out ScriptNameType resultType, List<long> xxxPar)
@@ -1079,15 +1079,15 @@ public class CSG28_1 : CSHUDController
 	private string Onxxx_g28_1_2_2_0_1_0_1_1_Icon(GameObject cgo, long KeyVar, long keyValue, out ScriptNameType resultType, List<long> xxxPar)
 	{
 		resultType = ScriptNameType.ImageName;
-		string text = string.Empty;
+		string iconName = string.Empty;
 		if (keyValue > 0L)
 		{
 			TSingleton<CSTooltipManager>.Instance.OnDelEvent(cgo);
 			TSingleton<CSTooltipManager>.Instance.OnAddEvent(keyValue, cgo, "OnPressSelectUI", CSEnum.INPUT.EVENT_TYPE.PRESS, this);
 			TSingleton<CSTooltipManager>.Instance.OnAddEvent(keyValue, cgo, "OnReleaseSelectUI", CSEnum.INPUT.EVENT_TYPE.RELEASE, this);
-			text = CSVDataParser.Instance.GetCSVData("Billing", "BILL_ICON_IMG", keyValue);
+			iconName = CSVDataParser.Instance.GetCSVData("Billing", "BILL_ICON_IMG", keyValue);
 		}
-		return text;
+		return iconName;
 	}
 
 	private string Onxxx_g28_1_2_2_0_1_0_1_2_Amount(GameObject cgo, long KeyVar, long keyValue, out ScriptNameType resultType, List<long> xxxPar)
@@ -1096,11 +1096,11 @@ public class CSG28_1 : CSHUDController
 		string result = string.Empty;
 		if (keyValue > 0L)
 		{
-			long cSVIntData = CSVDataParser.Instance.GetCSVIntData("Billing", "BILL_ITEM_TYPE_1", keyValue);
-			if (cSVIntData == 2L)
+			long itemType = CSVDataParser.Instance.GetCSVIntData("Billing", "BILL_ITEM_TYPE_1", keyValue);
+			if (itemType == 2L)
 			{
-				long cSVIntData2 = CSVDataParser.Instance.GetCSVIntData("Billing", "BILL_ITEM_COUNT_1", keyValue);
-				result = CSUtils.Instance.GetString_Currency(cSVIntData2);
+				long itemCount = CSVDataParser.Instance.GetCSVIntData("Billing", "BILL_ITEM_COUNT_1", keyValue);
+				result = CSUtils.Instance.GetString_Currency(itemCount);
 			}
 		}
 		return result;
@@ -1123,8 +1123,8 @@ public class CSG28_1 : CSHUDController
 		string result = string.Empty;
 		if (keyValue > 0L)
 		{
-			long cSVIntData = CSVDataParser.Instance.GetCSVIntData("Billing", "BILL_REQ_CURRENT", keyValue);
-			result = TSingleton<CSUIManagerUtils>.Instance.GetMoneyName((MoneyType)cSVIntData);
+			long reqCurrent = CSVDataParser.Instance.GetCSVIntData("Billing", "BILL_REQ_CURRENT", keyValue);
+			result = TSingleton<CSUIManagerUtils>.Instance.GetMoneyName((MoneyType)reqCurrent);
 		}
 		return result;
 	}
@@ -1132,38 +1132,38 @@ public class CSG28_1 : CSHUDController
 	private string Onxxx_g28_1_2_2_0_1_0_4_Price(GameObject cgo, long KeyVar, long keyValue, out ScriptNameType resultType, List<long> xxxPar)
 	{
 		resultType = ScriptNameType.StringName;
-		string text = string.Empty;
+		string priceText = string.Empty;
 		if (keyValue > 0L)
 		{
 			long priceOnBilling = CSPlayer.Instance.GetPriceOnBilling(keyValue);
 			if (priceOnBilling > 0L)
 			{
-				text = string.Format("{0:N0}", priceOnBilling);
+				priceText = string.Format("{0:N0}", priceOnBilling);
 			}
 			else
 			{
-				text = CSUtils.GetLocalString("CSG28_1__8");
+				priceText = CSUtils.GetLocalString("CSG28_1__8");
 			}
 		}
-		return text;
+		return priceText;
 	}
 
 	private string Onxxx_g28_1_2_2_0_1_0_5_0_Label(GameObject cgo, long KeyVar, long keyValue, out ScriptNameType resultType, List<long> xxxPar)
 	{
 		resultType = ScriptNameType.StringName;
-		string text = string.Empty;
-		text = CSUtils.GetLocalString("CSG28_1__9");
-		return text;
+		string buyButtonText = string.Empty;
+		buyButtonText = CSUtils.GetLocalString("CSG28_1__9");
+		return buyButtonText;
 	}
 
 	private string Onxxx_g28_1_2_2_1_0_MyPoint(GameObject cgo, long KeyVar, long keyValue, out ScriptNameType resultType, List<long> xxxPar)
 	{
 		resultType = ScriptNameType.StringName;
-		string text = string.Empty;
+		string pointText = string.Empty;
 		long myCashPoint = CSPlayer.Instance.GetMyCashPoint();
-		text = string.Format("{0:N0}", myCashPoint);
-		text = string.Format(CSUtils.GetLocalString("CSG28_1__23"), text);
-		return text;
+		pointText = string.Format("{0:N0}", myCashPoint);
+		pointText = string.Format(CSUtils.GetLocalString("CSG28_1__23"), pointText);
+		return pointText;
 	}
 
 	private string Onxxx_g28_1_2_2_1_1_0_PageLabel(GameObject cgo, long KeyVar, long keyValue, out ScriptNameType resultType, List<long> xxxPar)
@@ -1181,74 +1181,74 @@ public class CSG28_1 : CSHUDController
 	/// </summary>
 	private List<long> GetBillingSortList(long a_Type)
 	{
-		Dictionary<long, long> dictionary = new Dictionary<long, long>();
+		Dictionary<long, long> printOrderByProduct = new Dictionary<long, long>();
 		List<long> columnSameList = CSVDataParser.Instance.GetColumnSameList("Billing", "BILL_SHOP_TYPE", a_Type.ToString());
 		for (int i = 0; i < columnSameList.Count; i++)
 		{
-			long cSVIntData = CSVDataParser.Instance.GetCSVIntData("Billing", "BILL_SHOW_OPTION", columnSameList[i]);
+			long showOption = CSVDataParser.Instance.GetCSVIntData("Billing", "BILL_SHOW_OPTION", columnSameList[i]);
 			// A BILL_SHOW_OPTION of 0 hides the product from every list.
-			if (cSVIntData == 0L)
+			if (showOption == 0L)
 			{
 				continue;
 			}
 			// Duplicate ids from the column lookup are added only once, because Dictionary.Add
 			// would throw on a repeated key.
-			if (!dictionary.ContainsKey(columnSameList[i]))
+			if (!printOrderByProduct.ContainsKey(columnSameList[i]))
 			{
-				bool flag = false;
-				long cSVIntData2 = CSVDataParser.Instance.GetCSVIntData("Billing", "BILL_PRINT_ORDER", columnSameList[i]);
-				long cSVIntData3 = CSVDataParser.Instance.GetCSVIntData("Billing", "BILL_MAX_COUNT", columnSameList[i]);
+				bool dropProduct = false;
+				long printOrder = CSVDataParser.Instance.GetCSVIntData("Billing", "BILL_PRINT_ORDER", columnSameList[i]);
+				long maxCount = CSVDataParser.Instance.GetCSVIntData("Billing", "BILL_MAX_COUNT", columnSameList[i]);
 				long purchasableCount = CSPlayer.Instance.GetPurchasableCount(columnSameList[i]);
-				if (purchasableCount > 0L && purchasableCount >= cSVIntData3)
+				if (purchasableCount > 0L && purchasableCount >= maxCount)
 				{
 					// Products whose purchase limit is used up get 200 added to their print order
 					// so the sort places them after the products that can still be bought.
 					// Example: order 5 becomes 205.
-					cSVIntData2 += 200L;
+					printOrder += 200L;
 					// Product 105 is dropped from the list entirely once its limit is reached,
 					// instead of being moved to the end.
 					if (columnSameList[i] == 105L)
 					{
-						flag = true;
+						dropProduct = true;
 					}
 				}
-				if (!flag && this.IsAddableItem(columnSameList[i]))
+				if (!dropProduct && this.IsAddableItem(columnSameList[i]))
 				{
-					dictionary.Add(columnSameList[i], cSVIntData2);
+					printOrderByProduct.Add(columnSameList[i], printOrder);
 				}
 			}
 		}
-		List<KeyValuePair<long, long>> list = new List<KeyValuePair<long, long>>(dictionary);
+		List<KeyValuePair<long, long>> sortedPairs = new List<KeyValuePair<long, long>>(printOrderByProduct);
 		// The list is sorted by print order only. List.Sort is not stable, so products with equal
 		// print orders may come out in any order relative to each other.
-		list.Sort(delegate(KeyValuePair<long, long> firstPair, KeyValuePair<long, long> secondpair)
+		sortedPairs.Sort(delegate(KeyValuePair<long, long> firstPair, KeyValuePair<long, long> secondpair)
 		{
 			return firstPair.Value.CompareTo(secondpair.Value);
 		});
-		List<long> list2 = new List<long>();
-		foreach (KeyValuePair<long, long> current in list)
+		List<long> productIDs = new List<long>();
+		foreach (KeyValuePair<long, long> current in sortedPairs)
 		{
-			list2.Add(current.Key);
+			productIDs.Add(current.Key);
 		}
-		return list2;
+		return productIDs;
 	}
 
 	private bool IsAddableItem(long a_BillingTID)
 	{
 		bool result = true;
-		long cSVIntData = CSVDataParser.Instance.GetCSVIntData("Billing", "BILL_RESTRICT_TYPE", a_BillingTID);
+		long restrictType = CSVDataParser.Instance.GetCSVIntData("Billing", "BILL_RESTRICT_TYPE", a_BillingTID);
 		// Only restrict type 3 is checked against the nation-wide purchase log; when there is no
 		// log entry the count is treated as 0, so the product stays listed.
-		if (cSVIntData == 3L)
+		if (restrictType == 3L)
 		{
-			long cSVIntData2 = CSVDataParser.Instance.GetCSVIntData("Billing", "BILL_MAX_COUNT", a_BillingTID);
-			long num = 0L;
+			long maxCount = CSVDataParser.Instance.GetCSVIntData("Billing", "BILL_MAX_COUNT", a_BillingTID);
+			long boughtCount = 0L;
 			PlayerData.BItemLog bItemLog = CSPlayer.Instance.GetPlayerNation().GetBItemLog(a_BillingTID);
 			if (bItemLog != null)
 			{
-				num = bItemLog.GetVarValue(10604L);
+				boughtCount = bItemLog.GetVarValue(10604L);
 			}
-			if (num >= cSVIntData2)
+			if (boughtCount >= maxCount)
 			{
 				result = false;
 			}
@@ -1265,29 +1265,29 @@ public class CSG28_1 : CSHUDController
 			// tooltip.
 			if (this.m_ShopListType == ShopListType.SPECIAL)
 			{
-				long cSVIntData = CSVDataParser.Instance.GetCSVIntData("Billing", "BILL_ITEM_TYPE_1", a_ProductTID);
-				if (cSVIntData == 2L)
+				long itemType = CSVDataParser.Instance.GetCSVIntData("Billing", "BILL_ITEM_TYPE_1", a_ProductTID);
+				if (itemType == 2L)
 				{
-					UIManager2 uIManager = TSingleton<UIPrefabManager>.Instance.UIValOpen("s4_1", 0L, 0L, false);
-					if (uIManager != null)
+					UIManager2 tooltipUI = TSingleton<UIPrefabManager>.Instance.UIValOpen("s4_1", 0L, 0L, false);
+					if (tooltipUI != null)
 					{
-						string koreanName = CSVDataParser.Instance.GetKoreanName("Billing", "BILL_TOOLTIP_STR", a_ProductTID);
-						(uIManager as CSS4_1).SetText(koreanName);
+						string tooltipText = CSVDataParser.Instance.GetKoreanName("Billing", "BILL_TOOLTIP_STR", a_ProductTID);
+						(tooltipUI as CSS4_1).SetText(tooltipText);
 					}
 				}
-				else if (cSVIntData == 1L)
+				else if (itemType == 1L)
 				{
-					long cSVIntData2 = CSVDataParser.Instance.GetCSVIntData("Billing", "BILL_ITEM_1", a_ProductTID);
-					TSingleton<UIPrefabManager>.Instance.UIValOpen("s4_4", 0L, cSVIntData2, false);
+					long itemTID = CSVDataParser.Instance.GetCSVIntData("Billing", "BILL_ITEM_1", a_ProductTID);
+					TSingleton<UIPrefabManager>.Instance.UIValOpen("s4_4", 0L, itemTID, false);
 				}
 			}
 			else
 			{
-				UIManager2 uIManager2 = TSingleton<UIPrefabManager>.Instance.UIValOpen("s4_1", 0L, 0L, false);
-				if (uIManager2 != null)
+				UIManager2 tooltipUI = TSingleton<UIPrefabManager>.Instance.UIValOpen("s4_1", 0L, 0L, false);
+				if (tooltipUI != null)
 				{
-					string koreanName2 = CSVDataParser.Instance.GetKoreanName("Billing", "BILL_TOOLTIP_STR", a_ProductTID);
-					(uIManager2 as CSS4_1).SetText(koreanName2);
+					string tooltipText = CSVDataParser.Instance.GetKoreanName("Billing", "BILL_TOOLTIP_STR", a_ProductTID);
+					(tooltipUI as CSS4_1).SetText(tooltipText);
 				}
 			}
 		}
@@ -1311,40 +1311,40 @@ public class CSG28_1 : CSHUDController
 
 	private void RefreshScroll(BillingShopType type)
 	{
-		Transform uIGameObject = this.GetUIGameObject("g28_1_2_1_0_1_ScrollView");
-		Transform transform = null;
-		int num = 0;
+		Transform scrollView = this.GetUIGameObject("g28_1_2_1_0_1_ScrollView");
+		Transform layoutTransform = null;
+		int layoutIndex = 0;
 		// The children of the scroll view are layouts selected by index: 1 for packages, 2 for ETC
 		// and GOD_SPIRIT, and 0 for the rest. Only the chosen child stays active. If the child
 		// index does not exist, GetChild throws.
 		if (type == BillingShopType.PACKAGE)
 		{
-			num = 1;
+			layoutIndex = 1;
 		}
 		else if (type == BillingShopType.ETC || type == BillingShopType.GOD_SPIRIT)
 		{
-			num = 2;
+			layoutIndex = 2;
 		}
 		else
 		{
-			num = 0;
+			layoutIndex = 0;
 		}
-		for (int i = 0; i < uIGameObject.childCount; i++)
+		for (int i = 0; i < scrollView.childCount; i++)
 		{
-			if (i != num)
+			if (i != layoutIndex)
 			{
-				Transform child = uIGameObject.GetChild(i);
+				Transform child = scrollView.GetChild(i);
 				child.gameObject.SetActive(false);
 			}
 		}
-		transform = uIGameObject.GetChild(num);
-		if (transform == null)
+		layoutTransform = scrollView.GetChild(layoutIndex);
+		if (layoutTransform == null)
 		{
 			return;
 		}
-		GameObject gameObject = transform.gameObject;
-		gameObject.SetActive(true);
-		TSingleton<UIPrefabManager>.Instance.UpdateGrid("g28_1", gameObject.name, 0L);
+		GameObject layoutObject = layoutTransform.gameObject;
+		layoutObject.SetActive(true);
+		TSingleton<UIPrefabManager>.Instance.UpdateGrid("g28_1", layoutObject.name, 0L);
 		// The tabs are rebuilt so their alarm badges match the current stock.
 		TSingleton<UIPrefabManager>.Instance.UpdateGridByKeyValue("g28_1", "g28_1_2_0_0_ButtonGroup", 0L);
 	}
@@ -1371,44 +1371,44 @@ public class CSG28_1 : CSHUDController
 		List<long> result = null;
 		int count = this.m_ItemList.Count;
 		// Index of the first item on the current page: page 2 starts at (2 - 1) * 10 = 10.
-		int count2 = (int)((this.m_pageCurr - 1L) * this.m_pageContentsCount);
-		int num = (int)this.m_pageContentsCount;
-		int num2 = count - count2;
+		int startIndex = (int)((this.m_pageCurr - 1L) * this.m_pageContentsCount);
+		int takeCount = (int)this.m_pageContentsCount;
+		int remaining = count - startIndex;
 		// Returns null when the current page starts past the end of the list, which the caller
 		// treats as "add no rows".
-		if (num2 <= 0)
+		if (remaining <= 0)
 		{
 			return null;
 		}
 		// The 10 here matches m_pageContentsCount; with 23 items on page 3, 23 - 20 = 3 remain, so
 		// GetRange takes 3 instead of 10 and stays within the list.
-		if (num2 < 10)
+		if (remaining < 10)
 		{
-			num = num2;
+			takeCount = remaining;
 		}
-		result = this.m_ItemList.GetRange(count2, num);
+		result = this.m_ItemList.GetRange(startIndex, takeCount);
 		return result;
 	}
 
 	private bool MovePrevPage()
 	{
-		long num = this.m_pageCurr - 1L;
-		if (num < 1L)
+		long prevPage = this.m_pageCurr - 1L;
+		if (prevPage < 1L)
 		{
 			return false;
 		}
-		this.m_pageCurr = num;
+		this.m_pageCurr = prevPage;
 		return true;
 	}
 
 	private bool MoveNextPage()
 	{
-		long num = this.m_pageCurr + 1L;
-		if (num > this.m_pageMax)
+		long nextPage = this.m_pageCurr + 1L;
+		if (nextPage > this.m_pageMax)
 		{
 			return false;
 		}
-		this.m_pageCurr = num;
+		this.m_pageCurr = nextPage;
 		return true;
 	}
 
@@ -1438,54 +1438,54 @@ public class CSG28_1 : CSHUDController
 	/// </summary>
 	private List<long> GetTabList()
 	{
-		List<long> list = new List<long>();
-		List<long> list2 = new List<long>();
+		List<long> tabList = new List<long>();
+		List<long> candidateTabs = new List<long>();
 		if (this.m_ShopListType == ShopListType.NORMAL)
 		{
-			long item = 0L;
+			long tabType = 0L;
 			if (TSingleton<CSUIManagerUtils>.Instance.m_IsOpenShopPackage)
 			{
-				item = 6L;
-				list2.Add(item);
+				tabType = 6L;
+				candidateTabs.Add(tabType);
 			}
-			item = 1L;
-			list2.Add(item);
-			item = 2L;
-			list2.Add(item);
-			item = 7L;
-			list2.Add(item);
-			item = 13L;
-			list2.Add(item);
-			item = 14L;
-			list2.Add(item);
-			item = 15L;
-			list2.Add(item);
-			item = 10L;
-			list2.Add(item);
+			tabType = 1L;
+			candidateTabs.Add(tabType);
+			tabType = 2L;
+			candidateTabs.Add(tabType);
+			tabType = 7L;
+			candidateTabs.Add(tabType);
+			tabType = 13L;
+			candidateTabs.Add(tabType);
+			tabType = 14L;
+			candidateTabs.Add(tabType);
+			tabType = 15L;
+			candidateTabs.Add(tabType);
+			tabType = 10L;
+			candidateTabs.Add(tabType);
 		}
 		else if (this.m_ShopListType == ShopListType.GUILD)
 		{
-			long item2 = 0L;
-			item2 = 3L;
-			list2.Add(item2);
+			long tabType = 0L;
+			tabType = 3L;
+			candidateTabs.Add(tabType);
 		}
 		else if (this.m_ShopListType == ShopListType.SPECIAL)
 		{
-			long item3 = 0L;
-			item3 = 6L;
-			list2.Add(item3);
-			item3 = 11L;
-			list2.Add(item3);
+			long tabType = 0L;
+			tabType = 6L;
+			candidateTabs.Add(tabType);
+			tabType = 11L;
+			candidateTabs.Add(tabType);
 		}
-		for (int i = 0; i < list2.Count; i++)
+		for (int i = 0; i < candidateTabs.Count; i++)
 		{
-			bool flag = this.IsExistBillingItem(list2[i]);
-			if (flag)
+			bool hasProduct = this.IsExistBillingItem(candidateTabs[i]);
+			if (hasProduct)
 			{
-				list.Add(list2[i]);
+				tabList.Add(candidateTabs[i]);
 			}
 		}
-		return list;
+		return tabList;
 	}
 
 	private bool IsExistBillingItem(long type)
@@ -1496,8 +1496,8 @@ public class CSG28_1 : CSHUDController
 		{
 			// A tab is shown only if at least one of its products has BILL_SHOW_OPTION exactly 1.
 			// The product list keeps any non-zero value, so this test is stricter.
-			long cSVIntData = CSVDataParser.Instance.GetCSVIntData("Billing", "BILL_SHOW_OPTION", columnSameList[i]);
-			if (cSVIntData == 1L)
+			long showOption = CSVDataParser.Instance.GetCSVIntData("Billing", "BILL_SHOW_OPTION", columnSameList[i]);
+			if (showOption == 1L)
 			{
 				result = true;
 				break;
@@ -1519,33 +1519,33 @@ public class CSG28_1 : CSHUDController
 		else
 		{
 			List<long> keyList = this.m_TabGridBuilder.GetKeyList();
-			List<long> list = new List<long>();
+			List<long> activeKeys = new List<long>();
 			for (int i = 0; i < keyList.Count; i++)
 			{
 				GameObject child = this.m_TabGridBuilder.GetChild(i);
 				if (child != null && child.activeSelf)
 				{
-					list.Add(keyList[i]);
+					activeKeys.Add(keyList[i]);
 				}
 			}
-			bool flag = false;
-			for (int j = 0; j < list.Count; j++)
+			bool selected = false;
+			for (int j = 0; j < activeKeys.Count; j++)
 			{
 				// Children are indexed by their position among active tabs. This matches the
 				// builder order only while the active tabs come first.
-				GameObject child2 = this.m_TabGridBuilder.GetChild(j);
-				if (child2)
+				GameObject child = this.m_TabGridBuilder.GetChild(j);
+				if (child)
 				{
 					long sortData_KeyValue = this.m_TabGridBuilder.GetSortData_KeyValue(j);
 					if (this.IsUpdatedTab(sortData_KeyValue))
 					{
-						flag = true;
+						selected = true;
 						this.m_TabGridBuilder.SelectToggleByKeyValue(this, sortData_KeyValue, true);
 						break;
 					}
 				}
 			}
-			if (!flag)
+			if (!selected)
 			{
 				this.m_TabGridBuilder.SelectToggleByKeyValue(this, (int)this.m_ShopType, true);
 			}
@@ -1554,19 +1554,19 @@ public class CSG28_1 : CSHUDController
 
 	public void RefreshGrid()
 	{
-		GameObject gameObject = this.GetGameObject("g28_1_2_1_RightUI");
-		GameObject gameObject2 = this.GetGameObject("g28_1_2_2_PageStyle");
+		GameObject rightUI = this.GetGameObject("g28_1_2_1_RightUI");
+		GameObject pageStyleUI = this.GetGameObject("g28_1_2_2_PageStyle");
 		CSG28_1.ListStyle listStyle = this.GetListStyle();
 		if (listStyle == CSG28_1.ListStyle.Scroll)
 		{
-			gameObject.SetActive(true);
-			gameObject2.SetActive(false);
+			rightUI.SetActive(true);
+			pageStyleUI.SetActive(false);
 			this.RefreshScroll(this.m_ShopType);
 		}
 		else if (listStyle == CSG28_1.ListStyle.Page)
 		{
-			gameObject2.SetActive(true);
-			gameObject.SetActive(false);
+			pageStyleUI.SetActive(true);
+			rightUI.SetActive(false);
 			this.RefreshPage();
 		}
 	}
