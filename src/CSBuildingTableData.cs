@@ -17,29 +17,29 @@ public class CSBuildingTableData : CSVParser
 	/// </summary>
 	public override void Parse(string[] inputData, int a_iCount)
 	{
-		int num = 0;
+		int column = 0;
 		this.tempmapdata = default(BuildingData_Table);
 		this.tempmapdata.Init();
-		this.tempmapdata.BLD_UID = int.Parse(inputData[num++]);
-		this.tempmapdata.BLD_NAME_STR = int.Parse(inputData[num++]);
-		this.tempmapdata.BLD_SIZE = int.Parse(inputData[num++]);
-		this.tempmapdata.BLD_PREF_PATH = inputData[num++];
-		this.tempmapdata.BLD_PREF = inputData[num++];
-		this.tempmapdata.BLD_STATE_INDEX = int.Parse(inputData[num++]);
-		this.tempmapdata.BLD_DSTR_CHCK = int.Parse(inputData[num++]);
-		this.tempmapdata.BLD_TIME = float.Parse(inputData[num++], CultureInfo.InvariantCulture);
-		this.tempmapdata.BLD_COST = int.Parse(inputData[num++]);
-		this.tempmapdata.BLD_ADD_PSSB = int.Parse(inputData[num++]);
-		this.tempmapdata.BLD_BTN_SLOT_1 = int.Parse(inputData[num++]);
-		this.tempmapdata.BLD_BTN_SLOT_2 = int.Parse(inputData[num++]);
-		this.tempmapdata.BLD_BTN_SLOT_3 = int.Parse(inputData[num++]);
-		this.tempmapdata.BLD_BTN_SLOT_4 = int.Parse(inputData[num++]);
-		this.tempmapdata.BLD_BTN_SLOT_5 = int.Parse(inputData[num++]);
-		this.tempmapdata.BLD_MNG_GOLD = int.Parse(inputData[num++]);
-		this.tempmapdata.BLD_MNG_FOOD = int.Parse(inputData[num++]);
-		this.tempmapdata.BLD_GPS = int.Parse(inputData[num++]);
-		this.tempmapdata.BLD_CAP_GOLD = int.Parse(inputData[num++]);
-		this.tempmapdata.BLD_CAP_FOOD = int.Parse(inputData[num++]);
+		this.tempmapdata.BLD_UID = int.Parse(inputData[column++]);
+		this.tempmapdata.BLD_NAME_STR = int.Parse(inputData[column++]);
+		this.tempmapdata.BLD_SIZE = int.Parse(inputData[column++]);
+		this.tempmapdata.BLD_PREF_PATH = inputData[column++];
+		this.tempmapdata.BLD_PREF = inputData[column++];
+		this.tempmapdata.BLD_STATE_INDEX = int.Parse(inputData[column++]);
+		this.tempmapdata.BLD_DSTR_CHCK = int.Parse(inputData[column++]);
+		this.tempmapdata.BLD_TIME = float.Parse(inputData[column++], CultureInfo.InvariantCulture);
+		this.tempmapdata.BLD_COST = int.Parse(inputData[column++]);
+		this.tempmapdata.BLD_ADD_PSSB = int.Parse(inputData[column++]);
+		this.tempmapdata.BLD_BTN_SLOT_1 = int.Parse(inputData[column++]);
+		this.tempmapdata.BLD_BTN_SLOT_2 = int.Parse(inputData[column++]);
+		this.tempmapdata.BLD_BTN_SLOT_3 = int.Parse(inputData[column++]);
+		this.tempmapdata.BLD_BTN_SLOT_4 = int.Parse(inputData[column++]);
+		this.tempmapdata.BLD_BTN_SLOT_5 = int.Parse(inputData[column++]);
+		this.tempmapdata.BLD_MNG_GOLD = int.Parse(inputData[column++]);
+		this.tempmapdata.BLD_MNG_FOOD = int.Parse(inputData[column++]);
+		this.tempmapdata.BLD_GPS = int.Parse(inputData[column++]);
+		this.tempmapdata.BLD_CAP_GOLD = int.Parse(inputData[column++]);
+		this.tempmapdata.BLD_CAP_FOOD = int.Parse(inputData[column++]);
 		this._buildingData_Table.Add(this.tempmapdata.BLD_UID, this.tempmapdata);
 	}
 
