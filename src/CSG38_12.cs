@@ -87,16 +87,16 @@ public class CSG38_12 : UIManager2
 		else if (a_GO.name == "g38_12_1_3_1_Grid")
 		{
 			a_GridBuilder.InitDataWithoutDelete(this);
-			long selectCastleTID2 = TSingleton<CSGuildBattleCastleManager>.Instance.SelectCastleTID;
-			CSGuildBattleCastle guildBattleCastle2 = TSingleton<CSGuildBattleCastleManager>.Instance.GetGuildBattleCastle(selectCastleTID2);
+			long selectCastleTID = TSingleton<CSGuildBattleCastleManager>.Instance.SelectCastleTID;
+			CSGuildBattleCastle guildBattleCastle = TSingleton<CSGuildBattleCastleManager>.Instance.GetGuildBattleCastle(selectCastleTID);
 			List<long> memberRankList = null;
-			memberRankList = guildBattleCastle2.GetMemberRankList();
+			memberRankList = guildBattleCastle.GetMemberRankList();
 			for (int j = 0; j < memberRankList.Count; j++)
 			{
-				SortingData2 sortingData2 = new SortingData2();
-				sortingData2.KeyValue = memberRankList[j];
-				sortingData2.VarName = j + 1;
-				a_GridBuilder.AddData(j, sortingData2);
+				SortingData2 sortingData = new SortingData2();
+				sortingData.KeyValue = memberRankList[j];
+				sortingData.VarName = j + 1;
+				a_GridBuilder.AddData(j, sortingData);
 			}
 			a_GridBuilder.AddMakeTable(this, false);
 		}
@@ -121,8 +121,8 @@ public class CSG38_12 : UIManager2
 	{
 		if (go != null)
 		{
-			UIToggle component = go.GetComponent<UIToggle>();
-			if (component != null && component.value)
+			UIToggle toggle = go.GetComponent<UIToggle>();
+			if (toggle != null && toggle.value)
 			{
 				// param is used as a child index in both the column group and the list. Tab order
 				// in the scene must match child order under both parents.
@@ -185,36 +185,36 @@ public class CSG38_12 : UIManager2
 	private string Onxxx_g38_3_5_1_1_3_0_0_2_Name(GameObject a_GO, long a_KeyName, long a_KeyValue, out ScriptNameType a_ResultType, List<long> a_Par)
 	{
 		a_ResultType = ScriptNameType.StringName;
-		string text = string.Empty;
+		string label = string.Empty;
 		// An ID of 0 or less leaves the cell empty.
 		if (a_KeyValue > 0L)
 		{
-			text = LanvoTra.PlayerData.GuildManager.Instance.GetGuildName(a_KeyValue);
+			label = LanvoTra.PlayerData.GuildManager.Instance.GetGuildName(a_KeyValue);
 			// The rank is prefixed to the name. For example, rank 3 gives "3." followed by the
 			// guild name.
-			text = a_KeyName + "." + text;
-			text = this.SetLabelColorByGuild(a_KeyValue, text);
+			label = a_KeyName + "." + label;
+			label = this.SetLabelColorByGuild(a_KeyValue, label);
 		}
-		return text;
+		return label;
 	}
 
 	private string Onxxx_g38_3_5_1_1_3_0_0_3_Point(GameObject a_GO, long a_KeyName, long a_KeyValue, out ScriptNameType a_ResultType, List<long> a_Par)
 	{
 		a_ResultType = ScriptNameType.StringName;
-		string text = string.Empty;
+		string label = string.Empty;
 		if (a_KeyValue > 0L)
 		{
 			// The castle is looked up again on every cell, so the cell reflects whichever castle
 			// is currently selected.
 			long selectCastleTID = TSingleton<CSGuildBattleCastleManager>.Instance.SelectCastleTID;
 			CSGuildBattleCastle guildBattleCastle = TSingleton<CSGuildBattleCastleManager>.Instance.GetGuildBattleCastle(selectCastleTID);
-			long num = 0L;
+			long points = 0L;
 			CSGuildBattleGuild guildBattleGuild = guildBattleCastle.GetGuildBattleGuild(a_KeyValue);
-			num = guildBattleGuild.GetVarValue(12404L);
-			text = CSUtils.Instance.GetString_Currency(num);
-			text = this.SetLabelColorByGuild(a_KeyValue, text);
+			points = guildBattleGuild.GetVarValue(12404L);
+			label = CSUtils.Instance.GetString_Currency(points);
+			label = this.SetLabelColorByGuild(a_KeyValue, label);
 		}
-		return text;
+		return label;
 	}
 
 	private string Onxxx_g38_12_1_4_1_0_Name(GameObject a_GO, long a_KeyName, long a_KeyValue, out ScriptNameType a_ResultType, List<long> a_Par)
@@ -244,79 +244,79 @@ public class CSG38_12 : UIManager2
 	private string Onxxx_g38_12_1_3_1_0_2_Name(GameObject a_GO, long a_KeyName, long a_KeyValue, out ScriptNameType a_ResultType, List<long> a_Par)
 	{
 		a_ResultType = ScriptNameType.StringName;
-		string text = string.Empty;
+		string label = string.Empty;
 		if (a_KeyValue > 0L)
 		{
-			text = CSUsersInfo.Instance.GetPlayerName(a_KeyValue);
+			label = CSUsersInfo.Instance.GetPlayerName(a_KeyValue);
 			// As with guilds, rank 5 gives "5." followed by the player's name.
-			text = a_KeyName + "." + text;
-			text = this.SetLabelColor(a_KeyValue, text);
+			label = a_KeyName + "." + label;
+			label = this.SetLabelColor(a_KeyValue, label);
 		}
-		return text;
+		return label;
 	}
 
 	private string Onxxx_g38_12_1_3_1_0_3_Win(GameObject a_GO, long a_KeyName, long a_KeyValue, out ScriptNameType a_ResultType, List<long> a_Par)
 	{
 		a_ResultType = ScriptNameType.StringName;
-		string text = string.Empty;
+		string label = string.Empty;
 		if (a_KeyValue > 0L)
 		{
 			long selectCastleTID = TSingleton<CSGuildBattleCastleManager>.Instance.SelectCastleTID;
 			CSGuildBattleCastle guildBattleCastle = TSingleton<CSGuildBattleCastleManager>.Instance.GetGuildBattleCastle(selectCastleTID);
-			long num = 0L;
+			long winCount = 0L;
 			CSGuildBattleMember guildBattleMember = guildBattleCastle.GetGuildBattleMember(a_KeyValue);
 			// If no battle record is found for the member, the cell stays empty instead of showing
 			// zero.
 			if (guildBattleMember != null)
 			{
-				num = guildBattleMember.GetVarValue(12455L);
+				winCount = guildBattleMember.GetVarValue(12455L);
 				// Counts are formatted with the currency formatter, so wins, losses and points use
 				// the same number format as points elsewhere.
-				text = CSUtils.Instance.GetString_Currency(num);
-				text = this.SetLabelColor(a_KeyValue, text);
+				label = CSUtils.Instance.GetString_Currency(winCount);
+				label = this.SetLabelColor(a_KeyValue, label);
 			}
 		}
-		return text;
+		return label;
 	}
 
 	private string Onxxx_g38_12_1_3_1_0_4_Lose(GameObject a_GO, long a_KeyName, long a_KeyValue, out ScriptNameType a_ResultType, List<long> a_Par)
 	{
 		a_ResultType = ScriptNameType.StringName;
-		string text = string.Empty;
+		string label = string.Empty;
 		if (a_KeyValue > 0L)
 		{
 			long selectCastleTID = TSingleton<CSGuildBattleCastleManager>.Instance.SelectCastleTID;
 			CSGuildBattleCastle guildBattleCastle = TSingleton<CSGuildBattleCastleManager>.Instance.GetGuildBattleCastle(selectCastleTID);
-			long num = 0L;
+			long loseCount = 0L;
 			CSGuildBattleMember guildBattleMember = guildBattleCastle.GetGuildBattleMember(a_KeyValue);
 			if (guildBattleMember != null)
 			{
-				num = guildBattleMember.GetVarValue(12456L);
-				text = CSUtils.Instance.GetString_Currency(num);
-				text = this.SetLabelColor(a_KeyValue, text);
+				loseCount = guildBattleMember.GetVarValue(12456L);
+				label = CSUtils.Instance.GetString_Currency(loseCount);
+				label = this.SetLabelColor(a_KeyValue, label);
 			}
 		}
-		return text;
+		return label;
 	}
 
 	private string Onxxx_g38_12_1_3_0_0_5_Point(GameObject a_GO, long a_KeyName, long a_KeyValue, out ScriptNameType a_ResultType, List<long> a_Par)
 	{
 		a_ResultType = ScriptNameType.StringName;
-		string text = string.Empty;
+		string label = string.Empty;
 		if (a_KeyValue > 0L)
 		{
 			long selectCastleTID = TSingleton<CSGuildBattleCastleManager>.Instance.SelectCastleTID;
 			CSGuildBattleCastle guildBattleCastle = TSingleton<CSGuildBattleCastleManager>.Instance.GetGuildBattleCastle(selectCastleTID);
-			long num = 0L;
+			long points = 0L;
 			CSGuildBattleMember guildBattleMember = guildBattleCastle.GetGuildBattleMember(a_KeyValue);
 			if (guildBattleMember != null)
 			{
-				num = guildBattleMember.GetVarValue(12458L);
-				text = CSUtils.Instance.GetString_Currency(num);
-				text = this.SetLabelColor(a_KeyValue, text);
+				points = guildBattleMember.GetVarValue(12458L);
+				label = CSUtils.Instance.GetString_Currency(points);
+				label = this.SetLabelColor(a_KeyValue, label);
 			}
 		}
-		return text;
+		return label;
 	}
 
 	/// <summary>
@@ -325,43 +325,43 @@ public class CSG38_12 : UIManager2
 	/// </summary>
 	private void RefreshGrid()
 	{
-		Transform uIGameObject = base.GetUIGameObject("g38_12_1_4_ColumnGroup");
-		Transform uIGameObject2 = base.GetUIGameObject("g38_12_1_3_List");
-		int childCount = uIGameObject.childCount;
+		Transform columnGroup = base.GetUIGameObject("g38_12_1_4_ColumnGroup");
+		Transform listParent = base.GetUIGameObject("g38_12_1_3_List");
+		int childCount = columnGroup.childCount;
 		for (int i = 0; i < childCount; i++)
 		{
-			GameObject gameObject = uIGameObject.GetChild(i).gameObject;
-			gameObject.SetActive(false);
+			GameObject columnObject = columnGroup.GetChild(i).gameObject;
+			columnObject.SetActive(false);
 		}
-		childCount = uIGameObject2.childCount;
+		childCount = listParent.childCount;
 		for (int j = 0; j < childCount; j++)
 		{
-			GameObject gameObject2 = uIGameObject2.GetChild(j).gameObject;
-			gameObject2.SetActive(false);
+			GameObject listObject = listParent.GetChild(j).gameObject;
+			listObject.SetActive(false);
 		}
-		Transform child = uIGameObject.GetChild((int)this.mCurrTab);
-		if (child == null)
+		Transform tabColumn = columnGroup.GetChild((int)this.mCurrTab);
+		if (tabColumn == null)
 		{
 			return;
 		}
-		Transform child2 = uIGameObject2.GetChild((int)this.mCurrTab);
-		if (child2 == null)
+		Transform tabList = listParent.GetChild((int)this.mCurrTab);
+		if (tabList == null)
 		{
 			return;
 		}
-		GameObject gameObject3 = child.gameObject;
-		GameObject gameObject4 = child2.gameObject;
-		gameObject3.SetActive(true);
-		gameObject4.SetActive(true);
+		GameObject tabColumnObject = tabColumn.gameObject;
+		GameObject tabListObject = tabList.gameObject;
+		tabColumnObject.SetActive(true);
+		tabListObject.SetActive(true);
 		// The list child's name is passed, and UpdateGridControls branches on that name to fill
 		// the matching grid.
-		TSingleton<UIPrefabManager>.Instance.UpdateGrid("g38_12", gameObject4.name, 0L);
+		TSingleton<UIPrefabManager>.Instance.UpdateGrid("g38_12", tabListObject.name, 0L);
 		// The scroll view sits on the list parent. Its position is reset after the rebuild so that
 		// the new tab starts at the top.
-		UIScrollView component = uIGameObject2.GetComponent<UIScrollView>();
-		if (component)
+		UIScrollView scrollView = listParent.GetComponent<UIScrollView>();
+		if (scrollView)
 		{
-			component.ResetPosition();
+			scrollView.ResetPosition();
 		}
 	}
 
@@ -372,29 +372,29 @@ public class CSG38_12 : UIManager2
 	/// </summary>
 	private string SetLabelColor(long keyValue, string text)
 	{
-		string text2 = string.Empty;
+		string coloredText = string.Empty;
 		if (CSPlayer.Instance.GetMyAID() == keyValue)
 		{
-			text2 = text2 + "[" + CSReadOnly.COLOR_HEX_GREEN_BRIGHT + "]";
+			coloredText = coloredText + "[" + CSReadOnly.COLOR_HEX_GREEN_BRIGHT + "]";
 		}
 		else
 		{
 			// Guild IDs are compared with the player's guild. A guild ID of 0 means the player is
 			// in no guild.
 			long guildID = LanvoTra.PlayerData.GuildManager.Instance.GetGuildID(CSPlayer.Instance.GetMyAID());
-			long guildID2 = LanvoTra.PlayerData.GuildManager.Instance.GetGuildID(keyValue);
+			long rowGuildID = LanvoTra.PlayerData.GuildManager.Instance.GetGuildID(keyValue);
 			if (guildID == 0L)
 			{
-				text2 = text2 + "[" + CSReadOnly.COLOR_HEX_WHITE + "]";
+				coloredText = coloredText + "[" + CSReadOnly.COLOR_HEX_WHITE + "]";
 			}
-			else if (guildID == guildID2)
+			else if (guildID == rowGuildID)
 			{
-				text2 += CSReadOnly.LBL_COLOR_HEX_BASE_SKYBLUE;
+				coloredText += CSReadOnly.LBL_COLOR_HEX_BASE_SKYBLUE;
 			}
 		}
-		text2 += text;
+		coloredText += text;
 		// [-] closes the colour that was opened at the start of the text.
-		return text2 + "[-]";
+		return coloredText + "[-]";
 	}
 
 	/// <summary>
@@ -403,23 +403,23 @@ public class CSG38_12 : UIManager2
 	/// </summary>
 	private string SetLabelColorByGuild(long keyValue, string text)
 	{
-		string text2 = string.Empty;
+		string coloredText = string.Empty;
 		long guildID = LanvoTra.PlayerData.GuildManager.Instance.GetGuildID(CSPlayer.Instance.GetMyAID());
-		long num = keyValue;
+		long rowGuildID = keyValue;
 		if (guildID == 0L)
 		{
-			text2 = text2 + "[" + CSReadOnly.COLOR_HEX_WHITE + "]";
+			coloredText = coloredText + "[" + CSReadOnly.COLOR_HEX_WHITE + "]";
 		}
-		else if (guildID == num)
+		else if (guildID == rowGuildID)
 		{
-			text2 = text2 + "[" + CSReadOnly.COLOR_HEX_GREEN_BRIGHT + "]";
+			coloredText = coloredText + "[" + CSReadOnly.COLOR_HEX_GREEN_BRIGHT + "]";
 		}
 		else
 		{
-			text2 = text2 + "[" + CSReadOnly.COLOR_HEX_WHITE + "]";
+			coloredText = coloredText + "[" + CSReadOnly.COLOR_HEX_WHITE + "]";
 		}
-		text2 += text;
-		return text2 + "[-]";
+		coloredText += text;
+		return coloredText + "[-]";
 	}
 
 	/// <summary>
@@ -428,7 +428,7 @@ public class CSG38_12 : UIManager2
 	/// </summary>
 	public void InitUI()
 	{
-		Transform uIGameObject = base.GetUIGameObject("g38_12_1_2_0_Tab");
-		this.OnChange_RankTab(0, uIGameObject.gameObject);
+		Transform guildTab = base.GetUIGameObject("g38_12_1_2_0_Tab");
+		this.OnChange_RankTab(0, guildTab.gameObject);
 	}
 }
