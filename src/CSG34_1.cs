@@ -90,13 +90,13 @@ public class CSG34_1 : UIManager2
 		long myGold = CSPlayer.Instance.GetMyGold();
 		// The refresh cost of 100 must match the amount shown by Onxxx_g34_1_2_0_0_Label, which
 		// also uses 100.
-		long num = 100L;
-		if (myGold >= num)
+		long refreshCost = 100L;
+		if (myGold >= refreshCost)
 		{
 			this.m_ConfirmType = CSG34_1.CONFIRM_TYPE.LIST;
 			// Passes this popup and the button name so the confirmation can call back into
 			// OnUpdateConfirm with the LIST mode set just above.
-			TSingleton<CSNoticeWrapper>.Instance.OnMessage(base.gameObject.name, a_GO.name, "SYS_CONSUM_GOLDMIX", 0L, num, null, null, null);
+			TSingleton<CSNoticeWrapper>.Instance.OnMessage(base.gameObject.name, a_GO.name, "SYS_CONSUM_GOLDMIX", 0L, refreshCost, null, null, null);
 		}
 		else
 		{
@@ -106,22 +106,22 @@ public class CSG34_1 : UIManager2
 
 	private void OnClick_BuyBtn(GameObject go)
 	{
-		UIContents component = go.GetComponent<UIContents>();
-		long playerData = CSPlayer.Instance.GetPlayerData(0L, 10127L);
+		UIContents contents = go.GetComponent<UIContents>();
+		long nextUnlockSlot = CSPlayer.Instance.GetPlayerData(0L, 10127L);
 		// Grid key values are 1-based (slot index plus one, as built in UpdateGridControls), so
 		// subtracting one gives the 0-based slot index that the shop data and the key-10127 player
 		// value use.
-		long num = component.GetKeyValue() - 1L;
-		long purchaseMoneyType = this.GetPurchaseMoneyType(num);
-		long reqMoney = this.GetReqMoney(num);
-		bool flag = this.IsEnoughMoneyPurchase(num);
+		long slotIndex = contents.GetKeyValue() - 1L;
+		long purchaseMoneyType = this.GetPurchaseMoneyType(slotIndex);
+		long reqMoney = this.GetReqMoney(slotIndex);
+		bool isEnoughMoney = this.IsEnoughMoneyPurchase(slotIndex);
 		// The key-10127 value splits slots into three ranges. Equal to the slot index means this
 		// is the next slot to unlock, and pressing the button asks to unlock it. A lower slot
 		// index means the slot is already open, and pressing buys its item with silver. A higher
 		// slot index means the slot is still locked further on, and pressing does nothing.
-		if (playerData == num)
+		if (nextUnlockSlot == slotIndex)
 		{
-			if (flag)
+			if (isEnoughMoney)
 			{
 				// The unlock is not sent yet. The mode is remembered, and OnUpdateConfirm sends
 				// the request once the player accepts the cost message.
@@ -133,20 +133,20 @@ public class CSG34_1 : UIManager2
 				MsgSystem2.Instance.OnMessage("SYS_LACK_GOLDMIX", 0L, 0L, null, null, null);
 			}
 		}
-		else if (playerData > num)
+		else if (nextUnlockSlot > slotIndex)
 		{
 			long mySilver = CSPlayer.Instance.GetMySilver();
 			// With no item data the price stays 0, so any silver balance, including 0, passes the
 			// check and the buy request is still sent.
-			long num2 = 0L;
-			LanvoTra.PlayerData.CSSpiritShopItem spiritShopItem = CSPlayer.Instance.GetPlayerNation().GetSpiritShopItem(num);
+			long itemPrice = 0L;
+			LanvoTra.PlayerData.CSSpiritShopItem spiritShopItem = CSPlayer.Instance.GetPlayerNation().GetSpiritShopItem(slotIndex);
 			if (spiritShopItem != null)
 			{
-				num2 = spiritShopItem.GetPrice();
+				itemPrice = spiritShopItem.GetPrice();
 			}
-			if (mySilver >= num2)
+			if (mySilver >= itemPrice)
 			{
-				TSingleton<CSGamePacket>.Instance.OnReq_SpiritShopBuyItem(num);
+				TSingleton<CSGamePacket>.Instance.OnReq_SpiritShopBuyItem(slotIndex);
 			}
 			else
 			{
@@ -173,8 +173,8 @@ public class CSG34_1 : UIManager2
 		{
 			// The slot index is read again here rather than kept from the click. The unlock
 			// targets whatever slot is next at confirm time.
-			long playerData = CSPlayer.Instance.GetPlayerData(0L, 10127L);
-			TSingleton<CSGamePacket>.Instance.OnReq_SpiritShopUnlock(playerData);
+			long nextUnlockSlot = CSPlayer.Instance.GetPlayerData(0L, 10127L);
+			TSingleton<CSGamePacket>.Instance.OnReq_SpiritShopUnlock(nextUnlockSlot);
 			break;
 		}
 		default:
@@ -185,19 +185,19 @@ public class CSG34_1 : UIManager2
 
 	private void OnClick_CmdIconBtn(GameObject go)
 	{
-		UIContents component = go.GetComponent<UIContents>();
-		long keyValue = component.GetKeyValue() - 1L;
+		UIContents contents = go.GetComponent<UIContents>();
+		long keyValue = contents.GetKeyValue() - 1L;
 		LanvoTra.PlayerData.CSSpiritShopItem spiritShopItem = CSPlayer.Instance.GetPlayerNation().GetSpiritShopItem(keyValue);
 		if (spiritShopItem != null)
 		{
 			long itemID = spiritShopItem.GetItemID();
-			long cMDIDFromSpirit = CSItemBasicInfo.Instance.GetCMDIDFromSpirit(itemID);
+			long cmdID = CSItemBasicInfo.Instance.GetCMDIDFromSpirit(itemID);
 			// The detail popup gets both the command ID mapped from the item and the item ID
 			// itself.
 			CSG34_3 itemPopup = (CSG34_3)TSingleton<UIPrefabManager>.Instance.UIOpen("g34_3", true, false);
 			if (itemPopup != null)
 			{
-				itemPopup.InitUI(cMDIDFromSpirit, itemID);
+				itemPopup.InitUI(cmdID, itemID);
 			}
 		}
 	}
@@ -211,17 +211,17 @@ public class CSG34_1 : UIManager2
 	private string Onxxx_g34_1_1_2_0_1_Icon(GameObject cgo, long KeyVar, long keyValue, out ScriptNameType resultType, List<long> xxxPar)
 	{
 		resultType = ScriptNameType.None;
-		string text = string.Empty;
+		string iconName = string.Empty;
 		if (keyValue > 0L)
 		{
 			LanvoTra.PlayerData.CSSpiritShopItem spiritShopItem = CSPlayer.Instance.GetPlayerNation().GetSpiritShopItem(keyValue - 1L);
 			if (spiritShopItem != null)
 			{
 				long itemID = spiritShopItem.GetItemID();
-				text = CSItemBasicInfo.Instance.GetItemIconName_TID(itemID);
+				iconName = CSItemBasicInfo.Instance.GetItemIconName_TID(itemID);
 			}
 		}
-		TSingleton<CSUtilManager>.Instance.SetButtonState(cgo, text, true);
+		TSingleton<CSUtilManager>.Instance.SetButtonState(cgo, iconName, true);
 		return null;
 	}
 
@@ -241,8 +241,8 @@ public class CSG34_1 : UIManager2
 			{
 				// For a slot with no item, the name comes from the SpiritShop table row for the
 				// 1-based key instead. For example, key 3 reads row 3.
-				long cSVId = keyValue;
-				result = CSVDataParser.Instance.GetKoreanName("SpiritShop", "SS_SLOT_STRING", cSVId);
+				long slotRow = keyValue;
+				result = CSVDataParser.Instance.GetKoreanName("SpiritShop", "SS_SLOT_STRING", slotRow);
 			}
 		}
 		return result;
@@ -256,12 +256,12 @@ public class CSG34_1 : UIManager2
 		// from a higher grade to a lower one keeps no leftover stars.
 		if (keyValue > 0L && cgo.activeInHierarchy)
 		{
-			UISprite[] componentsInChildren = cgo.GetComponentsInChildren<UISprite>(true);
-			if (componentsInChildren != null)
+			UISprite[] starSprites = cgo.GetComponentsInChildren<UISprite>(true);
+			if (starSprites != null)
 			{
-				for (int i = 0; i < componentsInChildren.Length; i++)
+				for (int i = 0; i < starSprites.Length; i++)
 				{
-					componentsInChildren[i].gameObject.SetActive(false);
+					starSprites[i].gameObject.SetActive(false);
 				}
 				LanvoTra.PlayerData.CSSpiritShopItem spiritShopItem = CSPlayer.Instance.GetPlayerNation().GetSpiritShopItem(keyValue - 1L);
 				if (spiritShopItem != null)
@@ -269,8 +269,8 @@ public class CSG34_1 : UIManager2
 					long itemID = spiritShopItem.GetItemID();
 					if (itemID > 0L)
 					{
-						UIGrid component = cgo.GetComponent<UIGrid>();
-						if (component != null)
+						UIGrid grid = cgo.GetComponent<UIGrid>();
+						if (grid != null)
 						{
 							long spiritGrade = CSItemBasicInfo.Instance.GetSpiritGrade(itemID);
 							// The grade is used directly as a star count and indexes the child
@@ -278,12 +278,12 @@ public class CSG34_1 : UIManager2
 							// past the array.
 							for (int j = 0; j < spiritGrade; j++)
 							{
-								componentsInChildren[j].gameObject.SetActive(true);
-								TSingleton<CSUtilManager>.Instance.SetUISprite(componentsInChildren[j].gameObject, "Common_1033");
+								starSprites[j].gameObject.SetActive(true);
+								TSingleton<CSUtilManager>.Instance.SetUISprite(starSprites[j].gameObject, "Common_1033");
 							}
 							// Asks the NGUI grid to re-lay out the stars that are now visible, so
 							// hidden ones leave no gaps.
-							component.repositionNow = true;
+							grid.repositionNow = true;
 						}
 					}
 				}
@@ -319,9 +319,9 @@ public class CSG34_1 : UIManager2
 			// one image, and every other locked slot gets the other.
 			if (spiritShopItem == null)
 			{
-				long num = keyValue - 1L;
-				long playerData = CSPlayer.Instance.GetPlayerData(0L, 10127L);
-				if (playerData == num)
+				long slotIndex = keyValue - 1L;
+				long nextUnlockSlot = CSPlayer.Instance.GetPlayerData(0L, 10127L);
+				if (nextUnlockSlot == slotIndex)
 				{
 					result = "Spirit_1011";
 				}
@@ -343,8 +343,8 @@ public class CSG34_1 : UIManager2
 			LanvoTra.PlayerData.CSSpiritShopItem spiritShopItem = CSPlayer.Instance.GetPlayerNation().GetSpiritShopItem(keyValue - 1L);
 			if (spiritShopItem != null)
 			{
-				bool flag = spiritShopItem.IsPurchasable();
-				if (!flag)
+				bool isPurchasable = spiritShopItem.IsPurchasable();
+				if (!isPurchasable)
 				{
 					result = CSUtils.GetLocalString("CSG34_1__2");
 				}
@@ -362,8 +362,8 @@ public class CSG34_1 : UIManager2
 			LanvoTra.PlayerData.CSSpiritShopItem spiritShopItem = CSPlayer.Instance.GetPlayerNation().GetSpiritShopItem(keyValue - 1L);
 			if (spiritShopItem != null)
 			{
-				bool flag = spiritShopItem.IsPurchasable();
-				if (!flag)
+				bool isPurchasable = spiritShopItem.IsPurchasable();
+				if (!isPurchasable)
 				{
 					result = "LOCALIZE_UI_1003";
 				}
@@ -396,35 +396,35 @@ public class CSG34_1 : UIManager2
 		string result = string.Empty;
 		if (keyValue > 0L)
 		{
-			long num = keyValue - 1L;
-			long playerData = CSPlayer.Instance.GetPlayerData(0L, 10127L);
-			UIButton component = cgo.GetComponent<UIButton>();
-			if (component != null)
+			long slotIndex = keyValue - 1L;
+			long nextUnlockSlot = CSPlayer.Instance.GetPlayerData(0L, 10127L);
+			UIButton button = cgo.GetComponent<UIButton>();
+			if (button != null)
 			{
-				component.isEnabled = true;
+				button.isEnabled = true;
 				// The button starts enabled on every refresh, because grid rows are reused. It is
 				// disabled for slots past the next unlockable one, and for open slots whose item
 				// cannot be bought. It stays enabled on the next unlockable slot, which has no
 				// item.
-				if (playerData >= num)
+				if (nextUnlockSlot >= slotIndex)
 				{
-					LanvoTra.PlayerData.CSSpiritShopItem spiritShopItem = CSPlayer.Instance.GetPlayerNation().GetSpiritShopItem(num);
+					LanvoTra.PlayerData.CSSpiritShopItem spiritShopItem = CSPlayer.Instance.GetPlayerNation().GetSpiritShopItem(slotIndex);
 					if (spiritShopItem != null)
 					{
-						bool flag = spiritShopItem.IsPurchasable();
+						bool isPurchasable = spiritShopItem.IsPurchasable();
 						if (spiritShopItem.IsPurchasable())
 						{
-							component.isEnabled = true;
+							button.isEnabled = true;
 						}
 						else
 						{
-							component.isEnabled = false;
+							button.isEnabled = false;
 						}
 					}
 				}
 				else
 				{
-					component.isEnabled = false;
+					button.isEnabled = false;
 				}
 			}
 		}
@@ -437,16 +437,16 @@ public class CSG34_1 : UIManager2
 		string result = string.Empty;
 		if (keyValue > 0L)
 		{
-			long num = keyValue - 1L;
-			long playerData = CSPlayer.Instance.GetPlayerData(0L, 10127L);
-			if (playerData == num)
+			long slotIndex = keyValue - 1L;
+			long nextUnlockSlot = CSPlayer.Instance.GetPlayerData(0L, 10127L);
+			if (nextUnlockSlot == slotIndex)
 			{
 				// SpiritShop table rows are 1-based, so the 0-based slot index gets one added
 				// back. For example, slot 0 reads row 1.
-				long cSVIntData = CSVDataParser.Instance.GetCSVIntData("SpiritShop", "SS_MONEY_TYPE", num + 1L);
-				result = TSingleton<CSUIManagerUtils>.Instance.GetMoneyIconString((LanvoTra.MoneyType)cSVIntData);
+				long moneyType = CSVDataParser.Instance.GetCSVIntData("SpiritShop", "SS_MONEY_TYPE", slotIndex + 1L);
+				result = TSingleton<CSUIManagerUtils>.Instance.GetMoneyIconString((LanvoTra.MoneyType)moneyType);
 			}
-			else if (playerData > num)
+			else if (nextUnlockSlot > slotIndex)
 			{
 				result = TSingleton<CSUIManagerUtils>.Instance.GetMoneyIconString(LanvoTra.MoneyType.Silver);
 			}
@@ -460,58 +460,58 @@ public class CSG34_1 : UIManager2
 		string result = string.Empty;
 		if (keyValue > 0L)
 		{
-			long num = keyValue - 1L;
-			UILabel component = cgo.GetComponent<UILabel>();
-			if (component)
+			long slotIndex = keyValue - 1L;
+			UILabel label = cgo.GetComponent<UILabel>();
+			if (label)
 			{
-				long num2 = 0L;
-				long num3 = 0L;
-				long num4 = 0L;
-				long playerData = CSPlayer.Instance.GetPlayerData(0L, 10127L);
+				long moneyType = 0L;
+				long price = 0L;
+				long balance = 0L;
+				long nextUnlockSlot = CSPlayer.Instance.GetPlayerData(0L, 10127L);
 				// The money type and price are worked out the same way as in
 				// IsEnoughMoneyPurchase, so the red or white colour matches what a press will
 				// allow. Open slots always price in type 20, which is read as silver.
-				if (playerData == num)
+				if (nextUnlockSlot == slotIndex)
 				{
-					num3 = this.GetSlotOpenPrice(num);
-					num2 = CSVDataParser.Instance.GetCSVIntData("SpiritShop", "SS_MONEY_TYPE", num + 1L);
+					price = this.GetSlotOpenPrice(slotIndex);
+					moneyType = CSVDataParser.Instance.GetCSVIntData("SpiritShop", "SS_MONEY_TYPE", slotIndex + 1L);
 				}
-				else if (playerData > num)
+				else if (nextUnlockSlot > slotIndex)
 				{
-					num3 = this.GetSlotItemPrice(num);
-					num2 = 20L;
+					price = this.GetSlotItemPrice(slotIndex);
+					moneyType = 20L;
 				}
-				if (num2 == 20L)
+				if (moneyType == 20L)
 				{
-					num4 = CSPlayer.Instance.GetMySilver();
+					balance = CSPlayer.Instance.GetMySilver();
 				}
-				else if (num2 == 10L)
+				else if (moneyType == 10L)
 				{
-					num4 = CSPlayer.Instance.GetMySilverCheck();
+					balance = CSPlayer.Instance.GetMySilverCheck();
 				}
-				else if (num2 == 100L)
+				else if (moneyType == 100L)
 				{
-					num4 = CSPlayer.Instance.GetMyGoldOnly();
+					balance = CSPlayer.Instance.GetMyGoldOnly();
 				}
-				else if (num2 == 120L)
+				else if (moneyType == 120L)
 				{
-					num4 = CSPlayer.Instance.GetMyGold();
+					balance = CSPlayer.Instance.GetMyGold();
 				}
 				// Red means the balance is below the price. An unknown money type leaves the
 				// balance at 0, so any positive price shows red.
-				if (num4 >= num3)
+				if (balance >= price)
 				{
-					component.color = Color.white;
+					label.color = Color.white;
 				}
 				else
 				{
-					component.color = CSReadOnly.COLOR_RGBA_RED_BRIGHT;
+					label.color = CSReadOnly.COLOR_RGBA_RED_BRIGHT;
 				}
 				// A price of 0, such as a locked slot or a missing item, shows an empty label
 				// instead of "0".
-				if (num3 > 0L)
+				if (price > 0L)
 				{
-					result = CSUtils.Instance.GetString_Currency(num3);
+					result = CSUtils.Instance.GetString_Currency(price);
 				}
 			}
 		}
@@ -529,21 +529,21 @@ public class CSG34_1 : UIManager2
 	{
 		resultType = ScriptNameType.StringName;
 		string result = string.Empty;
-		long num = 100L;
+		long refreshCost = 100L;
 		long moneyByType = CSPlayer.Instance.GetMoneyByType(LanvoTra.MoneyType.Gold);
-		UILabel component = cgo.GetComponent<UILabel>();
-		if (component != null)
+		UILabel label = cgo.GetComponent<UILabel>();
+		if (label != null)
 		{
-			if (moneyByType < num)
+			if (moneyByType < refreshCost)
 			{
-				component.color = CSReadOnly.COLOR_RGBA_RED_BRIGHT;
+				label.color = CSReadOnly.COLOR_RGBA_RED_BRIGHT;
 			}
 			else
 			{
-				component.color = Color.white;
+				label.color = Color.white;
 			}
 		}
-		return num.ToString();
+		return refreshCost.ToString();
 	}
 
 	private string Onxxx_g34_1_2_0_1_Label(GameObject cgo, long KeyVar, long keyValue, out ScriptNameType resultType, List<long> xxxPar)
@@ -561,12 +561,12 @@ public class CSG34_1 : UIManager2
 	private string Onxxx_g34_1_2_2_TimeValue(GameObject cgo, long KeyVar, long keyValue, out ScriptNameType resultType, List<long> xxxPar)
 	{
 		resultType = ScriptNameType.StringName;
-		long playerData = CSPlayer.Instance.GetPlayerData(0L, 10126L);
+		long refreshTime = CSPlayer.Instance.GetPlayerData(0L, 10126L);
 		// A value of 0 or less means there is no refresh time, so the label is left unchanged by
 		// returning null.
-		if (playerData > 0L)
+		if (refreshTime > 0L)
 		{
-			double remainSeconds = TSingleton<CSTimeManager>.Instance.GetRemainSeconds(playerData);
+			double remainSeconds = TSingleton<CSTimeManager>.Instance.GetRemainSeconds(refreshTime);
 			// Under one second left, the detail popup g34_2 is closed and the list is asked for
 			// again. This fires on every tick until the server data moves the refresh time
 			// forward.
@@ -626,12 +626,12 @@ public class CSG34_1 : UIManager2
 	private long GetPurchaseMoneyType(long slotNumber)
 	{
 		long result = 0L;
-		long playerData = CSPlayer.Instance.GetPlayerData(0L, 10127L);
-		if (playerData == slotNumber)
+		long nextUnlockSlot = CSPlayer.Instance.GetPlayerData(0L, 10127L);
+		if (nextUnlockSlot == slotNumber)
 		{
 			result = CSVDataParser.Instance.GetCSVIntData("SpiritShop", "SS_MONEY_TYPE", slotNumber + 1L);
 		}
-		else if (playerData > slotNumber)
+		else if (nextUnlockSlot > slotNumber)
 		{
 			result = 20L;
 		}
@@ -640,48 +640,48 @@ public class CSG34_1 : UIManager2
 
 	private bool IsEnoughMoneyPurchase(long slotNumber)
 	{
-		bool flag = false;
-		long num = 0L;
-		long num2 = 0L;
-		long num3 = 0L;
+		bool isEnough = false;
+		long moneyType = 0L;
+		long price = 0L;
+		long balance = 0L;
 		// The price and the balance source both depend on where the slot sits relative to the next
 		// unlockable slot. A slot beyond it ends with price 0 against balance 0 and returns true.
-		long playerData = CSPlayer.Instance.GetPlayerData(0L, 10127L);
-		if (playerData == slotNumber)
+		long nextUnlockSlot = CSPlayer.Instance.GetPlayerData(0L, 10127L);
+		if (nextUnlockSlot == slotNumber)
 		{
-			num2 = this.GetSlotOpenPrice(slotNumber);
-			num = CSVDataParser.Instance.GetCSVIntData("SpiritShop", "SS_MONEY_TYPE", slotNumber + 1L);
+			price = this.GetSlotOpenPrice(slotNumber);
+			moneyType = CSVDataParser.Instance.GetCSVIntData("SpiritShop", "SS_MONEY_TYPE", slotNumber + 1L);
 		}
-		else if (playerData > slotNumber)
+		else if (nextUnlockSlot > slotNumber)
 		{
-			num2 = this.GetSlotItemPrice(slotNumber);
-			num = 20L;
+			price = this.GetSlotItemPrice(slotNumber);
+			moneyType = 20L;
 		}
-		if (num == 20L)
+		if (moneyType == 20L)
 		{
-			num3 = CSPlayer.Instance.GetMySilver();
+			balance = CSPlayer.Instance.GetMySilver();
 		}
-		else if (num == 10L)
+		else if (moneyType == 10L)
 		{
-			num3 = CSPlayer.Instance.GetMySilverCheck();
+			balance = CSPlayer.Instance.GetMySilverCheck();
 		}
-		else if (num == 100L)
+		else if (moneyType == 100L)
 		{
-			num3 = CSPlayer.Instance.GetMyGoldOnly();
+			balance = CSPlayer.Instance.GetMyGoldOnly();
 		}
-		else if (num == 120L)
+		else if (moneyType == 120L)
 		{
-			num3 = CSPlayer.Instance.GetMyGold();
+			balance = CSPlayer.Instance.GetMyGold();
 		}
-		if (num3 >= num2)
+		if (balance >= price)
 		{
-			flag = true;
+			isEnough = true;
 		}
 		else
 		{
-			flag = false;
+			isEnough = false;
 		}
-		return flag;
+		return isEnough;
 	}
 
 	/// <summary>
@@ -691,12 +691,12 @@ public class CSG34_1 : UIManager2
 	private long GetReqMoney(long slotNum)
 	{
 		long result = 0L;
-		long playerData = CSPlayer.Instance.GetPlayerData(0L, 10127L);
-		if (playerData == slotNum)
+		long nextUnlockSlot = CSPlayer.Instance.GetPlayerData(0L, 10127L);
+		if (nextUnlockSlot == slotNum)
 		{
 			result = this.GetSlotOpenPrice(slotNum);
 		}
-		else if (playerData > slotNum)
+		else if (nextUnlockSlot > slotNum)
 		{
 			result = this.GetSlotItemPrice(slotNum);
 		}
