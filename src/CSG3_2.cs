@@ -137,40 +137,40 @@ public class CSG3_2 : UIManager2
 	/// </summary>
 	protected void InitEventHandler()
 	{
-		GameObject gameObject = base.GetGameObject("g3_2_2_1_2_1_1_0_BG");
-		if (gameObject)
+		GameObject gridTemplate = base.GetGameObject("g3_2_2_1_2_1_1_0_BG");
+		if (gridTemplate)
 		{
-			UIReuseDragDropItem component = gameObject.GetComponent<UIReuseDragDropItem>();
-			if (component)
+			UIReuseDragDropItem dragDropItem = gridTemplate.GetComponent<UIReuseDragDropItem>();
+			if (dragDropItem)
 			{
-				component.SetTarget(this);
-				component.SetDropFn("OnDropItem");
-				component.SetDragStartFn("OnDragStartItem");
-				component.SetDragDropStartFn("OnDragDropStartItem");
+				dragDropItem.SetTarget(this);
+				dragDropItem.SetDropFn("OnDropItem");
+				dragDropItem.SetDragStartFn("OnDragStartItem");
+				dragDropItem.SetDragDropStartFn("OnDragDropStartItem");
 			}
 		}
-		GameObject gameObject2 = base.GetGameObject("g3_2_2_1_3_Reinforcement");
-		UIReuseDragDropItem[] componentsInChildren = gameObject2.GetComponentsInChildren<UIReuseDragDropItem>();
-		for (int i = 0; i < componentsInChildren.Length; i++)
+		GameObject reinforcementRoot = base.GetGameObject("g3_2_2_1_3_Reinforcement");
+		UIReuseDragDropItem[] helperDragDropItems = reinforcementRoot.GetComponentsInChildren<UIReuseDragDropItem>();
+		for (int i = 0; i < helperDragDropItems.Length; i++)
 		{
-			componentsInChildren[i].SetTarget(this);
-			componentsInChildren[i].SetDropFn("OnDropItem");
-			componentsInChildren[i].SetDragStartFn("OnDragStartItem");
-			componentsInChildren[i].SetDragDropStartFn("OnDragDropStartItem");
+			helperDragDropItems[i].SetTarget(this);
+			helperDragDropItems[i].SetDropFn("OnDropItem");
+			helperDragDropItems[i].SetDragStartFn("OnDragStartItem");
+			helperDragDropItems[i].SetDragDropStartFn("OnDragDropStartItem");
 		}
 	}
 
 	// 커맨더 리스트 click > 커맨더 1 선택 + 커맨더 리스트에서 커맨더 선택
 	private void OnClick_g3_2_2_1_2_1_1_0_BG(GameObject a_GO)
 	{
-		UIContents component = a_GO.GetComponent<UIContents>();
-		if (component != null)
+		UIContents contents = a_GO.GetComponent<UIContents>();
+		if (contents != null)
 		{
-			long keyValue = component.GetKeyValue();
+			long keyValue = contents.GetKeyValue();
 			if (keyValue >= 0L)
 			{
-				long par = this.m_GridBuilder.GetSortData_Par1((int)keyValue);
-				this.OnUpdateSelectUI(par, keyValue);
+				long cmdUID = this.m_GridBuilder.GetSortData_Par1((int)keyValue);
+				this.OnUpdateSelectUI(cmdUID, keyValue);
 			}
 		}
 	}
@@ -216,16 +216,16 @@ public class CSG3_2 : UIManager2
 		{
 			return;
 		}
-		UIManager2 uIManager = TSingleton<UIPrefabManager>.Instance.GetUIManager("g3_1");
-		if (uIManager != null)
+		UIManager2 commanderWindow = TSingleton<UIPrefabManager>.Instance.GetUIManager("g3_1");
+		if (commanderWindow != null)
 		{
-			CSEnum.COMMANDER.WINDOW_TYPE commanderType = ((CSG3_1)uIManager).CommanderType;
+			CSEnum.COMMANDER.WINDOW_TYPE commanderType = ((CSG3_1)commanderWindow).CommanderType;
 			switch (commanderType)
 			{
 			case CSEnum.COMMANDER.WINDOW_TYPE.INFO:
 				if (a_SelectUID > 0L)
 				{
-					((CSG3_1)uIManager).OnUpdateSelectUI(a_SelectUID);
+					((CSG3_1)commanderWindow).OnUpdateSelectUI(a_SelectUID);
 				}
 				break;
 			case CSEnum.COMMANDER.WINDOW_TYPE.SQUAD:
@@ -236,10 +236,10 @@ public class CSG3_2 : UIManager2
 					if (a_SelectUID > 0L)
 					{
 						this.OnUpdateUI(a_SelectUID);
-						UIManager2 uIManager2 = TSingleton<UIPrefabManager>.Instance.UIValOpen("g3_5", 0L, a_SelectUID, false);
-						if (uIManager2 != null)
+						UIManager2 infoWindow = TSingleton<UIPrefabManager>.Instance.UIValOpen("g3_5", 0L, a_SelectUID, false);
+						if (infoWindow != null)
 						{
-							((CSG3_5)uIManager2).OnOpenUI(CSEnum.COMMANDER.WINDOW_INFO_TYPE.COMMANDER);
+							((CSG3_5)infoWindow).OnOpenUI(CSEnum.COMMANDER.WINDOW_INFO_TYPE.COMMANDER);
 						}
 					}
 				}
@@ -265,43 +265,43 @@ public class CSG3_2 : UIManager2
 	/// </summary>
 	public void OnDropItem(GameObject dropItem, GameObject surface)
 	{
-		UIContents component = dropItem.GetComponent<UIContents>();
-		UIContents component2 = surface.GetComponent<UIContents>();
-		long param = component.GetParam(0);
-		long param2 = component.GetParam(1);
-		long keyname = component2.GetKeyname();
-		long num = component2.GetKeyValue();
+		UIContents dropContents = dropItem.GetComponent<UIContents>();
+		UIContents surfaceContents = surface.GetComponent<UIContents>();
+		long dropCMDUID = dropContents.GetParam(0);
+		long dropPosition = dropContents.GetParam(1);
+		long keyname = surfaceContents.GetKeyname();
+		long targetPosition = surfaceContents.GetKeyValue();
 		// The three helper backgrounds map to positions 9, 10 and 11. These fixed numbers have to
 		// match DEF_SQUAD_FORMATION_COUNT_MAX + slot - 1, as built in Onxxx_g3_2_2_1_3_Group_BG.
 		if (surface.name == "g3_2_2_1_3_1_0_BG")
 		{
-			num = 9L;
+			targetPosition = 9L;
 		}
 		else if (surface.name == "g3_2_2_1_3_2_0_BG")
 		{
-			num = 10L;
+			targetPosition = 10L;
 		}
 		else if (surface.name == "g3_2_2_1_3_3_0_BG")
 		{
-			num = 11L;
+			targetPosition = 11L;
 		}
 		// Helper positions are looked up fresh, because the surface's own key is not the
 		// occupant's UID.
-		if (num >= 9L)
+		if (targetPosition >= 9L)
 		{
-			keyname = this.GetHelperUID(num);
+			keyname = this.GetHelperUID(targetPosition);
 		}
 		// Dropping anywhere outside the grid or helper area turns into a self-pair with position
 		// -1, which OnRequestPacket sends as a removal.
 		if (surface.name != "g3_2_2_1_2_1_1_0_BG" && !surface.name.Contains("g3_2_2_1_3"))
 		{
-			keyname = param;
-			num = -1L;
+			keyname = dropCMDUID;
+			targetPosition = -1L;
 		}
 		// Dropping onto the item's own position only clears the selection highlights.
-		if (param2 != num)
+		if (dropPosition != targetPosition)
 		{
-			this.OnRequestPacket(param, keyname, num);
+			this.OnRequestPacket(dropCMDUID, keyname, targetPosition);
 		}
 		else
 		{
@@ -313,8 +313,8 @@ public class CSG3_2 : UIManager2
 	{
 		if (dragObj)
 		{
-			UIReuseDragDropItem component = dragObj.GetComponent<UIReuseDragDropItem>();
-			if (component && component.interactable)
+			UIReuseDragDropItem dragDropItem = dragObj.GetComponent<UIReuseDragDropItem>();
+			if (dragDropItem && dragDropItem.interactable)
 			{
 				this.OnResetUI();
 			}
@@ -323,9 +323,9 @@ public class CSG3_2 : UIManager2
 
 	public void OnDragDropStartItem(GameObject dropItem)
 	{
-		UIContents component = dropItem.GetComponent<UIContents>();
-		long param = component.GetParam(0);
-		this.OnUpdateUI(param);
+		UIContents contents = dropItem.GetComponent<UIContents>();
+		long cmdUID = contents.GetParam(0);
+		this.OnUpdateUI(cmdUID);
 	}
 
 	/// <summary>
@@ -334,14 +334,14 @@ public class CSG3_2 : UIManager2
 	private string Onxxx_g3_2_2_1_2_1_1_0_1_Icon(GameObject a_GO, long a_KeyName, long a_KeyValue, out ScriptNameType a_ResultType, List<long> a_Par)
 	{
 		a_ResultType = ScriptNameType.ImageName;
-		string empty = string.Empty;
+		string iconName = string.Empty;
 		bool interactable = true;
         if (this.m_GridBuilder != null)
         {
-            long sortData_Par = this.m_GridBuilder.GetSortData_Par1((int)a_KeyValue);
-            if (sortData_Par > 0L)
+            long cmdUID = this.m_GridBuilder.GetSortData_Par1((int)a_KeyValue);
+            if (cmdUID > 0L)
             {
-                empty = CSCMDBasicInfo.Instance.GetCMDIconName(sortData_Par);
+                iconName = CSCMDBasicInfo.Instance.GetCMDIconName(cmdUID);
             }
             else
             {
@@ -349,48 +349,48 @@ public class CSG3_2 : UIManager2
             }
         }
         
-		UIReuseDragDropItem componentInParent = a_GO.GetComponentInParent<UIReuseDragDropItem>();
-		if (componentInParent)
+		UIReuseDragDropItem dragDropItem = a_GO.GetComponentInParent<UIReuseDragDropItem>();
+		if (dragDropItem)
 		{
-			componentInParent.interactable = interactable;
+			dragDropItem.interactable = interactable;
 		}
-		return empty;
+		return iconName;
 	}
 
 	private string Onxxx_g3_2_2_1_2_1_1_0_2_Mos(GameObject a_GO, long a_KeyName, long a_KeyValue, out ScriptNameType a_ResultType, List<long> a_Par)
 	{
 		a_ResultType = ScriptNameType.ImageName;
-        string empty = string.Empty;
+        string mosIcon = string.Empty;
 
         if (this.m_GridBuilder != null)
         {
-            long sortData_Par = this.m_GridBuilder.GetSortData_Par1((int)a_KeyValue);
-            if (sortData_Par > 0L)
+            long cmdUID = this.m_GridBuilder.GetSortData_Par1((int)a_KeyValue);
+            if (cmdUID > 0L)
             {
-                empty = CSCMDBasicInfo.Instance.GetCMDMOSIcon(sortData_Par);
+                mosIcon = CSCMDBasicInfo.Instance.GetCMDMOSIcon(cmdUID);
             }
         } 
-		return empty;
+		return mosIcon;
 	}
 
 	private string Onxxx_g3_2_2_1_2_1_1_0_3_Enchant(GameObject a_GO, long a_KeyName, long a_KeyValue, out ScriptNameType a_ResultType, List<long> a_Par)
 	{
 		a_ResultType = ScriptNameType.ImageName;
-        string empty = string.Empty;
+        string enchantIcon = string.Empty;
 
         if (this.m_GridBuilder != null)
         {
-            long sortData_Par = this.m_GridBuilder.GetSortData_Par1((int)a_KeyValue);
-            if (sortData_Par > 0L)
+            long cmdUID = this.m_GridBuilder.GetSortData_Par1((int)a_KeyValue);
+            if (cmdUID > 0L)
             {
-                long cmdcurEnchantLV = CSCMDBasicInfo.Instance.GetCMDCurEnchantLV(sortData_Par);
+                long cmdcurEnchantLV = CSCMDBasicInfo.Instance.GetCMDCurEnchantLV(cmdUID);
                 if (cmdcurEnchantLV > 0L)
                 {
-                    empty = CSCMDBasicInfo.Instance.GetCMDEnchantIcon(cmdcurEnchantLV);
+                    enchantIcon = CSCMDBasicInfo.Instance.GetCMDEnchantIcon(cmdcurEnchantLV);
                 }
             }
         }
-		return empty;
+		return enchantIcon;
 	}
 
 	private string Onxxx_g3_2_2_1_2_1_1_0_4_Grade(GameObject a_GO, long a_KeyName, long a_KeyValue, out ScriptNameType a_ResultType, List<long> a_Par)
@@ -398,8 +398,8 @@ public class CSG3_2 : UIManager2
 		a_ResultType = ScriptNameType.None;
         if (a_GO.activeInHierarchy && this.m_GridBuilder != null)
         {
-            long sortData_Par = this.m_GridBuilder.GetSortData_Par1((int)a_KeyValue);
-            TSingleton<CSUIManagerUtils>.Instance.UpdateCMDGradeGrid(a_GO, sortData_Par);
+            long cmdUID = this.m_GridBuilder.GetSortData_Par1((int)a_KeyValue);
+            TSingleton<CSUIManagerUtils>.Instance.UpdateCMDGradeGrid(a_GO, cmdUID);
         }
        
 		return string.Empty;
@@ -408,21 +408,21 @@ public class CSG3_2 : UIManager2
 	private string Onxxx_g3_2_2_1_2_1_1_0_6_Level(GameObject a_GO, long a_KeyName, long a_KeyValue, out ScriptNameType a_ResultType, List<long> a_Par)
 	{
 		a_ResultType = ScriptNameType.StringName;
-        string empty = string.Empty;
+        string levelText = string.Empty;
 
         if (this.m_GridBuilder != null)
         {
-            long sortData_Par = this.m_GridBuilder.GetSortData_Par1((int)a_KeyValue);
-            if (sortData_Par > 0L)
+            long cmdUID = this.m_GridBuilder.GetSortData_Par1((int)a_KeyValue);
+            if (cmdUID > 0L)
             {
-                long cmdlevel = CSCMDBasicInfo.Instance.GetCMDLevel(sortData_Par);
+                long cmdlevel = CSCMDBasicInfo.Instance.GetCMDLevel(cmdUID);
                 if (cmdlevel > 0L)
                 {
-                    empty = "Lv." + cmdlevel;
+                    levelText = "Lv." + cmdlevel;
                 }
             }
         }
-		return empty;
+		return levelText;
 	}
 
 	private string Onxxx_g3_2_2_1_3_1_0_BG(GameObject a_GO, long a_KeyName, long a_KeyValue, out ScriptNameType a_ResultType, List<long> a_Par)
@@ -454,13 +454,13 @@ public class CSG3_2 : UIManager2
 			long helperCMDUID = this.GetHelperCMDUID(a_KeyValue, a_Index);
 			if (helperCMDUID > 0L)
 			{
-				UIContents component = a_GO.GetComponent<UIContents>();
-				if (component)
+				UIContents contents = a_GO.GetComponent<UIContents>();
+				if (contents)
 				{
-					List<long> list = new List<long>();
-					list.Add(helperCMDUID);
-					list.Add((long)CSReadOnly.DEF_SQUAD_FORMATION_COUNT_MAX + a_Index - 1L);
-					component.SetParams(list);
+					List<long> dragParams = new List<long>();
+					dragParams.Add(helperCMDUID);
+					dragParams.Add((long)CSReadOnly.DEF_SQUAD_FORMATION_COUNT_MAX + a_Index - 1L);
+					contents.SetParams(dragParams);
 				}
 			}
 			else
@@ -468,10 +468,10 @@ public class CSG3_2 : UIManager2
 				interactable = false;
 			}
 		}
-		UIReuseDragDropItem componentInParent = a_GO.GetComponentInParent<UIReuseDragDropItem>();
-		if (componentInParent)
+		UIReuseDragDropItem dragDropItem = a_GO.GetComponentInParent<UIReuseDragDropItem>();
+		if (dragDropItem)
 		{
-			componentInParent.interactable = interactable;
+			dragDropItem.interactable = interactable;
 		}
 		TSingleton<CSTooltipManager>.Instance.OnDelEvent(a_GO);
 		// Only locked slots (neither open nor bought) get the press/release tooltip that shows the
@@ -502,16 +502,16 @@ public class CSG3_2 : UIManager2
 	private string Onxxx_g3_2_2_1_3_Group_Icon(GameObject a_GO, long a_Index, long a_KeyName, long a_KeyValue, out ScriptNameType a_ResultType, List<long> a_Par)
 	{
 		a_ResultType = ScriptNameType.ImageName;
-		string empty = string.Empty;
+		string iconName = string.Empty;
 		if (a_KeyValue > 0L)
 		{
 			long helperCMDUID = this.GetHelperCMDUID(a_KeyValue, a_Index);
 			if (helperCMDUID > 0L)
 			{
-				empty = CSCMDBasicInfo.Instance.GetCMDIconName(helperCMDUID);
+				iconName = CSCMDBasicInfo.Instance.GetCMDIconName(helperCMDUID);
 			}
 		}
-		return empty;
+		return iconName;
 	}
 
 	private string Onxxx_g3_2_2_1_3_1_0_2_Mos(GameObject a_GO, long a_KeyName, long a_KeyValue, out ScriptNameType a_ResultType, List<long> a_Par)
@@ -532,16 +532,16 @@ public class CSG3_2 : UIManager2
 	private string Onxxx_g3_2_2_1_3_Group_Mos(GameObject a_GO, long a_Index, long a_KeyName, long a_KeyValue, out ScriptNameType a_ResultType, List<long> a_Par)
 	{
 		a_ResultType = ScriptNameType.ImageName;
-		string empty = string.Empty;
+		string mosIcon = string.Empty;
 		if (a_KeyValue > 0L)
 		{
 			long helperCMDUID = this.GetHelperCMDUID(a_KeyValue, a_Index);
 			if (helperCMDUID > 0L)
 			{
-				empty = CSCMDBasicInfo.Instance.GetCMDMOSIcon(helperCMDUID);
+				mosIcon = CSCMDBasicInfo.Instance.GetCMDMOSIcon(helperCMDUID);
 			}
 		}
-		return empty;
+		return mosIcon;
 	}
 
 	private string Onxxx_g3_2_2_1_3_1_0_3_Enchant(GameObject a_GO, long a_KeyName, long a_KeyValue, out ScriptNameType a_ResultType, List<long> a_Par)
@@ -562,7 +562,7 @@ public class CSG3_2 : UIManager2
 	private string Onxxx_g3_2_2_1_3_Group_Enchant(GameObject a_GO, long a_Index, long a_KeyName, long a_KeyValue, out ScriptNameType a_ResultType, List<long> a_Par)
 	{
 		a_ResultType = ScriptNameType.ImageName;
-		string empty = string.Empty;
+		string enchantIcon = string.Empty;
 		if (a_KeyValue > 0L)
 		{
 			long helperCMDUID = this.GetHelperCMDUID(a_KeyValue, a_Index);
@@ -571,11 +571,11 @@ public class CSG3_2 : UIManager2
 				long cmdcurEnchantLV = CSCMDBasicInfo.Instance.GetCMDCurEnchantLV(helperCMDUID);
 				if (cmdcurEnchantLV > 0L)
 				{
-					empty = CSCMDBasicInfo.Instance.GetCMDEnchantIcon(cmdcurEnchantLV);
+					enchantIcon = CSCMDBasicInfo.Instance.GetCMDEnchantIcon(cmdcurEnchantLV);
 				}
 			}
 		}
-		return empty;
+		return enchantIcon;
 	}
 
 	private string Onxxx_g3_2_2_1_3_1_0_4_Grade(GameObject a_GO, long a_KeyName, long a_KeyValue, out ScriptNameType a_ResultType, List<long> a_Par)
@@ -596,12 +596,12 @@ public class CSG3_2 : UIManager2
 	private string Onxxx_g3_2_2_1_3_Group_Grade(GameObject a_GO, long a_Index, long a_KeyName, long a_KeyValue, out ScriptNameType a_ResultType, List<long> a_Par)
 	{
 		a_ResultType = ScriptNameType.None;
-		long param = 0L;
+		long helperCMDUID = 0L;
 		if (a_KeyValue > 0L)
 		{
-			param = this.GetHelperCMDUID(a_KeyValue, a_Index);
+			helperCMDUID = this.GetHelperCMDUID(a_KeyValue, a_Index);
 		}
-		TSingleton<CSUIManagerUtils>.Instance.UpdateCMDGradeGrid(a_GO, param);
+		TSingleton<CSUIManagerUtils>.Instance.UpdateCMDGradeGrid(a_GO, helperCMDUID);
 		return string.Empty;
 	}
 
@@ -644,7 +644,7 @@ public class CSG3_2 : UIManager2
 	private string Onxxx_g3_2_2_1_3_Group_Level(GameObject a_GO, long a_Index, long a_KeyName, long a_KeyValue, out ScriptNameType a_ResultType, List<long> a_Par)
 	{
 		a_ResultType = ScriptNameType.StringName;
-		string empty = string.Empty;
+		string levelText = string.Empty;
 		if (a_KeyValue > 0L)
 		{
 			long helperCMDUID = this.GetHelperCMDUID(a_KeyValue, a_Index);
@@ -653,11 +653,11 @@ public class CSG3_2 : UIManager2
 				long cmdlevel = CSCMDBasicInfo.Instance.GetCMDLevel(helperCMDUID);
 				if (cmdlevel > 0L)
 				{
-					empty = "Lv." + cmdlevel;
+					levelText = "Lv." + cmdlevel;
 				}
 			}
 		}
-		return empty;
+		return levelText;
 	}
 
 	private string Onxxx_g3_2_2_1_3_1_0_9_Slot(GameObject a_GO, long a_KeyName, long a_KeyValue, out ScriptNameType a_ResultType, List<long> a_Par)
@@ -715,19 +715,19 @@ public class CSG3_2 : UIManager2
 	private string Onxxx_g3_2_2_1_3_Group_SlotIcon(GameObject a_GO, long a_Index, long a_KeyName, long a_KeyValue, out ScriptNameType a_ResultType, List<long> a_Par)
 	{
 		a_ResultType = ScriptNameType.ImageName;
-		string empty = string.Empty;
+		string iconName = string.Empty;
 		if (!this.IsOpenHelperSlot(a_Index))
 		{
 			TSingleton<CSUtilManager>.Instance.SetUISpriteSize(a_GO, new Vector2(33f, 44f));
-			empty = "Commander_1017";
+			iconName = "Commander_1017";
 		}
 		else if (!this.IsOpenHelperSlotBuy(a_Index))
 		{
 			TSingleton<CSUtilManager>.Instance.SetUISpriteSize(a_GO, new Vector2(40f, 40f));
-			empty = "Commander_1034";
+			iconName = "Commander_1034";
 		}
 
-		return empty;
+		return iconName;
 	}
 
 	private string Onxxx_g3_2_2_1_3_4_1_Label(GameObject a_GO, long a_KeyName, long a_KeyValue, out ScriptNameType a_ResultType, List<long> a_Par)
@@ -739,16 +739,16 @@ public class CSG3_2 : UIManager2
 	private string Onxxx_g3_2_2_1_1_1_1_Label(GameObject a_GO, long a_KeyName, long a_KeyValue, out ScriptNameType a_ResultType, List<long> a_Par)
 	{
 		a_ResultType = ScriptNameType.StringName;
-		string empty = string.Empty;
+		string starEffectName = string.Empty;
 		if (a_KeyValue > 0L)
 		{
 			long starEffectTID = CSPlayer.Instance.GetPlayerInfo(0L).GetMyNation().GetStarEffectTID(a_KeyValue);
 			if (starEffectTID > 0L)
 			{
-				empty = CSVDataParser.Instance.GetKoreanName("StarEffect", "STAR_EFFECT_NAME", starEffectTID);
+				starEffectName = CSVDataParser.Instance.GetKoreanName("StarEffect", "STAR_EFFECT_NAME", starEffectTID);
 			}
 		}
-		return empty;
+		return starEffectName;
 	}
 
 	/// <summary>
@@ -757,49 +757,49 @@ public class CSG3_2 : UIManager2
 	private string Onxxx_g3_2_2_1_1_4_Label(GameObject a_GO, long a_KeyName, long a_KeyValue, out ScriptNameType a_ResultType, List<long> a_Par)
 	{
 		a_ResultType = ScriptNameType.StringName;
-		string empty = string.Empty;
+		string descLine = string.Empty;
 		if (a_KeyValue > 0L)
 		{
 			long starEffectTID = CSPlayer.Instance.GetPlayerInfo(0L).GetMyNation().GetStarEffectTID(a_KeyValue);
 			if (starEffectTID > 0L)
 			{
-				string korString = CSVDataParser.Instance.GetKoreanName("StarEffect", "STAR_EFFECT_DESC", starEffectTID);
-				string[] array = new string[]
+				string description = CSVDataParser.Instance.GetKoreanName("StarEffect", "STAR_EFFECT_DESC", starEffectTID);
+				string[] separators = new string[]
 				{
 					"\n"
 				};
-				string[] array2 = korString.Split(array, 0);
-				if (array2.Length > 0)
+				string[] lines = description.Split(separators, 0);
+				if (lines.Length > 0)
 				{
-					empty = CSVDataParser.Instance.GetRemoveTableSpecialString(array2[0]);
+					descLine = CSVDataParser.Instance.GetRemoveTableSpecialString(lines[0]);
 				}
 			}
 		}
-		return empty;
+		return descLine;
 	}
 
 	private string Onxxx_g3_2_2_1_1_7_Label(GameObject a_GO, long a_KeyName, long a_KeyValue, out ScriptNameType a_ResultType, List<long> a_Par)
 	{
 		a_ResultType = ScriptNameType.StringName;
-		string empty = string.Empty;
+		string descLine = string.Empty;
 		if (a_KeyValue > 0L)
 		{
 			long starEffectTID = CSPlayer.Instance.GetPlayerInfo(0L).GetMyNation().GetStarEffectTID(a_KeyValue);
 			if (starEffectTID > 0L)
 			{
-				string korString = CSVDataParser.Instance.GetKoreanName("StarEffect", "STAR_EFFECT_DESC", starEffectTID);
-				string[] array = new string[]
+				string description = CSVDataParser.Instance.GetKoreanName("StarEffect", "STAR_EFFECT_DESC", starEffectTID);
+				string[] separators = new string[]
 				{
 					"\n"
 				};
-				string[] array2 = korString.Split(array, 0);
-				if (array2.Length > 1)
+				string[] lines = description.Split(separators, 0);
+				if (lines.Length > 1)
 				{
-					empty = CSVDataParser.Instance.GetRemoveTableSpecialString(array2[1]);
+					descLine = CSVDataParser.Instance.GetRemoveTableSpecialString(lines[1]);
 				}
 			}
 		}
-		return empty;
+		return descLine;
 	}
 
 	private string Onxxx_g3_2_2_1_1_5_1_Name(GameObject a_GO, long a_KeyName, long a_KeyValue, out ScriptNameType a_ResultType, List<long> a_Par)
@@ -811,10 +811,10 @@ public class CSG3_2 : UIManager2
 	private string Onxxx_g3_2_2_1_1_5_2_Alarm(GameObject a_GO, long a_KeyName, long a_KeyValue, out ScriptNameType a_ResultType, List<long> a_Par)
 	{
 		a_ResultType = ScriptNameType.ImageName;
-		string empty = string.Empty;
+		string alarmIcon = string.Empty;
 		this.OnUpdateAlarm(a_GO);
-		empty = CSReadOnly.DEF_NAME_UI_1435;
-		return empty;
+		alarmIcon = CSReadOnly.DEF_NAME_UI_1435;
+		return alarmIcon;
 	}
 
 	/// <summary>
@@ -823,18 +823,18 @@ public class CSG3_2 : UIManager2
 	/// </summary>
 	private void OnUpdateAlarm(GameObject a_GO)
 	{
-		TweenScale component = a_GO.GetComponent<TweenScale>();
-		UISprite component2 = a_GO.GetComponent<UISprite>();
+		TweenScale tweenScale = a_GO.GetComponent<TweenScale>();
+		UISprite sprite = a_GO.GetComponent<UISprite>();
 		if (this.IsUpgradable())
 		{
-			component2.enabled = true;
-			component.enabled = true;
+			sprite.enabled = true;
+			tweenScale.enabled = true;
 		}
 		else
 		{
-			component2.enabled = false;
-			component.enabled = false;
-			component.transform.localScale = component.from;
+			sprite.enabled = false;
+			tweenScale.enabled = false;
+			tweenScale.transform.localScale = tweenScale.from;
 		}
 	}
 
@@ -847,8 +847,8 @@ public class CSG3_2 : UIManager2
 		List<long> starEffectIDList = CSPlayer.Instance.GetPlayerInfo(0L).GetMyNation().GetStarEffectIDList();
 		for (int i = 0; i < starEffectIDList.Count; i++)
 		{
-			long a_ContellationID = starEffectIDList[i];
-			result = TSingleton<CSUtilManager>.Instance.IsUpgradeFormation(a_ContellationID);
+			long starEffectID = starEffectIDList[i];
+			result = TSingleton<CSUtilManager>.Instance.IsUpgradeFormation(starEffectID);
 			if (result)
 			{
 				break;
@@ -875,10 +875,10 @@ public class CSG3_2 : UIManager2
 		}
 		for (int i = 0; i < 3; i++)
 		{
-			Transform uIGameObject = this.GetUIGameObject(string.Format("g3_2_2_1_3_{0}_Item", i + 1));
-			if (uIGameObject != null)
+			Transform helperItem = this.GetUIGameObject(string.Format("g3_2_2_1_3_{0}_Item", i + 1));
+			if (helperItem != null)
 			{
-				this.OnUpdateCommanderUI_Check(uIGameObject.gameObject, false, true, true, (long)(i + 1));
+				this.OnUpdateCommanderUI_Check(helperItem.gameObject, false, true, true, i + 1);
 			}
 		}
 	}
@@ -889,24 +889,24 @@ public class CSG3_2 : UIManager2
 	/// </summary>
 	private List<long> GetCommanderList(long a_SquadTID)
 	{
-		List<long> list = new List<long>();
-		long num = a_SquadTID;
-		if (num > 0L)
+		List<long> commanderList = new List<long>();
+		long squadTID = a_SquadTID;
+		if (squadTID > 0L)
 		{
-			LanvoTra.PlayerData.FormationPos formationPosBySquad_ID = CSPlayer.Instance.myPlayerInfoManager.GetMyNation().GetFormationPosBySquad_ID(num);
-			if (formationPosBySquad_ID != null)
+			LanvoTra.PlayerData.FormationPos formationPos = CSPlayer.Instance.myPlayerInfoManager.GetMyNation().GetFormationPosBySquad_ID(squadTID);
+			if (formationPos != null)
 			{
 				for (int i = 0; i < (int)CSReadOnly.DEF_SQUAD_FORMATION_COUNT_MAX; i++)
 				{
-					long varValue = formationPosBySquad_ID.GetVarValue(CSVDataParser.Instance.GetEnum_Fin_Pos_Cmd(i));
-					if (varValue != GlobalVar.ErrorValue)
+					long cmdUID = formationPos.GetVarValue(CSVDataParser.Instance.GetEnum_Fin_Pos_Cmd(i));
+					if (cmdUID != GlobalVar.ErrorValue)
 					{
-						list.Add(varValue);
+						commanderList.Add(cmdUID);
 					}
 				}
 			}
 		}
-		return list;
+		return commanderList;
 	}
 
 	/// <summary>
@@ -915,8 +915,8 @@ public class CSG3_2 : UIManager2
 	/// </summary>
 	private void OnUpdateSelectIcon(long a_UID)
 	{
-		long num = a_UID;
-		if (num > 0L)
+		long cmdUID = a_UID;
+		if (cmdUID > 0L)
 		{
             List<long> commanderList = this.GetCommanderList(this.m_SquadTID);
 			for (int i = 0; i < commanderList.Count; i++)
@@ -924,39 +924,39 @@ public class CSG3_2 : UIManager2
 				GameObject child = this.m_GridBuilder.GetChild(i);
 				if (child != null)
 				{
-					long sortData_Par = this.m_GridBuilder.GetSortData_Par1(i);
-					bool flag = this.IsConditionSatisfaction(num, sortData_Par, false);
-					this.OnUpdateCommanderUI_Check(child, true, flag, false, 0L);
+					long rowCMDUID = this.m_GridBuilder.GetSortData_Par1(i);
+					bool isSwappable = this.IsConditionSatisfaction(cmdUID, rowCMDUID, false);
+					this.OnUpdateCommanderUI_Check(child, true, isSwappable, false, 0L);
 				}
 			}
 			if (this.IsOpenHelperSlotBuy(1L))
 			{
-				Transform uIGameObject = this.GetUIGameObject("g3_2_2_1_3_1_Item");
-				if (uIGameObject != null)
+				Transform helperItem = this.GetUIGameObject("g3_2_2_1_3_1_Item");
+				if (helperItem != null)
 				{
 					long helperCMDUID = this.GetHelperCMDUID(this.m_SquadTID, 1L);
-					bool flag2 = this.IsConditionSatisfaction(num, helperCMDUID, true);
-					this.OnUpdateCommanderUI_Check(uIGameObject.gameObject, true, flag2, true, 1L);
+					bool isSwappable = this.IsConditionSatisfaction(cmdUID, helperCMDUID, true);
+					this.OnUpdateCommanderUI_Check(helperItem.gameObject, true, isSwappable, true, 1L);
 				}
 			}
 			if (this.IsOpenHelperSlotBuy(2L))
 			{
-				Transform uIGameObject2 = this.GetUIGameObject("g3_2_2_1_3_2_Item");
-				if (uIGameObject2 != null)
+				Transform helperItem = this.GetUIGameObject("g3_2_2_1_3_2_Item");
+				if (helperItem != null)
 				{
-					long helperCMDUID2 = this.GetHelperCMDUID(this.m_SquadTID, 2L);
-					bool flag3 = this.IsConditionSatisfaction(num, helperCMDUID2, true);
-					this.OnUpdateCommanderUI_Check(uIGameObject2.gameObject, true, flag3, true, 2L);
+					long helperCMDUID = this.GetHelperCMDUID(this.m_SquadTID, 2L);
+					bool isSwappable = this.IsConditionSatisfaction(cmdUID, helperCMDUID, true);
+					this.OnUpdateCommanderUI_Check(helperItem.gameObject, true, isSwappable, true, 2L);
 				}
 			}
 			if (this.IsOpenHelperSlotBuy(3L))
 			{
-				Transform uIGameObject3 = this.GetUIGameObject("g3_2_2_1_3_3_Item");
-				if (uIGameObject3 != null)
+				Transform helperItem = this.GetUIGameObject("g3_2_2_1_3_3_Item");
+				if (helperItem != null)
 				{
-					long helperCMDUID3 = this.GetHelperCMDUID(this.m_SquadTID, 3L);
-					bool flag4 = this.IsConditionSatisfaction(num, helperCMDUID3, true);
-					this.OnUpdateCommanderUI_Check(uIGameObject3.gameObject, true, flag4, true, 3L);
+					long helperCMDUID = this.GetHelperCMDUID(this.m_SquadTID, 3L);
+					bool isSwappable = this.IsConditionSatisfaction(cmdUID, helperCMDUID, true);
+					this.OnUpdateCommanderUI_Check(helperItem.gameObject, true, isSwappable, true, 3L);
 				}
 			}
 		}
@@ -964,20 +964,20 @@ public class CSG3_2 : UIManager2
 
 	private void OnUpdateCommanderUI_Check(GameObject a_GO, bool a_IsActive, bool a_IsCondition, bool a_IsHelper, long a_Index = 0L)
 	{
-		string name = string.Empty;
+		string controlName = string.Empty;
 		if (a_IsHelper)
 		{
-			name = string.Format("g3_2_2_1_3_{0}_0_5_Check", a_Index);
+			controlName = string.Format("g3_2_2_1_3_{0}_0_5_Check", a_Index);
 		}
 		else
 		{
-			name = "g3_2_2_1_2_1_1_0_5_Check";
+			controlName = "g3_2_2_1_2_1_1_0_5_Check";
 		}
-		Transform controlTransform = this.GetControlTransform(a_GO, name, a_IsHelper, a_Index);
+		Transform controlTransform = this.GetControlTransform(a_GO, controlName, a_IsHelper, a_Index);
 		if (controlTransform != null)
 		{
-			UISprite component = controlTransform.GetComponent<UISprite>();
-			if (component != null)
+			UISprite checkSprite = controlTransform.GetComponent<UISprite>();
+			if (checkSprite != null)
 			{
 				if (a_IsCondition)
 				{
@@ -989,11 +989,11 @@ public class CSG3_2 : UIManager2
 				}
 				if (a_IsActive)
 				{
-					component.alpha = 1f;
+					checkSprite.alpha = 1f;
 				}
 				else
 				{
-					component.alpha = 0f;
+					checkSprite.alpha = 0f;
 				}
 			}
 		}
@@ -1004,22 +1004,22 @@ public class CSG3_2 : UIManager2
 		Transform result = null;
 		if (a_GO != null)
 		{
-			string str = string.Empty;
+			string bgName = string.Empty;
 			if (a_IsHelper)
 			{
-				str = "g3_2_2_1_3_" + a_Index + "_0_BG";
+				bgName = "g3_2_2_1_3_" + a_Index + "_0_BG";
 			}
 			else
 			{
-				str = "g3_2_2_1_2_1_1_0_BG";
+				bgName = "g3_2_2_1_2_1_1_0_BG";
 			}
-			Transform transform = a_GO.transform.Find(str);
-			if (transform != null)
+			Transform bgTransform = a_GO.transform.Find(bgName);
+			if (bgTransform != null)
 			{
-				Transform transform2 = transform.Find(a_ControlName);
-				if (transform2 != null)
+				Transform controlTransform = bgTransform.Find(a_ControlName);
+				if (controlTransform != null)
 				{
-					result = transform2;
+					result = controlTransform;
 				}
 			}
 		}
@@ -1089,11 +1089,11 @@ public class CSG3_2 : UIManager2
 	private long GetHelperCMDUID(long a_SquadTID, long a_Index)
 	{
 		long result = 0L;
-		LanvoTra.PlayerData.FormationPos formationPosBySquad_ID = CSPlayer.Instance.myPlayerInfoManager.GetMyNation().GetFormationPosBySquad_ID(a_SquadTID);
-		if (formationPosBySquad_ID != null)
+		LanvoTra.PlayerData.FormationPos formationPos = CSPlayer.Instance.myPlayerInfoManager.GetMyNation().GetFormationPosBySquad_ID(a_SquadTID);
+		if (formationPos != null)
 		{
-			long cid = (long)CSReadOnly.DEF_SQUAD_FORMATION_COUNT_MAX + a_Index - 1L;
-			result = formationPosBySquad_ID.GetVarValue(CSVDataParser.Instance.GetEnum_Fin_Pos_Cmd((int)cid));
+			long position = (long)CSReadOnly.DEF_SQUAD_FORMATION_COUNT_MAX + a_Index - 1L;
+			result = formationPos.GetVarValue(CSVDataParser.Instance.GetEnum_Fin_Pos_Cmd((int)position));
 		}
 		return result;
 	}
@@ -1104,10 +1104,10 @@ public class CSG3_2 : UIManager2
     public long GetHelperUID(long index)
     {
         long result = 0L;
-        LanvoTra.PlayerData.FormationPos formationPosBySquad_ID = CSPlayer.Instance.myPlayerInfoManager.GetMyNation().GetFormationPosBySquad_ID(this.m_SquadTID);
-        if (formationPosBySquad_ID != null)
+        LanvoTra.PlayerData.FormationPos formationPos = CSPlayer.Instance.myPlayerInfoManager.GetMyNation().GetFormationPosBySquad_ID(this.m_SquadTID);
+        if (formationPos != null)
         {
-            result = formationPosBySquad_ID.GetVarValue(CSVDataParser.Instance.GetEnum_Fin_Pos_Cmd((int)index));
+            result = formationPos.GetVarValue(CSVDataParser.Instance.GetEnum_Fin_Pos_Cmd((int)index));
         }
         return result;
     }
@@ -1134,28 +1134,28 @@ public class CSG3_2 : UIManager2
 	{
 		if (a_UID > 0L)
 		{
-			long num = 0L;
+			long placedCMDUID = 0L;
 			List<long> commanderList = this.GetCommanderList(this.m_SquadTID);
 			for (int i = 0; i < commanderList.Count; i++)
 			{
-				num = this.m_GridBuilder.GetSortData_Par1(i);
-				if (a_UID == num)
+				placedCMDUID = this.m_GridBuilder.GetSortData_Par1(i);
+				if (a_UID == placedCMDUID)
 				{
 					return true;
 				}
 			}
-			num = this.GetHelperCMDUID(this.m_SquadTID, 1L);
-			if (num > 0L && a_UID == num)
+			placedCMDUID = this.GetHelperCMDUID(this.m_SquadTID, 1L);
+			if (placedCMDUID > 0L && a_UID == placedCMDUID)
 			{
 				return true;
 			}
-			num = this.GetHelperCMDUID(this.m_SquadTID, 2L);
-			if (num > 0L && a_UID == num)
+			placedCMDUID = this.GetHelperCMDUID(this.m_SquadTID, 2L);
+			if (placedCMDUID > 0L && a_UID == placedCMDUID)
 			{
 				return true;
 			}
-			num = this.GetHelperCMDUID(this.m_SquadTID, 3L);
-			if (num > 0L && a_UID == num)
+			placedCMDUID = this.GetHelperCMDUID(this.m_SquadTID, 3L);
+			if (placedCMDUID > 0L && a_UID == placedCMDUID)
 			{
 				return true;
 			}
@@ -1170,9 +1170,9 @@ public class CSG3_2 : UIManager2
 	{
 		if (a_FstCMDUID > 0L && a_ScdCMDUID > 0L)
 		{
-			long csvintData = CSVDataParser.Instance.GetCSVIntData("Commander", "CMD_FORM_ID", a_FstCMDUID);
-			long csvintData2 = CSVDataParser.Instance.GetCSVIntData("Commander", "CMD_FORM_ID", a_ScdCMDUID);
-			if (csvintData == csvintData2)
+			long fstFormID = CSVDataParser.Instance.GetCSVIntData("Commander", "CMD_FORM_ID", a_FstCMDUID);
+			long scdFormID = CSVDataParser.Instance.GetCSVIntData("Commander", "CMD_FORM_ID", a_ScdCMDUID);
+			if (fstFormID == scdFormID)
 			{
 				return true;
 			}
@@ -1187,9 +1187,9 @@ public class CSG3_2 : UIManager2
 	{
 		if (a_UID > 0L)
 		{
-			long csvintData = CSVDataParser.Instance.GetCSVIntData("Commander", "CMD_FORM_ID", a_UID);
-			long num = 0L;
-			long num2 = 0L;
+			long formID = CSVDataParser.Instance.GetCSVIntData("Commander", "CMD_FORM_ID", a_UID);
+			long otherFormID = 0L;
+			long otherCMDUID = 0L;
 			GameObject child;
 			List<long> commanderList = this.GetCommanderList(this.m_SquadTID);
 			for (int i = 0; i < commanderList.Count; i++)
@@ -1197,40 +1197,40 @@ public class CSG3_2 : UIManager2
 				child = this.m_GridBuilder.GetChild(i);
 				if (child != null)
 				{
-					num2 = this.m_GridBuilder.GetSortData_Par1(i);
-					if (a_UID != num2)
+					otherCMDUID = this.m_GridBuilder.GetSortData_Par1(i);
+					if (a_UID != otherCMDUID)
 					{
-						num = CSVDataParser.Instance.GetCSVIntData("Commander", "CMD_FORM_ID", num2);
-						if (csvintData == num)
+						otherFormID = CSVDataParser.Instance.GetCSVIntData("Commander", "CMD_FORM_ID", otherCMDUID);
+						if (formID == otherFormID)
 						{
 							return true;
 						}
 					}
 				}
 			}
-			num2 = this.GetHelperCMDUID(this.m_SquadTID, 1L);
-			if (num2 > 0L && a_UID != num2)
+			otherCMDUID = this.GetHelperCMDUID(this.m_SquadTID, 1L);
+			if (otherCMDUID > 0L && a_UID != otherCMDUID)
 			{
-				num = CSVDataParser.Instance.GetCSVIntData("Commander", "CMD_FORM_ID", num2);
-				if (csvintData == num)
+				otherFormID = CSVDataParser.Instance.GetCSVIntData("Commander", "CMD_FORM_ID", otherCMDUID);
+				if (formID == otherFormID)
 				{
 					return true;
 				}
 			}
-			num2 = this.GetHelperCMDUID(this.m_SquadTID, 2L);
-			if (num2 > 0L && a_UID != num2)
+			otherCMDUID = this.GetHelperCMDUID(this.m_SquadTID, 2L);
+			if (otherCMDUID > 0L && a_UID != otherCMDUID)
 			{
-				num = CSVDataParser.Instance.GetCSVIntData("Commander", "CMD_FORM_ID", num2);
-				if (csvintData == num)
+				otherFormID = CSVDataParser.Instance.GetCSVIntData("Commander", "CMD_FORM_ID", otherCMDUID);
+				if (formID == otherFormID)
 				{
 					return true;
 				}
 			}
-			num2 = this.GetHelperCMDUID(this.m_SquadTID, 3L);
-			if (num2 > 0L && a_UID != num2)
+			otherCMDUID = this.GetHelperCMDUID(this.m_SquadTID, 3L);
+			if (otherCMDUID > 0L && a_UID != otherCMDUID)
 			{
-				num = CSVDataParser.Instance.GetCSVIntData("Commander", "CMD_FORM_ID", num2);
-				if (csvintData == num)
+				otherFormID = CSVDataParser.Instance.GetCSVIntData("Commander", "CMD_FORM_ID", otherCMDUID);
+				if (formID == otherFormID)
 				{
 					return true;
 				}
@@ -1247,32 +1247,32 @@ public class CSG3_2 : UIManager2
 	/// </summary>
 	public void OnRequestPacket(long a_FstCMDUID, long a_ScdCMDUID, long a_Index)
 	{
-		long num = 0L;
-		bool flag = this.IsRequestPacket(a_FstCMDUID, a_ScdCMDUID, a_Index);
-		if (flag)
+		long position = 0L;
+		bool canRequest = this.IsRequestPacket(a_FstCMDUID, a_ScdCMDUID, a_Index);
+		if (canRequest)
 		{
 			// Checks the field, not the parameter. Any caller that has not set m_ScdCMDUID (a
 			// drop, for example) leaves it at its last value, so this branch depends on earlier
 			// selection state.
 			if (this.m_ScdCMDUID == 0L)
 			{
-				num = a_Index + 1L;
+				position = a_Index + 1L;
 			}
 			else if (a_FstCMDUID == a_ScdCMDUID)
 			{
-				num = -1L;
+				position = -1L;
 			}
 			else if (this.IsConditionCommanderCommon(a_FstCMDUID, a_ScdCMDUID))
 			{
-				num = a_Index + 1L;
+				position = a_Index + 1L;
 				TSingleton<CSGamePacket>.Instance.OnReq_PCCOMMAND_CG_REQ_CONFIRM_CMDPOS_BIN_VAR3(-1L, a_ScdCMDUID, this.m_SquadTID);
 			}
 			else
 			{
-				num = a_Index + 1L;
+				position = a_Index + 1L;
 			}
 			TSingleton<CSUIManagerUtils>.Instance.PreventInput(true);
-			TSingleton<CSGamePacket>.Instance.OnReq_PCCOMMAND_CG_REQ_CONFIRM_CMDPOS_BIN_VAR3(num, a_FstCMDUID, this.m_SquadTID);
+			TSingleton<CSGamePacket>.Instance.OnReq_PCCOMMAND_CG_REQ_CONFIRM_CMDPOS_BIN_VAR3(position, a_FstCMDUID, this.m_SquadTID);
 		}
 		else
 		{
@@ -1314,19 +1314,19 @@ public class CSG3_2 : UIManager2
 		long result = 0L;
 		if (a_SquadTID > 0L && a_CMDUID > 0L)
 		{
-			LanvoTra.PlayerData.FormationPos formationPosBySquad_ID = CSPlayer.Instance.GetPlayerInfo(0L).GetMyNation().GetFormationPosBySquad_ID(a_SquadTID);
-			if (formationPosBySquad_ID != null)
+			LanvoTra.PlayerData.FormationPos formationPos = CSPlayer.Instance.GetPlayerInfo(0L).GetMyNation().GetFormationPosBySquad_ID(a_SquadTID);
+			if (formationPos != null)
 			{
-				long num = 0L;
+				long position = 0L;
 				for (int i = 0; i <= CSReadOnly.DEF_SQUAD_FORMATION_COUNT_MAX; i++)
 				{
-					long varValue = formationPosBySquad_ID.GetVarValue(CSVDataParser.Instance.GetEnum_Fin_Pos_Cmd(i));
-					if (varValue == a_CMDUID)
+					long cmdUID = formationPos.GetVarValue(CSVDataParser.Instance.GetEnum_Fin_Pos_Cmd(i));
+					if (cmdUID == a_CMDUID)
 					{
-						result = num;
+						result = position;
 						break;
 					}
-					num += 1L;
+					position += 1L;
 				}
 			}
 		}
@@ -1340,11 +1340,11 @@ public class CSG3_2 : UIManager2
 
 	private void OnPressSelectUI(GameObject a_GO, long a_Index)
 	{
-		UIManager2 uIManager = TSingleton<UIPrefabManager>.Instance.UIValOpen("s4_1", 0L, 0L, false);
-		if (uIManager != null)
+		UIManager2 tooltipWindow = TSingleton<UIPrefabManager>.Instance.UIValOpen("s4_1", 0L, 0L, false);
+		if (tooltipWindow != null)
 		{
-			string text = CSUtils.GetLocalString("CSG3_2__2") + TSingleton<CSUIManagerUtils>.Instance.GetOpenHelperSlotLevel(a_Index) + CSUtils.GetLocalString("CSG3_2__3");
-			((CSS4_1)uIManager).SetText(text);
+			string unlockText = CSUtils.GetLocalString("CSG3_2__2") + TSingleton<CSUIManagerUtils>.Instance.GetOpenHelperSlotLevel(a_Index) + CSUtils.GetLocalString("CSG3_2__3");
+			((CSS4_1)tooltipWindow).SetText(unlockText);
 		}
 	}
 
@@ -1358,11 +1358,11 @@ public class CSG3_2 : UIManager2
 	/// </summary>
 	public void OnUpdateUI(long a_UID)
 	{
-		long num = a_UID;
-		if (num > 0L)
+		long cmdUID = a_UID;
+		if (cmdUID > 0L)
 		{
-			this.SetFstCMDUID(num);
-			this.OnUpdateSelectIcon(num);
+			this.SetFstCMDUID(cmdUID);
+			this.OnUpdateSelectIcon(cmdUID);
 		}
 	}
 
@@ -1383,10 +1383,10 @@ public class CSG3_2 : UIManager2
 		}
 		if (TSingleton<UIPrefabManager>.Instance.IsUIActivate("g3_1"))
 		{
-			UIManager2 uIManager = TSingleton<UIPrefabManager>.Instance.GetUIManager("g3_1");
-			if (uIManager != null)
+			UIManager2 commanderWindow = TSingleton<UIPrefabManager>.Instance.GetUIManager("g3_1");
+			if (commanderWindow != null)
 			{
-				((CSG3_1)uIManager).OnResetSelectUI();
+				((CSG3_1)commanderWindow).OnResetSelectUI();
 			}
 		}
 	}
