@@ -117,19 +117,19 @@ public class CSC7_1 : UIManager2
 			this.m_QuestMessageIndex = 0L;
 			this.m_QuestMessageDirection = this.GetQuestDirection(this.m_QuestMessageTID, this.m_QuestMessageIndex);
 		}
-		float num = 0f;
+		float openPlayTime = 0f;
 		// A false return means this row must not refresh the child controls. This covers an empty
 		// first row of type 0, and type 100, which hands off to a prefab and closes this box.
-		if (this.SetQuestMessage(this.m_QuestMessageTID, this.m_QuestMessageIndex, out num))
+		if (this.SetQuestMessage(this.m_QuestMessageTID, this.m_QuestMessageIndex, out openPlayTime))
 		{
 			base.OnMsg2(uiObjectName, msgID, VarKeyName, VarKeyValue, a_strPar);
 		}
 		// The extra 0.1s makes the 3D event UI turn on after SetQuestMessage's own delayed call.
 		// That call may still be switching the mode for type 101, which waits half of the
 		// one-second open time.
-		num += 0.1f;
+		openPlayTime += 0.1f;
 		// Only mode 2 re-enables the 3D event UI, so buildings can be touched.
-		LeanTween.delayedCall(num, delegate
+		LeanTween.delayedCall(openPlayTime, delegate
 		{
 			if (this.m_IsSystemMessage == 0L)
 			{
@@ -231,12 +231,12 @@ public class CSC7_1 : UIManager2
 		{
 			return;
 		}
-		string nullOrEmptyString = CSUtils.GetLocalString("CSC7_1__1");
+		string warningText = CSUtils.GetLocalString("CSC7_1__1");
 		if (this.m_IsSystemMessage == 2L)
 		{
-			nullOrEmptyString = CSUtils.GetLocalString("CSC7_1__2");
+			warningText = CSUtils.GetLocalString("CSC7_1__2");
 		}
-		TSingleton<CSTextQueue>.Instance.AddQueue(nullOrEmptyString, Vector3.zero, Color.red, 4f, 0f, 170f, 24, 0L);
+		TSingleton<CSTextQueue>.Instance.AddQueue(warningText, Vector3.zero, Color.red, 4f, 0f, 170f, 24, 0L);
 		TSingleton<CSTextQueue>.Instance.PlayQueue();
 	}
 
@@ -278,17 +278,17 @@ public class CSC7_1 : UIManager2
 	/// </summary>
 	private void OnPassQuestNext(long a_QuestMessageTID)
 	{
-		long num = this.IsNextQuestMessage(this.m_QuestMessageTID, this.m_QuestMessageIndex);
-		if (num <= 0L || num == (long)this.ConstPrefabOpenQuestMsgType)
+		long nextMsgType = this.IsNextQuestMessage(this.m_QuestMessageTID, this.m_QuestMessageIndex);
+		if (nextMsgType <= 0L || nextMsgType == (long)this.ConstPrefabOpenQuestMsgType)
 		{
 			this.OnCancelQuest();
 		}
 		else
 		{
-			long num2 = CSVDataParser.Instance.GetIntData("QuestMessage", "QUEST_MSG_TYPE", a_QuestMessageTID);
+			long msgType = CSVDataParser.Instance.GetIntData("QuestMessage", "QUEST_MSG_TYPE", a_QuestMessageTID);
 			// Type 3 rows leave their highlight in place until the next row replaces them. The
 			// highlight is removed here before moving on.
-			if (num2 == 3L)
+			if (msgType == 3L)
 			{
 				this.DestroyHighlightUI();
 			}
@@ -338,8 +338,8 @@ public class CSC7_1 : UIManager2
 		IDictionaryEnumerator enumerator = this.m_DelayStartList.GetEnumerator();
 		while (enumerator.MoveNext())
 		{
-			long num = (long)enumerator.Value;
-			if (num == 1L)
+			long delayState = (long)enumerator.Value;
+			if (delayState == 1L)
 			{
 				return -1L;
 			}
@@ -362,29 +362,29 @@ public class CSC7_1 : UIManager2
 	/// </summary>
 	private bool CheckDelay(long a_questMessageTID)
 	{
-		float num = (float)CSVDataParser.Instance.GetDoubleData("QuestMessage", "QUEST_MSG_DELAY", a_questMessageTID);
-		if (num > 0f)
+		float delay = (float)CSVDataParser.Instance.GetDoubleData("QuestMessage", "QUEST_MSG_DELAY", a_questMessageTID);
+		if (delay > 0f)
 		{
-			long num2 = this.FindDelayInfo(a_questMessageTID);
-			if (num2 == 0L)
+			long delayState = this.FindDelayInfo(a_questMessageTID);
+			if (delayState == 0L)
 			{
 				this.m_DelayStartList[a_questMessageTID] = 1L;
-				LeanTween.delayedCall(num, delegate
+				LeanTween.delayedCall(delay, delegate
 				{
 					this.EndDelay(a_questMessageTID);
 					this.OnClick_Common();
 				});
 				return false;
 			}
-			if (num2 == 1L)
+			if (delayState == 1L)
 			{
 				return false;
 			}
-			if (num2 == 2L)
+			if (delayState == 2L)
 			{
 				return true;
 			}
-			if (num2 == -1L)
+			if (delayState == -1L)
 			{
 				return false;
 			}
@@ -396,8 +396,8 @@ public class CSC7_1 : UIManager2
 	{
 		// The absolute row id is captured at tap time, so the coroutine processes the row that was
 		// on screen when the tap happened.
-		long t = this.m_QuestMessageTID + this.m_QuestMessageIndex;
-		base.StartCoroutine("ProcessNetworkDelay", t);
+		long questMessageTID = this.m_QuestMessageTID + this.m_QuestMessageIndex;
+		base.StartCoroutine("ProcessNetworkDelay", questMessageTID);
 	}
 
 	/// <summary>
@@ -424,7 +424,7 @@ public class CSC7_1 : UIManager2
 	/// </summary>
 	private void OnClick_Common_Sub(long a_QuestMessageTID)
 	{
-		long num = CSVDataParser.Instance.GetIntData("QuestMessage", "QUEST_MSG_TYPE", a_QuestMessageTID);
+		long msgType = CSVDataParser.Instance.GetIntData("QuestMessage", "QUEST_MSG_TYPE", a_QuestMessageTID);
 		if (this.m_IsSystemMessage == 0L)
 		{
 			if (this.m_TypeWriterCT != null && this.m_TypeWriterCT.isActive)
@@ -440,14 +440,14 @@ public class CSC7_1 : UIManager2
 			// The index is raised before the next row's type is read. That type decides whether
 			// the dialogue ends or another step is drawn.
 			this.m_QuestMessageIndex += 1L;
-			long num2 = this.IsNextQuestMessage(this.m_QuestMessageTID, this.m_QuestMessageIndex);
-			if (num2 == (long)this.ConstPrefabOpenQuestMsgType)
+			long nextMsgType = this.IsNextQuestMessage(this.m_QuestMessageTID, this.m_QuestMessageIndex);
+			if (nextMsgType == (long)this.ConstPrefabOpenQuestMsgType)
 			{
-				string a_ObjPath = CSVDataParser.Instance.GetStringData("QuestMessage", "QUEST_MSG_EFFPREFAB", this.m_QuestMessageTID + this.m_QuestMessageIndex);
-				TSingleton<UIPrefabManager>.Instance.UIOpen(a_ObjPath, true, false);
+				string prefabName = CSVDataParser.Instance.GetStringData("QuestMessage", "QUEST_MSG_EFFPREFAB", this.m_QuestMessageTID + this.m_QuestMessageIndex);
+				TSingleton<UIPrefabManager>.Instance.UIOpen(prefabName, true, false);
 			}
 			// Type 100 also ends here, after its prefab was opened just above.
-			if (num2 <= 0L || num2 == (long)this.ConstPrefabOpenQuestMsgType)
+			if (nextMsgType <= 0L || nextMsgType == (long)this.ConstPrefabOpenQuestMsgType)
 			{
 				this.DestroyHighlightUI();
 				this.OnDestroyUI();
@@ -456,8 +456,8 @@ public class CSC7_1 : UIManager2
 			}
 			else
 			{
-				// num belongs to the row being left, not the new row.
-				if (num == 3L)
+				// msgType belongs to the row being left, not the new row.
+				if (msgType == 3L)
 				{
 					this.DestroyHighlightUI();
 				}
@@ -468,7 +468,7 @@ public class CSC7_1 : UIManager2
 		}
 		else
 		{
-			if (num == 5L || num == 101L)
+			if (msgType == 5L || msgType == 101L)
 			{
 				if (CSUtils.IsDebug())
 				{
@@ -482,12 +482,12 @@ public class CSC7_1 : UIManager2
 			}
 			if (!TSingleton<CSTextQueue>.Instance.IsShowing())
 			{
-				string nullOrEmptyString = CSUtils.GetLocalString("CSC7_1__1");
+				string warningText = CSUtils.GetLocalString("CSC7_1__1");
 				if (this.m_IsSystemMessage == 2L)
 				{
-					nullOrEmptyString = CSUtils.GetLocalString("CSC7_1__2");
+					warningText = CSUtils.GetLocalString("CSC7_1__2");
 				}
-				TSingleton<CSTextQueue>.Instance.AddQueue(nullOrEmptyString, Vector3.zero, Color.red, 4f, 0f, 170f, 24, 0L);
+				TSingleton<CSTextQueue>.Instance.AddQueue(warningText, Vector3.zero, Color.red, 4f, 0f, 170f, 24, 0L);
 				TSingleton<CSTextQueue>.Instance.PlayQueue();
 			}
 			// Only mode 2 re-enables the 3D event UI, so the building can still be touched after
@@ -522,22 +522,22 @@ public class CSC7_1 : UIManager2
 	/// </summary>
 	public void OnUpdateSkip()
 	{
-		long t = this.m_QuestMessageTID + this.m_QuestMessageIndex;
-		long num = CSVDataParser.Instance.GetIntData("QuestMessage", "QUEST_MSG_SKIP", t);
-		if (num == 1L)
+		long questMessageTID = this.m_QuestMessageTID + this.m_QuestMessageIndex;
+		long skip = CSVDataParser.Instance.GetIntData("QuestMessage", "QUEST_MSG_SKIP", questMessageTID);
+		if (skip == 1L)
 		{
-			long num2 = CSVDataParser.Instance.GetIntData("QuestMessage", "QUEST_MSG_GID", t);
+			long groupID = CSVDataParser.Instance.GetIntData("QuestMessage", "QUEST_MSG_GID", questMessageTID);
 			for (;;)
 			{
-				t = this.m_QuestMessageTID + this.m_QuestMessageIndex + 1L;
-				long num3 = CSVDataParser.Instance.GetIntData("QuestMessage", "QUEST_MSG_GID", t);
-				if (num2 != num3)
+				questMessageTID = this.m_QuestMessageTID + this.m_QuestMessageIndex + 1L;
+				long nextGroupID = CSVDataParser.Instance.GetIntData("QuestMessage", "QUEST_MSG_GID", questMessageTID);
+				if (groupID != nextGroupID)
 				{
 					break;
 				}
 				this.m_QuestMessageIndex += 1L;
-				num = CSVDataParser.Instance.GetIntData("QuestMessage", "QUEST_MSG_SKIP", t);
-				if (num == 0L)
+				skip = CSVDataParser.Instance.GetIntData("QuestMessage", "QUEST_MSG_SKIP", questMessageTID);
+				if (skip == 0L)
 				{
 					break;
 				}
@@ -600,33 +600,33 @@ public class CSC7_1 : UIManager2
 	private void ShowTutorialInfo(long a_QuestMessageTID)
 	{
 		long messageTID = a_QuestMessageTID;
-		string koreanName = CSVDataParser.Instance.GetKoreanName("QuestMessage", "QUEST_ARROW_TEXT", messageTID);
+		string arrowText = CSVDataParser.Instance.GetKoreanName("QuestMessage", "QUEST_ARROW_TEXT", messageTID);
 		// "-" is the table's empty marker, the same as a missing value.
-		if (string.IsNullOrEmpty(koreanName) || koreanName == "-")
+		if (string.IsNullOrEmpty(arrowText) || arrowText == "-")
 		{
 			return;
 		}
-		string stringData = CSVDataParser.Instance.GetStringData("QuestMessage", "QUEST_MSG_EFFPREFAB", messageTID);
-		GameObject gameObject = this.OnCreateOpenUI(stringData);
-		string stringData2 = CSVDataParser.Instance.GetStringData("QuestMessage", "QUEST_MSG_MIDCONTROL", messageTID);
+		string prefabName = CSVDataParser.Instance.GetStringData("QuestMessage", "QUEST_MSG_EFFPREFAB", messageTID);
+		GameObject targetRoot = this.OnCreateOpenUI(prefabName);
+		string midControlName = CSVDataParser.Instance.GetStringData("QuestMessage", "QUEST_MSG_MIDCONTROL", messageTID);
 		// A MIDCONTROL entry narrows the search to a sub-object of the opened prefab before
 		// EFFCONTROL is looked up in it.
-		if (!string.IsNullOrEmpty(stringData2) && stringData2 != "-")
+		if (!string.IsNullOrEmpty(midControlName) && midControlName != "-")
 		{
-			gameObject = TSingleton<UIPrefabManager>.Instance.GetUIControlObject(stringData, stringData2);
+			targetRoot = TSingleton<UIPrefabManager>.Instance.GetUIControlObject(prefabName, midControlName);
 		}
-		string stringData3 = CSVDataParser.Instance.GetStringData("QuestMessage", "QUEST_MSG_EFFCONTROL", messageTID);
-		GameObject uicontrolObject = TSingleton<UIPrefabManager>.Instance.GetUIControlObject(gameObject, stringData3);
-		UIPanel component = base.GetComponent<UIPanel>();
-		if (component != null)
+		string controlName = CSVDataParser.Instance.GetStringData("QuestMessage", "QUEST_MSG_EFFCONTROL", messageTID);
+		GameObject targetControl = TSingleton<UIPrefabManager>.Instance.GetUIControlObject(targetRoot, controlName);
+		UIPanel panel = base.GetComponent<UIPanel>();
+		if (panel != null)
 		{
-			GameObject gameObject2 = TSingleton<UIPrefabManager>.Instance.UIOpen("c7_5", true, false).gameObject;
-			if (gameObject2 != null)
+			GameObject infoObject = TSingleton<UIPrefabManager>.Instance.UIOpen("c7_5", true, false).gameObject;
+			if (infoObject != null)
 			{
-				CSC7_5 component2 = gameObject2.GetComponent<CSC7_5>();
-				if (component2 != null)
+				CSC7_5 infoUI = infoObject.GetComponent<CSC7_5>();
+				if (infoUI != null)
 				{
-					component2.OnOpenUI(component, uicontrolObject, messageTID);
+					infoUI.OnOpenUI(panel, targetControl, messageTID);
 				}
 			}
 		}
@@ -659,14 +659,14 @@ public class CSC7_1 : UIManager2
 		// 1502 starts the battle. 1503 and 1504 play the battle end effect with Par1.
 		if (sourceEventID >= 1502L && sourceEventID <= 1504L)
 		{
-			long num = sourceEventID - 1502L;
-			if (num != 0L)
+			long sourceEventOffset = sourceEventID - 1502L;
+			if (sourceEventOffset != 0L)
 			{
-				if (num == 1L)
+				if (sourceEventOffset == 1L)
 				{
 					CSBattleObjectMgr.Instance.OnStartBattleEndEffect(this.m_dialongBasicInfo.Par1);
 				}
-				else if (num == 2L)
+				else if (sourceEventOffset == 2L)
 				{
 					CSBattleObjectMgr.Instance.OnStartBattleEndEffect(this.m_dialongBasicInfo.Par1);
 				}
@@ -684,9 +684,9 @@ public class CSC7_1 : UIManager2
 			LanvoTra.PlayerData.QuestIng questIng = CSPlayer.Instance.myPlayerInfoManager.GetMyNation().GetQuestIng(this.m_dialongBasicInfo.QuestID);
 			if (questIng != null)
 			{
-				long num2 = 0L;
-				questIng.GetData(812L, out num2);
-				if (num2 == 0L)
+				long readFlag = 0L;
+				questIng.GetData(812L, out readFlag);
+				if (readFlag == 0L)
 				{
 					if (CSUtils.IsDebug())
 					{
@@ -720,14 +720,14 @@ public class CSC7_1 : UIManager2
 
 	private void CheckFade(long a_MessageTID)
 	{
-		long num = CSVDataParser.Instance.GetIntData("QuestMessage", "QUEST_MSG_FADE", a_MessageTID);
-		if (num == 1L)
+		long fade = CSVDataParser.Instance.GetIntData("QuestMessage", "QUEST_MSG_FADE", a_MessageTID);
+		if (fade == 1L)
 		{
 			// The fade length scales with game speed. At speed 1 it fades in for 0.5s and then
 			// fades out for 0.5s, starting at 0.5s.
-			float num2 = 0.5f * TSingleton<CSUtilManager>.Instance.GetRealGameSpeed();
-			TSingleton<CSLoadingEffect>.Instance.FadeIn(0f, num2);
-			TSingleton<CSLoadingEffect>.Instance.FadeOut(num2, num2);
+			float fadeTime = 0.5f * TSingleton<CSUtilManager>.Instance.GetRealGameSpeed();
+			TSingleton<CSLoadingEffect>.Instance.FadeIn(0f, fadeTime);
+			TSingleton<CSLoadingEffect>.Instance.FadeOut(fadeTime, fadeTime);
 		}
 	}
 
@@ -739,13 +739,13 @@ public class CSC7_1 : UIManager2
 	{
 		if (a_QuestMessageIndex >= 0L)
 		{
-			string a_KeyName = "QUEST_MSG_TYPE";
-			long num = CSVDataParser.Instance.GetIntData("QuestMessage", a_KeyName, a_QuestMessageTID + a_QuestMessageIndex);
-			if (num < 0L)
+			string keyName = "QUEST_MSG_TYPE";
+			long msgType = CSVDataParser.Instance.GetIntData("QuestMessage", keyName, a_QuestMessageTID + a_QuestMessageIndex);
+			if (msgType < 0L)
 			{
-				num = 0L;
+				msgType = 0L;
 			}
-			return num;
+			return msgType;
 		}
 		return 0L;
 	}
@@ -764,11 +764,11 @@ public class CSC7_1 : UIManager2
 			return true;
 		}
 		long l_QuestMessageTID = a_QuestMessageTID + a_QuestMessageIndex;
-		long num2 = CSVDataParser.Instance.GetIntData("QuestMessage", "QUEST_MSG_TYPE", l_QuestMessageTID);
+		long msgType = CSVDataParser.Instance.GetIntData("QuestMessage", "QUEST_MSG_TYPE", l_QuestMessageTID);
 		long l_questMessageEffectType = CSVDataParser.Instance.GetIntData("QuestMessage", "QUEST_MSG_EFFTYPE", l_QuestMessageTID);
-		if (num2 >= 0L && num2 <= 5L)
+		if (msgType >= 0L && msgType <= 5L)
 		{
-			switch ((int)num2)
+			switch ((int)msgType)
 			{
 			case 0:
 				// Uses the field, not the parameter. A type 0 row at the start means there is
@@ -855,13 +855,13 @@ public class CSC7_1 : UIManager2
 		}
 		// Type 100 opens the prefab once, closes this box and notifies QuestDialogManager. It
 		// returns false so the closed box is not refreshed.
-		if (num2 == 100L)
+		if (msgType == 100L)
 		{
-			string stringData = CSVDataParser.Instance.GetStringData("QuestMessage", "QUEST_MSG_EFFPREFAB", l_QuestMessageTID);
-			UIManager2 uiManager = TSingleton<UIPrefabManager>.Instance.GetUIManager(stringData);
+			string prefabName = CSVDataParser.Instance.GetStringData("QuestMessage", "QUEST_MSG_EFFPREFAB", l_QuestMessageTID);
+			UIManager2 uiManager = TSingleton<UIPrefabManager>.Instance.GetUIManager(prefabName);
 			if (uiManager == null)
 			{
-				uiManager = TSingleton<UIPrefabManager>.Instance.UIOpen(stringData, true, false);
+				uiManager = TSingleton<UIPrefabManager>.Instance.UIOpen(prefabName, true, false);
 			}
 			Debug.LogError("OnDestroyUI");
 			this.OnDestroyUI();
@@ -871,16 +871,16 @@ public class CSC7_1 : UIManager2
 		// Type 101 moves to the world map at the nation of QUEST_GUIDE_TPOSID. The highlight is
 		// applied after half a second, scaled by game speed, so the map is in place first.
 		// a_openPlayTime is twice that delay.
-		if (num2 == 101L)
+		if (msgType == 101L)
 		{
-			long intData = CSVDataParser.Instance.GetIntData("QuestMessage", "QUEST_GUIDE_TPOSID", l_QuestMessageTID);
-			long intData2 = CSVDataParser.Instance.GetIntData("TroopsPosition", "TPOS_NAT", intData);
-			TSingleton<CSUIManagerUtils>.Instance.GotoWorldMap(intData2, 0L);
-			float num3 = 0.5f * TSingleton<CSUtilManager>.Instance.GetRealGameSpeed();
+			long tposID = CSVDataParser.Instance.GetIntData("QuestMessage", "QUEST_GUIDE_TPOSID", l_QuestMessageTID);
+			long nationID = CSVDataParser.Instance.GetIntData("TroopsPosition", "TPOS_NAT", tposID);
+			TSingleton<CSUIManagerUtils>.Instance.GotoWorldMap(nationID, 0L);
+			float highlightDelay = 0.5f * TSingleton<CSUtilManager>.Instance.GetRealGameSpeed();
 			a_openPlayTime = 1f * TSingleton<CSUtilManager>.Instance.GetRealGameSpeed();
 			// Each branch sets the input mode together with its highlight. An effect type other
 			// than 1 or 2 leaves the mode as it was.
-			LeanTween.delayedCall(num3, delegate
+			LeanTween.delayedCall(highlightDelay, delegate
 			{
 				if (l_questMessageEffectType == 1L)
 				{
@@ -902,10 +902,10 @@ public class CSC7_1 : UIManager2
 
 	private void TurnOnBackgroundBG(bool a_isTurnOn)
 	{
-		GameObject uicontrolObject = TSingleton<UIPrefabManager>.Instance.GetUIControlObject(base.gameObject.name, "c7_1_0_BG");
-		if (uicontrolObject != null)
+		GameObject bgObject = TSingleton<UIPrefabManager>.Instance.GetUIControlObject(base.gameObject.name, "c7_1_0_BG");
+		if (bgObject != null)
 		{
-			uicontrolObject.SetActive(a_isTurnOn);
+			bgObject.SetActive(a_isTurnOn);
 		}
 	}
 
@@ -925,19 +925,19 @@ public class CSC7_1 : UIManager2
 	/// </summary>
 	public void TurnOnEffectOnUI(long a_questMessageTID)
 	{
-		string stringData = CSVDataParser.Instance.GetStringData("QuestMessage", "QUEST_MSG_EFFPREFAB", a_questMessageTID);
-		GameObject gameObject = this.OnCreateOpenUI(stringData);
-		string stringData2 = CSVDataParser.Instance.GetStringData("QuestMessage", "QUEST_MSG_MIDCONTROL", a_questMessageTID);
-		if (!string.IsNullOrEmpty(stringData2) && stringData2 != "-")
+		string prefabName = CSVDataParser.Instance.GetStringData("QuestMessage", "QUEST_MSG_EFFPREFAB", a_questMessageTID);
+		GameObject targetRoot = this.OnCreateOpenUI(prefabName);
+		string midControlName = CSVDataParser.Instance.GetStringData("QuestMessage", "QUEST_MSG_MIDCONTROL", a_questMessageTID);
+		if (!string.IsNullOrEmpty(midControlName) && midControlName != "-")
 		{
-			gameObject = TSingleton<UIPrefabManager>.Instance.GetUIControlObject(stringData, stringData2);
+			targetRoot = TSingleton<UIPrefabManager>.Instance.GetUIControlObject(prefabName, midControlName);
 		}
-		string stringData3 = CSVDataParser.Instance.GetStringData("QuestMessage", "QUEST_MSG_EFFCONTROL", a_questMessageTID);
-		string text;
-		if (this.IsCheck_AutoSelectingGridkeKeyValue(this.m_QuestMessageTID, stringData3, out text))
+		string controlName = CSVDataParser.Instance.GetStringData("QuestMessage", "QUEST_MSG_EFFCONTROL", a_questMessageTID);
+		string filteredControlName;
+		if (this.IsCheck_AutoSelectingGridkeKeyValue(this.m_QuestMessageTID, controlName, out filteredControlName))
 		{
-			stringData3 = text;
-			if (string.IsNullOrEmpty(text))
+			controlName = filteredControlName;
+			if (string.IsNullOrEmpty(filteredControlName))
 			{
 				MsgSystem2.Instance.OnMessage("SYS_CMD_MOS_CHANGE_FAIL", 0L, 0L, null, null, null);
 				Debug.LogError("OnDestroyUI");
@@ -948,8 +948,8 @@ public class CSC7_1 : UIManager2
 			}
 		}
 		this.ShowTutorialInfo(a_questMessageTID);
-		TSingleton<CSQuestUIManager>.Instance.OpenHighlightUIOnQuest(gameObject, stringData3, base.gameObject);
-		this.OnCreateEffectPrefab(a_questMessageTID, gameObject, stringData3);
+		TSingleton<CSQuestUIManager>.Instance.OpenHighlightUIOnQuest(targetRoot, controlName, base.gameObject);
+		this.OnCreateEffectPrefab(a_questMessageTID, targetRoot, controlName);
 		this.AddQuestUIControl();
 	}
 
@@ -961,8 +961,8 @@ public class CSC7_1 : UIManager2
 	{
 		if (a_QuestMessageTID > 0L)
 		{
-			string a_KeyName = "QUEST_MSG_CONTROL";
-			return CSVDataParser.Instance.GetIntData("QuestMessage", a_KeyName, a_QuestMessageTID + a_QuestMessageIndex);
+			string keyName = "QUEST_MSG_CONTROL";
+			return CSVDataParser.Instance.GetIntData("QuestMessage", keyName, a_QuestMessageTID + a_QuestMessageIndex);
 		}
 		return 0L;
 	}
@@ -973,7 +973,7 @@ public class CSC7_1 : UIManager2
 	/// </summary>
 	private GameObject OnCreateOpenUI(string a_OpenUIName)
 	{
-		GameObject gameObject = null;
+		GameObject rootObject = null;
 		UIManager2 uimanager = null;
 		if (!string.IsNullOrEmpty(a_OpenUIName) && !string.Equals(a_OpenUIName, "-"))
 		{
@@ -988,33 +988,33 @@ public class CSC7_1 : UIManager2
 				{
 					if (TSingleton<UIPrefabManager>.Instance.IsGridBuilderUI(a_OpenUIName))
 					{
-						System.Collections.Generic.List<string> nGUIGridBuilderArr = TSingleton<UIPrefabManager>.Instance.GetNGUIGridBuilderArr(a_OpenUIName);
+						System.Collections.Generic.List<string> gridBuilderNames = TSingleton<UIPrefabManager>.Instance.GetNGUIGridBuilderArr(a_OpenUIName);
 						string groupName = null;
-						for (int i = 0; i < nGUIGridBuilderArr.Count; i++)
+						for (int i = 0; i < gridBuilderNames.Count; i++)
 						{
-							groupName = nGUIGridBuilderArr[i];
+							groupName = gridBuilderNames[i];
 							if (!string.IsNullOrEmpty(groupName))
 							{
-								TSingleton<UIPrefabManager>.Instance.UpdateGrid(a_OpenUIName, nGUIGridBuilderArr[i], 0L);
+								TSingleton<UIPrefabManager>.Instance.UpdateGrid(a_OpenUIName, gridBuilderNames[i], 0L);
 							}
 						}
 					}
 				}
 				else if (TSingleton<CS2DAssetManager>.Instance.IsGO(a_OpenUIName))
 				{
-					gameObject = TSingleton<CS2DAssetManager>.Instance.GetGO(a_OpenUIName);
+					rootObject = TSingleton<CS2DAssetManager>.Instance.GetGO(a_OpenUIName);
 				}
 				else
 				{
-					gameObject = TSingleton<CS2DAssetManager>.Instance.OpenGO(a_OpenUIName);
+					rootObject = TSingleton<CS2DAssetManager>.Instance.OpenGO(a_OpenUIName);
 				}
 			}
 		}
 		if (uimanager != null)
 		{
-			gameObject = uimanager.gameObject;
+			rootObject = uimanager.gameObject;
 		}
-		return gameObject;
+		return rootObject;
 	}
 
 	/// <summary>
@@ -1025,19 +1025,19 @@ public class CSC7_1 : UIManager2
 	{
 		if (a_Go != null)
 		{
-			GameObject uicontrolObject = TSingleton<UIPrefabManager>.Instance.GetUIControlObject(a_Go, a_TargetControlName);
-			string stringData = CSVDataParser.Instance.GetStringData("QuestMessage", "QUEST_MSG_UIEFF", a_QuestMessageTID);
-			if (!string.IsNullOrEmpty(stringData) && !string.Equals(stringData, "-"))
+			GameObject targetControl = TSingleton<UIPrefabManager>.Instance.GetUIControlObject(a_Go, a_TargetControlName);
+			string touchEffectName = CSVDataParser.Instance.GetStringData("QuestMessage", "QUEST_MSG_UIEFF", a_QuestMessageTID);
+			if (!string.IsNullOrEmpty(touchEffectName) && !string.Equals(touchEffectName, "-"))
 			{
 				if (!string.IsNullOrEmpty(this.m_TouchEffectName))
 				{
 					TSingleton<TutorialInfo>.Instance.DeleteTouchUIFromUI(this.m_TouchEffectName);
 				}
-				this.m_TouchEffectName = stringData;
-				UIPanel component = base.GetComponent<UIPanel>();
-				if (component != null)
+				this.m_TouchEffectName = touchEffectName;
+				UIPanel panel = base.GetComponent<UIPanel>();
+				if (panel != null)
 				{
-					TSingleton<TutorialInfo>.Instance.AttatchTouchUIToUI(component, uicontrolObject, stringData);
+					TSingleton<TutorialInfo>.Instance.AttatchTouchUIToUI(panel, targetControl, touchEffectName);
 				}
 			}
 		}
@@ -1045,20 +1045,20 @@ public class CSC7_1 : UIManager2
 
 	private float GetScroll_XMoveDistance()
 	{
-		float num = 0f;
-		long num2 = this.m_QuestMessageTID;
-		if (num2 != 2101L)
+		float distance = 0f;
+		long questMessageTID = this.m_QuestMessageTID;
+		if (questMessageTID != 2101L)
 		{
-			if (num2 == 100071L || num2 == 100081L || num2 == 100091L || num2 == 100101L)
+			if (questMessageTID == 100071L || questMessageTID == 100081L || questMessageTID == 100091L || questMessageTID == 100101L)
 			{
-				num = 685f;
+				distance = 685f;
 			}
 		}
 		else
 		{
-			num = 1000f;
+			distance = 1000f;
 		}
-		return num;
+		return distance;
 	}
 
 	/// <summary>
@@ -1152,8 +1152,8 @@ public class CSC7_1 : UIManager2
 	private void OnDestroyUI()
 	{
 		TSingleton<CSUIManagerUtils>.Instance.PreventInput(true);
-		float a_delayTime = 0.3f * TSingleton<CSUtilManager>.Instance.GetRealGameSpeed();
-		LeanTween.delayedCall(a_delayTime, delegate
+		float delayTime = 0.3f * TSingleton<CSUtilManager>.Instance.GetRealGameSpeed();
+		LeanTween.delayedCall(delayTime, delegate
 		{
 			TSingleton<CSUIManagerUtils>.Instance.PreventInput(false);
 		});
@@ -1165,8 +1165,8 @@ public class CSC7_1 : UIManager2
 		bool result = false;
 		if (a_QuestMessageTID > 0L)
 		{
-			long num = CSVDataParser.Instance.GetIntData("QuestMessage", "QUEST_MSG_DISPLAY", a_QuestMessageTID);
-			if (num == 1L)
+			long display = CSVDataParser.Instance.GetIntData("QuestMessage", "QUEST_MSG_DISPLAY", a_QuestMessageTID);
+			if (display == 1L)
 			{
 				result = true;
 			}
@@ -1179,8 +1179,8 @@ public class CSC7_1 : UIManager2
 		bool result = false;
 		if (a_QuestMessageTID > 0L)
 		{
-			long num = CSVDataParser.Instance.GetIntData("QuestMessage", "QUEST_MSG_SKIP", a_QuestMessageTID);
-			if (num == 1L)
+			long skip = CSVDataParser.Instance.GetIntData("QuestMessage", "QUEST_MSG_SKIP", a_QuestMessageTID);
+			if (skip == 1L)
 			{
 				result = true;
 			}
@@ -1244,12 +1244,12 @@ public class CSC7_1 : UIManager2
 		if (keyValue > 0L)
 		{
 			// QUEST_MSG_ALPHA is stored as 0 to 255. For example, 128 gives an alpha of about 0.5.
-			long t = keyValue + this.m_QuestMessageIndex;
-			long intData = CSVDataParser.Instance.GetIntData("QuestMessage", "QUEST_MSG_ALPHA", t);
-			UISprite component = cgo.GetComponent<UISprite>();
-			if (component != null)
+			long questMessageTID = keyValue + this.m_QuestMessageIndex;
+			long alpha = CSVDataParser.Instance.GetIntData("QuestMessage", "QUEST_MSG_ALPHA", questMessageTID);
+			UISprite sprite = cgo.GetComponent<UISprite>();
+			if (sprite != null)
 			{
-				component.alpha = (float)intData / 255f;
+				sprite.alpha = (float)alpha / 255f;
 			}
 		}
 		return string.Empty;
@@ -1260,15 +1260,15 @@ public class CSC7_1 : UIManager2
 		resultType = ScriptNameType.None;
 		if (keyValue > 0L)
 		{
-			long t = keyValue + this.m_QuestMessageIndex;
+			long questMessageTID = keyValue + this.m_QuestMessageIndex;
 			// The left slot handles QUEST_MSG_CONTROL 0 and the right slot handles 1. Each handler
 			// leaves the other side's rows alone.
-			if (this.GetQuestMessageDirection(t) == 0L && cgo != null)
+			if (this.GetQuestMessageDirection(questMessageTID) == 0L && cgo != null)
 			{
 				// Any running slide is cancelled before the reset, so a quick step cannot leave
 				// the portrait part way along.
 				LeanTween.cancel(cgo);
-				if (this.GetQuestMessageCommanderAnimation(t) == 0L)
+				if (this.GetQuestMessageCommanderAnimation(questMessageTID) == 0L)
 				{
 					cgo.transform.localPosition = new Vector3(0f, 0f, 0f);
 				}
@@ -1290,10 +1290,10 @@ public class CSC7_1 : UIManager2
 		string result = string.Empty;
 		if (keyValue > 0L)
 		{
-			long t = keyValue + this.m_QuestMessageIndex;
-			if (this.GetQuestMessageDirection(t) == 0L)
+			long questMessageTID = keyValue + this.m_QuestMessageIndex;
+			if (this.GetQuestMessageDirection(questMessageTID) == 0L)
 			{
-				result = CSVDataParser.Instance.GetStringData("QuestMessage", "QUEST_MSG_CHAMPIMG", t);
+				result = CSVDataParser.Instance.GetStringData("QuestMessage", "QUEST_MSG_CHAMPIMG", questMessageTID);
 			}
 		}
 		return result;
@@ -1303,40 +1303,40 @@ public class CSC7_1 : UIManager2
 	{
 		resultType = ScriptNameType.None;
 		string result = string.Empty;
-		float a = 0f;
+		float alpha = 0f;
 		if (keyValue > 0L)
 		{
-			long t = keyValue + this.m_QuestMessageIndex;
-			if (this.GetQuestMessageDirection(t) == 0L)
+			long questMessageTID = keyValue + this.m_QuestMessageIndex;
+			if (this.GetQuestMessageDirection(questMessageTID) == 0L)
 			{
-				string stringData = CSVDataParser.Instance.GetStringData("QuestMessage", "QUEST_MSG_CHAMPIMG", t);
-				if (!CSVDataParser.Instance.IsEmptyData(stringData))
+				string champImage = CSVDataParser.Instance.GetStringData("QuestMessage", "QUEST_MSG_CHAMPIMG", questMessageTID);
+				if (!CSVDataParser.Instance.IsEmptyData(champImage))
 				{
-					a = 1f;
+					alpha = 1f;
 				}
 			}
 		}
-		TSingleton<CSUtilManager>.Instance.SetSpriteAlpha(cgo, a);
+		TSingleton<CSUtilManager>.Instance.SetSpriteAlpha(cgo, alpha);
 		return result;
 	}
 
 	private string Onxxx_c7_1_1_3_1_Name(GameObject cgo, long KeyVar, long keyValue, out ScriptNameType resultType, System.Collections.Generic.List<long> xxxPar)
 	{
 		resultType = ScriptNameType.StringName;
-		string text = string.Empty;
+		string champName = string.Empty;
 		if (keyValue > 0L)
 		{
-			long t = keyValue + this.m_QuestMessageIndex;
-			if (this.GetQuestMessageDirection(t) == 0L)
+			long questMessageTID = keyValue + this.m_QuestMessageIndex;
+			if (this.GetQuestMessageDirection(questMessageTID) == 0L)
 			{
-				text = CSVDataParser.Instance.GetKoreanName("QuestMessage", "QUEST_MSG_CHAMPNAME", t);
-				if (CSVDataParser.Instance.IsEmptyData(text))
+				champName = CSVDataParser.Instance.GetKoreanName("QuestMessage", "QUEST_MSG_CHAMPNAME", questMessageTID);
+				if (CSVDataParser.Instance.IsEmptyData(champName))
 				{
-					text = string.Empty;
+					champName = string.Empty;
 				}
 			}
 		}
-		return text;
+		return champName;
 	}
 
 	private string Onxxx_c7_1_1_4_LeftUIBG(GameObject cgo, long KeyVar, long keyValue, out ScriptNameType resultType, System.Collections.Generic.List<long> xxxPar)
@@ -1345,11 +1345,11 @@ public class CSC7_1 : UIManager2
 		string result = string.Empty;
 		if (keyValue > 0L)
 		{
-			long t = keyValue + this.m_QuestMessageIndex;
-			if (this.GetQuestMessageDirection(t) == 0L)
+			long questMessageTID = keyValue + this.m_QuestMessageIndex;
+			if (this.GetQuestMessageDirection(questMessageTID) == 0L)
 			{
-				string stringData = CSVDataParser.Instance.GetStringData("QuestMessage", "QUEST_MSG_CHAMPIMG", t);
-				if (CSVDataParser.Instance.IsEmptyData(stringData))
+				string champImage = CSVDataParser.Instance.GetStringData("QuestMessage", "QUEST_MSG_CHAMPIMG", questMessageTID);
+				if (CSVDataParser.Instance.IsEmptyData(champImage))
 				{
 					result = string.Empty;
 				}
@@ -1367,11 +1367,11 @@ public class CSC7_1 : UIManager2
 		resultType = ScriptNameType.None;
 		if (keyValue > 0L)
 		{
-			long t = keyValue + this.m_QuestMessageIndex;
-			if (this.GetQuestMessageDirection(t) == 1L && cgo != null)
+			long questMessageTID = keyValue + this.m_QuestMessageIndex;
+			if (this.GetQuestMessageDirection(questMessageTID) == 1L && cgo != null)
 			{
 				LeanTween.cancel(cgo);
-				if (this.GetQuestMessageCommanderAnimation(t) == 0L)
+				if (this.GetQuestMessageCommanderAnimation(questMessageTID) == 0L)
 				{
 					cgo.transform.localPosition = new Vector3(0f, 0f, 0f);
 				}
@@ -1391,10 +1391,10 @@ public class CSC7_1 : UIManager2
 		string result = string.Empty;
 		if (keyValue > 0L)
 		{
-			long t = keyValue + this.m_QuestMessageIndex;
-			if (this.GetQuestMessageDirection(t) == 1L)
+			long questMessageTID = keyValue + this.m_QuestMessageIndex;
+			if (this.GetQuestMessageDirection(questMessageTID) == 1L)
 			{
-				result = CSVDataParser.Instance.GetStringData("QuestMessage", "QUEST_MSG_CHAMPIMG", t);
+				result = CSVDataParser.Instance.GetStringData("QuestMessage", "QUEST_MSG_CHAMPIMG", questMessageTID);
 			}
 		}
 		return result;
@@ -1404,40 +1404,40 @@ public class CSC7_1 : UIManager2
 	{
 		resultType = ScriptNameType.None;
 		string result = string.Empty;
-		float a = 0f;
+		float alpha = 0f;
 		if (keyValue > 0L)
 		{
-			long t = keyValue + this.m_QuestMessageIndex;
-			if (this.GetQuestMessageDirection(t) == 1L)
+			long questMessageTID = keyValue + this.m_QuestMessageIndex;
+			if (this.GetQuestMessageDirection(questMessageTID) == 1L)
 			{
-				string stringData = CSVDataParser.Instance.GetStringData("QuestMessage", "QUEST_MSG_CHAMPIMG", t);
-				if (!CSVDataParser.Instance.IsEmptyData(stringData))
+				string champImage = CSVDataParser.Instance.GetStringData("QuestMessage", "QUEST_MSG_CHAMPIMG", questMessageTID);
+				if (!CSVDataParser.Instance.IsEmptyData(champImage))
 				{
-					a = 1f;
+					alpha = 1f;
 				}
 			}
 		}
-		TSingleton<CSUtilManager>.Instance.SetSpriteAlpha(cgo, a);
+		TSingleton<CSUtilManager>.Instance.SetSpriteAlpha(cgo, alpha);
 		return result;
 	}
 
 	private string Onxxx_c7_1_2_3_1_Name(GameObject cgo, long KeyVar, long keyValue, out ScriptNameType resultType, System.Collections.Generic.List<long> xxxPar)
 	{
 		resultType = ScriptNameType.StringName;
-		string text = string.Empty;
+		string champName = string.Empty;
 		if (keyValue > 0L)
 		{
-			long t = keyValue + this.m_QuestMessageIndex;
-			if (this.GetQuestMessageDirection(t) == 1L)
+			long questMessageTID = keyValue + this.m_QuestMessageIndex;
+			if (this.GetQuestMessageDirection(questMessageTID) == 1L)
 			{
-				text = CSVDataParser.Instance.GetKoreanName("QuestMessage", "QUEST_MSG_CHAMPNAME", t);
-				if (CSVDataParser.Instance.IsEmptyData(text))
+				champName = CSVDataParser.Instance.GetKoreanName("QuestMessage", "QUEST_MSG_CHAMPNAME", questMessageTID);
+				if (CSVDataParser.Instance.IsEmptyData(champName))
 				{
-					text = string.Empty;
+					champName = string.Empty;
 				}
 			}
 		}
-		return text;
+		return champName;
 	}
 
 	private string Onxxx_c7_1_2_4_RightUIBG(GameObject cgo, long KeyVar, long keyValue, out ScriptNameType resultType, System.Collections.Generic.List<long> xxxPar)
@@ -1446,11 +1446,11 @@ public class CSC7_1 : UIManager2
 		string result = string.Empty;
 		if (keyValue > 0L)
 		{
-			long t = keyValue + this.m_QuestMessageIndex;
-			if (this.GetQuestMessageDirection(t) == 1L)
+			long questMessageTID = keyValue + this.m_QuestMessageIndex;
+			if (this.GetQuestMessageDirection(questMessageTID) == 1L)
 			{
-				string stringData = CSVDataParser.Instance.GetStringData("QuestMessage", "QUEST_MSG_CHAMPIMG", t);
-				if (CSVDataParser.Instance.IsEmptyData(stringData))
+				string champImage = CSVDataParser.Instance.GetStringData("QuestMessage", "QUEST_MSG_CHAMPIMG", questMessageTID);
+				if (CSVDataParser.Instance.IsEmptyData(champImage))
 				{
 					result = string.Empty;
 				}
@@ -1476,17 +1476,17 @@ public class CSC7_1 : UIManager2
 		// A QUEST_TEXTBOX_BG of 0 uses this box. A value of 1 uses the alternate box and text
 		// handlers.
 		LeanTween.cancel(cgo);
-		float a = 0f;
+		float alpha = 0f;
 		if (keyValue > 0L)
 		{
-			long num = keyValue + this.m_QuestMessageIndex;
-			long intData = CSVDataParser.Instance.GetCSVIntData("QuestMessage", "QUEST_TEXTBOX_BG", num);
-			if (intData == 0L && this.IsActiveQuestMessageDialog(num))
+			long questMessageTID = keyValue + this.m_QuestMessageIndex;
+			long textboxBG = CSVDataParser.Instance.GetCSVIntData("QuestMessage", "QUEST_TEXTBOX_BG", questMessageTID);
+			if (textboxBG == 0L && this.IsActiveQuestMessageDialog(questMessageTID))
 			{
-				a = 1f;
+				alpha = 1f;
 			}
 		}
-		TSingleton<CSUtilManager>.Instance.SetSpriteAlpha(cgo, a);
+		TSingleton<CSUtilManager>.Instance.SetSpriteAlpha(cgo, alpha);
 		return result;
 	}
 
@@ -1495,8 +1495,8 @@ public class CSC7_1 : UIManager2
 		resultType = ScriptNameType.None;
 		if (keyValue > 0L)
 		{
-			UILabel component = cgo.GetComponent<UILabel>();
-			if (component != null)
+			UILabel label = cgo.GetComponent<UILabel>();
+			if (label != null)
 			{
 				// The previous typing is finished first, so its end does not write over the new
 				// text.
@@ -1504,30 +1504,30 @@ public class CSC7_1 : UIManager2
 				{
 					this.m_TypeWriterCT.Finish();
 				}
-				component.text = string.Empty;
-				long num = keyValue + this.m_QuestMessageIndex;
-				long csvintData = CSVDataParser.Instance.GetCSVIntData("QuestMessage", "QUEST_TEXTBOX_BG", num);
-				if (csvintData == 0L && this.IsActiveQuestMessageDialog(num))
+				label.text = string.Empty;
+				long questMessageTID = keyValue + this.m_QuestMessageIndex;
+				long textboxBG = CSVDataParser.Instance.GetCSVIntData("QuestMessage", "QUEST_TEXTBOX_BG", questMessageTID);
+				if (textboxBG == 0L && this.IsActiveQuestMessageDialog(questMessageTID))
 				{
-					long intData = CSVDataParser.Instance.GetIntData("QuestMessage", "QUEST_MSG_DESC", num);
+					long descStringID = CSVDataParser.Instance.GetIntData("QuestMessage", "QUEST_MSG_DESC", questMessageTID);
 					ScriptNameType scriptNameType;
-					string text = LanvoTra.StringManager.Instance.MakeString(CSVDataParser.Instance.GetCSVData("String", "STR_STRING_KR", intData), null, 0L, 0L, out scriptNameType);
-					TypewriterEffect component3 = cgo.GetComponent<TypewriterEffect>();
-					if (component3 != null)
+					string message = LanvoTra.StringManager.Instance.MakeString(CSVDataParser.Instance.GetCSVData("String", "STR_STRING_KR", descStringID), null, 0L, 0L, out scriptNameType);
+					TypewriterEffect typewriter = cgo.GetComponent<TypewriterEffect>();
+					if (typewriter != null)
 					{
 						// The first TypewriterEffect found is cached and used from then on.
 						if (this.m_TypeWriterCT == null)
 						{
-							this.m_TypeWriterCT = component3;
+							this.m_TypeWriterCT = typewriter;
 						}
-						if (this.GetQuestMessageAnimation(num) == 1L)
+						if (this.GetQuestMessageAnimation(questMessageTID) == 1L)
 						{
-							component.text = text;
+							label.text = message;
 							this.m_TypeWriterCT.ResetToBeginning();
 						}
 						else
 						{
-							component.text = text;
+							label.text = message;
 							this.m_TypeWriterCT.ResetToBeginning();
 						}
 					}
@@ -1543,9 +1543,9 @@ public class CSC7_1 : UIManager2
 		string result = string.Empty;
 		if (keyValue > 0L)
 		{
-			long t = keyValue + this.m_QuestMessageIndex;
-			long csvintData = CSVDataParser.Instance.GetCSVIntData("QuestMessage", "QUEST_TEXTBOX_BG", t);
-			if (csvintData == 1L)
+			long questMessageTID = keyValue + this.m_QuestMessageIndex;
+			long textboxBG = CSVDataParser.Instance.GetCSVIntData("QuestMessage", "QUEST_TEXTBOX_BG", questMessageTID);
+			if (textboxBG == 1L)
 			{
 				result = "UI_1939";
 			}
@@ -1559,14 +1559,14 @@ public class CSC7_1 : UIManager2
 		string result = string.Empty;
 		if (keyValue > 0L)
 		{
-			long num = keyValue + this.m_QuestMessageIndex;
-			long csvintData = CSVDataParser.Instance.GetCSVIntData("QuestMessage", "QUEST_TEXTBOX_BG", num);
-			if (csvintData == 1L)
+			long questMessageTID = keyValue + this.m_QuestMessageIndex;
+			long textboxBG = CSVDataParser.Instance.GetCSVIntData("QuestMessage", "QUEST_TEXTBOX_BG", questMessageTID);
+			if (textboxBG == 1L)
 			{
-				long intData = CSVDataParser.Instance.GetIntData("QuestMessage", "QUEST_MSG_DESC", num);
+				long descStringID = CSVDataParser.Instance.GetIntData("QuestMessage", "QUEST_MSG_DESC", questMessageTID);
 				ScriptNameType scriptNameType;
-				string text = LanvoTra.StringManager.Instance.MakeString(CSVDataParser.Instance.GetCSVData("String", "STR_STRING_KR", intData), null, 0L, 0L, out scriptNameType);
-				result = text;
+				string message = LanvoTra.StringManager.Instance.MakeString(CSVDataParser.Instance.GetCSVData("String", "STR_STRING_KR", descStringID), null, 0L, 0L, out scriptNameType);
+				result = message;
 			}
 		}
 		return result;
@@ -1577,8 +1577,8 @@ public class CSC7_1 : UIManager2
 		resultType = ScriptNameType.None;
 		if (keyValue > 0L)
 		{
-			long t = keyValue + this.m_QuestMessageIndex;
-			if (this.IsActiveQuestMessageSkipBtn(t))
+			long questMessageTID = keyValue + this.m_QuestMessageIndex;
+			if (this.IsActiveQuestMessageSkipBtn(questMessageTID))
 			{
 				TSingleton<CSUtilManager>.Instance.SetButtonState(cgo, 1f, true);
 			}
