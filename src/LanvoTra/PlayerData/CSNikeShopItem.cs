@@ -60,7 +60,7 @@ namespace LanvoTra.PlayerData
 		/// </summary>
 		public string GetImg_DisCount()
 		{
-			var num = 0L;
+			var discountKey = 0L;
 			var csvtable = CSVDataParser.Instance.GetCSVTable("NikeShopDiscount");
 			if (csvtable != null)
 			{
@@ -71,19 +71,19 @@ namespace LanvoTra.PlayerData
 				while (i < count)
 				{
 					var key = keyList[i];
-					var intData = csvtable.GetIntData(key, "NSD_DISCOUNT_MIN_RATE");
-					var intData2 = csvtable.GetIntData(key, "NSD_DISCOUNT_MAX_RATE");
-					if (intData <= productDiscount && productDiscount < intData2)
+					var minRate = csvtable.GetIntData(key, "NSD_DISCOUNT_MIN_RATE");
+					var maxRate = csvtable.GetIntData(key, "NSD_DISCOUNT_MAX_RATE");
+					if (minRate <= productDiscount && productDiscount < maxRate)
 					{
-						num = CSVStream.GetInt(key);
+						discountKey = CSVStream.GetInt(key);
 						break;
 					}
 					i++;
 				}
 			}
-			if (num >= 1L && num <= 3L)
+			if (discountKey >= 1L && discountKey <= 3L)
 			{
-				switch ((int)(num - 1L))
+				switch ((int)(discountKey - 1L))
 				{
 				case 0:
 					return "UI_219";
@@ -104,69 +104,69 @@ namespace LanvoTra.PlayerData
 		public string GetOptionType(long a_Index)
 		{
 			var stringBuilder = new StringBuilder();
-			var num = 0L;
-			var num2 = 0L;
+			var optionType = 0L;
+			var optionValue = 0L;
 			if (a_Index >= 1L && a_Index <= 4L)
             {
                 switch ((int)(a_Index - 1L))
                 {
 				case 0:
-					num = GetVarValue(1611L);
+					optionType = GetVarValue(1611L);
 					break;
 				case 1:
-					num = GetVarValue(1613L);
+					optionType = GetVarValue(1613L);
 					break;
 				case 2:
-					num = GetVarValue(1615L);
+					optionType = GetVarValue(1615L);
 					break;
 				case 3:
-					num = GetVarValue(1617L);
+					optionType = GetVarValue(1617L);
 					break;
 				}
 			}
-			if (num > 0L)
+			if (optionType > 0L)
 			{
 				if (a_Index >= 1L && a_Index <= 4L)
                 {
                     switch ((int)(a_Index - 1L))
                     {
 					case 0:
-						num2 = GetVarValue(1612L);
+						optionValue = GetVarValue(1612L);
 						break;
 					case 1:
-						num2 = GetVarValue(1614L);
+						optionValue = GetVarValue(1614L);
 						break;
 					case 2:
-						num2 = GetVarValue(1616L);
+						optionValue = GetVarValue(1616L);
 						break;
 					case 3:
-						num2 = GetVarValue(1618L);
+						optionValue = GetVarValue(1618L);
 						break;
 					}
 				}
-				if (num > 0L)
+				if (optionType > 0L)
 				{
 					// Builds "name : value", for example "name : 15%" when the ability is
 					// percent-based.
-					stringBuilder.Append(CSVDataParser.Instance.GetKoreanName("ItemPlusProperty", "IPP_KORNAME", num));
+					stringBuilder.Append(CSVDataParser.Instance.GetKoreanName("ItemPlusProperty", "IPP_KORNAME", optionType));
 					stringBuilder.Append(" : ");
 					stringBuilder.Append(string.Empty);
-					var csvdata = CSVDataParser.Instance.GetCSVData("ItemPlusProperty", 
+					var abilityEngName = CSVDataParser.Instance.GetCSVData("ItemPlusProperty", 
 					                                                "IPP_ENGNAME", 
-					                                                num);
+					                                                optionType);
 					// Percent abilities show the converted ability value; all others show the raw
 					// stored value.
-					if (CSItemBasicInfo.Instance.IsItemAbilityVariablePercent(csvdata))
+					if (CSItemBasicInfo.Instance.IsItemAbilityVariablePercent(abilityEngName))
 					{
 						var itemAbilityValue = 
-							CSItemBasicInfo.Instance.GetItemAbilityValue(csvdata, 
-							                                             num2);
+							CSItemBasicInfo.Instance.GetItemAbilityValue(abilityEngName, 
+							                                             optionValue);
 						stringBuilder.Append(itemAbilityValue.ToString());
 						stringBuilder.Append("%");
 					}
 					else
 					{
-						stringBuilder.Append(num2.ToString());
+						stringBuilder.Append(optionValue.ToString());
 					}
 				}
 			}
