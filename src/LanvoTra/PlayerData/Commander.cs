@@ -23,9 +23,9 @@ namespace LanvoTra.PlayerData
 		/// </summary>
 		public bool IsUsable()
 		{
-			long num;
-			GetData(120L, out num);
-			return num == 0L;
+			long useState;
+			GetData(120L, out useState);
+			return useState == 0L;
 		}
 
 		public long GetUseState()
@@ -40,9 +40,9 @@ namespace LanvoTra.PlayerData
 		/// </summary>
 		public bool IsHavingTroopPassiveSkill(long skillID)
 		{
-			long num;
-			GetData(126L, out num);
-			return num == skillID;
+			long troopPassiveSkillID;
+			GetData(126L, out troopPassiveSkillID);
+			return troopPassiveSkillID == skillID;
 		}
 
 		public long GetCMD_UID()
@@ -65,14 +65,14 @@ namespace LanvoTra.PlayerData
 		/// </summary>
 		public ItemComponent GetItemByType(long a_ItemType)
 		{
-			var num = 0L;
+			var itemType = 0L;
 			for (var i = 0; i < m_EquipedItemList.Count; i++)
 			{
-				num = 
+				itemType = 
 					CSVDataParser.Instance.GetCSVIntData("Item", 
 					                                     "ITEM_TYPE", 
 					                                     m_EquipedItemList[i].GetItemTID());
-				if (num == a_ItemType)
+				if (itemType == a_ItemType)
 				{
 					return m_EquipedItemList[i];
 				}
@@ -98,14 +98,14 @@ namespace LanvoTra.PlayerData
 
 		public bool IsSameTypeEquipItem(long a_ItemType)
 		{
-			var num = 0L;
+			var itemType = 0L;
 			for (var i = 0; i < m_EquipedItemList.Count; i++)
 			{
-				num = 
+				itemType = 
 					CSVDataParser.Instance.GetCSVIntData("Item", 
 					                                     "ITEM_TYPE", 
 					                                     m_EquipedItemList[i].GetItemTID());
-				if (num == a_ItemType)
+				if (itemType == a_ItemType)
 				{
 					return true;
 				}
@@ -146,8 +146,8 @@ namespace LanvoTra.PlayerData
 		{
 			for (var i = 0; i < m_EquipedItemList.Count; i++)
 			{
-				m_EquipedItemList[i].GetData(3L, out var num);
-				if (num == ItemID)
+				m_EquipedItemList[i].GetData(3L, out var itemTID);
+				if (itemTID == ItemID)
 				{
 					return m_EquipedItemList[i];
 				}
@@ -159,8 +159,8 @@ namespace LanvoTra.PlayerData
 		{
 			for (var i = 0; i < m_EquipedItemList.Count; i++)
 			{
-				m_EquipedItemList[i].GetData(2L, out var num);
-				if (num == ItemUID)
+				m_EquipedItemList[i].GetData(2L, out var equipedItemUID);
+				if (equipedItemUID == ItemUID)
 				{
 					return m_EquipedItemList[i];
 				}
@@ -175,8 +175,8 @@ namespace LanvoTra.PlayerData
 		{
 			for (var i = 0; i < m_EquipedItemList.Count; i++)
 			{
-				m_EquipedItemList[i].GetData(2L, out var num);
-				if (num == itemEID)
+				m_EquipedItemList[i].GetData(2L, out var equipedItemUID);
+				if (equipedItemUID == itemEID)
 				{
 					m_EquipedItemList.RemoveAt(i);
 					return true;
@@ -221,10 +221,10 @@ namespace LanvoTra.PlayerData
 			{
 				// Items without a positive variable 3 are left out, so the list can be shorter
 				// than GetEquipedItemCount.
-				m_EquipedItemList[i].GetData(3L, out var num);
-				if (num > 0L)
+				m_EquipedItemList[i].GetData(3L, out var itemTID);
+				if (itemTID > 0L)
 				{
-					list.Add(num);
+					list.Add(itemTID);
 				}
 			}
 			return list;
@@ -247,9 +247,9 @@ namespace LanvoTra.PlayerData
 
 		public bool IsPackingCommander()
 		{
-			long num;
-			GetData(119L, out num);
-			return num > 0L;
+			long packingState;
+			GetData(119L, out packingState);
+			return packingState > 0L;
 		}
 
 		/// <summary>
@@ -258,12 +258,12 @@ namespace LanvoTra.PlayerData
 		/// </summary>
 		public long GetMyMasterPoint()
 		{
-			long num;
-			GetData(114L, out num);
-			GetData(109L, out var num2);
+			long grade;
+			GetData(114L, out grade);
+			GetData(109L, out var enchantLv);
 			return CSVDataParser.Instance.GetCSVIntData("CMDProvide", 
-			                                            "CMDPRV_REQ_" + num.ToString(), 
-			                                            num2 + 1L);
+			                                            "CMDPRV_REQ_" + grade.ToString(), 
+			                                            enchantLv + 1L);
 		}
 
 		/// <summary>
@@ -272,21 +272,21 @@ namespace LanvoTra.PlayerData
 		/// </summary>
 		public long GetPlusMyMasterPointByAwaken()
 		{
-			long num;
-			GetData(103L, out num);
-			long num2;
-			GetData(115L, out num2);
-			if (num2 > 0L)
+			long cmdTID;
+			GetData(103L, out cmdTID);
+			long awakenCount;
+			GetData(115L, out awakenCount);
+			if (awakenCount > 0L)
 			{
-				var csvintData = 
+				var minGrade = 
 					CSVDataParser.Instance.GetCSVIntData("CommanderTID", 
 					                                     "CMD_MIN_GRADE", 
-					                                     num);
-				var csvintData2 = 
+					                                     cmdTID);
+				var masterPointPerAwaken = 
 					CSVDataParser.Instance.GetCSVIntData("CMDProvide", 
-					                                     "CMDPRV_REQ_" + csvintData.ToString(), 
+					                                     "CMDPRV_REQ_" + minGrade.ToString(), 
 					                                     1L);
-				return csvintData2 * num2;
+				return masterPointPerAwaken * awakenCount;
 			}
 			return 0L;
 		}
@@ -296,12 +296,12 @@ namespace LanvoTra.PlayerData
 		/// </summary>
 		public long GetMyProvidePrice()
 		{
-			long num;
-			GetData(114L, out num);
-			GetData(109L, out var num2);
+			long grade;
+			GetData(114L, out grade);
+			GetData(109L, out var enchantLv);
 			return CSVDataParser.Instance.GetCSVIntData("CMDProvide", 
-			                                            "CMDPRV_REQ_RES_" + num.ToString(), 
-			                                            num2 + 1L);
+			                                            "CMDPRV_REQ_RES_" + grade.ToString(), 
+			                                            enchantLv + 1L);
 		}
 
 		/// <summary>
@@ -311,35 +311,35 @@ namespace LanvoTra.PlayerData
 		/// </summary>
 		public void GetExpectPlusMasteryPoint(long plusPoint, out long resultMastery, out long resultReinforceLv)
 		{
-			GetData(114L, out var num);
-			GetData(109L, out var num2);
-			GetData(110L, out var num3);
-			plusPoint += num3;
-			var num4 = num2;
-			var text = "CMDMSTR_REQ_" + num.ToString();
-			var num5 = (int)CSPlayer.Instance.GetMaxReinforceLevel();
+			GetData(114L, out var grade);
+			GetData(109L, out var enchantLv);
+			GetData(110L, out var mastery);
+			plusPoint += mastery;
+			var reinforceLv = enchantLv;
+			var reqFieldName = "CMDMSTR_REQ_" + grade.ToString();
+			var maxReinforceLv = (int)CSPlayer.Instance.GetMaxReinforceLevel();
             // At the maximum level the loop never runs, and only the carried variable 110 comes
             // back as mastery.
-            for (long longNum = num2 + 1L; longNum <= num5; longNum += 1L)
+            for (long level = enchantLv + 1L; level <= maxReinforceLv; level += 1L)
             {
-                var csvintData = 
+                var levelCost = 
 					CSVDataParser.Instance.GetCSVIntData("CMDMastery", 
-					                                     text, 
-					                                     longNum);
-				if (csvintData <= plusPoint)
+					                                     reqFieldName, 
+					                                     level);
+				if (levelCost <= plusPoint)
 				{
-					num4 = longNum;
-					plusPoint -= csvintData;
-					num3 = plusPoint;
+					reinforceLv = level;
+					plusPoint -= levelCost;
+					mastery = plusPoint;
 				}
 				else
 				{
-					num3 = plusPoint;
+					mastery = plusPoint;
 					break;
 				}
 			}
-			resultMastery = num3;
-			resultReinforceLv = num4;
+			resultMastery = mastery;
+			resultReinforceLv = reinforceLv;
 		}
 
 		public long GetPlusSTR_Reinforce(long expectedEnchantLv)
@@ -364,17 +364,17 @@ namespace LanvoTra.PlayerData
 		public long GetPlusReinforce_Sub(long expectedEnchantLv, string FieldName)
 		{
 			var cmd_tid = GetCMD_TID();
-			var num = 0L;
+			var plusValue = 0L;
 			CSCMDBasicInfo.Instance.GetCMDManagementID(cmd_tid);
-			GetData(109L, out var num2);
-			if (num2 > 0L)
+			GetData(109L, out var enchantLv);
+			if (enchantLv > 0L)
 			{
-				var csvintData = CSVDataParser.Instance.GetCSVIntData("CMDMastery", 
+				var valuePerLevel = CSVDataParser.Instance.GetCSVIntData("CMDMastery", 
 				                                                      FieldName, 
 				                                                      cmd_tid);
-				num = csvintData * num2;
+				plusValue = valuePerLevel * enchantLv;
 			}
-			return num;
+			return plusValue;
 		}
 	}
 }
