@@ -66,7 +66,7 @@ public class CSVDataParser
 
 	private List<string> GetTextAssetNames(string a_Path)
 	{
-		List<string> list = new List<string>();
+		List<string> textAssetNames = new List<string>();
 		if (!string.IsNullOrEmpty(a_Path))
 		{
 			// Directory.GetFiles throws DirectoryNotFoundException when the folder does not exist.
@@ -76,29 +76,29 @@ public class CSVDataParser
 				for (int i = 0; i < files.Length; i++)
 				{
 					string fileNameWithoutExtension = Path.GetFileNameWithoutExtension(files[i]);
-					list.Add(fileNameWithoutExtension);
+					textAssetNames.Add(fileNameWithoutExtension);
 				}
 			}
 		}
-		return list;
+		return textAssetNames;
 	}
 
 	private string GetTextAssetPath(string a_Name)
 	{
-		string text = m_TextAssetPath + a_Name;
-		return text;
+		string textAssetPath = m_TextAssetPath + a_Name;
+		return textAssetPath;
 	}
 
 	public void SetTextAssetBundle(AssetBundle a_Asset)
 	{
 		if (a_Asset != null)
 		{
-			TextAsset[] array = a_Asset.LoadAllAssets<TextAsset>();
-			if (array != null)
+			TextAsset[] textAssets = a_Asset.LoadAllAssets<TextAsset>();
+			if (textAssets != null)
 			{
-				for (int i = 0; i < array.Length; i++)
+				for (int i = 0; i < textAssets.Length; i++)
 				{
-					SetTextAsset(array[i].name, array[i]);
+					SetTextAsset(textAssets[i].name, textAssets[i]);
 				}
 			}
 		}
@@ -282,18 +282,18 @@ public class CSVDataParser
 		CSVStream cSVTable = Instance.GetCSVTable("AtlasInfo");
 		if (cSVTable != null)
 		{
-			string empty = string.Empty;
-			string empty2 = string.Empty;
+			string atlasKey = string.Empty;
+			string atlasName = string.Empty;
 			List<string> keyList = cSVTable.GetKeyList();
 			for (int i = 0; i < keyList.Count; i++)
 			{
-				empty = keyList[i];
+				atlasKey = keyList[i];
 				// The map is never cleared, so on a repeated run the first atlas name stored for a
 				// key is kept.
-				if (!m_DicAtlasName.ContainsKey(empty))
+				if (!m_DicAtlasName.ContainsKey(atlasKey))
 				{
-					empty2 = cSVTable.GetStringData(empty, "ATLAS_NAME");
-					m_DicAtlasName.Add(empty, empty2);
+					atlasName = cSVTable.GetStringData(atlasKey, "ATLAS_NAME");
+					m_DicAtlasName.Add(atlasKey, atlasName);
 				}
 			}
 		}
@@ -318,13 +318,13 @@ public class CSVDataParser
 			int i = 0;
 			for (int count = keyList.Count; i < count; i++)
 			{
-				string text = keyList[i];
+				string uiName = keyList[i];
 				// Keys and paths are stored in lower case, so lookups ignore case and returned
 				// paths are always lower case.
-				if (!_uIInformation.ContainsKey(text.ToLower()))
+				if (!_uIInformation.ContainsKey(uiName.ToLower()))
 				{
-					string stringData = cSVTable.GetStringData(text, "PATH");
-					_uIInformation.Add(text.ToLower(), stringData.ToLower());
+					string uiPath = cSVTable.GetStringData(uiName, "PATH");
+					_uIInformation.Add(uiName.ToLower(), uiPath.ToLower());
 				}
 			}
 		}
@@ -352,25 +352,25 @@ public class CSVDataParser
 		CSVStream cSVTable = GetCSVTable("EnumList");
 		if (cSVTable != null)
 		{
-			long num = 0L;
+			long enumCID = 0L;
 			List<string> keyList = cSVTable.GetKeyList();
 			int i = 0;
 			for (int count = keyList.Count; i < count; i++)
 			{
-				string text = keyList[i];
-				num = cSVTable.GetIntData(text, "ENUM_CID");
+				string enumName = keyList[i];
+				enumCID = cSVTable.GetIntData(enumName, "ENUM_CID");
 				// Dictionary.Add throws if two rows share an ENUM_CID.
-				_EnumListByInt.Add(num, text);
+				_EnumListByInt.Add(enumCID, enumName);
 				// For a name with the _OLD suffix, the id should equal the base name's id plus
 				// InventoryBase._OLD_VAR_DIFF. A mismatch is only logged in debug builds and does
 				// not stop loading.
-				if (text.Contains("_OLD"))
+				if (enumName.Contains("_OLD"))
 				{
-					string text2 = text.Substring(0, text.Length - "_OLD".Length);
-					long intData = cSVTable.GetIntData(text2, "ENUM_CID");
-					if (intData + InventoryBase._OLD_VAR_DIFF != num && CSUtils.IsDebug())
+					string baseEnumName = enumName.Substring(0, enumName.Length - "_OLD".Length);
+					long baseEnumCID = cSVTable.GetIntData(baseEnumName, "ENUM_CID");
+					if (baseEnumCID + InventoryBase._OLD_VAR_DIFF != enumCID && CSUtils.IsDebug())
 					{
-						Debug.Log("CriticalError _OLD 변수와 10000 차이가 안남. " + text);
+						Debug.Log("CriticalError _OLD 변수와 10000 차이가 안남. " + enumName);
 					}
 				}
 			}
@@ -383,15 +383,15 @@ public class CSVDataParser
 		CSVStream cSVTable = GetCSVTable("MsgSystem");
 		if (cSVTable != null)
 		{
-			long num = 0L;
+			long msgsNum = 0L;
 			List<string> keyList = cSVTable.GetKeyList();
 			int i = 0;
 			for (int count = keyList.Count; i < count; i++)
 			{
-				string text = keyList[i];
-				num = cSVTable.GetIntData(text, "MSGS_NUM");
+				string msgsID = keyList[i];
+				msgsNum = cSVTable.GetIntData(msgsID, "MSGS_NUM");
 				// Dictionary.Add throws if two rows share an MSGS_NUM.
-				_msgSystemByInt.Add(num, text);
+				_msgSystemByInt.Add(msgsNum, msgsID);
 			}
 		}
 	}
@@ -408,83 +408,83 @@ public class CSVDataParser
 		{
 			return;
 		}
-		TextAsset value = null;
+		TextAsset textAsset = null;
 		CSVStream cSVStream = null;
-		string keyData = null;
-		string text = null;
-		string[] array = null;
-		string[] array2 = null;
-		string text2 = null;
+		string tableName = null;
+		string fileText = null;
+		string[] lines = null;
+		string[] cells = null;
+		string cell = null;
 		Dictionary<string, TextAsset>.Enumerator enumerator = m_DicTextAsset.GetEnumerator();
 		while (enumerator.MoveNext())
 		{
-			value = enumerator.Current.Value;
-			if (value == null)
+			textAsset = enumerator.Current.Value;
+			if (textAsset == null)
 			{
 				continue;
 			}
-			keyData = enumerator.Current.Key;
+			tableName = enumerator.Current.Key;
 			cSVStream = new CSVStream();
-			cSVStream.Init(keyData);
+			cSVStream.Init(tableName);
 			// Strips the UTF-8 byte order mark so it does not end up glued to the first header
 			// name.
-			string @string = System.Text.Encoding.UTF8.GetString(System.Text.Encoding.UTF8.GetPreamble());
-			text = System.Text.Encoding.UTF8.GetString(value.bytes);
-			if (text.Contains(@string))
+			string byteOrderMark = System.Text.Encoding.UTF8.GetString(System.Text.Encoding.UTF8.GetPreamble());
+			fileText = System.Text.Encoding.UTF8.GetString(textAsset.bytes);
+			if (fileText.Contains(byteOrderMark))
 			{
-				text = text.Remove(0, @string.Length);
+				fileText = fileText.Remove(0, byteOrderMark.Length);
 			}
-			array = text.Split('\n');
-			int num = 0;
-			bool flag = true;
+			lines = fileText.Split('\n');
+			int lineCount = 0;
+			bool isHeaderLine = true;
 			cSVStream.ColumnCount = 0;
 			cSVStream.RowCount = 0;
-			for (int i = 0; i < array.Length; i++)
+			for (int i = 0; i < lines.Length; i++)
 			{
 				// Escape sequences written in the file become real characters before the tab
 				// split, so an escaped tab inside a cell acts as a column separator.
-				string text3 = Regex.Unescape(array[i]);
+				string line = Regex.Unescape(lines[i]);
 				// Blank lines are skipped and never count as the header line.
-				if (string.IsNullOrEmpty(text3))
+				if (string.IsNullOrEmpty(line))
 				{
 					continue;
 				}
-				num++;
-				List<string> list = new List<string>();
-				array2 = text3.Split('\t');
-				int num2 = 0;
-				for (int j = 0; j < array2.Length; j++)
+				lineCount++;
+				List<string> rowValues = new List<string>();
+				cells = line.Split('\t');
+				int columnIndex = 0;
+				for (int j = 0; j < cells.Length; j++)
 				{
 					// Empty cells are dropped and not counted, so any value after an empty cell
 					// shifts one position left relative to the header.
-					if (!array2[j].Equals(string.Empty))
+					if (!cells[j].Equals(string.Empty))
 					{
-						text2 = array2[j];
-						if (array2[j].Contains("\r"))
+						cell = cells[j];
+						if (cells[j].Contains("\r"))
 						{
 							// Trims the carriage return left by CRLF line ends. It is expected
 							// only as the last character of the row's final cell.
-							text2 = array2[j].Substring(0, array2[j].Length - "\r".Length);
+							cell = cells[j].Substring(0, cells[j].Length - "\r".Length);
 						}
-						if (flag)
+						if (isHeaderLine)
 						{
 							// On the header line, each column name is mapped to its position. A
 							// repeated name is only reported, and only in debug builds.
-							if (!cSVStream.AddColumnVar(text2, num2) && CSUtils.IsDebug())
+							if (!cSVStream.AddColumnVar(cell, columnIndex) && CSUtils.IsDebug())
 							{
-								Debug.Log("이미 있는 키값을 넣으려고 했음. CSVStream에다가. " + text2 + "파일 이름 :  " + keyData);
+								Debug.Log("이미 있는 키값을 넣으려고 했음. CSVStream에다가. " + cell + "파일 이름 :  " + tableName);
 							}
 						}
 						else
 						{
-							list.Add(text2);
+							rowValues.Add(cell);
 						}
-						num2++;
+						columnIndex++;
 					}
 				}
-				if (flag)
+				if (isHeaderLine)
 				{
-					flag = false;
+					isHeaderLine = false;
 					continue;
 				}
 				try
@@ -492,23 +492,23 @@ public class CSVDataParser
 					// The row key is the raw first cell, while the stored values also start with
 					// that cell, so value positions match header positions. Any exception from
 					// adding the row is discarded, and loading moves on to the next line.
-					cSVStream.Add_DicStreamTable(array2[0], list);
+					cSVStream.Add_DicStreamTable(cells[0], rowValues);
 				}
 				catch
 				{
 				}
 				// Ends up holding the value count of the last data row.
-				cSVStream.ColumnCount = list.Count;
+				cSVStream.ColumnCount = rowValues.Count;
 			}
 			// Counts the rows actually stored, so rows that failed to add are not included.
 			cSVStream.RowCount = cSVStream.Get_DicStreamTableCount();
-			if (_dicCSVDataTable.ContainsKey(keyData))
+			if (_dicCSVDataTable.ContainsKey(tableName))
 			{
-				_dicCSVDataTable[keyData] = cSVStream;
+				_dicCSVDataTable[tableName] = cSVStream;
 			}
 			else
 			{
-				_dicCSVDataTable.Add(keyData, cSVStream);
+				_dicCSVDataTable.Add(tableName, cSVStream);
 			}
 		}
 		StringManager.Instance.Init();
@@ -548,9 +548,9 @@ public class CSVDataParser
 		// "CommanderTID" means the caller already holds a TID and only the table name is swapped.
 		if (a_TableName.Equals("Commander"))
 		{
-			long xxint = 0L;
-			GetInt(Key, out xxint);
-			Key = CSPlayer.Instance.GetCMD_TID(xxint).ToString();
+			long commanderUID = 0L;
+			GetInt(Key, out commanderUID);
+			Key = CSPlayer.Instance.GetCMD_TID(commanderUID).ToString();
 		}
 		else if (a_TableName.Equals("CommanderTID"))
 		{
@@ -577,9 +577,9 @@ public class CSVDataParser
 	{
 		if (tableName.Equals("Commander"))
 		{
-			long xxint = 0L;
-			GetInt(Key, out xxint);
-			Key = CSPlayer.Instance.GetCMD_TID(xxint).ToString();
+			long commanderUID = 0L;
+			GetInt(Key, out commanderUID);
+			Key = CSPlayer.Instance.GetCMD_TID(commanderUID).ToString();
 		}
 		else if (tableName.Equals("CommanderTID"))
 		{
@@ -595,18 +595,18 @@ public class CSVDataParser
 
 	/// <summary>
 	/// A multi-digit string with a leading zero is rejected, so "007" yields 0 while "0" parses. On
-	/// any failure, xxint stays 0.
+	/// any failure, parsedValue stays 0.
 	/// </summary>
-	private bool GetInt(string str, out long xxint)
+	private bool GetInt(string str, out long parsedValue)
 	{
-		xxint = 0L;
+		parsedValue = 0L;
 		if (str.Length > 1 && str.StartsWith("0"))
 		{
 			return false;
 		}
 		try
 		{
-			xxint = Convert.ToInt64(str);
+			parsedValue = Convert.ToInt64(str);
 			return true;
 		}
 		catch
@@ -622,29 +622,29 @@ public class CSVDataParser
 		{
 			Debug.Log("Cannot open EnumList file");
 		}
-		long intData = cSVTable.GetIntData(str, "ENUM_CID");
+		long enumCID = cSVTable.GetIntData(str, "ENUM_CID");
 		// A value of 0 or -1 is treated as a name missing from EnumList, but it is still returned
 		// to the caller.
-		if (0 == intData || -1 == intData)
+		if (0 == enumCID || -1 == enumCID)
 		{
 			if (CSUtils.IsDebug())
 			{
 				Debug.LogError("CriticalError That is not in EnumList " + str);
 			}
 		}
-		return intData;
+		return enumCID;
 	}
 
 	public string GetKoreanName(string tableName, string FieldName, long key)
 	{
-		long cSVIntData = Instance.GetCSVIntData(tableName, FieldName, key);
-		return StringManager.Instance.GetStringByID(cSVIntData.ToString());
+		long stringID = Instance.GetCSVIntData(tableName, FieldName, key);
+		return StringManager.Instance.GetStringByID(stringID.ToString());
 	}
 
 	public string GetKoreanName(string tableName, string FieldName, string key)
 	{
-		long cSVIntData = Instance.GetCSVIntData(tableName, FieldName, key);
-		return StringManager.Instance.GetStringByID(cSVIntData.ToString());
+		long stringID = Instance.GetCSVIntData(tableName, FieldName, key);
+		return StringManager.Instance.GetStringByID(stringID.ToString());
 	}
 
 	public string GetStringData(string a_TableName, string a_sFieldName, long a_lKey)
@@ -652,9 +652,9 @@ public class CSVDataParser
 		string Key = a_lKey.ToString();
 		if (a_TableName.Equals("Commander"))
 		{
-			long xxint = 0L;
-			GetInt(Key, out xxint);
-			Key = CSPlayer.Instance.GetCMD_TID(xxint).ToString();
+			long commanderUID = 0L;
+			GetInt(Key, out commanderUID);
+			Key = CSPlayer.Instance.GetCMD_TID(commanderUID).ToString();
 		}
 		else if (a_TableName.Equals("CommanderTID"))
 		{
@@ -722,7 +722,7 @@ public class CSVDataParser
 
 	public List<long> GetColumnKeyList(string a_TableName)
 	{
-		List<long> list = new List<long>();
+		List<long> columnKeyList = new List<long>();
 		CSVStream cSVTable = GetCSVTable(a_TableName);
 		if (cSVTable != null)
 		{
@@ -734,19 +734,19 @@ public class CSVDataParser
 				// Keys that are non-numeric or not positive are skipped, and duplicates are
 				// dropped.
 				long.TryParse(keyList[i], out result);
-				if (result > 0 && !list.Contains(result))
+				if (result > 0 && !columnKeyList.Contains(result))
 				{
-					list.Add(result);
+					columnKeyList.Add(result);
 				}
 			}
 		}
-		return list;
+		return columnKeyList;
 	}
 
 	public List<long> GetColumnSameList(string a_TableName, string a_ColumnName, string a_strData)
 	{
 		CSVStream cSVTable = GetCSVTable(a_TableName);
-		List<long> list = new List<long>();
+		List<long> columnSameList = new List<long>();
 		if (cSVTable != null)
 		{
 			long result = 0L;
@@ -754,19 +754,19 @@ public class CSVDataParser
 			int i = 0;
 			for (int count = keyList.Count; i < count; i++)
 			{
-				string text = keyList[i];
-				string stringData = cSVTable.GetStringData(text, a_ColumnName);
+				string rowKey = keyList[i];
+				string columnData = cSVTable.GetStringData(rowKey, a_ColumnName);
 				// Spaces are removed from the cell but not from a_strData, so "1 2" in the table
 				// matches "12". A key that does not parse is listed as 0.
-				stringData = stringData.Replace(" ", string.Empty);
-				if (stringData == a_strData)
+				columnData = columnData.Replace(" ", string.Empty);
+				if (columnData == a_strData)
 				{
-					long.TryParse(text, out result);
-					list.Add(result);
+					long.TryParse(rowKey, out result);
+					columnSameList.Add(result);
 				}
 			}
 		}
-		return list;
+		return columnSameList;
 	}
 
 	/// <summary>
@@ -779,20 +779,20 @@ public class CSVDataParser
 		CSVStream cSVTable = GetCSVTable(a_TableName);
 		if (cSVTable != null)
 		{
-			long result2 = 0L;
-			string text = string.Empty;
+			long keyID = 0L;
+			string rowKey = string.Empty;
 			List<string> keyList = cSVTable.GetKeyList();
 			int i = 0;
 			for (int count = keyList.Count; i < count; i++)
 			{
-				text = keyList[i];
-				long.TryParse(text, out result2);
-				if (result2 > 0)
+				rowKey = keyList[i];
+				long.TryParse(rowKey, out keyID);
+				if (keyID > 0)
 				{
-					long intData = cSVTable.GetIntData(text, a_ColumnName);
-					if (intData == a_Value)
+					long columnValue = cSVTable.GetIntData(rowKey, a_ColumnName);
+					if (columnValue == a_Value)
 					{
-						result = result2;
+						result = keyID;
 						break;
 					}
 				}
@@ -806,23 +806,23 @@ public class CSVDataParser
 		CSVStream cSVTable = GetCSVTable("Nation");
 		if (cSVTable != null)
 		{
-			long result = 0L;
+			long nationID = 0L;
 			List<string> keyList = cSVTable.GetKeyList();
 			int i = 0;
 			for (int count = keyList.Count; i < count; i++)
 			{
-				string text = keyList[i];
-				long intData = cSVTable.GetIntData(text, "NAT_MODE_CLASS");
-				if (intData != 0)
+				string rowKey = keyList[i];
+				long modeClass = cSVTable.GetIntData(rowKey, "NAT_MODE_CLASS");
+				if (modeClass != 0)
 				{
 					continue;
 				}
-				long.TryParse(text, out result);
+				long.TryParse(rowKey, out nationID);
 				// Only rows whose NAT_MODE_CLASS is 0 and whose key lies in the range 100 to 9999
 				// are registered. Keys 99 and 10000 are both left out.
-				if (result >= 100 && result < 10000)
+				if (nationID >= 100 && nationID < 10000)
 				{
-					TSingleton<CSDicDataManager>.Instance.Init_EasyNation(result);
+					TSingleton<CSDicDataManager>.Instance.Init_EasyNation(nationID);
 				}
 			}
 		}
@@ -833,14 +833,14 @@ public class CSVDataParser
 		CSVStream cSVTable = GetCSVTable("MessageSystem");
 		if (cSVTable != null)
 		{
-			long result = 0L;
+			long msgsNumber = 0L;
 			List<string> keyList = cSVTable.GetKeyList();
 			int i = 0;
 			for (int count = keyList.Count; i < count; i++)
 			{
-				string text = keyList[i];
-				result = cSVTable.GetLongData(text, "MESGS_NUMBER");
-				TSingleton<CSDicDataManager>.Instance.Init_MessageSystemNameSettings(result, text);
+				string msgsName = keyList[i];
+				msgsNumber = cSVTable.GetLongData(msgsName, "MESGS_NUMBER");
+				TSingleton<CSDicDataManager>.Instance.Init_MessageSystemNameSettings(msgsNumber, msgsName);
 			}
 		}
 	}
@@ -850,18 +850,18 @@ public class CSVDataParser
 		CSVStream cSVTable = GetCSVTable("Item");
 		if (cSVTable != null)
 		{
-			long result = 0L;
-			long intData = 0L;
+			long itemTID = 0L;
+			long mnfPossible = 0L;
 			List<string> keyList = cSVTable.GetKeyList();
 			int i = 0;
 			for (int count = keyList.Count; i < count; i++)
 			{
-				string text = keyList[i];
-				intData = cSVTable.GetIntData(text, "ITEM_MNF_POSSIBLE");
-				if (intData > 0)
+				string itemKey = keyList[i];
+				mnfPossible = cSVTable.GetIntData(itemKey, "ITEM_MNF_POSSIBLE");
+				if (mnfPossible > 0)
 				{
-					long.TryParse(text, out result);
-					TSingleton<CSDicDataManager>.Instance.Init_FabricationItemSettings(result);
+					long.TryParse(itemKey, out itemTID);
+					TSingleton<CSDicDataManager>.Instance.Init_FabricationItemSettings(itemTID);
 				}
 			}
 		}
@@ -908,29 +908,29 @@ public class CSVDataParser
 		int i = 0;
 		for (int count = keyList.Count; i < count; i++)
 		{
-			string text = keyList[i];
-			string stringData = cSVTable.GetStringData(text, "RES_SOUND_PREFAB_CONTROL");
-			long intData = cSVTable.GetIntData(text, "RES_SOUND_TYPE");
-			long intData2 = cSVTable.GetIntData(text, "RES_SOUND_ACTIONTYPE");
+			string soundKey = keyList[i];
+			string prefabName = cSVTable.GetStringData(soundKey, "RES_SOUND_PREFAB_CONTROL");
+			long soundType = cSVTable.GetIntData(soundKey, "RES_SOUND_TYPE");
+			long actionType = cSVTable.GetIntData(soundKey, "RES_SOUND_ACTIONTYPE");
 			// Sounds of type 4 are registered under a suffixed name chosen by action type. For
 			// example, "Door" with action type 1 becomes "Door_Open", and with 2 becomes
 			// "Door_Close". Other action types keep the plain name.
-			if (intData == 4)
+			if (soundType == 4)
 			{
-				if (intData2 == 1)
+				if (actionType == 1)
 				{
-					stringData += "_Open";
+					prefabName += "_Open";
 				}
-				else if (intData2 == 2)
+				else if (actionType == 2)
 				{
-					stringData += "_Close";
+					prefabName += "_Close";
 				}
 			}
-			long result = 0L;
+			long soundIndex = 0L;
 			// Rows with an empty-marked prefab name or a non-numeric key are not registered.
-			if (!instance.IsEmptyData(stringData) && long.TryParse(text, out result))
+			if (!instance.IsEmptyData(prefabName) && long.TryParse(soundKey, out soundIndex))
 			{
-				TSingleton<CSDicDataManager>.Instance.SetSoundIndex(stringData, result);
+				TSingleton<CSDicDataManager>.Instance.SetSoundIndex(prefabName, soundIndex);
 			}
 		}
 	}
@@ -944,14 +944,14 @@ public class CSVDataParser
 			int i = 0;
 			for (int count = keyList.Count; i < count; i++)
 			{
-				string text = keyList[i];
-				List<long> columnSameList = GetColumnSameList("SpecialMissionReturn", "SR_MISSION_GID", text);
+				string missionKey = keyList[i];
+				List<long> columnSameList = GetColumnSameList("SpecialMissionReturn", "SR_MISSION_GID", missionKey);
 				// GetColumnSameList always returns a list, so a mission with no matching return
 				// rows is registered with an empty list. long.Parse throws on a non-numeric
 				// mission key.
 				if (columnSameList != null)
 				{
-					TSingleton<CSDicDataManager>.Instance.SetSpecialMission(long.Parse(text), columnSameList);
+					TSingleton<CSDicDataManager>.Instance.SetSpecialMission(long.Parse(missionKey), columnSameList);
 				}
 			}
 		}
@@ -966,28 +966,28 @@ public class CSVDataParser
 			int i = 0;
 			for (int count = keyList.Count; i < count; i++)
 			{
-				string stringData = cSVTable.GetStringData(keyList[i], "TTIP_PREFAB");
+				string prefabName = cSVTable.GetStringData(keyList[i], "TTIP_PREFAB");
 				// Each prefab is registered once. Later rows that share a prefab are skipped once
 				// it is known.
-				if (TSingleton<CSDicDataManager>.Instance.IsTooltipSameKEY(stringData))
+				if (TSingleton<CSDicDataManager>.Instance.IsTooltipSameKEY(prefabName))
 				{
 					continue;
 				}
-				List<long> columnSameList = GetColumnSameList("Tooltip", "TTIP_PREFAB", stringData);
+				List<long> columnSameList = GetColumnSameList("Tooltip", "TTIP_PREFAB", prefabName);
 				if (columnSameList != null && columnSameList.Count > 0)
 				{
-					Dictionary<string, long> dictionary = new Dictionary<string, long>();
+					Dictionary<string, long> tooltipIDByControl = new Dictionary<string, long>();
 					for (int j = 0; j < columnSameList.Count; j++)
 					{
-						string stringData2 = cSVTable.GetStringData(columnSameList[j].ToString(), "TTIP_CONTROL");
+						string controlName = cSVTable.GetStringData(columnSameList[j].ToString(), "TTIP_CONTROL");
 						// Within one prefab, the first row for each control name wins, and
 						// empty-marked control names are ignored.
-						if (!IsEmptyData(stringData2) && !dictionary.ContainsKey(stringData2))
+						if (!IsEmptyData(controlName) && !tooltipIDByControl.ContainsKey(controlName))
 						{
-							dictionary.Add(stringData2, columnSameList[j]);
+							tooltipIDByControl.Add(controlName, columnSameList[j]);
 						}
 					}
-					TSingleton<CSDicDataManager>.Instance.SetTooltipControl(stringData, dictionary);
+					TSingleton<CSDicDataManager>.Instance.SetTooltipControl(prefabName, tooltipIDByControl);
 				}
 			}
 		}
@@ -1000,28 +1000,28 @@ public class CSVDataParser
 		{
 			// Groups row ids by QUEST_MSG_GID. Ids are unique within a group and keep key-list
 			// order. Non-numeric keys are skipped.
-			Dictionary<long, List<long>> dictionary = new Dictionary<long, List<long>>();
-			long num = 0L;
-			long result = 0L;
+			Dictionary<long, List<long>> questMsgIDsByGID = new Dictionary<long, List<long>>();
+			long questMsgGID = 0L;
+			long questMsgID = 0L;
 			List<string> keyList = cSVTable.GetKeyList();
 			for (int i = 0; i < keyList.Count; i++)
 			{
-				num = cSVTable.GetIntData(keyList[i], "QUEST_MSG_GID");
-				if (dictionary.ContainsKey(num))
+				questMsgGID = cSVTable.GetIntData(keyList[i], "QUEST_MSG_GID");
+				if (questMsgIDsByGID.ContainsKey(questMsgGID))
 				{
-					if (long.TryParse(keyList[i], out result) && !dictionary[num].Contains(result))
+					if (long.TryParse(keyList[i], out questMsgID) && !questMsgIDsByGID[questMsgGID].Contains(questMsgID))
 					{
-						dictionary[num].Add(result);
+						questMsgIDsByGID[questMsgGID].Add(questMsgID);
 					}
 				}
-				else if (long.TryParse(keyList[i], out result))
+				else if (long.TryParse(keyList[i], out questMsgID))
 				{
-					List<long> list = new List<long>();
-					list.Add(result);
-					dictionary.Add(num, list);
+					List<long> questMsgIDs = new List<long>();
+					questMsgIDs.Add(questMsgID);
+					questMsgIDsByGID.Add(questMsgGID, questMsgIDs);
 				}
 			}
-			TSingleton<CSDicDataManager>.Instance.SetInitQuestMessageGID(dictionary);
+			TSingleton<CSDicDataManager>.Instance.SetInitQuestMessageGID(questMsgIDsByGID);
 		}
 	}
 
@@ -1030,56 +1030,56 @@ public class CSVDataParser
 		CSVStream cSVTable = Instance.GetCSVTable("Replay");
 		if (cSVTable != null)
 		{
-			List<long> list = new List<long>();
-			long num = 0L;
+			List<long> replayIDs = new List<long>();
+			long replayID = 0L;
 			List<string> keyList = cSVTable.GetKeyList();
 			for (int i = 0; i < keyList.Count; i++)
 			{
-				long intData = cSVTable.GetIntData(keyList[i], "REPLAY_TYPE");
+				long replayType = cSVTable.GetIntData(keyList[i], "REPLAY_TYPE");
 				// Only rows with REPLAY_TYPE 30 or 31 take part.
-				if ((intData == 30 || intData == 31) && long.TryParse(keyList[i], out num) && !list.Contains(num))
+				if ((replayType == 30 || replayType == 31) && long.TryParse(keyList[i], out replayID) && !replayIDs.Contains(replayID))
 				{
-					list.Add(num);
+					replayIDs.Add(replayID);
 				}
 			}
-			Dictionary<long, Dictionary<long, List<long>>> dictionary = new Dictionary<long, Dictionary<long, List<long>>>();
-			long num2 = 0L;
-			long num3 = 0L;
+			Dictionary<long, Dictionary<long, List<long>>> replayIDsByEpisode = new Dictionary<long, Dictionary<long, List<long>>>();
+			long episodeType = 0L;
+			long chapterType = 0L;
 			// The sort makes each episode-and-chapter list ascending by replay id.
-			list.Sort();
-			for (int j = 0; j < list.Count; j++)
+			replayIDs.Sort();
+			for (int j = 0; j < replayIDs.Count; j++)
 			{
-				num2 = cSVTable.GetIntData(list[j].ToString(), "REPLAY_EPISODE_TYPE");
-				num3 = cSVTable.GetIntData(list[j].ToString(), "REPLAY_CHAPTER_TYPE");
+				episodeType = cSVTable.GetIntData(replayIDs[j].ToString(), "REPLAY_EPISODE_TYPE");
+				chapterType = cSVTable.GetIntData(replayIDs[j].ToString(), "REPLAY_CHAPTER_TYPE");
 				// Rows without a positive episode and chapter are left out of the map.
-				if (num2 <= 0 || num3 <= 0)
+				if (episodeType <= 0 || chapterType <= 0)
 				{
 					continue;
 				}
-				if (dictionary.ContainsKey(num2))
+				if (replayIDsByEpisode.ContainsKey(episodeType))
 				{
-					if (dictionary[num2].ContainsKey(num3))
+					if (replayIDsByEpisode[episodeType].ContainsKey(chapterType))
 					{
-						if (!dictionary[num2][num3].Contains(list[j]))
+						if (!replayIDsByEpisode[episodeType][chapterType].Contains(replayIDs[j]))
 						{
-							dictionary[num2][num3].Add(list[j]);
+							replayIDsByEpisode[episodeType][chapterType].Add(replayIDs[j]);
 						}
 						continue;
 					}
-					List<long> list2 = new List<long>();
-					list2.Add(list[j]);
-					dictionary[num2].Add(num3, list2);
+					List<long> chapterReplayIDs = new List<long>();
+					chapterReplayIDs.Add(replayIDs[j]);
+					replayIDsByEpisode[episodeType].Add(chapterType, chapterReplayIDs);
 				}
 				else
 				{
-					List<long> list2 = new List<long>();
-					list2.Add(list[j]);
-					Dictionary<long, List<long>> dictionary2 = new Dictionary<long, List<long>>();
-					dictionary2.Add(num3, list2);
-					dictionary.Add(num2, dictionary2);
+					List<long> chapterReplayIDs = new List<long>();
+					chapterReplayIDs.Add(replayIDs[j]);
+					Dictionary<long, List<long>> replayIDsByChapter = new Dictionary<long, List<long>>();
+					replayIDsByChapter.Add(chapterType, chapterReplayIDs);
+					replayIDsByEpisode.Add(episodeType, replayIDsByChapter);
 				}
 			}
-			TSingleton<CSDicDataManager>.Instance.SetInitReplayTID(dictionary);
+			TSingleton<CSDicDataManager>.Instance.SetInitReplayTID(replayIDsByEpisode);
 		}
 	}
 
@@ -1098,9 +1098,9 @@ public class CSVDataParser
 	{
 		// The dot followed by a space is removed first, then any dot left over. For example, "A·
 		// B·C" becomes "ABC".
-		string text = a_OriginSTR.Replace("· ", string.Empty);
-		text = text.Replace("·", string.Empty);
-		return text;
+		string cleanString = a_OriginSTR.Replace("· ", string.Empty);
+		cleanString = cleanString.Replace("·", string.Empty);
+		return cleanString;
 	}
 
 	private void Init_DicEnumAEBuffField()
