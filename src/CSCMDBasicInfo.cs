@@ -50,9 +50,9 @@ public class CSCMDBasicInfo
 
 	public string GetCMDName_BYTID(long CMD_TID)
 	{
-		string empty = string.Empty;
-		empty = CSVDataParser.Instance.GetKoreanName("CommanderTID", "CMD_NAME_CLIENT", CMD_TID);
-		if (empty == string.Empty)
+		string cmdName = string.Empty;
+		cmdName = CSVDataParser.Instance.GetKoreanName("CommanderTID", "CMD_NAME_CLIENT", CMD_TID);
+		if (cmdName == string.Empty)
 		{
 			if (CSUtils.IsDebug())
 			{
@@ -60,7 +60,7 @@ public class CSCMDBasicInfo
 			}
 			return string.Empty;
 		}
-		return empty;
+		return cmdName;
 	}
 
 	/// <summary>
@@ -70,9 +70,9 @@ public class CSCMDBasicInfo
 	public string GetCMDGradeName_BYTID(long CMD_TID)
 	{
 		string localString = CSUtils.GetLocalString("CSCMDBasicInfo__33");
-		string text = string.Empty;
-		text = CSVDataParser.Instance.GetKoreanName("CommanderTID", "CMD_NAME_CLIENT", CMD_TID);
-		if (text == string.Empty)
+		string cmdName = string.Empty;
+		cmdName = CSVDataParser.Instance.GetKoreanName("CommanderTID", "CMD_NAME_CLIENT", CMD_TID);
+		if (cmdName == string.Empty)
 		{
 			if (CSUtils.IsDebug())
 			{
@@ -81,7 +81,7 @@ public class CSCMDBasicInfo
 			return string.Empty;
 		}
 		long cMDGrade_BYTID = GetCMDGrade_BYTID(CMD_TID);
-		localString = string.Format(localString, cMDGrade_BYTID, text);
+		localString = string.Format(localString, cMDGrade_BYTID, cmdName);
 		return localString;
 	}
 
@@ -91,15 +91,15 @@ public class CSCMDBasicInfo
 	/// </summary>
 	public string GetCMDName(long cmd_uid)
 	{
-		long cSVIntData = CSVDataParser.Instance.GetCSVIntData("Commander", "CMD_NAME_CLIENT", cmd_uid);
-		return LanvoTra.StringManager.Instance.GetStringByID(cSVIntData.ToString());
+		long nameStringID = CSVDataParser.Instance.GetCSVIntData("Commander", "CMD_NAME_CLIENT", cmd_uid);
+		return LanvoTra.StringManager.Instance.GetStringByID(nameStringID.ToString());
 	}
 
 	public string GetCMDTitle_BYTID(long CMD_TID)
 	{
-		string empty = string.Empty;
-		empty = CSVDataParser.Instance.GetKoreanName("CommanderTID", "CMD_TITLE", CMD_TID);
-		if (empty == string.Empty)
+		string cmdTitle = string.Empty;
+		cmdTitle = CSVDataParser.Instance.GetKoreanName("CommanderTID", "CMD_TITLE", CMD_TID);
+		if (cmdTitle == string.Empty)
 		{
 			if (CSUtils.IsDebug())
 			{
@@ -107,85 +107,85 @@ public class CSCMDBasicInfo
 			}
 			return string.Empty;
 		}
-		return empty;
+		return cmdTitle;
 	}
 
 	public string GetCMDTitle(long cmd_uid)
 	{
-		long cSVIntData = CSVDataParser.Instance.GetCSVIntData("Commander", "CMD_TITLE", cmd_uid);
-		return LanvoTra.StringManager.Instance.GetStringByID(cSVIntData.ToString());
+		long titleStringID = CSVDataParser.Instance.GetCSVIntData("Commander", "CMD_TITLE", cmd_uid);
+		return LanvoTra.StringManager.Instance.GetStringByID(titleStringID.ToString());
 	}
 
 	public string GetCMDIconName(long a_UID)
 	{
-		string empty = string.Empty;
+		string iconName = string.Empty;
 		if (a_UID > 0)
 		{
 			long cMD_TID = CSPlayer.Instance.GetCMD_TID(a_UID);
 			if (cMD_TID > 0)
 			{
-				empty = CSVDataParser.Instance.GetCSVData("CommanderTID", "CMD_PORTRAIT_MR", cMD_TID);
+				iconName = CSVDataParser.Instance.GetCSVData("CommanderTID", "CMD_PORTRAIT_MR", cMD_TID);
 			}
 		}
-		return empty;
+		return iconName;
 	}
 
 	public string GetCMDIconName_TID(long a_TID)
 	{
-		string empty = string.Empty;
+		string iconName = string.Empty;
 		if (a_TID > 0)
 		{
-			empty = CSVDataParser.Instance.GetCSVData("CommanderTID", "CMD_PORTRAIT_MR", a_TID);
+			iconName = CSVDataParser.Instance.GetCSVData("CommanderTID", "CMD_PORTRAIT_MR", a_TID);
 		}
-		return empty;
+		return iconName;
 	}
 
 	public string GetCMDIllustrationName(long a_UID)
 	{
-		string empty = string.Empty;
+		string illustrationName = string.Empty;
 		if (a_UID > 0)
 		{
 			long cMD_TID = CSPlayer.Instance.GetCMD_TID(a_UID);
 			if (cMD_TID > 0)
 			{
-				empty = CSVDataParser.Instance.GetCSVData("CommanderTID", "CMD_PORTRAIT_FR", cMD_TID);
+				illustrationName = CSVDataParser.Instance.GetCSVData("CommanderTID", "CMD_PORTRAIT_FR", cMD_TID);
 			}
 		}
-		return empty;
+		return illustrationName;
 	}
 
 	public string GetCMDIllustrationName_TID(long a_TID)
 	{
-		string empty = string.Empty;
+		string illustrationName = string.Empty;
 		if (a_TID > 0)
 		{
-			empty = CSVDataParser.Instance.GetCSVData("CommanderTID", "CMD_PORTRAIT_FR", a_TID);
+			illustrationName = CSVDataParser.Instance.GetCSVData("CommanderTID", "CMD_PORTRAIT_FR", a_TID);
 		}
-		return empty;
+		return illustrationName;
 	}
 
 	public string GetCMDLargeIllustrationName(long a_UID)
 	{
-		string empty = string.Empty;
+		string illustrationName = string.Empty;
 		if (a_UID > 0)
 		{
 			long cMD_TID = CSPlayer.Instance.GetCMD_TID(a_UID);
 			if (cMD_TID > 0)
 			{
-				empty = CSVDataParser.Instance.GetCSVData("CommanderTID", "CMD_PORTRAIT_BR", cMD_TID);
+				illustrationName = CSVDataParser.Instance.GetCSVData("CommanderTID", "CMD_PORTRAIT_BR", cMD_TID);
 			}
 		}
-		return empty;
+		return illustrationName;
 	}
 
 	public string GetCMDLargeIllustrationName_TID(long a_TID)
 	{
-		string empty = string.Empty;
+		string illustrationName = string.Empty;
 		if (a_TID > 0)
 		{
-			empty = CSVDataParser.Instance.GetCSVData("CommanderTID", "CMD_PORTRAIT_BR", a_TID);
+			illustrationName = CSVDataParser.Instance.GetCSVData("CommanderTID", "CMD_PORTRAIT_BR", a_TID);
 		}
-		return empty;
+		return illustrationName;
 	}
 
 	public long GetCMDLevel(long CMD_UID)
@@ -254,29 +254,29 @@ public class CSCMDBasicInfo
 	/// </summary>
 	public string GetCMDEnchantIcon(long a_EnchantLV)
 	{
-		string empty = string.Empty;
+		string enchantIcon = string.Empty;
 		if (1 <= a_EnchantLV && a_EnchantLV <= 5)
 		{
 			switch (a_EnchantLV - 1)
 			{
 			case 0L:
-				empty = "Common_1036";
+				enchantIcon = "Common_1036";
 				break;
 			case 1L:
-				empty = "Common_1037";
+				enchantIcon = "Common_1037";
 				break;
 			case 2L:
-				empty = "Common_1038";
+				enchantIcon = "Common_1038";
 				break;
 			case 3L:
-				empty = "Common_1039";
+				enchantIcon = "Common_1039";
 				break;
 			case 4L:
-				empty = "Common_1040";
+				enchantIcon = "Common_1040";
 				break;
 			}
 		}
-		return empty;
+		return enchantIcon;
 	}
 
 	public long GetCMDCurEnchantLV(long a_CMDUID)
@@ -336,10 +336,10 @@ public class CSCMDBasicInfo
 		if (cmdUID > 0)
 		{
 			long cMDCurGrade = GetCMDCurGrade(cmdUID);
-			string b = "EXP_REQ_" + cMDCurGrade;
+			string expColumn = "EXP_REQ_" + cMDCurGrade;
 			for (int i = 1; i <= level; i++)
 			{
-				result += CSVDataParser.Instance.GetCSVIntData("Exp", b, i);
+				result += CSVDataParser.Instance.GetCSVIntData("Exp", expColumn, i);
 			}
 		}
 		return result;
@@ -370,28 +370,28 @@ public class CSCMDBasicInfo
 		long cMDMinGradeMasteryTID = GetCMDMinGradeMasteryTID(a_CMDUID);
 		if (cMDMinGradeMasteryTID > 0)
 		{
-			long cSVIntData = CSVDataParser.Instance.GetCSVIntData("CMDMastery", "CMDMSTR_STR", cMDMinGradeMasteryTID);
-			if (cSVIntData > 0)
+			long masteryValue = CSVDataParser.Instance.GetCSVIntData("CMDMastery", "CMDMSTR_STR", cMDMinGradeMasteryTID);
+			if (masteryValue > 0)
 			{
 				stringBuilder.Append(CSUtils.GetLocalString("CSCMDBasicInfo__28"));
 				stringBuilder.Append("+");
-				stringBuilder.Append(cSVIntData);
+				stringBuilder.Append(masteryValue);
 			}
-			cSVIntData = CSVDataParser.Instance.GetCSVIntData("CMDMastery", "CMDMSTR_INT", cMDMinGradeMasteryTID);
-			if (cSVIntData > 0)
+			masteryValue = CSVDataParser.Instance.GetCSVIntData("CMDMastery", "CMDMSTR_INT", cMDMinGradeMasteryTID);
+			if (masteryValue > 0)
 			{
 				stringBuilder.Append(" ");
 				stringBuilder.Append(CSUtils.GetLocalString("CSCMDBasicInfo__29"));
 				stringBuilder.Append("+");
-				stringBuilder.Append(cSVIntData);
+				stringBuilder.Append(masteryValue);
 			}
-			cSVIntData = CSVDataParser.Instance.GetCSVIntData("CMDMastery", "CMDMSTR_WIL", cMDMinGradeMasteryTID);
-			if (cSVIntData > 0)
+			masteryValue = CSVDataParser.Instance.GetCSVIntData("CMDMastery", "CMDMSTR_WIL", cMDMinGradeMasteryTID);
+			if (masteryValue > 0)
 			{
 				stringBuilder.Append(" ");
 				stringBuilder.Append(CSUtils.GetLocalString("CSCMDBasicInfo__30"));
 				stringBuilder.Append("+");
-				stringBuilder.Append(cSVIntData);
+				stringBuilder.Append(masteryValue);
 			}
 		}
 		stringBuilder.AppendLine();
@@ -400,19 +400,19 @@ public class CSCMDBasicInfo
 		long cMDMaxAwakening = GetCMDMaxAwakening(a_CMDUID);
 		for (int i = 1; i <= cMDMaxAwakening; i++)
 		{
-			string empty = string.Empty;
+			string awakenDesc = string.Empty;
 			long cMDAwakenTID = GetCMDAwakenTID(a_CMDUID, i);
-			long cSVIntData2 = CSVDataParser.Instance.GetCSVIntData("CMDAwaken", "CMDAWK_AE", cMDAwakenTID);
-			if (cSVIntData2 > 0)
+			long awakenAEID = CSVDataParser.Instance.GetCSVIntData("CMDAwaken", "CMDAWK_AE", cMDAwakenTID);
+			if (awakenAEID > 0)
 			{
-				empty = CSVDataParser.Instance.GetKoreanName("AE_Commander", "CAE_DESC", cSVIntData2);
+				awakenDesc = CSVDataParser.Instance.GetKoreanName("AE_Commander", "CAE_DESC", awakenAEID);
 				stringBuilder.Append(i);
 				stringBuilder.Append(CSUtils.GetLocalString("CSCMDBasicInfo__32"));
-				stringBuilder.Append(empty);
+				stringBuilder.Append(awakenDesc);
 			}
 			// Line breaks go only between entries that produced text and never after the last
 			// level, so the tooltip has no trailing blank line.
-			if (!string.IsNullOrEmpty(empty) && i < cMDMaxAwakening)
+			if (!string.IsNullOrEmpty(awakenDesc) && i < cMDMaxAwakening)
 			{
 				stringBuilder.AppendLine();
 			}
@@ -492,10 +492,10 @@ public class CSCMDBasicInfo
 	{
 		if (CMD_TID > 0)
 		{
-			long cSVIntData = CSVDataParser.Instance.GetCSVIntData("CommanderTID", "CMD_CUR_TMOS", CMD_TID);
-			if (cSVIntData > 0)
+			long mosTID = CSVDataParser.Instance.GetCSVIntData("CommanderTID", "CMD_CUR_TMOS", CMD_TID);
+			if (mosTID > 0)
 			{
-				return cSVIntData;
+				return mosTID;
 			}
 		}
 		return 0L;
@@ -511,14 +511,14 @@ public class CSCMDBasicInfo
 		long cMDMOSTID = GetCMDMOSTID(a_CMDUID);
 		if (cMDMOSTID > 0)
 		{
-			long num = CSPlayer.Instance.GetCmdIDbyItemEID_All(itemUID);
-			if (num > 0)
+			long ownerCmdUID = CSPlayer.Instance.GetCmdIDbyItemEID_All(itemUID);
+			if (ownerCmdUID > 0)
 			{
 				result = false;
 			}
 			else
 			{
-				long intData = CSVDataParser.Instance.GetIntData("Mos", "MOS_TYPE", cMDMOSTID);
+				long mosType = CSVDataParser.Instance.GetIntData("Mos", "MOS_TYPE", cMDMOSTID);
 				long itemType = CSItemBasicInfo.Instance.GetItemType(itemUID);
 				long itemDetailType = CSItemBasicInfo.Instance.GetItemDetailType(itemUID);
 				// For item type 10, MOS types 1 and 2 each accept only one detail type. Types 3
@@ -526,7 +526,7 @@ public class CSCMDBasicInfo
 				// unrestricted.
 				if (itemType == 10)
 				{
-					switch (intData)
+					switch (mosType)
 					{
 					case 1L:
 						if (itemDetailType != 11)
@@ -565,9 +565,9 @@ public class CSCMDBasicInfo
 		long cMDMOSTID = GetCMDMOSTID(a_CMDUID);
 		if (cMDMOSTID > 0)
 		{
-			long intData = CSVDataParser.Instance.GetIntData("Mos", "MOS_TYPE", cMDMOSTID);
+			long mosType = CSVDataParser.Instance.GetIntData("Mos", "MOS_TYPE", cMDMOSTID);
 			long cMDCurGrade = GetCMDCurGrade(a_CMDUID);
-			result = intData * 100 + cMDCurGrade;
+			result = mosType * 100 + cMDCurGrade;
 		}
 		return result;
 	}
@@ -583,11 +583,11 @@ public class CSCMDBasicInfo
 		if (cMDMOSTID > 0)
 		{
 			long cMDCurGrade = GetCMDCurGrade(a_CMDUID);
-			long intData = CSVDataParser.Instance.GetIntData("Mos", "MOS_TYPE", cMDMOSTID);
+			long mosType = CSVDataParser.Instance.GetIntData("Mos", "MOS_TYPE", cMDMOSTID);
 			long cMDCurAwakening = GetCMDCurAwakening(a_CMDUID);
 			if (cMDCurAwakening > 0)
 			{
-				result = intData * 100 + cMDCurAwakening;
+				result = mosType * 100 + cMDCurAwakening;
 			}
 		}
 		return result;
@@ -597,10 +597,10 @@ public class CSCMDBasicInfo
 	{
 		if (CMD_TID > 0)
 		{
-			long cSVIntData = CSVDataParser.Instance.GetCSVIntData("CommanderTID", "CMD_CUR_TMOS", CMD_TID);
-			if (cSVIntData > 0)
+			long mosTID = CSVDataParser.Instance.GetCSVIntData("CommanderTID", "CMD_CUR_TMOS", CMD_TID);
+			if (mosTID > 0)
 			{
-				return CSVDataParser.Instance.GetCSVData("Mos", "MOS_ICON", cSVIntData);
+				return CSVDataParser.Instance.GetCSVData("Mos", "MOS_ICON", mosTID);
 			}
 		}
 		return string.Empty;
@@ -638,9 +638,9 @@ public class CSCMDBasicInfo
 			PlayerData.Commander commander = CSPlayer.Instance.GetCommander(a_CMDUID);
 			if (commander != null)
 			{
-				long varValue = commander.GetVarValue(121);
+				long lockState = commander.GetVarValue(121);
 				// Only a stored 1 counts as locked. Any other value reads as unlocked.
-				if (varValue == 1)
+				if (lockState == 1)
 				{
 					result = true;
 				}
@@ -689,7 +689,7 @@ public class CSCMDBasicInfo
 
 	public string GetCMDMaterialTypeIcon(long a_CMDUID)
 	{
-		string empty = string.Empty;
+		string materialTypeIcon = string.Empty;
 		if (a_CMDUID > 0)
 		{
 			CSEnum.COMMANDER.MATERIAL_TYPE cMDMaterialType = GetCMDMaterialType(a_CMDUID);
@@ -701,28 +701,28 @@ public class CSCMDBasicInfo
 				{
 					break;
 				}
-				empty = "Commander_1026";
+				materialTypeIcon = "Commander_1026";
 				break;
 			case CSEnum.COMMANDER.MATERIAL_TYPE.REINFORCE:
-				empty = "Commander_1026";
+				materialTypeIcon = "Commander_1026";
 				break;
 			case CSEnum.COMMANDER.MATERIAL_TYPE.FORMATION:
-				empty = "Commander_1026";
+				materialTypeIcon = "Commander_1026";
 				break;
 			case CSEnum.COMMANDER.MATERIAL_TYPE.EVOLUTION:
-				empty = "Commander_1026";
+				materialTypeIcon = "Commander_1026";
 				break;
 			case CSEnum.COMMANDER.MATERIAL_TYPE.AWAKENING:
-				empty = "Commander_1026";
+				materialTypeIcon = "Commander_1026";
 				break;
 			}
 		}
-		return empty;
+		return materialTypeIcon;
 	}
 
 	public string GetCMDMaterialTypeName(long a_CMDUID)
 	{
-		string empty = string.Empty;
+		string materialTypeName = string.Empty;
 		if (a_CMDUID > 0)
 		{
 			CSEnum.COMMANDER.MATERIAL_TYPE cMDMaterialType = GetCMDMaterialType(a_CMDUID);
@@ -733,23 +733,23 @@ public class CSCMDBasicInfo
 				{
 					break;
 				}
-				empty = CSUtils.GetLocalString("CSCMDBasicInfo__26");
+				materialTypeName = CSUtils.GetLocalString("CSCMDBasicInfo__26");
 				break;
 			case CSEnum.COMMANDER.MATERIAL_TYPE.REINFORCE:
-				empty = CSUtils.GetLocalString("CSCMDBasicInfo__1");
+				materialTypeName = CSUtils.GetLocalString("CSCMDBasicInfo__1");
 				break;
 			case CSEnum.COMMANDER.MATERIAL_TYPE.FORMATION:
-				empty = CSUtils.GetLocalString("CSCMDBasicInfo__23");
+				materialTypeName = CSUtils.GetLocalString("CSCMDBasicInfo__23");
 				break;
 			case CSEnum.COMMANDER.MATERIAL_TYPE.EVOLUTION:
-				empty = CSUtils.GetLocalString("CSCMDBasicInfo__24");
+				materialTypeName = CSUtils.GetLocalString("CSCMDBasicInfo__24");
 				break;
 			case CSEnum.COMMANDER.MATERIAL_TYPE.AWAKENING:
-				empty = CSUtils.GetLocalString("CSCMDBasicInfo__25");
+				materialTypeName = CSUtils.GetLocalString("CSCMDBasicInfo__25");
 				break;
 			}
 		}
-		return empty;
+		return materialTypeName;
 	}
 
 	public bool IsCMDSquadFormation(long a_CMDUID)
@@ -785,8 +785,8 @@ public class CSCMDBasicInfo
 			long calculateNumber = CSReadOnly.DEF_SQUAD_FORMATION_COUNT_MAX + CSReadOnly.DEF_SQUAD_REINFORCE_COUNT_MAX;
 			for (int i = 0; i < calculateNumber; i++)
 			{
-				long varValue = formationPosBySquad_ID.GetVarValue(CSVDataParser.Instance.GetEnum_Fin_Pos_Cmd(i));
-				if (varValue > 0 && varValue == a_CMDUID)
+				long posCmdUID = formationPosBySquad_ID.GetVarValue(CSVDataParser.Instance.GetEnum_Fin_Pos_Cmd(i));
+				if (posCmdUID > 0 && posCmdUID == a_CMDUID)
 				{
 					result = true;
 				}
@@ -865,8 +865,8 @@ public class CSCMDBasicInfo
 		long result = 1L;
 		if (a_CMDTID > 0)
 		{
-			string cSVData = CSVDataParser.Instance.GetCSVData("CommanderTID", "CMD_SPR", a_CMDTID);
-			if (!string.IsNullOrEmpty(cSVData) && cSVData.Contains("CMD_M"))
+			string sprName = CSVDataParser.Instance.GetCSVData("CommanderTID", "CMD_SPR", a_CMDTID);
+			if (!string.IsNullOrEmpty(sprName) && sprName.Contains("CMD_M"))
 			{
 				result = 0L;
 			}
@@ -950,34 +950,34 @@ public class CSCMDBasicInfo
 		}
 		else
 		{
-			long cMDGrade_BYTID = a_ChampionUID;
-			long cSVIntData = CSVDataParser.Instance.GetCSVIntData("CommanderTID", "CMD_GRADE", cMDGrade_BYTID);
+			long cmdTID = a_ChampionUID;
+			long cmdGrade = CSVDataParser.Instance.GetCSVIntData("CommanderTID", "CMD_GRADE", cmdTID);
 			if (a_Index == 1)
 			{
-				long cSVIntData2 = CSVDataParser.Instance.GetCSVIntData("CommanderTID", "CMD_CUR_TMOS", cMDGrade_BYTID);
-				result = CSVDataParser.Instance.GetCSVIntData("Mos", "MOS_TASK_BS", cSVIntData2);
+				long mosTID = CSVDataParser.Instance.GetCSVIntData("CommanderTID", "CMD_CUR_TMOS", cmdTID);
+				result = CSVDataParser.Instance.GetCSVIntData("Mos", "MOS_TASK_BS", mosTID);
 			}
 			else if (a_Index == 2)
 			{
-				long cSVIntData3 = CSVDataParser.Instance.GetCSVIntData("CommanderTID", "CMD_CUR_TMOS", cMDGrade_BYTID);
-				result = CSVDataParser.Instance.GetCSVIntData("Mos", "MOS_TASK_1", cSVIntData3);
+				long mosTID = CSVDataParser.Instance.GetCSVIntData("CommanderTID", "CMD_CUR_TMOS", cmdTID);
+				result = CSVDataParser.Instance.GetCSVIntData("Mos", "MOS_TASK_1", mosTID);
 			}
 			else if (a_Index == 3)
 			{
-				long cSVIntData4 = CSVDataParser.Instance.GetCSVIntData("CommanderTID", "CMD_CUR_TMOS", cMDGrade_BYTID);
-				result = CSVDataParser.Instance.GetCSVIntData("Mos", "MOS_TASK_2", cSVIntData4);
+				long mosTID = CSVDataParser.Instance.GetCSVIntData("CommanderTID", "CMD_CUR_TMOS", cmdTID);
+				result = CSVDataParser.Instance.GetCSVIntData("Mos", "MOS_TASK_2", mosTID);
 			}
 			else if (a_Index == 4)
 			{
-				result = CSVDataParser.Instance.GetCSVIntData("CommanderTID", "CMD_GET_SKILL_1", cMDGrade_BYTID);
+				result = CSVDataParser.Instance.GetCSVIntData("CommanderTID", "CMD_GET_SKILL_1", cmdTID);
 			}
 			else if (a_Index == 5)
 			{
-				result = CSVDataParser.Instance.GetCSVIntData("CommanderTID", "CMD_GET_SKILL_2", cMDGrade_BYTID);
+				result = CSVDataParser.Instance.GetCSVIntData("CommanderTID", "CMD_GET_SKILL_2", cmdTID);
 			}
 			else if (a_Index == 6)
 			{
-				result = CSVDataParser.Instance.GetCSVIntData("CommanderTID", "CMD_TPSK_SP", cMDGrade_BYTID);
+				result = CSVDataParser.Instance.GetCSVIntData("CommanderTID", "CMD_TPSK_SP", cmdTID);
 			}
 			// The three MOS skills are stored as a base ID and raised by the grade. For example,
 			// base 5000 at grade 3 gives 5002. A missing base of 0 is not shifted.
@@ -985,7 +985,7 @@ public class CSCMDBasicInfo
 			{
 				if (result > 0)
 				{
-					result += cSVIntData - 1;
+					result += cmdGrade - 1;
 				}
 			}
 		}
@@ -1048,9 +1048,9 @@ public class CSCMDBasicInfo
 	{
 		bool result = false;
 		long cMDLevel = GetCMDLevel(cmdUID);
-		long num = 0L;
-		num = GetSkillOpenLevel(cmdUID, skillIndex);
-		if (cMDLevel >= num)
+		long skillOpenLevel = 0L;
+		skillOpenLevel = GetSkillOpenLevel(cmdUID, skillIndex);
+		if (cMDLevel >= skillOpenLevel)
 		{
 			result = true;
 		}
@@ -1085,56 +1085,56 @@ public class CSCMDBasicInfo
 
 	public List<long> GetSkillOpenIndexList(long a_CMDUID)
 	{
-		List<long> list = new List<long>();
+		List<long> openIndexList = new List<long>();
 		if (a_CMDUID > 0)
 		{
 			PlayerData.Commander commander = CSPlayer.Instance.GetCommander(a_CMDUID);
 			if (commander != null)
 			{
-				commander.GetData(105L, out long a_Data);
+				commander.GetData(105L, out long cmdLevel);
 				// The level is compared against the value kept from before the battle. A skill is
 				// reported once, when its open level lies in (old, new]. For example, old 14 and
 				// new 16 lists CMD_1 only. Ungated skills with level 0 are never listed.
 				long oldValue = (long)CSBattleObjectMgr.Instance.m_Battledata.GetOldValue(a_CMDUID, (ENUMLIST)40105);
-				if (a_Data > oldValue)
+				if (cmdLevel > oldValue)
 				{
 					long length = EnumHelper.GetLength<SkillIndexDef>();
-					for (long num = 1L; num <= length; num++)
+					for (long skillIndex = 1L; skillIndex <= length; skillIndex++)
 					{
-						long skillOpenLevel = GetSkillOpenLevel(a_CMDUID, (SkillIndexDef)num);
-						if (skillOpenLevel > oldValue && a_Data >= skillOpenLevel)
+						long skillOpenLevel = GetSkillOpenLevel(a_CMDUID, (SkillIndexDef)skillIndex);
+						if (skillOpenLevel > oldValue && cmdLevel >= skillOpenLevel)
 						{
-							list.Add(num);
+							openIndexList.Add(skillIndex);
 						}
 					}
 				}
 			}
 		}
-		return list;
+		return openIndexList;
 	}
 
 	public List<long> GetSkillOpenIndexList(long a_CMDUID, long prevLV, long currLV)
 	{
-		List<long> list = new List<long>();
+		List<long> openIndexList = new List<long>();
 		if (a_CMDUID > 0)
 		{
 			PlayerData.Commander commander = CSPlayer.Instance.GetCommander(a_CMDUID);
 			if (commander != null && currLV > prevLV)
 			{
 				long length = EnumHelper.GetLength<SkillIndexDef>();
-				for (long num = 1L; num <= length; num++)
+				for (long skillIndex = 1L; skillIndex <= length; skillIndex++)
 				{
-					long skillOpenLevel = GetSkillOpenLevel(a_CMDUID, (SkillIndexDef)num);
+					long skillOpenLevel = GetSkillOpenLevel(a_CMDUID, (SkillIndexDef)skillIndex);
 					// This uses the same crossing rule with levels supplied by the caller. Nothing
 					// is returned unless currLV is above prevLV.
 					if (skillOpenLevel > prevLV && currLV >= skillOpenLevel)
 					{
-						list.Add(num);
+						openIndexList.Add(skillIndex);
 					}
 				}
 			}
 		}
-		return list;
+		return openIndexList;
 	}
 
 	public long GetCMDVisitPriceSilver(long a_UID)
@@ -1200,34 +1200,34 @@ public class CSCMDBasicInfo
 	{
 		// This reads the grade from the Commander table, whereas GetCMDColorByOriginID reads it
 		// from CommanderTID.
-		long cSVIntData = CSVDataParser.Instance.GetCSVIntData("Commander", "CMD_GRADE", cmd_uid);
-		return Instance.GetCMDColor(cSVIntData);
+		long cmdGrade = CSVDataParser.Instance.GetCSVIntData("Commander", "CMD_GRADE", cmd_uid);
+		return Instance.GetCMDColor(cmdGrade);
 	}
 
 	public Color GetCMDColorByOriginID(long OriginID)
 	{
-		long cSVIntData = CSVDataParser.Instance.GetCSVIntData("CommanderTID", "CMD_GRADE", OriginID);
-		return GetCMDColor(cSVIntData);
+		long cmdGrade = CSVDataParser.Instance.GetCSVIntData("CommanderTID", "CMD_GRADE", OriginID);
+		return GetCMDColor(cmdGrade);
 	}
 
 	public string GetCMDGradeColor(long cmdUID)
 	{
-		string empty = string.Empty;
+		string gradeColor = string.Empty;
 		long cMDCurGrade = GetCMDCurGrade(cmdUID);
 		// A grade of 0 for an unknown UID also falls into the normal color.
 		if (cMDCurGrade < 5)
 		{
-			empty = CSReadOnly.LBL_COLOR_HEX_CMD_NORMAL;
+			gradeColor = CSReadOnly.LBL_COLOR_HEX_CMD_NORMAL;
 		}
 		else if (cMDCurGrade == 5)
 		{
-			empty = CSReadOnly.LBL_COLOR_HEX_CMD_RARE;
+			gradeColor = CSReadOnly.LBL_COLOR_HEX_CMD_RARE;
 		}
 		else if (cMDCurGrade >= 6)
 		{
-			empty = CSReadOnly.LBL_COLOR_HEX_CMD_UNIQUE;
+			gradeColor = CSReadOnly.LBL_COLOR_HEX_CMD_UNIQUE;
 		}
-		return empty;
+		return gradeColor;
 	}
 
 	/// <summary>
@@ -1335,7 +1335,7 @@ public class CSCMDBasicInfo
 	{
 		// There are six rows of six prices. The row is the grade offset and the column is the
 		// number of earlier changes. The index must stay below 36.
-		int[] array = new int[36]
+		int[] priceTable = new int[36]
 		{
 			5, 5, 3, 3, 2, 2, 20, 18, 16, 14,
 			12, 10, 50, 45, 40, 35, 30, 25, 100, 90,
@@ -1344,13 +1344,13 @@ public class CSCMDBasicInfo
 		};
 		// changedCount is capped at 5 from above only, so callers must pass 0 or more.
 		changedCount = Math.Min(changedCount, 5);
-		int num = grade - 4;
-		num = Math.Max(num, 0);
-		num = Math.Min(num, 5);
+		int gradeRow = grade - 4;
+		gradeRow = Math.Max(gradeRow, 0);
+		gradeRow = Math.Min(gradeRow, 5);
 		// Grades 4 and below share row 0, and grades 9 and above share row 5. For example, grade 6
 		// with 2 changes gives 2*6+2 = 14, which holds 40.
-		int num2 = num * 6 + changedCount;
-		return array[num2];
+		int priceIndex = gradeRow * 6 + changedCount;
+		return priceTable[priceIndex];
 	}
 
 	/// <summary>
@@ -1560,41 +1560,41 @@ public class CSCMDBasicInfo
 
 	public List<string> GetStringNameOfAEPowerList(long AEID, int Index, out bool isSignal)
 	{
-		string empty = string.Empty;
-		List<string> list = new List<string>();
+		string powerText = string.Empty;
+		List<string> powerList = new List<string>();
 		isSignal = true;
-		long result;
+		long propertyID;
 		CSVStream csvTable = CSVDataParser.Instance.GetCSVTable("AEProperty");
 		List<string> keyList = csvTable.GetKeyList();
 		for (int i = 0; i < keyList.Count; i++)
 		{
-			string text = keyList[i];
-			result = CSVStream.GetInt(text);
-			string engName = csvTable.GetStringData(text, "AP_ENGNAME");
-			long cSVIntData = CSVDataParser.Instance.GetCSVIntData("AE_Commander", engName, AEID);
+			string propertyKey = keyList[i];
+			propertyID = CSVStream.GetInt(propertyKey);
+			string engName = csvTable.GetStringData(propertyKey, "AP_ENGNAME");
+			long powerValue = CSVDataParser.Instance.GetCSVIntData("AE_Commander", engName, AEID);
 			// Zero and the table's error value mean that AE row has no such property, so they are
 			// skipped.
-			if (cSVIntData != 0L && cSVIntData != GlobalVar.ErrorValue)
+			if (powerValue != 0L && powerValue != GlobalVar.ErrorValue)
 			{
-				string text2 = string.Empty;
+				string valueText = string.Empty;
 				// Only positive values get a "+" prefix. Negative values already carry their minus
 				// sign from ToString.
-				if (cSVIntData > 0)
+				if (powerValue > 0)
 				{
-					text2 = "+";
+					valueText = "+";
 				}
-				text2 += GetStringOfSupprotBuffValue(engName, cSVIntData);
-				empty = CSVDataParser.Instance.GetKoreanName("AEProperty", "AP_KORNAME", result) + " " + text2;
-				list.Add(empty);
+				valueText += GetStringOfSupprotBuffValue(engName, powerValue);
+				powerText = CSVDataParser.Instance.GetKoreanName("AEProperty", "AP_KORNAME", propertyID) + " " + valueText;
+				powerList.Add(powerText);
 				// Index is 1-based and counts only the entries added to the list, not the table
 				// rows. isSignal turns false when that entry is negative.
-				if (list.Count == Index && cSVIntData < 0)
+				if (powerList.Count == Index && powerValue < 0)
 				{
 					isSignal = false;
 				}
 			}
 		}
-		return list;
+		return powerList;
 	}
 
 	/// <summary>
@@ -1614,8 +1614,8 @@ public class CSCMDBasicInfo
 			float varValue = commander.GetVarValue(106);
 			float varValue2 = commander.GetVarValue(107);
 			float varValue3 = commander.GetVarValue(108);
-			float varValue4 = commander.GetVarValue(109);
-			float varValue5 = commander.GetVarValue(114);
+			float enchantLv = commander.GetVarValue(109);
+			float grade = commander.GetVarValue(114);
 			switch (Position)
 			{
 			case 10:
@@ -1627,12 +1627,12 @@ public class CSCMDBasicInfo
 				// GetCMDCurGrade reads. The bonus is (106+107+108) * (1 + enchant*0.2) * grade /
 				// 8. For example, a sum of 300 at enchant 2 and grade 4 gives 300 * 1.4 * 4 / 8 =
 				// 210.
-				float num = varValue + varValue2 + varValue3;
-				float num2 = 1f + varValue4 * 0.2f;
-				float num3 = varValue5;
-				float num4 = num * num2 * num3 / 8f;
-				PlusValue1 = (long)num4;
-				PlusValue2 = (long)num4;
+				float statSum = varValue + varValue2 + varValue3;
+				float enchantRate = 1f + enchantLv * 0.2f;
+				float gradeFactor = grade;
+				float bonusValue = statSum * enchantRate * gradeFactor / 8f;
+				PlusValue1 = (long)bonusValue;
+				PlusValue2 = (long)bonusValue;
 				break;
 			}
 			case 11:
@@ -1640,13 +1640,13 @@ public class CSCMDBasicInfo
 				result = 4011L;
 				PlusType1 = 100023L;
 				PlusType2 = 100024L;
-				float num = varValue + varValue2 + varValue3;
-				float num2 = 1f + varValue4 * 0.2f;
-				float num3 = varValue5;
+				float statSum = varValue + varValue2 + varValue3;
+				float enchantRate = 1f + enchantLv * 0.2f;
+				float gradeFactor = grade;
 				// This position divides by 16 instead of 8 and fills only the first bonus, so
 				// PlusValue2 stays 0. The cast to long truncates, so 52.9 becomes 52.
-				float num5 = num * num2 * num3 / 16f;
-				PlusValue1 = (long)num5;
+				float bonusValue = statSum * enchantRate * gradeFactor / 16f;
+				PlusValue1 = (long)bonusValue;
 				PlusValue2 = 0L;
 				break;
 			}
@@ -1655,12 +1655,12 @@ public class CSCMDBasicInfo
 				result = 4021L;
 				PlusType1 = 100008L;
 				PlusType2 = 100016L;
-				float num = varValue + varValue2 + varValue3;
-				float num2 = 1f + varValue4 * 0.2f;
-				float num3 = varValue5;
-				float num6 = num * num2 * num3 / 8f;
-				PlusValue1 = (long)num6;
-				PlusValue2 = (long)num6;
+				float statSum = varValue + varValue2 + varValue3;
+				float enchantRate = 1f + enchantLv * 0.2f;
+				float gradeFactor = grade;
+				float bonusValue = statSum * enchantRate * gradeFactor / 8f;
+				PlusValue1 = (long)bonusValue;
+				PlusValue2 = (long)bonusValue;
 				break;
 			}
 			}
@@ -1690,46 +1690,46 @@ public class CSCMDBasicInfo
 
 	public string GetStringNameOfSupprotBuff(int position, PlayerData.Commander commander)
 	{
-		long a_PlusType;
-		long PlusValue1;
-		long a_PlusType2;
-		long PlusValue2;
-		GetSupporterBuf(position, commander, out a_PlusType, out PlusValue1, out a_PlusType2, out PlusValue2);
+		long plusType1;
+		long plusValue1;
+		long plusType2;
+		long plusValue2;
+		GetSupporterBuf(position, commander, out plusType1, out plusValue1, out plusType2, out plusValue2);
 		CSVStream csvTable = CSVDataParser.Instance.GetCSVTable("AEProperty");
-		string text = LanvoTra.StringManager.Instance.GetOriginStringFromStringTable(3900720);
-		string text2 = null;
-		string text3 = null;
+		string buffText = LanvoTra.StringManager.Instance.GetOriginStringFromStringTable(3900720);
+		string firstBonusLine = null;
+		string secondBonusLine = null;
 		List<string> keyList = csvTable.GetKeyList();
 		for (int i = 0; i < keyList.Count; i++)
 		{
-			long channel = CSVStream.GetInt(keyList[i]);
-			string cSVData = CSVDataParser.Instance.GetCSVData("AEProperty", "AP_ENGNAME", channel);
-			long enum2 = GetEnum(cSVData);
+			long propertyTID = CSVStream.GetInt(keyList[i]);
+			string propertyEngName = CSVDataParser.Instance.GetCSVData("AEProperty", "AP_ENGNAME", propertyTID);
+			long propertyType = GetEnum(propertyEngName);
 			// Each property row is matched against the two PlusType codes by enum value. Because
 			// this is an else-if, a row that matches the first bonus is never used for the second.
 			// Zero bonuses add no line.
-			if (PlusValue1 > 0 && a_PlusType == enum2)
+			if (plusValue1 > 0 && plusType1 == propertyType)
 			{
-				text2 = LanvoTra.StringManager.Instance.GetOriginStringFromStringTable(3900727) + CSVDataParser.Instance.GetKoreanName("AEProperty", "AP_KORNAME", channel);
-				text2 = text2 + " +" + GetStringOfSupprotBuffValue(cSVData, PlusValue1);
+				firstBonusLine = LanvoTra.StringManager.Instance.GetOriginStringFromStringTable(3900727) + CSVDataParser.Instance.GetKoreanName("AEProperty", "AP_KORNAME", propertyTID);
+				firstBonusLine = firstBonusLine + " +" + GetStringOfSupprotBuffValue(propertyEngName, plusValue1);
 			}
-			else if (PlusValue2 > 0 && a_PlusType2 == enum2)
+			else if (plusValue2 > 0 && plusType2 == propertyType)
 			{
-				text3 = LanvoTra.StringManager.Instance.GetOriginStringFromStringTable(3900727) + CSVDataParser.Instance.GetKoreanName("AEProperty", "AP_KORNAME", channel);
-				text3 = text3 + " +" + GetStringOfSupprotBuffValue(cSVData, PlusValue2);
+				secondBonusLine = LanvoTra.StringManager.Instance.GetOriginStringFromStringTable(3900727) + CSVDataParser.Instance.GetKoreanName("AEProperty", "AP_KORNAME", propertyTID);
+				secondBonusLine = secondBonusLine + " +" + GetStringOfSupprotBuffValue(propertyEngName, plusValue2);
 			}
 		}
 		// The title always comes first. Each bonus line that was found is appended after the {N}
 		// token.
-		if (text2 != null)
+		if (firstBonusLine != null)
 		{
-			text = text + "{N}" + text2;
+			buffText = buffText + "{N}" + firstBonusLine;
 		}
-		if (text3 != null)
+		if (secondBonusLine != null)
 		{
-			text = text + "{N}" + text3;
+			buffText = buffText + "{N}" + secondBonusLine;
 		}
-		return text;
+		return buffText;
 	}
 
 	public string GetStringNameOfRaidBuff(long buffID, long isLeft)
@@ -1739,9 +1739,9 @@ public class CSCMDBasicInfo
 
 	public long GetCMDManagementID(long CMD_TID)
 	{
-		long cSVIntData = CSVDataParser.Instance.GetCSVIntData("CommanderTID", "CMD_TYPE_TMOS", CMD_TID);
-		long cSVIntData2 = CSVDataParser.Instance.GetCSVIntData("CommanderTID", "CMD_GRADE", CMD_TID);
-		return cSVIntData * 100 + cSVIntData2;
+		long mosType = CSVDataParser.Instance.GetCSVIntData("CommanderTID", "CMD_TYPE_TMOS", CMD_TID);
+		long cmdGrade = CSVDataParser.Instance.GetCSVIntData("CommanderTID", "CMD_GRADE", CMD_TID);
+		return mosType * 100 + cmdGrade;
 	}
 
 	public long GetCMDMasteryTID(long a_CMDUID)
@@ -1851,15 +1851,15 @@ public class CSCMDBasicInfo
 		if (a_CMDUID > 0)
 		{
 			long cMDCurEnchantLV = GetCMDCurEnchantLV(a_CMDUID);
-			long num = a_ResultReinforceLV;
-			if (num > cMDCurEnchantLV)
+			long resultReinforceLv = a_ResultReinforceLV;
+			if (resultReinforceLv > cMDCurEnchantLV)
 			{
 				long cMDMasteryTID = Instance.GetCMDMasteryTID(a_CMDUID);
 				if (cMDMasteryTID > 0)
 				{
-					long cSVIntData = CSVDataParser.Instance.GetCSVIntData("CMDMastery", a_ColumnName, cMDMasteryTID);
-					long num2 = num - cMDCurEnchantLV;
-					result = cSVIntData * num2;
+					long valuePerLevel = CSVDataParser.Instance.GetCSVIntData("CMDMastery", a_ColumnName, cMDMasteryTID);
+					long levelGain = resultReinforceLv - cMDCurEnchantLV;
+					result = valuePerLevel * levelGain;
 				}
 			}
 		}
@@ -1891,15 +1891,15 @@ public class CSCMDBasicInfo
 		if (a_CMDUID > 0)
 		{
 			long cMDCurAwakening = GetCMDCurAwakening(a_CMDUID);
-			long num = a_ResultAwakeningLV;
-			if (num > cMDCurAwakening)
+			long resultAwakeningLv = a_ResultAwakeningLV;
+			if (resultAwakeningLv > cMDCurAwakening)
 			{
 				long cMDMinGradeMasteryTID = Instance.GetCMDMinGradeMasteryTID(a_CMDUID);
 				if (cMDMinGradeMasteryTID > 0)
 				{
-					long cSVIntData = CSVDataParser.Instance.GetCSVIntData("CMDMastery", a_ColumnName, cMDMinGradeMasteryTID);
-					long num2 = num - cMDCurAwakening;
-					result = cSVIntData * num2;
+					long valuePerLevel = CSVDataParser.Instance.GetCSVIntData("CMDMastery", a_ColumnName, cMDMinGradeMasteryTID);
+					long levelGain = resultAwakeningLv - cMDCurAwakening;
+					result = valuePerLevel * levelGain;
 				}
 			}
 		}
@@ -1908,74 +1908,74 @@ public class CSCMDBasicInfo
 
 	public string GetAbilityName(ENUMLIST a_EnumValue)
 	{
-		string empty = string.Empty;
+		string abilityName = string.Empty;
 		switch (a_EnumValue)
 		{
 		case ENUMLIST.CUR_HP:
-			empty = CSUtils.GetLocalString("CSCMDBasicInfo__2");
+			abilityName = CSUtils.GetLocalString("CSCMDBasicInfo__2");
 			break;
 		case ENUMLIST.EQUIP_TOTAL:
-			empty = CSUtils.GetLocalString("CSCMDBasicInfo__3");
+			abilityName = CSUtils.GetLocalString("CSCMDBasicInfo__3");
 			break;
 		case ENUMLIST.MAX_HP:
-			empty = CSUtils.GetLocalString("CSCMDBasicInfo__4");
+			abilityName = CSUtils.GetLocalString("CSCMDBasicInfo__4");
 			break;
 		case ENUMLIST.CHAMP_COST_START:
-			empty = CSUtils.GetLocalString("CSCMDBasicInfo__5");
+			abilityName = CSUtils.GetLocalString("CSCMDBasicInfo__5");
 			break;
 		case ENUMLIST.ATTACK:
-			empty = CSUtils.GetLocalString("CSCMDBasicInfo__6");
+			abilityName = CSUtils.GetLocalString("CSCMDBasicInfo__6");
 			break;
 		case ENUMLIST.SPEED:
-			empty = CSUtils.GetLocalString("CSCMDBasicInfo__7");
+			abilityName = CSUtils.GetLocalString("CSCMDBasicInfo__7");
 			break;
 		case ENUMLIST.PDEF:
-			empty = CSUtils.GetLocalString("CSCMDBasicInfo__8");
+			abilityName = CSUtils.GetLocalString("CSCMDBasicInfo__8");
 			break;
 		case ENUMLIST.TDEF:
-			empty = CSUtils.GetLocalString("CSCMDBasicInfo__9");
+			abilityName = CSUtils.GetLocalString("CSCMDBasicInfo__9");
 			break;
 		case ENUMLIST.CRIT:
-			empty = CSUtils.GetLocalString("CSCMDBasicInfo__10");
+			abilityName = CSUtils.GetLocalString("CSCMDBasicInfo__10");
 			break;
 		case ENUMLIST.STR:
-			empty = CSUtils.GetLocalString("CSCMDBasicInfo__11");
+			abilityName = CSUtils.GetLocalString("CSCMDBasicInfo__11");
 			break;
 		case ENUMLIST.GRD:
-			empty = CSUtils.GetLocalString("CSCMDBasicInfo__12");
+			abilityName = CSUtils.GetLocalString("CSCMDBasicInfo__12");
 			break;
 		case ENUMLIST.PDOD:
-			empty = CSUtils.GetLocalString("CSCMDBasicInfo__13");
+			abilityName = CSUtils.GetLocalString("CSCMDBasicInfo__13");
 			break;
 		case ENUMLIST.CATK:
-			empty = CSUtils.GetLocalString("CSCMDBasicInfo__14");
+			abilityName = CSUtils.GetLocalString("CSCMDBasicInfo__14");
 			break;
 		case ENUMLIST.INT:
-			empty = CSUtils.GetLocalString("CSCMDBasicInfo__15");
+			abilityName = CSUtils.GetLocalString("CSCMDBasicInfo__15");
 			break;
 		case ENUMLIST.CHA_COST_RESTORE:
-			empty = CSUtils.GetLocalString("CSCMDBasicInfo__16");
+			abilityName = CSUtils.GetLocalString("CSCMDBasicInfo__16");
 			break;
 		case ENUMLIST.TATK:
-			empty = CSUtils.GetLocalString("CSCMDBasicInfo__17");
+			abilityName = CSUtils.GetLocalString("CSCMDBasicInfo__17");
 			break;
 		case ENUMLIST.STY:
-			empty = CSUtils.GetLocalString("CSCMDBasicInfo__18");
+			abilityName = CSUtils.GetLocalString("CSCMDBasicInfo__18");
 			break;
 		case ENUMLIST.PASSIVE01:
-			empty = CSUtils.GetLocalString("CSCMDBasicInfo__19");
+			abilityName = CSUtils.GetLocalString("CSCMDBasicInfo__19");
 			break;
 		case ENUMLIST.TDOD:
-			empty = CSUtils.GetLocalString("CSCMDBasicInfo__20");
+			abilityName = CSUtils.GetLocalString("CSCMDBasicInfo__20");
 			break;
 		case ENUMLIST.WIL:
-			empty = CSUtils.GetLocalString("CSCMDBasicInfo__21");
+			abilityName = CSUtils.GetLocalString("CSCMDBasicInfo__21");
 			break;
 		case ENUMLIST.CURE:
-			empty = CSUtils.GetLocalString("CSCMDBasicInfo__22");
+			abilityName = CSUtils.GetLocalString("CSCMDBasicInfo__22");
 			break;
 		}
-		return empty;
+		return abilityName;
 	}
 
 	/// <summary>
@@ -2024,32 +2024,32 @@ public class CSCMDBasicInfo
 		PlayerData.Commander commander = CSPlayer.Instance.GetCommander(a_CMDUID);
 		if (commander != null)
 		{
-			float varValue = commander.GetVarValue((int)a_EnumValue);
+			float abilityValue = commander.GetVarValue((int)a_EnumValue);
 			// Slots 174 and 175 add a diminishing bonus from slot 148 or 165 that can never exceed
 			// 62.5. For example, an input of 4000 gives 62.5 - 0.5*62.5 = 31.25, which is then
 			// added to the slot's own value.
 			if ((int)a_EnumValue == 174)
 			{
 				float varValue2 = commander.GetVarValue(148);
-				result = 62.5f - 4000f / (4000f + varValue2) * 62.5f + varValue;
+				result = 62.5f - 4000f / (4000f + varValue2) * 62.5f + abilityValue;
 			}
 			else if ((int)a_EnumValue == 175)
 			{
 				float varValue3 = commander.GetVarValue(165);
-				result = 62.5f - 4000f / (4000f + varValue3) * 62.5f + varValue;
+				result = 62.5f - 4000f / (4000f + varValue3) * 62.5f + abilityValue;
 			}
 			else if ((int)a_EnumValue == 147)
 			{
 				// Here the stored value is in tenths with 100 added. For example, 250 becomes 125.
-				result = varValue / 10f + 100f;
+				result = abilityValue / 10f + 100f;
 			}
 			else if (a_EnumValue == ENUMLIST.CUR_HP || (int)a_EnumValue == 170 || (int)a_EnumValue == 139 || (int)a_EnumValue == 160 || (int)a_EnumValue == 158 || (int)a_EnumValue == 148 || (int)a_EnumValue == 168 || (int)a_EnumValue == 165 || (int)a_EnumValue == 169 || (int)a_EnumValue == 40124 || (int)a_EnumValue == 40170 || (int)a_EnumValue == 40139 || (int)a_EnumValue == 40160 || (int)a_EnumValue == 40148 || (int)a_EnumValue == 40165 || a_EnumValue == ENUMLIST.COMMANDER_LEVEL)
 			{
-				result = varValue;
+				result = abilityValue;
 			}
 			else
 			{
-				result = varValue / 10f;
+				result = abilityValue / 10f;
 			}
 		}
 		return result;
@@ -2061,7 +2061,7 @@ public class CSCMDBasicInfo
 	/// </summary>
 	public long GetTotalEnchantEXP(List<long> UIDList)
 	{
-		long num = 0L;
+		long totalEXP = 0L;
 		if (UIDList != null)
 		{
 			for (int i = 0; i < UIDList.Count; i++)
@@ -2071,13 +2071,13 @@ public class CSCMDBasicInfo
 					PlayerData.Commander commander = CSPlayer.Instance.GetCommander(UIDList[i]);
 					if (commander != null)
 					{
-						num += commander.GetMyMasterPoint();
-						num += commander.GetPlusMyMasterPointByAwaken();
+						totalEXP += commander.GetMyMasterPoint();
+						totalEXP += commander.GetPlusMyMasterPointByAwaken();
 					}
 				}
 			}
 		}
-		return num;
+		return totalEXP;
 	}
 
 	public List<long> GetCMDVoiceList(long cmdUID)
@@ -2098,11 +2098,11 @@ public class CSCMDBasicInfo
 
 	public string GetCMDVoicePath(long voiceTID)
 	{
-		string cSVData = CSVDataParser.Instance.GetCSVData("CommanderVoice", "RES_CMD_VOICE_FILE", voiceTID);
-		string cSVData2 = CSVDataParser.Instance.GetCSVData("CommanderVoice", "RES_CMD_VOICE_PATH", voiceTID);
+		string voiceFile = CSVDataParser.Instance.GetCSVData("CommanderVoice", "RES_CMD_VOICE_FILE", voiceTID);
+		string voicePath = CSVDataParser.Instance.GetCSVData("CommanderVoice", "RES_CMD_VOICE_PATH", voiceTID);
 		// The path column and the file column are joined directly, with nothing placed between
 		// them.
-		return cSVData2 + cSVData;
+		return voicePath + voiceFile;
 	}
 
 	public List<long> GetCMDPhotoList(long cmdUID)
@@ -2119,9 +2119,9 @@ public class CSCMDBasicInfo
 
 	public string GetCMDPhotoPath(long photoTID)
 	{
-		string cSVData = CSVDataParser.Instance.GetCSVData("EventScene", "EVENT_SCENE_FILENAME", photoTID);
-		string cSVData2 = CSVDataParser.Instance.GetCSVData("EventScene", "EVENT_SCENE_FILEPATH", photoTID);
+		string photoFile = CSVDataParser.Instance.GetCSVData("EventScene", "EVENT_SCENE_FILENAME", photoTID);
+		string photoPath = CSVDataParser.Instance.GetCSVData("EventScene", "EVENT_SCENE_FILEPATH", photoTID);
 		// The folder and file name are concatenated directly, in the same way as voice paths.
-		return cSVData2 + cSVData;
+		return photoPath + photoFile;
 	}
 }
