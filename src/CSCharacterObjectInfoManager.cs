@@ -221,23 +221,23 @@ public class CSCharacterObjectInfoManager
                 long curNationTID = DungeonManager.Instance.JewelNationTID;
                 // Portal1 enters the nation in NAT_PORTAL_BACK, and Portal2 enters the one in
                 // NAT_PORTAL_NEXT.
-                long conncectNatTID = CSVDataParser.Instance.GetCSVIntData("Nation", "NAT_PORTAL_BACK", curNationTID);
-                TSingleton<CSGamePacket>.Instance.RequestEnterJewelDungeon(conncectNatTID, 1);
+                long connectNatTID = CSVDataParser.Instance.GetCSVIntData("Nation", "NAT_PORTAL_BACK", curNationTID);
+                TSingleton<CSGamePacket>.Instance.RequestEnterJewelDungeon(connectNatTID, 1);
             }
             else if (a_GO.name.Contains("Portal2_box"))
             {
                 long curNationTID = DungeonManager.Instance.JewelNationTID;
-                long conncectNatTID = CSVDataParser.Instance.GetCSVIntData("Nation", "NAT_PORTAL_NEXT", curNationTID);
-                bool isOpenNation = TSingleton<CSUtilManager>.Instance.IsOpenableNationTID(conncectNatTID);
+                long connectNatTID = CSVDataParser.Instance.GetCSVIntData("Nation", "NAT_PORTAL_NEXT", curNationTID);
+                bool isOpenNation = TSingleton<CSUtilManager>.Instance.IsOpenableNationTID(connectNatTID);
                 // A locked next nation sends no request. The message shows that nation's required
                 // spawn troop.
                 if (isOpenNation)
                 {
-                    TSingleton<CSGamePacket>.Instance.RequestEnterJewelDungeon(conncectNatTID, 0);
+                    TSingleton<CSGamePacket>.Instance.RequestEnterJewelDungeon(connectNatTID, 0);
                 }
                 else
                 {
-                    long nationTroopTID = CSVDataParser.Instance.GetCSVIntData("Nation", "NAT_REQ_SPAWN_TROOP_1", conncectNatTID);
+                    long nationTroopTID = CSVDataParser.Instance.GetCSVIntData("Nation", "NAT_REQ_SPAWN_TROOP_1", connectNatTID);
                     List<long> args = new List<long>();
                     args.Add(nationTroopTID);
                     MsgSystem2.Instance.OnMessage("TEXTBOX_DUNGEON_NEXTPORTAL_FAIL", 0, 0, null, args, null);
@@ -287,8 +287,8 @@ public class CSCharacterObjectInfoManager
             // Deletion recurses through DeleteSpriteObject, so grandchildren go first.
             foreach (Transform childTrans in parentGo.transform)
             {
-                CSCharacterObjectInfo go = (CSCharacterObjectInfo)childTrans.gameObject.GetComponent(typeof(CSCharacterObjectInfo));
-                if (go != null)
+                CSCharacterObjectInfo childInfo = (CSCharacterObjectInfo)childTrans.gameObject.GetComponent(typeof(CSCharacterObjectInfo));
+                if (childInfo != null)
                 {
                     CSCharacterObjectInfoManager.Instance.DeleteSpriteObject(childTrans.gameObject.name, 0f);
                 }
@@ -786,16 +786,16 @@ public class CSCharacterObjectInfoManager
         }
 
         // Removes only the two effect objects AddEffect_Select creates. A missing one is skipped.
-        Transform transform1 = info.transform.Find("Effect_Select_01");
-        if (transform1 != null)
+        Transform selectEffect1 = info.transform.Find("Effect_Select_01");
+        if (selectEffect1 != null)
         {
-            GameObject.Destroy(transform1.gameObject);
+            GameObject.Destroy(selectEffect1.gameObject);
         }
 
-        Transform transform2 = info.transform.Find("Effect_Select_02");
-        if (transform2 != null)
+        Transform selectEffect2 = info.transform.Find("Effect_Select_02");
+        if (selectEffect2 != null)
         {
-            GameObject.Destroy(transform2.gameObject);
+            GameObject.Destroy(selectEffect2.gameObject);
         }
     }
 
@@ -932,16 +932,16 @@ public class CSCharacterObjectInfoManager
 
     public void OnUpdateGuildBattleAurora(DunTroopsObject a_DunObject)
     {
-        long owerID = 0;
+        long ownerID = 0;
         if (a_DunObject != null)
         {
             // If the owner tag is missing or the object has no owner, the aura is left as it is,
             // neither added nor removed.
-            if (a_DunObject.GetData((long)NrTSGTroopsData.TSG_Tag.OWNER_AID, out owerID) == true)
+            if (a_DunObject.GetData((long)NrTSGTroopsData.TSG_Tag.OWNER_AID, out ownerID) == true)
             {
-                if (owerID > 0) //user
+                if (ownerID > 0) //user
                 {
-                    PlayerInfoManager ownerInfo = CSPlayer.Instance.GetPlayerInfo(owerID);
+                    PlayerInfoManager ownerInfo = CSPlayer.Instance.GetPlayerInfo(ownerID);
                     if (ownerInfo == null)
                     {
                         return;
@@ -963,15 +963,15 @@ public class CSCharacterObjectInfoManager
 
     public void OnUpdateGuildBattleSymbol(DunTroopsObject a_DunObject) 
     {
-        long owerID = 0;
+        long ownerID = 0;
         long symbol = 0;
         if (a_DunObject != null)
         {
-            if (a_DunObject.GetData((long)NrTSGTroopsData.TSG_Tag.OWNER_AID, out owerID) == true)
+            if (a_DunObject.GetData((long)NrTSGTroopsData.TSG_Tag.OWNER_AID, out ownerID) == true)
             {
                 // A failed read of the monopoly point leaves the symbol unchanged. Only a
                 // successful read of 0 or less removes it.
-                if (owerID > 0 && a_DunObject.GetData((long)NrTSGTroopsData.TSG_Tag.GUILD_MONOPOLY_POINT, out symbol) == true) //user
+                if (ownerID > 0 && a_DunObject.GetData((long)NrTSGTroopsData.TSG_Tag.GUILD_MONOPOLY_POINT, out symbol) == true) //user
                 {
                     if (symbol > 0)
                     {
@@ -988,15 +988,15 @@ public class CSCharacterObjectInfoManager
 
     public void OnUpdateGuildWarAurora(DunTroopsObject a_DunObject)
     {
-        long owerID = 0;
+        long ownerID = 0;
         if (a_DunObject != null)
         {
-            if (a_DunObject.GetData((long)NrTSGTroopsData.TSG_Tag.OWNER_AID, out owerID) == true) 
+            if (a_DunObject.GetData((long)NrTSGTroopsData.TSG_Tag.OWNER_AID, out ownerID) == true) 
             {
-                if (owerID > 0) //user
+                if (ownerID > 0) //user
                 {
                     bool auroraEffect = false;
-                    PlayerInfoManager player = CSPlayer.Instance.GetPlayerInfo(owerID);
+                    PlayerInfoManager player = CSPlayer.Instance.GetPlayerInfo(ownerID);
                     if (player != null)
                     {
                         Nation nation = player.GetMyNation();
@@ -1434,11 +1434,11 @@ public class CSCharacterObjectInfoManager
 
     private Vector3 GetRaidBossScale(long level)
     {
-        // val = min(20 / ratio + (level - 1), 70 / ratio). At ratio 2 and level 5 this is min(10 +
+        // scale = min(20 / ratio + (level - 1), 70 / ratio). At ratio 2 and level 5 this is min(10 +
         // 4, 35) = 14. At ratio 1 the cap of 70 is reached at level 51. Z stays 1.5 at every
         // level.
-        float val = System.Math.Min((20.0f / (float)(TSingleton<CSUtilManager>.Instance.GetResolutionRatioCurrent())) + (level - 1), (70f / (float)(TSingleton<CSUtilManager>.Instance.GetResolutionRatioCurrent())));
-        return new Vector3(val, val, 1.5f);
+        float scale = System.Math.Min((20.0f / (float)(TSingleton<CSUtilManager>.Instance.GetResolutionRatioCurrent())) + (level - 1), (70f / (float)(TSingleton<CSUtilManager>.Instance.GetResolutionRatioCurrent())));
+        return new Vector3(scale, scale, 1.5f);
     }
 
     public GameObject MakeDunTroopSpriteObject(DunTroopsObject dunTroopsObject, DUNGEON_TYPE dunType)
@@ -1675,10 +1675,10 @@ public class CSCharacterObjectInfoManager
                     // equal.
                     go.name = dunTroopsObject.SpriteKeyName;
 
-                    CSG1_15 uILabel = go.GetComponent<CSG1_15>();
-                    uILabel.SetDunTroopsObj(dunTroopsObject);
-                    uILabel.Set_Name(selectType, objectSprite.transform.position, troopName);
-                    objectSprite.Add_UI_Label(uILabel);
+                    CSG1_15 nameLabel = go.GetComponent<CSG1_15>();
+                    nameLabel.SetDunTroopsObj(dunTroopsObject);
+                    nameLabel.Set_Name(selectType, objectSprite.transform.position, troopName);
+                    objectSprite.Add_UI_Label(nameLabel);
                 }
             }
         }
@@ -1910,10 +1910,10 @@ public class CSCharacterObjectInfoManager
                 go.transform.localScale = Vector3.one;
                 go.name = dunTroopsObject.SpriteKeyName;
 
-                CSG1_15 uILabel = go.GetComponent<CSG1_15>();
-                uILabel.SetDunTroopsObj(dunTroopsObject);
-                uILabel.Set_Name(selectType, spriteInfo.transform.position, CSVDataParser.Instance.GetKoreanName("TroopsPosition", "TPOS_STRING", tposTID));
-                spriteInfo.Add_UI_Label(uILabel);
+                CSG1_15 nameLabel = go.GetComponent<CSG1_15>();
+                nameLabel.SetDunTroopsObj(dunTroopsObject);
+                nameLabel.Set_Name(selectType, spriteInfo.transform.position, CSVDataParser.Instance.GetKoreanName("TroopsPosition", "TPOS_STRING", tposTID));
+                spriteInfo.Add_UI_Label(nameLabel);
             }
         }
 
