@@ -7,9 +7,6 @@ using UnityEngine;
 /// </summary>
 public class CSS4_3 : UIManager2
 {
-    // Shop item key the shop-based skill slots were filled from.
-    private long m_NikeShopKey = 0;
-
     protected override void OnDestroy()
     {
         // The skill detail window g3_6 is opened by this card, so it is deleted here too and is
@@ -276,24 +273,7 @@ public class CSS4_3 : UIManager2
 
         if (a_KeyValue > 0)
         {
-            m_NikeShopKey = a_KeyName;
-            long skillTid = 0;
-            // The CMD_1 and CMD_2 skills come from the shop item found by a_KeyName, not from the
-            // commander data. A missing item leaves the skill ID at 0.
-            if (a_Type == CSCMDBasicInfo.SkillIndexDef.CMD_1)
-            {
-                LanvoTra.PlayerData.CSNikeShopItem nikeShop = CSPlayer.Instance.GetPlayerNation().GetNikeShopItem(a_KeyName);
-                skillTid = nikeShop != null ? nikeShop.GetVarValue(1617) : 0;
-            }
-            else if (a_Type == CSCMDBasicInfo.SkillIndexDef.CMD_2)
-            {
-                LanvoTra.PlayerData.CSNikeShopItem nikeShop = CSPlayer.Instance.GetPlayerNation().GetNikeShopItem(a_KeyName);
-                skillTid = nikeShop != null ? nikeShop.GetVarValue(1618) : 0;
-            }
-            else
-            {
-                skillTid = CSCMDBasicInfo.Instance.GetSkillTID(a_KeyValue, (int)a_Type);
-            }
+            long skillTid = GetSlotSkillTID(a_Type, a_KeyName, a_KeyValue);
             // A TID of zero or less means the slot is empty, and the slot then shows an empty
             // string.
             if (skillTid > 0)
@@ -368,8 +348,8 @@ public class CSS4_3 : UIManager2
     }
 
     /// <summary>
-    /// Shared name lookup for the skill slots. It follows the same source rules as the icon lookup,
-    /// so both must change together.
+    /// Shared name lookup for the skill slots. It reads the skill through GetSlotSkillTID, as the
+    /// icon lookup does.
     /// </summary>
     private string Onxxx_s4_3_1_2_2_Group_Name(GameObject a_GO, CSCMDBasicInfo.SkillIndexDef a_Type, long a_KeyName, long a_KeyValue, out ScriptNameType a_ResultType, List<long> a_Par)
     {
@@ -378,21 +358,7 @@ public class CSS4_3 : UIManager2
 
         if (a_KeyValue > 0)
         {
-            long skillTid = 0;
-            if (a_Type == CSCMDBasicInfo.SkillIndexDef.CMD_1)
-            {
-                LanvoTra.PlayerData.CSNikeShopItem nikeShop = CSPlayer.Instance.GetPlayerNation().GetNikeShopItem(a_KeyName);
-                skillTid = nikeShop != null ? nikeShop.GetVarValue(1617) : 0;
-            }
-            else if (a_Type == CSCMDBasicInfo.SkillIndexDef.CMD_2)
-            {
-                LanvoTra.PlayerData.CSNikeShopItem nikeShop = CSPlayer.Instance.GetPlayerNation().GetNikeShopItem(a_KeyName);
-                skillTid = nikeShop != null ? nikeShop.GetVarValue(1618) : 0;
-            }
-            else
-            {
-                skillTid = CSCMDBasicInfo.Instance.GetSkillTID(a_KeyValue, (int)a_Type);
-            }
+            long skillTid = GetSlotSkillTID(a_Type, a_KeyName, a_KeyValue);
             if (skillTid > 0)
             {
                 if (a_Type == CSCMDBasicInfo.SkillIndexDef.SP)
@@ -421,6 +387,20 @@ public class CSS4_3 : UIManager2
     }
     #endregion
 
+    /// <summary>
+    /// The skill a slot shows. The CMD_1 and CMD_2 skills come from the shop item found by a_KeyName,
+    /// not from the commander data, and a missing item gives 0; the other slots look it up by index.
+    /// </summary>
+    private long GetSlotSkillTID(CSCMDBasicInfo.SkillIndexDef a_Type, long a_KeyName, long a_KeyValue)
+    {
+        if (a_Type == CSCMDBasicInfo.SkillIndexDef.CMD_1 || a_Type == CSCMDBasicInfo.SkillIndexDef.CMD_2)
+        {
+            LanvoTra.PlayerData.CSNikeShopItem nikeShop = CSPlayer.Instance.GetPlayerNation().GetNikeShopItem(a_KeyName);
+            return nikeShop != null ? nikeShop.GetVarValue(a_Type == CSCMDBasicInfo.SkillIndexDef.CMD_1 ? 1617 : 1618) : 0;
+        }
+        return CSCMDBasicInfo.Instance.GetSkillTID(a_KeyValue, (int)a_Type);
+    }
+
     #region EVENT ACTIONS
     protected void InitEventHandler()
     {
@@ -437,18 +417,8 @@ public class CSS4_3 : UIManager2
     private void OnPressSkillIcon(GameObject go, long index)
     {
         UIContents contents = go.GetComponent<UIContents>();
-        // The two shop-based slots read their skill from the shop item, as their icons do, and the
-        // other slots look it up by index through GetSkillTID.
-        long skillTid = 0;
-        if (index == (long)CSCMDBasicInfo.SkillIndexDef.CMD_1 || index == (long)CSCMDBasicInfo.SkillIndexDef.CMD_2)
-        {
-            LanvoTra.PlayerData.CSNikeShopItem nikeShop = CSPlayer.Instance.GetPlayerNation().GetNikeShopItem(m_NikeShopKey);
-            skillTid = nikeShop != null ? nikeShop.GetVarValue(index == (long)CSCMDBasicInfo.SkillIndexDef.CMD_1 ? 1617 : 1618) : 0;
-        }
-        else
-        {
-            skillTid = CSCMDBasicInfo.Instance.GetSkillTID(contents.GetKeyValue(), index);
-        }
+        // The slot's skill, as its icon shows it.
+        long skillTid = GetSlotSkillTID((CSCMDBasicInfo.SkillIndexDef)index, contents.GetKeyname(), contents.GetKeyValue());
         if (skillTid > 0)
         {
             string iconName = string.Empty;
