@@ -257,12 +257,12 @@ public class CSBundleManager : TSingleton<CSBundleManager>
         TSingleton<CSUIManagerUtils>.Instance.PreventInput(false);
 
         // CheckServerState returns true when the server is open and CheckDownLoadClientVersion
-        // returns true when no update is required; both early exits therefore happen on the normal
-        // path and the popups open only inside those checks.
-        if(CheckServerState())
+        // returns true when no update is required; each check opens its own popup and returns false,
+        // which stops here.
+        if(!CheckServerState())
             yield break;
 
-        if(CheckDownLoadClientVersion())
+        if(!CheckDownLoadClientVersion())
             yield break;
 	}
 	
