@@ -364,13 +364,11 @@ public class CSBundleManager : TSingleton<CSBundleManager>
             www.Dispose();
             www = null;
 
-            // On a failed request this retries after 1.5 seconds by starting a new, independent
-            // coroutine and then ends; a caller that yielded on this coroutine resumes before the
-            // retry finishes, so the text bundle info may still be unset when LoadNormalTxtBundles
-            // runs.
-            StartCoroutine(DownLoadSmartAPPVersion());
+            // On a failed request this retries after 1.5 seconds and waits for the retry, so a
+            // caller that yielded on this coroutine resumes only once the text bundle info is set.
+            yield return StartCoroutine(DownLoadSmartAPPVersion());
 
-            yield return null;
+            yield break;
         }
         else  // xml file loading OK! Parsing XMl
         {
