@@ -542,8 +542,8 @@ public class CSBundleManager : TSingleton<CSBundleManager>
                 yield return null;
             }
 
-            // Request errors are not checked here; a failed download gives a null bundle, and
-            // AddBundleDic then fails on bundle.GetAllAssetNames.
+            // Request errors are not checked here; a failed download gives a null bundle, which
+            // AddBundleDic reports as a text bundle load error.
             AssetBundle bundle = DownloadHandlerAssetBundle.GetContent(request);
             yield return StartCoroutine(AddBundleDic(TextBundleInfo.BundleFileName, bundle));
 
@@ -831,7 +831,7 @@ public class CSBundleManager : TSingleton<CSBundleManager>
         }
 
         // 키값과 번들에는 대소문자 기록이 다르므로 키값으로 검색하고자 할때만 키값을 기록한다.
-        string[] assetNames = bundle.GetAllAssetNames();
+        string[] assetNames = bundle != null ? bundle.GetAllAssetNames() : new string[0];
 
         foreach (string assetName in assetNames)
         {
