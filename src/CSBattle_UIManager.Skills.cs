@@ -548,10 +548,9 @@ public partial class CSBattle_UIManager : UIManager2
     {
         long Att_Pos = 0, Tar_Pos = 0;
 
-        // Both positions read the same key, 14202, from the same battle data, so Att_Pos always
-        // equals Tar_Pos.
-        CSBattleObjectMgr.Instance.m_Battledata.GetVarValue(14202, out Att_Pos);
-        CSBattleObjectMgr.Instance.m_Battledata.GetVarValue(14202, out Tar_Pos);
+        // Each position is key 14202 of its own commander's battle object.
+        CSBattleObjectMgr.Instance.GetBattleObject(a_AttackerID).GetVarValue(14202, out Att_Pos);
+        CSBattleObjectMgr.Instance.GetBattleObject(a_TargetID).GetVarValue(14202, out Tar_Pos);
         long Att_Min, Att_Max;
 
         Att_Min = CSVDataParser.Instance.GetCSVIntData("Skill_Active", "ASK_MIN_DIST", a_SkillID);
