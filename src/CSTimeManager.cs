@@ -128,11 +128,10 @@ public class CSTimeManager : TSingleton<CSTimeManager>
 
     public string GetTimeStr(System.TimeSpan diffTime)
     {
-        string timeStr = diffTime.ToString();
-        // Drops the fractional seconds and any days part before the first '.': "1.02:03:04.5"
-        // gives "1".
-        string[] strArr = timeStr.Split('.');
-        return strArr[0];
+        // Drops the fractional seconds and keeps any days: "1.02:03:04.5" gives "1.02:03:04",
+        // "02:03:04.5" gives "02:03:04".
+        string timeStr = new TimeSpan(diffTime.Days, diffTime.Hours, diffTime.Minutes, diffTime.Seconds).ToString();
+        return timeStr;
     }
     
 	public string GetTimeStrKR(System.TimeSpan diffTime, bool secVisible = true)
@@ -426,8 +425,9 @@ public class CSTimeManager : TSingleton<CSTimeManager>
 
     public string GetArrTimeSTR(TimeSpan a_TimeSpan, int a_Index = 0)
     {
-        // a_Index 0 takes the part before the first '.', so with days it is only the days; callers
-        // pass 1 after writing the days separately to get "hh:mm:ss".
+        // a_Index 0 gives the whole span without fractional seconds, days included ("1.02:03:04");
+        // callers pass 1 after writing the days separately to get "hh:mm:ss".
+        if (a_Index == 0) return GetTimeStr(a_TimeSpan);
         string timeStr = a_TimeSpan.ToString();
         string[] strArr = timeStr.Split('.');
         return strArr[a_Index];
